@@ -1,0 +1,8 @@
+using System.Windows;
+
+namespace MCEsDataSid
+{
+    public partial class App : Application
+    {
+    }
+}
