@@ -1,8 +1,4 @@
-using A3DFantomaC;
 using ArquivosDeDados;
-using QualaLor.Classes.Forms.CCoordenadoras.CCoordenadorasQuadraturas;
-using QualaLor.Graficos;
-using QualaLor.WPF;
 using Petzold.Media3D;
 using System;
 using System.Collections.Generic;

@@ -940,7 +940,7 @@ namespace QualaLor
         public static EnumDescripionDictionary<EnumFDP> LimpaConteinerECriaColecaoRadioButtonWPFEnumFDP(fdToVoid_ObjRoutedEventArgs fd, ref StackPanel stackPanelWPF)
         {
             // Same pattern as the EnumFDD version, for EnumFDP.
-            EnumDescripionDictionary<ArquivosDeDados.EnumFDP> dictionarioEnumPlotaD = new EnumDescripionDictionary<ArquivosDeDados.EnumFDP>();
+            EnumDescripionDictionary<EnumFDP> dictionarioEnumPlotaD = new EnumDescripionDictionary<EnumFDP>();
 
             // Limpa o conteiner antes de adicionar ao stackpanel
             stackPanelWPF.Children.Clear();

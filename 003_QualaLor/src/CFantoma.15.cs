@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows;
 using System.Windows.Media.Media3D;
-using DataVisualization;
 using System.Collections;
 
 namespace QualaLor

@@ -1,5 +1,4 @@
 using ArquivosDeDados;
-using QualaLor.JanelasBasica;
 using System;
 using System.Collections.Generic;
 using System.Windows;

@@ -682,7 +682,7 @@ namespace QualaLor
             CLinhaWF linhaWF = plh.listaSaida[0] as CLinhaWF;
             System.Windows.Media.Media3D.Point3D ptoOrigem = linhaWF.ToPoint3D(1, 2, 3);
             linhaWF = plh.listaSaida[1] as CLinhaWF;
-            Size3D szi3dTamanho = linhaWF.ToSzi3D(1, 2, 3);
+            Szi3D szi3dTamanho = linhaWF.ToSzi3D(1, 2, 3);
             VolumeOfInterest voi = new VolumeOfInterest(ptoOrigem, szi3dTamanho);
             linhaWF = plh.listaSaida[2] as CLinhaWF;
             idContado = CConverteMistas.ToByte(linhaWF[1]);
@@ -720,12 +720,12 @@ namespace QualaLor
         /// <param name="idYmax">retorna id na vizinhança vertical inferior</param>
         /// <param name="idZmin">retorna id na vizinhança da fatia inferior</param>
         /// <param name="idZmax">retorna id na vizinhança da fatia superior</param>
-        public void ObtemIdsVizinhos7(byte idFundo, Size3D szi3dCLFPosicaoAtual0,
+        public void ObtemIdsVizinhos7(byte idFundo, Szi3D szi3dCLFPosicaoAtual0,
                                       out byte idXmin, out byte idXmax,
                                       out byte idYmin, out byte idYmax,
                                       out byte idZmin, out byte idZmax)
         {
-            // Size3D carries a position here, not a size. A neighbour outside the volume reads as
+            // Szi3D carries a position here, not a size. A neighbour outside the volume reads as
             // idFundo, so a border voxel reports the background on that side.
             int fatia = szi3dCLFPosicaoAtual0.Fatias;
             int linha = szi3dCLFPosicaoAtual0.Linhas;

@@ -1,4 +1,3 @@
-using FormaDLL;
 using System.Drawing;
 using System;
 using System.Collections.Generic;

@@ -8,9 +8,8 @@ using System.Windows.Media.Media3D;
 
 namespace QualaLor
 {
-    public class CFantomaSGI : CFantomaBASE
+    public partial class CFantomaSGI : CFantomaBASE
     {
-        public byte[] Buf1D { get; set; }
 
         /// <summary>
         /// Bounding box, in columns and lines, of the voxels equal to idVoi. The slice range is

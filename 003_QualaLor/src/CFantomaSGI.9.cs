@@ -9,10 +9,9 @@ namespace QualaLor
     /// <summary>
     /// Gray volume indexed by slice, row and column through VoxelAtual, in that order.
     /// </summary>
-    public class CFantomaSGI : CFantomaBASE
+    public partial class CFantomaSGI : CFantomaBASE
     {
         #region Auxiliar
-        public Byte[] Buf1D { get; set; }
 
         #endregion Auxiliar
         

@@ -11,7 +11,7 @@ namespace QualaLor
     /// A byte-per-voxel volume stored flat in Buf1D. Voxel positions are mapped to flat indices by
     /// VoxelAtual(slice, row, column).
     /// </summary>
-    public class CFantomaSGI : CFantomaBASE
+    public partial class CFantomaSGI : CFantomaBASE
     {
         #region CONSTRUTORES
 

@@ -7,8 +7,6 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Windows.Media.Media3D;
-using Arquivos_SGI_e_BMP_RENVOTRA;
-using ColecoesObjetosWriteableElementosGraficos;
 #endregion Using Directives
 
 

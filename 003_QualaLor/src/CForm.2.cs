@@ -12,7 +12,6 @@ using System.Windows.Media;
 using ArquivosDeDados;
 using System.Windows.Media.Media3D;
 using HelixToolkit.Wpf;
-using ArquivosDeDados.Dados;
 
 namespace QualaLor
 {

@@ -10,9 +10,6 @@ using System.Windows.Media.Imaging;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using NorraTix_v2017;
-using SelviVel_v2017;
-using RENVOTRA_CsLib_v2017;
 
 
 namespace QualaLor

@@ -12,8 +12,6 @@ using iTextSharp.text.pdf;        //PdfWriter
 
 using _3DTools;
 using ArquivosDeDados;
-using QualaLor.Dados;
-using QualaLor.ED;
 
 
 namespace QualaLor

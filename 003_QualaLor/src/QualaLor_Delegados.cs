@@ -144,11 +144,6 @@ namespace QualaLor
     public delegate void fdToVoid_Form2StrEnumBoolOpen_FDBMP(System.Windows.Forms.Form forma, string str1, string str2, EnumDeteccaoFronteirasImagensColoridas enumvalor, bool boolvalor, System.Windows.Forms.OpenFileDialog dlgOpen, fdToBmp_EnumBoolBmp fd);
     public delegate void fdToVoid_Form2StrFclfCrbOpen_FDSGI(System.Windows.Forms.Form forma, string str1, string str2, FormaCLF fclf, ColecaoRadioButton crb, System.Windows.Forms.OpenFileDialog dlgOpen, fdToSgi_FclfCrbSgi fd);
     public delegate void fdToVoid_Form2StrBoolOpen_FDSGI(System.Windows.Forms.Form forma, string str1, string str2, bool boolvalor, System.Windows.Forms.OpenFileDialog dlgOpen, fdToSgi_BoolSgi fd);
-    /// <summary>
-    /// This has the same signature as fdToVoid_Form2Str2Open_FDSGI, declared again lower in this
-    /// file, and the two are still separate types.
-    /// </summary>
-    public delegate void fdToVoid_Form2Str2Open_FDSGI(System.Windows.Forms.Form forma, string str1, string str2, System.Windows.Forms.OpenFileDialog dlgOpen1, System.Windows.Forms.OpenFileDialog dlgOpen2, fdToSgi_2Sgi fd);
     public delegate void fdToVoid_Form2StrFclf2Open_FDSGI(System.Windows.Forms.Form forma, string str1, string str2, FormaCLF fclf, System.Windows.Forms.OpenFileDialog dlgOpen1, System.Windows.Forms.OpenFileDialog dlgOpen2, fdToSgi_Fclf2Sgi fd);
     /// <summary>
     /// This signature takes no form and no strings, only two FormaCLF values and the point-based

@@ -1,0 +1,6 @@
+namespace QualaLor
+{
+    public enum C2D
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QualaLor
+{
+    public static class CArray
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QualaLor
+{
+    public class DicomFile
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QualaLor
+{
+    public enum EnumMenuItemTAG_WPF_Pt
+    {
+    }
+}

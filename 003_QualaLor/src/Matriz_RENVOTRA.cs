@@ -1,0 +1,6 @@
+namespace QualaLor
+{
+    public static class Matriz_RENVOTRA
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace QualaLor
+{
+    public struct Szi3D
+    {
+    }
+}
