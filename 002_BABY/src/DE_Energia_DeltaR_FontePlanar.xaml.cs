@@ -624,7 +624,7 @@ namespace BABY
             {
                 // Row 0 is the header, so a matching energy is always at row 1 or later; with no
                 // match the index stays 0 and the header row is read.
-                if (listaCLinha50_Tabela[i].str01.Equals(energia.ToString()))
+                if (listaCLinha50_Tabela[i].Str01.Equals(energia.ToString()))
                 {
                     iEnergiaIndice = i;
                     break;

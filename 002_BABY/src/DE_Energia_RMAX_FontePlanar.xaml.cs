@@ -740,7 +740,7 @@ namespace BABY
             {
                 // The energy is matched by its default ToString text against column 0. This is the
                 // same text PreencheTabela wrote there.
-                if (listaCLinha50_Tabela[i].str01.Equals(energia.ToString()))
+                if (listaCLinha50_Tabela[i].Str01.Equals(energia.ToString()))
                 {
                     indexLinha0 = i;
                     break;

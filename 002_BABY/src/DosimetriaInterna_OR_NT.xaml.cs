@@ -473,7 +473,7 @@ namespace BABY
 		{
 			List<CLinha4> listTabela4 = new List<CLinha4>();
 
-			listTabela4.Add(new CLinha4() { str1 = "TECIDOS", str2 = "NVOXELS OR", str3 = "NVOXELS NT", str4 = "ER_NT_OR(%)" });
+			listTabela4.Add(new CLinha4() { Str1 = "TECIDOS", Str2 = "NVOXELS OR", Str3 = "NVOXELS NT", Str4 = "ER_NT_OR(%)" });
 
 			for (int i = 0; i < sortedListDadosTabela4.Count; i++)
 			{
@@ -493,7 +493,7 @@ namespace BABY
 				
 				strErroRelativo = dErroRelativo.ToString("F3");
 
-				listTabela4.Add(new CLinha4() { str1 = strKey, str2 = strMed1, str3 = strMed2, str4 = strErroRelativo });
+				listTabela4.Add(new CLinha4() { Str1 = strKey, Str2 = strMed1, Str3 = strMed2, Str4 = strErroRelativo });
 			}
 
 			return listTabela4;

@@ -165,8 +165,8 @@ namespace BABY
 
       colecaoTuplas.Add(new CLinha2()
       {
-        str1 = "% de Voxels - Sementes",
-        str2 = "Nº de Voxels de Superfície"
+        Str1 = "% de Voxels - Sementes",
+        Str2 = "Nº de Voxels de Superfície"
       });
 
       for (int i = 0; i < colecaoPtr2d.Count; i++)
@@ -178,8 +178,8 @@ namespace BABY
 
         colecaoTuplas.Add(new CLinha2()
         {
-          str1 = strStr1,
-          str2 = strStr2
+          Str1 = strStr1,
+          Str2 = strStr2
         });
       }
 

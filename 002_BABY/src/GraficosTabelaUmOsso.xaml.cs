@@ -189,7 +189,7 @@ namespace BABY
             List<CLinha9>   lCLinha9    = new List<CLinha9>();
             // The first row carries the column labels as data, because the grid hides its headers;
             // every data row follows it, so row i + 1 holds point i.
-            lCLinha9.Add(new CLinha9 { str1 = "NV_C", str2 = "FDP_C", str3 = "FDA_C", str4 = "NV_L", str5 = "FDP_L", str6 = "FDA_L", str7 = "NV_F", str8 = "FDP_F", str9 = "FDA_F" });
+            lCLinha9.Add(new CLinha9 { Str1 = "NV_C", Str2 = "FDP_C", Str3 = "FDA_C", Str4 = "NV_L", Str5 = "FDP_L", Str6 = "FDA_L", Str7 = "NV_F", Str8 = "FDP_F", Str9 = "FDA_F" });
 
             string          str_XC  = "", str_YC = "", str_ZC    = "";
             string          str_XL  = "", str_YL = "", str_ZL    = "";
@@ -228,7 +228,7 @@ namespace BABY
                     str_ZF      = colecaoPtr3d3[i].Z.ToString(CString.strF2);
                 }
 
-                lCLinha9.Add(new CLinha9 { str1 = str_XC, str2 = str_YC, str3 = str_ZC, str4 = str_XL, str5 = str_YL, str6 = str_ZL, str7 = str_XF, str8 = str_YF, str9 = str_ZF });
+                lCLinha9.Add(new CLinha9 { Str1 = str_XC, Str2 = str_YC, Str3 = str_ZC, Str4 = str_XL, Str5 = str_YL, Str6 = str_ZL, Str7 = str_XF, Str8 = str_YF, Str9 = str_ZF });
             }
 
             return lCLinha9;

@@ -208,20 +208,20 @@ namespace BABY
             // off.
             List.Add(new CLinha4()
             {
-                str1 = "Nº de Amostras",
-                str2 = "Integral 1",
-                str3 = "Integral 2",
-                str4 = "Integral 1 / Integral 2"
+                Str1 = "Nº de Amostras",
+                Str2 = "Integral 1",
+                Str3 = "Integral 2",
+                Str4 = "Integral 1 / Integral 2"
             });
 
             for (int i = 0; i < sortedListDadosTabela.Count; i++)
             {
                 List.Add(new CLinha4()
                 {                    
-                    str1 = sortedListDadosTabela.Keys[i].ToString(),
-                    str2 = sortedListDadosTabela.Values[i][0].ToString("F8"),
-                    str3 = sortedListDadosTabela.Values[i][1].ToString("F8"),
-                    str4 = sortedListDadosTabela.Values[i][2].ToString("F8"),
+                    Str1 = sortedListDadosTabela.Keys[i].ToString(),
+                    Str2 = sortedListDadosTabela.Values[i][0].ToString("F8"),
+                    Str3 = sortedListDadosTabela.Values[i][1].ToString("F8"),
+                    Str4 = sortedListDadosTabela.Values[i][2].ToString("F8"),
                 });
             }
 

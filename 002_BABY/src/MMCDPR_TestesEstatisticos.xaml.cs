@@ -791,11 +791,11 @@ namespace BABY
         {
             List<CLinha3> vtLinhas = new List<CLinha3>
             {
-                new CLinha3 { str1 = strsCabecalho[0], str2 = strsCabecalho[1], str3 = strsCabecalho[2] }
+                new CLinha3 { Str1 = strsCabecalho[0], Str2 = strsCabecalho[1], Str3 = strsCabecalho[2] }
             };
 
             for (int i = 0; i < vtrX.Length; i++)
-                vtLinhas.Add(new CLinha3 { str1 = strsNomesGNAs[i], str2 = vtrX[i].ToString(strsFormato[0]), str3 = vtrY[i].ToString(strsFormato[1]) });
+                vtLinhas.Add(new CLinha3 { Str1 = strsNomesGNAs[i], Str2 = vtrX[i].ToString(strsFormato[0]), Str3 = vtrY[i].ToString(strsFormato[1]) });
 
             return vtLinhas;
         }
@@ -810,7 +810,7 @@ namespace BABY
         {
             List<CLinha2> vtLinhas = new List<CLinha2>
             {
-                new CLinha2 { str1 = strsCabecalho[0], str2 = strsCabecalho[1] }
+                new CLinha2 { Str1 = strsCabecalho[0], Str2 = strsCabecalho[1] }
             };
 
             for (int i = 0; i < listStrAmostras.Count; i++)
@@ -819,7 +819,7 @@ namespace BABY
                 // is dropped.
                 string[] s = listStrAmostras[i].Split(' ');
 
-                vtLinhas.Add(new CLinha2 { str1 = s[0], str2 = s[1] });
+                vtLinhas.Add(new CLinha2 { Str1 = s[0], Str2 = s[1] });
             }
             return vtLinhas;
         }
@@ -834,14 +834,14 @@ namespace BABY
         {
             List<CLinha2> vtLinhas = new List<CLinha2>
             {
-                new CLinha2 { str1 = strsCabecalho[0], str2 = strsCabecalho[1] }
+                new CLinha2 { Str1 = strsCabecalho[0], Str2 = strsCabecalho[1] }
             };
 
             for (int i = 0; i < colecaoPtr2d.Count; i++)
             {
                 // The count column goes out without a format so whole counts stay whole; only X is
                 // shown with two decimals.
-                vtLinhas.Add(new CLinha2 { str1 = colecaoPtr2d[i].X.ToString(CString.strF2), str2 = colecaoPtr2d[i].Y.ToString() });
+                vtLinhas.Add(new CLinha2 { Str1 = colecaoPtr2d[i].X.ToString(CString.strF2), Str2 = colecaoPtr2d[i].Y.ToString() });
             }
             return vtLinhas;
         }
@@ -858,12 +858,12 @@ namespace BABY
         {
             List<CLinha2> vtLinhas = new List<CLinha2>
             {
-                new CLinha2 { str1 = strsCabecalho[0], str2 = strsCabecalho[1] }
+                new CLinha2 { Str1 = strsCabecalho[0], Str2 = strsCabecalho[1] }
             };
 
             for (int i = 0; i < vtrX.Length; i++)
             {
-                vtLinhas.Add(new CLinha2 { str1 = vtrX[i].ToString(strsFormato[0]), str2 = vtrY[i].ToString(strsFormato[1]) });
+                vtLinhas.Add(new CLinha2 { Str1 = vtrX[i].ToString(strsFormato[0]), Str2 = vtrY[i].ToString(strsFormato[1]) });
             }
             return vtLinhas;
         }
@@ -878,8 +878,8 @@ namespace BABY
             {
                 new CLinha8
                     {
-                        str1 = strsCabecalho[0], str2 = strsCabecalho[1], str3 = strsCabecalho[2], str4 = strsCabecalho[3],
-                        str5 = strsCabecalho[4], str6 = strsCabecalho[5], str7 = strsCabecalho[6], str8 = strsCabecalho[7]
+                        Str1 = strsCabecalho[0], Str2 = strsCabecalho[1], Str3 = strsCabecalho[2], Str4 = strsCabecalho[3],
+                        Str5 = strsCabecalho[4], Str6 = strsCabecalho[5], Str7 = strsCabecalho[6], Str8 = strsCabecalho[7]
                     }
             };
             for (int i = 0; i < listStrAmostras.Count; i++)
@@ -888,8 +888,8 @@ namespace BABY
 
                 vtLinhas.Add(new CLinha8
                 {
-                    str1 = s[0], str2 = s[1], str3 = s[2], str4 = s[3],
-                    str5 = s[4], str6 = s[5], str7 = s[6], str8 = s[7]
+                    Str1 = s[0], Str2 = s[1], Str3 = s[2], Str4 = s[3],
+                    Str5 = s[4], Str6 = s[5], Str7 = s[6], Str8 = s[7]
                 });
             }
             return vtLinhas;
@@ -905,19 +905,19 @@ namespace BABY
             {
                 new CLinha9
                     {
-                        str1 = strsCabecalho[0], str2 = strsCabecalho[1], str3 = strsCabecalho[2], str4 = strsCabecalho[3], str5 = strsCabecalho[4],
-                        str6 = strsCabecalho[5], str7 = strsCabecalho[6], str8 = strsCabecalho[7], str9 = strsCabecalho[8]
+                        Str1 = strsCabecalho[0], Str2 = strsCabecalho[1], Str3 = strsCabecalho[2], Str4 = strsCabecalho[3], Str5 = strsCabecalho[4],
+                        Str6 = strsCabecalho[5], Str7 = strsCabecalho[6], Str8 = strsCabecalho[7], Str9 = strsCabecalho[8]
                     }
             };
             for (int i = 0; i < mtr2d_1NAmostras_8ChiPerc.GetLength(0); i++)
             {
                 vtLinhas.Add(new CLinha9
                 {
-                    str1 = mtr2d_1NAmostras_8ChiPerc[i, 0].ToString(strsFormato[0]), str2 = mtr2d_1NAmostras_8ChiPerc[i, 1].ToString(strsFormato[1]),
-                    str3 = mtr2d_1NAmostras_8ChiPerc[i, 2].ToString(strsFormato[2]), str4 = mtr2d_1NAmostras_8ChiPerc[i, 3].ToString(strsFormato[3]),
-                    str5 = mtr2d_1NAmostras_8ChiPerc[i, 4].ToString(strsFormato[4]), str6 = mtr2d_1NAmostras_8ChiPerc[i, 5].ToString(strsFormato[5]),
-                    str7 = mtr2d_1NAmostras_8ChiPerc[i, 6].ToString(strsFormato[6]), str8 = mtr2d_1NAmostras_8ChiPerc[i, 7].ToString(strsFormato[7]),
-                    str9 = mtr2d_1NAmostras_8ChiPerc[i, 8].ToString(strsFormato[8])
+                    Str1 = mtr2d_1NAmostras_8ChiPerc[i, 0].ToString(strsFormato[0]), Str2 = mtr2d_1NAmostras_8ChiPerc[i, 1].ToString(strsFormato[1]),
+                    Str3 = mtr2d_1NAmostras_8ChiPerc[i, 2].ToString(strsFormato[2]), Str4 = mtr2d_1NAmostras_8ChiPerc[i, 3].ToString(strsFormato[3]),
+                    Str5 = mtr2d_1NAmostras_8ChiPerc[i, 4].ToString(strsFormato[4]), Str6 = mtr2d_1NAmostras_8ChiPerc[i, 5].ToString(strsFormato[5]),
+                    Str7 = mtr2d_1NAmostras_8ChiPerc[i, 6].ToString(strsFormato[6]), Str8 = mtr2d_1NAmostras_8ChiPerc[i, 7].ToString(strsFormato[7]),
+                    Str9 = mtr2d_1NAmostras_8ChiPerc[i, 8].ToString(strsFormato[8])
                 });
             }
             return vtLinhas;

@@ -417,7 +417,7 @@ namespace BABY {
 				strRazao = sortedList_N_vtDados.Values[i][2].ToString(strFormato);
 				strER = sortedList_N_vtDados.Values[i][3].ToString(strFormato);
 
-				tabelaSaida.Add(new CLinha5 { str1 = strN, str2 = strVlrEstimado, str3 = strVlrEsperado, str4 = strRazao, str5 = strER });
+				tabelaSaida.Add(new CLinha5 { Str1 = strN, Str2 = strVlrEstimado, Str3 = strVlrEsperado, Str4 = strRazao, Str5 = strER });
 			}
 
 			///--- Acrescenta aos Dados, obtidos de resultados, a Média e o Desvio Padrão da Média
@@ -429,7 +429,7 @@ namespace BABY {
 			strER = medias[3].ToString(strFormato);
 
 			///          													    n	vlrCalc	vlrEst	(n/E(n))	ER
-			tabelaSaida.Add(new CLinha5 { str1 = strN, str2 = strVlrEstimado, str3 = strVlrEsperado, str4 = strRazao, str5 = strER });
+			tabelaSaida.Add(new CLinha5 { Str1 = strN, Str2 = strVlrEstimado, Str3 = strVlrEsperado, Str4 = strRazao, Str5 = strER });
 
 			double[] desviosPadroes = QualaLor.CEstatistica.DesviosPadroesMedias(sortedList_N_vtDados.Values);
 			strN = "Desvio-Padrão da Média";
@@ -439,7 +439,7 @@ namespace BABY {
 			strER = desviosPadroes[3].ToString(strFormato);
 
 			///          													    n	vlrCalc	vlrEst	(n/E(n))	ER
-			tabelaSaida.Add(new CLinha5 { str1 = strN, str2 = strVlrEstimado, str3 = strVlrEsperado, str4 = strRazao, str5 = strER });
+			tabelaSaida.Add(new CLinha5 { Str1 = strN, Str2 = strVlrEstimado, Str3 = strVlrEsperado, Str4 = strRazao, Str5 = strER });
 
 			return tabelaSaida;
 		}
@@ -464,7 +464,7 @@ namespace BABY {
 				strER1 = sortedList_N_vtDados.Values[i][5].ToString(strFormato);
 				strER2 = sortedList_N_vtDados.Values[i][6].ToString(strFormato);
 
-				tabelaSaida.Add(new CLinha8 { str1 = strN, str2 = strVlrEstimado1, str3 = strVlrEstimado2, str4 = strVlrEsperado, str5 = strRazao1, str6 = strRazao2, str7 = strER1, str8 = strER2 });
+				tabelaSaida.Add(new CLinha8 { Str1 = strN, Str2 = strVlrEstimado1, Str3 = strVlrEstimado2, Str4 = strVlrEsperado, Str5 = strRazao1, Str6 = strRazao2, Str7 = strER1, Str8 = strER2 });
 			}
 
 			///--- Acrescenta aos Dados, obtidos de resultados, a Média e o Desvio Padrão da Média
@@ -479,7 +479,7 @@ namespace BABY {
 			strER2 = medias[6].ToString(strFormato);
 
 			///          													    n	vlrCalc	vlrEst	(n/E(n))	ER
-			tabelaSaida.Add(new CLinha8 { str1 = strN, str2 = strVlrEstimado1, str3 = strVlrEstimado2, str4 = strVlrEsperado, str5 = strRazao1, str6 = strRazao2, str7 = strER1, str8 = strER2 });
+			tabelaSaida.Add(new CLinha8 { Str1 = strN, Str2 = strVlrEstimado1, Str3 = strVlrEstimado2, Str4 = strVlrEsperado, Str5 = strRazao1, Str6 = strRazao2, Str7 = strER1, Str8 = strER2 });
 
 			double[] desviosPadroes = QualaLor.CEstatistica.DesviosPadroesMedias(sortedList_N_vtDados.Values);
 			strN = "Desvio-Padrão da Média";
@@ -492,7 +492,7 @@ namespace BABY {
 			strER2 = desviosPadroes[6].ToString(strFormato);
 
 			///          													    n	vlrCalc	vlrEst	(n/E(n))	ER
-			tabelaSaida.Add(new CLinha8 { str1 = strN, str2 = strVlrEstimado1, str3 = strVlrEstimado2, str4 = strVlrEsperado, str5 = strRazao1, str6 = strRazao2, str7 = strER1, str8 = strER2 });
+			tabelaSaida.Add(new CLinha8 { Str1 = strN, Str2 = strVlrEstimado1, Str3 = strVlrEstimado2, Str4 = strVlrEsperado, Str5 = strRazao1, Str6 = strRazao2, Str7 = strER1, Str8 = strER2 });
 
 			return tabelaSaida;
 		}

@@ -193,7 +193,7 @@ namespace QualaLor
             CDadosChartAreas [] vtDadosChartAreas = colecaoPtr2d_Y1Y2.ObtemDadosAreas(szs2dNomesSeries);
             foreach(CDadosChartAreas dadosAres in vtDadosChartAreas)
             {
-                DataSeries dataSeries01 = new DataSeries { Label = dadosAres.Nome, ValuesSource = dadosAres.VtiValores };
+                C1.WPF.C1Chart.DataSeries dataSeries01 = new C1.WPF.C1Chart.DataSeries { Label = dadosAres.Nome, ValuesSource = dadosAres.VtiValores };
                 Data.Children.Add(dataSeries01);
             }
             Data.ItemNames = strsX;

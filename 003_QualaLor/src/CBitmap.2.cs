@@ -870,7 +870,7 @@ namespace QualaLor
         /// </summary>
         public CBitmap FiltroMPRF_Fclf(FormaCLF fclf)
         {
-            double dParametroCorrecaoMPRF = CConverteWF.ToDouble_TextBox0(fclf);
+            double dParametroCorrecaoMPRF = fclf.ToDouble();
             int sup, inf;
             double[,] matrizbmpfr2d = new double[Height, Width];
             for (int l = 0; l < Height; l++)

@@ -28,7 +28,7 @@ namespace QualaLor
         public RgbColor ObtemPixelComponenteMaximaRGB_FclfCrb(FormaCLF fclf, ColecaoRadioButton crb)
         {
             string strComponente = crb.strLegendaRadioButton;
-            double limiar = CConverteWF.ToDouble_TextBox0(fclf);
+            double limiar = fclf.ToDouble();
             Color cor;
             byte r, g, b;
             double soma;
@@ -633,7 +633,7 @@ namespace QualaLor
 
         public CBitmap Rotacao_Fclf(FormaCLF fclf)
         {
-            double theta = CConverteWF.ToDouble_TextBox0(fclf);
+            double theta = fclf.ToDouble();
             return Rotacao(theta);
         }
 

@@ -10,7 +10,7 @@ using System.Text;
 
 namespace QualaLor
 {
-    public class CControles
+    public partial class CControles
     {
         public static Forms.ToolStripMenuItem AdicionaMenuPrincipal(bool[] vtbHabilitarItem, string strNomeItemMenuPai)
         {

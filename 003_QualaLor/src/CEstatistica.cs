@@ -18,7 +18,7 @@ namespace QualaLor
     /// https://pt.wikipedia.org/wiki/M%C3%A9todo_de_Monte_Carlo
     /// https://en.wikipedia.org/wiki/Buffon%27s_needle_problem
     /// </summary>
-    public class CEstatistica
+    public partial class CEstatistica
     {
         public SortedList<EnumMedidasTendencia, fdToR_Array1DR> sortListParametrosReaisDePosicao;
         public SortedList<EnumMedidasTendencia, fdToByte_Array1DByte> sortListParametrosByteDePosicao;

@@ -11,7 +11,7 @@ namespace QualaLor
     {
         public static CFantoma MicroDoseOssea_FclfPt2(FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point Pdados = CConverte.ToPointWPF(fclf);
+            Point Pdados = fclf.ToPointWPF();
             var fan3d = new CFantoma(fanEntrada.Size);              // fan3d tem o tamanho do fan1
             int i = 0;                          // coluna do plano xy
             int j = 0;                          // limite inferior da faixa de fatias

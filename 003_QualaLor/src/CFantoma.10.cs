@@ -77,7 +77,7 @@ namespace QualaLor
                 bufD[n] = fane[n] + fand[n]; 
             }
             // Obtém o min e máx com saturação virtual de baixos e altos valores.
-            Point pt = CEstatistica.ptMinMax(bufD); // X = min, Y = max
+            Point pt = CEstatistica.Ptr2dMinMax(bufD); // X = min, Y = max
             // If every sum is equal, the range is zero and no mapping is possible, so an exception
             // is thrown instead.
             if (pt.X != pt.Y)
@@ -135,7 +135,7 @@ namespace QualaLor
                 bufD[n] = (double)fane[n] * (double)fand[n]; 
             }
             // Obtém o min e máx com saturação virtual de baixos e altos valores.
-            Point pt = CEstatistica.ptMinMax(bufD); // X = min, Y = max
+            Point pt = CEstatistica.Ptr2dMinMax(bufD); // X = min, Y = max
             if (pt.X != pt.Y)
             {
                 Point ptOrigem = new Point(pt.X, 0);
@@ -344,7 +344,7 @@ namespace QualaLor
         /// </summary>
         public static CFantoma PreencheBuracosInternosExternosNOrgaos_FclfR(FormaCLF fclf, CFantoma fanEntrada, fdToByte_Array1DRVolSgi fd)
         {
-            byte idNovoExterno = CConverte.ToByte(fclf);
+            byte idNovoExterno = fclf.ToByte();
             CFantoma fanSaida = new CFantoma(fanEntrada);
             // Boxes come from fanEntrada, but edits accumulate in fanSaida across organs, so later
             // organs see earlier changes.
@@ -389,7 +389,7 @@ namespace QualaLor
         public static CFantoma PreencheBuracos_FclfPt_CrbR(FormaCLF fclf, ColecaoRadioButton crb, CFantoma fanEntrada)
         {
             int _tagBotaoClicado = crb.tagRadioButton;
-            Point _pt2dIDVelhoIDNovo = CConverte.ToPointWPF(fclf);
+            Point _pt2dIDVelhoIDNovo = fclf.ToPointWPF();
             int _indiceDeX = !string.IsNullOrEmpty(fclf[2]) ? (int)CConverte.ToDouble(fclf[2]) : 1;
             return PreencheBuracos(_pt2dIDVelhoIDNovo, _tagBotaoClicado, _indiceDeX, fanEntrada);
         }

@@ -677,7 +677,7 @@ namespace QualaLor
         /// </summary>
         public static CFantoma ToCFantoma(double[,,] bufrFLCEntrada)
         {
-            Point pt = CEstatistica.ptMinMax(bufrFLCEntrada);
+            Point pt = CEstatistica.Ptr2dMinMax(bufrFLCEntrada);
             Point ptDestino = new Point(pt.X, 0), pt2Destino = new Point(pt.Y, 255);
             CFantoma flcRet = new CFantoma(bufrFLCEntrada.GetLength(0), bufrFLCEntrada.GetLength(1), bufrFLCEntrada.GetLength(2));
             for (int k = 0; k < flcRet.Fatias; k++)

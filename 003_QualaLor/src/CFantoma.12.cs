@@ -18,7 +18,7 @@ namespace QualaLor
 
         public static CFantoma ToCFantoma_STL(FormaCLF fclf, List<string> listaSTLEntrada)
         {
-            Point3D ptr3dIdEntrada = CConverte.ToPoint3D(fclf);
+            Point3D ptr3dIdEntrada = fclf.ToPoint3D();
             CFantoma fanS = new CFantoma(ptr3dIdEntrada, (byte)0);
             // Procedimentos preliminares obrigatórios ...
             var inicio = "vertex";
@@ -114,7 +114,7 @@ namespace QualaLor
 
         public static CFantoma ToCFantoma(FormaCLF fclf, string[] strsNomesArquivosImagensEntrada)
         {
-            Point3D ptr3dIdFundoSzrSaida = CConverte.ToPoint3D(fclf);
+            Point3D ptr3dIdFundoSzrSaida = fclf.ToPoint3D();
             return ToCFantoma(ptr3dIdFundoSzrSaida, strsNomesArquivosImagensEntrada);
         }
 
@@ -166,7 +166,7 @@ namespace QualaLor
             if (vtObjectEntrada.Length != fanSaida.NVoxels)
                 throw new Exception("O vetor de entrada deve ter o mesmo nº de elementos do fantoma!!!");
 
-            Point ptr2dMinMax = CEstatistica.ptMinMax_Obj(vtObjectEntrada);
+            Point ptr2dMinMax = CEstatistica.Ptr2dMinMax_Obj(vtObjectEntrada);
             // A constant input would divide by zero, so it is rejected instead of becoming a
             // uniform volume.
             if (ptr2dMinMax.X != ptr2dMinMax.Y)
@@ -349,7 +349,7 @@ namespace QualaLor
 
         public static CFantoma ToCFantoma_FclfPt3(FormaCLF fclf, CFantoma fanEntrada, fdToByte_Array3DByte fd)
         {
-            Point3D ptr3dIdFundoSzrSaida = CConverte.ToPoint3D(fclf);
+            Point3D ptr3dIdFundoSzrSaida = fclf.ToPoint3D();
             CFantoma fanSaida = new CFantoma(fanEntrada.Size);
             byte[,,] buff;
 
@@ -471,7 +471,7 @@ namespace QualaLor
         {
             CFantoma fanSaida = new CFantoma((uint)bufEntrada.GetLength(0), (uint)bufEntrada.GetLength(1), (uint)bufEntrada.GetLength(2));
             uint nVxs;
-            Point ptr2dMinMax = CEstatistica.ptMinMax(bufEntrada);
+            Point ptr2dMinMax = CEstatistica.Ptr2dMinMax(bufEntrada);
             if (ptr2dMinMax.X != ptr2dMinMax.Y)
             {
                 for (uint n = 0; n < fanSaida.Fatias; n++)
@@ -506,7 +506,7 @@ namespace QualaLor
                 // slice on its own, so brightness is not comparable between slices.
                 if (b3D)//transformação em 3D:
                 {
-                    nctMinMax = CEstatistica.ptMinMax(fanEntrada);
+                    nctMinMax = CEstatistica.Ptr2dMinMax(fanEntrada);
                     nctIni = new Point(nctMinMax.X, 0);
                     nctFim = new Point(nctMinMax.Y, byte.MaxValue);
                     if (nctMinMax.X != nctMinMax.Y)
@@ -523,7 +523,7 @@ namespace QualaLor
                     for (int n = 0; n < fanSaida.Fatias; n++)
                     {
                         bmpAuxiliarArbitrario = CPID.ToBitmap(EnumVisualBMP.Monochromatic, n, fanEntrada);
-                        nctMinMax = CEstatistica.ptMinMax(bmpAuxiliarArbitrario);
+                        nctMinMax = CEstatistica.Ptr2dMinMax(bmpAuxiliarArbitrario);
                         nctIni = new Point(nctMinMax.X, 0);
                         nctFim = new Point(nctMinMax.Y, byte.MaxValue);
                         // One constant slice aborts the loop. Slices already done keep their
@@ -561,7 +561,7 @@ namespace QualaLor
             else b = false;
 
 
-            double dFator = CConverte.ToDouble_TextBox0(fclf);
+            double dFator = fclf.ToDouble();
             CFantoma fanSaida = new CFantoma(fanEntrada.Size);
             byte nFinal;
             uint IVx;
@@ -591,7 +591,7 @@ namespace QualaLor
 
         public static CFantoma TransPotencial_FclfPt(FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point ptr2dIt_e_t = CConverte.ToPointWPF(fclf);
+            Point ptr2dIt_e_t = fclf.ToPointWPF();
 
             CFantoma fanS = null;
             var vtS = new object[fanEntrada.NVoxels];
@@ -670,7 +670,7 @@ namespace QualaLor
 
         public static CFantoma Trans3FLinear_FclfR_PlhPointCollection(System.Windows.Forms.Form forma, FormaCLF fclf, Planilha plh, CFantoma fanEntrada)
         {
-            int r = (int)CConverte.ToDouble_TextBox0(fclf);
+            int r = (int)fclf.ToDouble();
             System.Windows.Media.PointCollection colecaoPtr = CConverte.ToPointCollection(plh.listaSaida);
             System.Drawing.Point[] vtPt;
             byte nLimiteMin, nLimiteMax;
@@ -710,8 +710,8 @@ namespace QualaLor
 
         public static CFantoma TransfereId_FclfRStr(FormaCLF fclf, CFantoma fanReceptor, CFantoma fanDoador)
         {
-            byte idNovoTransferido = CConverte.ToByte(fclf);
-            byte[] vtbIdsVelhosReceptor = CConverte.ToArray1DByte(fclf, 1, CString.cEspacoBranco);
+            byte idNovoTransferido = fclf.ToByte();
+            byte[] vtbIdsVelhosReceptor = fclf.ToArray1DByte_TextBox(1, CString.cEspacoBranco);
             return TransfereId(idNovoTransferido, vtbIdsVelhosReceptor, fanReceptor, fanDoador);
         }
 
@@ -743,7 +743,7 @@ namespace QualaLor
 
         public static CFantoma TransfereId_FclfR(FormaCLF fclf, CFantoma fanReceptor, CFantoma fanDoador)
         {
-            byte idNovoTransferido = CConverte.ToByte(fclf);
+            byte idNovoTransferido = fclf.ToByte();
             return TransfereId(idNovoTransferido, fanReceptor, fanDoador);
         }
 
@@ -791,14 +791,14 @@ namespace QualaLor
         #region TROCA DE CONTORNO::
         public static CFantoma TrocaContornoSgi(FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point3D ptr3dIDVelhoIDNovoIDVizinho = CConverte.ToPoint3D(fclf);
+            Point3D ptr3dIDVelhoIDNovoIDVizinho = fclf.ToPoint3D();
 
             return TrocaContornoSgi(ptr3dIDVelhoIDNovoIDVizinho, fanEntrada);
         }
 
         public static CFantoma ConstroiPele_FclfPt2(FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point ptr2dIDVelhoIDNovo = CConverte.ToPointWPF(fclf);
+            Point ptr2dIDVelhoIDNovo = fclf.ToPointWPF();
 
             return ConstroiPele(ptr2dIDVelhoIDNovo, fanEntrada);
         }

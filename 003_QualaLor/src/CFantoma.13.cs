@@ -65,7 +65,7 @@ namespace QualaLor
         {
             // At most four seeds can be prefilled, one per slice corner, because ptrs has four
             // entries; more raise an index exception.
-            int nAux = (int)CConverte.ToDouble_TextBox0(fclf);
+            int nAux = (int)fclf.ToDouble();
             ArrayList alPlanilha = new ArrayList(nAux + 1);
             alPlanilha.Add(new CLinhaWF(new string[] { "Id Velho, Id Novo, -)", "0", "200", "-" }));
             int nColunasMenosUm = (int)fanEntrada.Colunas - 1,
@@ -358,7 +358,7 @@ namespace QualaLor
 
         public static CFantoma MantemIntervaloIDs_FclfVti(FormaCLF fclf, CFantoma fanEntrada)
         {
-            int[] inteiros = CConverte.ToArray1DInt_TextBox(fclf, 0);
+            int[] inteiros = fclf.ToArray1DInt_TextBox(0);
             byte byNovoId = CConverte.ToByte(fclf[1]);
             CFantoma cFantomaSaida = new CFantoma(fanEntrada);
             // Voxels whose id is not in the list become byNovoId. Voxels already holding byNovoId
@@ -383,7 +383,7 @@ namespace QualaLor
             FormaCLF fclf,
             CFantoma fanEntrada)
         {
-            Point3D ptr3dVizinhanca = CConverte.ToPoint3D(fclf);
+            Point3D ptr3dVizinhanca = fclf.ToPoint3D();
             // Each mask edge must be odd so the window centres on the voxel.
             if (((int)ptr3dVizinhanca.X % 2 == 0) ||
                 ((int)ptr3dVizinhanca.Y % 2 == 0) ||
@@ -422,7 +422,7 @@ namespace QualaLor
             FormaCLF fclf,
             CFantoma fanEntrada)
         {
-            Point3D ptr3dParametros = CConverte.ToPoint3D(fclf);
+            Point3D ptr3dParametros = fclf.ToPoint3D();
             byte byIdDoOrgao = (byte)ptr3dParametros.X;
             int nVoxels = (int)ptr3dParametros.Y;
             int nNumeroDeCiclos = (int)ptr3dParametros.Z;
@@ -536,7 +536,7 @@ namespace QualaLor
 
         public static CFantoma TrocaIdsModa_MC_FclfPt3(System.Windows.Forms.Form forma, FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point3D ptr3dParametros = CConverte.ToPoint3D(fclf);
+            Point3D ptr3dParametros = fclf.ToPoint3D();
             byte byIdNovo = (byte)ptr3dParametros.X;
             byte byIdOrgao = (byte)ptr3dParametros.Y;
             int nVoxels = (int)ptr3dParametros.Z;
@@ -599,7 +599,7 @@ namespace QualaLor
 
         public static CFantoma TrocaIdsModa_FclfPt3(System.Windows.Forms.Form forma, FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point3D ptr3dParametros = CConverte.ToPoint3D(fclf);
+            Point3D ptr3dParametros = fclf.ToPoint3D();
             byte byIdVelho = (byte)ptr3dParametros.X;
             byte byIdOrgao = (byte)ptr3dParametros.Y;
             double dArestaDoCubo = ptr3dParametros.Z;
@@ -825,7 +825,7 @@ namespace QualaLor
 
         public static CFantoma ConstrucaoContorno_FclfPt3(FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point3D ptr3dParametros = CConverte.ToPoint3D(fclf);
+            Point3D ptr3dParametros = fclf.ToPoint3D();
             byte byIdInterno = (byte)ptr3dParametros.X,
                     byContorno = (byte)ptr3dParametros.Y;
             int nVezes = (int)ptr3dParametros.Z;
@@ -867,7 +867,7 @@ namespace QualaLor
 
         public static CFantoma PreencheConteudo1Orgao_FclfPt3(FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point3D ptr3dParametros = CConverte.ToPoint3D(fclf);
+            Point3D ptr3dParametros = fclf.ToPoint3D();
             byte byIdDoConteudo = (byte)ptr3dParametros.X;
             byte byIdContorno = (byte)ptr3dParametros.Y;
             byte byIdFundoFixo = (byte)ptr3dParametros.Z;
@@ -882,7 +882,7 @@ namespace QualaLor
         
         public static CFantoma CriaConteudo1Orgao_FclfPt3(FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point ptr2pParametros = CConverte.ToPointWPF(fclf);
+            Point ptr2pParametros = fclf.ToPointWPF();
             byte byIdDoConteudo = (byte)ptr2pParametros.X;
             byte byIdContorno = (byte)ptr2pParametros.Y;
             paralelepipedo paraOrgao = paralelepipedo.ToParalelepipedo(byIdContorno, fanEntrada);

@@ -49,7 +49,7 @@ namespace QualaLor
                 if (fclf.bCalcular)
                 {
                     CControles.AtualizaJanelaEFixaCursorEspera(forma, "Obtendo a Pilha SGI com a Coleção de Ids Solicitada...");
-                    byte[] bIds = CConverte.ToArray1DByte(fclf, 0, cSeparador);
+                    byte[] bIds = fclf.ToArray1DByte_TextBox(0, cSeparador);
                     for (i = 0; i < fanMDC.NVoxels; i++)
                     {
                         // Background voxels are skipped before the list search, so listing idFundo
@@ -74,12 +74,12 @@ namespace QualaLor
             //Trasforma Intervalo de Ids em 255
             else if (enumMinhaJanelaWPF == EnumMinhasJanelasWPF.VisualizarMESH_SGI_IntervaloIDS)
             {
-                FormaCLF fclf = new FormaCLF(forma.Icon, new Point3D(300, 60, 160), new CSzs3D("", "Intervalo de Ids para Visualização", ""), new CSzs3D("Id Limite Inferior (Inclusive):", "Id Limite Superior (Inclusive):"), new CSzs3D("100", "255"));
+                FormaCLF fclf = new FormaCLF(forma.Icon, new Point3D(300, 60, 160), new CSzs3D[] { new CSzs3D("", "Intervalo de Ids para Visualização", ""), new CSzs3D("Id Limite Inferior (Inclusive):", "Id Limite Superior (Inclusive):"), new CSzs3D("100", "255") });
                 fclf.ShowDialog();
                 if (fclf.bCalcular)
                 {
                     CControles.AtualizaJanelaEFixaCursorEspera(forma, "Obtendo a Pilha SGI com o Intervalo de Ids Solicitado...");
-                    List<byte> bs = CConverte.ToListByte(fclf);
+                    List<byte> bs = fclf.ToListByte_TextBox(0);
                     // The first and last parsed values are the bounds, inclusive on both ends. Any
                     // values between them are ignored.
                     byte bIdMin = bs[0];
@@ -107,20 +107,20 @@ namespace QualaLor
 //Trasforma Intervalo de Ids (com Exceções) em 255
             else if (enumMinhaJanelaWPF == EnumMinhasJanelasWPF.VisualizarMESH_SGI_IntervaloIDSExcetoLista)
             {
-                FormaCLF fclf = new FormaCLF(forma.Icon, new Point3D(500, 160, 260), 
+                FormaCLF fclf = new FormaCLF(forma.Icon, new Point3D(500, 160, 260), new CSzs3D[] {
                     new CSzs3D("", "Intervalo de Ids (com Exceções Listadas) para Visualização", ""), 
                     new CSzs3D("Ids Limites, inclusos [idmin, idmax]:", "Lista de Ids de [idmin, idmax] a Serem Apadados:"), 
-                    new CSzs3D("1 255", "1 9 22 56"));
+                    new CSzs3D("1 255", "1 9 22 56") });
                 fclf.ShowDialog();
                 if (fclf.bCalcular)
                 {
                     CControles.AtualizaJanelaEFixaCursorEspera(forma, "Obtendo a Pilha SGI com o Intervalo de Ids e as Exceções Solicitados...");
-                    List<byte> bs = CConverte.ToListByte_TextBox(fclf);
+                    List<byte> bs = fclf.ToListByte_TextBox(0);
                     // The first text box gives [idmin, idmax] and text box 1 gives the ids to
                     // leave out of that range.
                     byte bIdMin = bs[0];
                     byte bIdMax = bs[bs.Count - 1];
-                    List<byte> bExcecao = CConverte.ToListByte_TextBox(fclf, 1);
+                    List<byte> bExcecao = fclf.ToListByte_TextBox(1);
                     List<byte> ids = ObtemIds(bIdMin, bIdMax, bExcecao, fanMDC);
                     for (i = 0; i < fanMDC.NVoxels; i++)
                     {
@@ -528,7 +528,7 @@ namespace QualaLor
         /// </summary>
         public static CFantoma TrocaIdInternoPorContorno_MC_FclfPt3(System.Windows.Forms.Form forma, FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point3D pt3 = CConverte.ToPoint3D(fclf);
+            Point3D pt3 = fclf.ToPoint3D();
             byte idVelhoInterno = (byte)pt3.X, idContorno = (byte)pt3.Y;
             int NVoxelsParar = (int)pt3.Z;
 
@@ -659,7 +659,7 @@ namespace QualaLor
 
         public static CFantoma TrocaID(FormaCLF fclf, CFantoma fanEntrada)
         {
-            System.Windows.Point pt2 = CConverte.ToPointWPF(fclf);
+            System.Windows.Point pt2 = fclf.ToPointWPF();
             byte bVelho = (byte)pt2.X, bNovo = (byte)pt2.Y;
             CFantoma fanSaida = new CFantoma(fanEntrada);
             // Matching reads the input and writes to a copy. If bVelho equals bNovo, the result is
@@ -680,7 +680,7 @@ namespace QualaLor
         /// <returns></returns>
         public static CFantoma TrocaIntervaloIDs_FclfPt3(FormaCLF fclf, CFantoma fanEntrada)
         {
-            Point3D pt3 = CConverte.ToPoint3D(fclf);
+            Point3D pt3 = fclf.ToPoint3D();
             CFantoma fanSaida = new CFantoma(fanEntrada);
             try
             {
@@ -708,7 +708,7 @@ namespace QualaLor
         {
             Point3DCollection pts = CConverte.ToPoint3DCollection(plh.listaSaida, 2, 3, 4);
             paralelepipedo vol = new paralelepipedo(pts[0], new Szi3D(pts[1]));
-            Point3D pt2 = CConverte.ToPoint3D(fclf);
+            Point3D pt2 = fclf.ToPoint3D();
 
             CFantoma fanSaida = new CFantoma(fanEntrada);
             try
@@ -806,11 +806,11 @@ namespace QualaLor
             }
             else if (bIndice == 2 || bIndice == 4)
             {
-                FormaCLF fclf = new FormaCLF(forma.Icon, new CSzs3D("", forma.Text), new CSzs3D("ID Velho:", "ID Novo:", "ID Referência:"),
-                    new CSzs3D("85", "255", "0"));
+                FormaCLF fclf = new FormaCLF(forma.Icon, new CSzs3D[] { new CSzs3D("", forma.Text), new CSzs3D("ID Velho:", "ID Novo:", "ID Referência:"),
+                    new CSzs3D("85", "255", "0") });
                 fclf.ShowDialog();
                 if (fclf.bCalcular)
-                    fanSaida = TrocaRadioButton(bIndice, CConverte.ToPoint3D(fclf), fanEntrada, CPID.strsNomesOperacoesTroca[bIndice]);
+                    fanSaida = TrocaRadioButton(bIndice, fclf.ToPoint3D(), fanEntrada, CPID.strsNomesOperacoesTroca[bIndice]);
             }
             else if (bIndice == 3 || bIndice == 5)
             {
@@ -834,11 +834,11 @@ namespace QualaLor
             }
             else if (bIndice == 8 || bIndice == 9)
             {
-                FormaCLF fclf = new FormaCLF(forma.Icon, new CSzs3D("", forma.Text), new CSzs3D("ID Velho:", "ID Novo:", "ID Referência:"),
-                    new CSzs3D("255", "170", "85"));
+                FormaCLF fclf = new FormaCLF(forma.Icon, new CSzs3D[] { new CSzs3D("", forma.Text), new CSzs3D("ID Velho:", "ID Novo:", "ID Referência:"),
+                    new CSzs3D("255", "170", "85") });
                 fclf.ShowDialog();
                 if (fclf.bCalcular)
-                    fanSaida = TrocaRadioButton(bIndice, CConverte.ToPoint3D(fclf), fanEntrada, CPID.strsNomesOperacoesTroca[bIndice]);
+                    fanSaida = TrocaRadioButton(bIndice, fclf.ToPoint3D(), fanEntrada, CPID.strsNomesOperacoesTroca[bIndice]);
             }
             else
                 throw new Exception("Marque um botão de rádio!!!");

@@ -538,7 +538,7 @@ namespace QualaLor
         {
             // Organs are added in the order of the ids typed in the form; later ids overwrite
             // earlier ones where they overlap.
-            List<byte> listIds = CConverte.ToListByte_TextBox(fclf, 0);
+            List<byte> listIds = fclf.ToListByte_TextBox(0);
             List<string> listStrArquivosSGIEntrada = CString.ToListString(dlgOpenSGI.FileNames);
             CFantoma a, fanSaida = new CFantoma(listStrArquivosSGIEntrada[0]); byte id;
             for (int j = 0; j < listIds.Count; j++)

@@ -14,8 +14,8 @@ namespace QualaLor
         {
             // Field 0 is the label to mirror; field 1 is a comma-separated list of the ids it may
             // overwrite on the mirrored side.
-            byte idLabel = CConverte.ToByte(fclf, 0);
-            byte[] idsSimetricos = CConverte.ToArray1DByte(fclf, 1, CString.cVirgula);
+            byte idLabel = fclf.ToByte(0);
+            byte[] idsSimetricos = fclf.ToArray1DByte_TextBox(1, CString.cVirgula);
 
             // obtem o voi do idLabel
             paralelepipedo voi = new paralelepipedo(fanEntrada,idLabel);
@@ -75,9 +75,9 @@ namespace QualaLor
         {
             // Field 0 is the target count, field 1 the id to adjust, and field 2 the
             // comma-separated ids that voxels may be taken from or given back to.
-            int NVoxelsRequeridos = CConverte.ToInt(fclf,0);
-            byte idNovo = CConverte.ToByte(fclf, 1);
-            byte[] vtbIdsVelhos = CConverte.ToArray1DByte(fclf, 2, CString.cVirgula);
+            int NVoxelsRequeridos = fclf.ToInt(0);
+            byte idNovo = fclf.ToByte(1);
+            byte[] vtbIdsVelhos = fclf.ToArray1DByte_TextBox(2, CString.cVirgula);
             paralelepipedo volumeIdNovo = new paralelepipedo(fanEntrada, idNovo);
             int nVoxelsJah = ContaVoxels(idNovo, volumeIdNovo, fanEntrada);
 
@@ -205,8 +205,8 @@ namespace QualaLor
         {
             // Field 0 is the required organ size. Field 1 lists the organ id first and then the
             // neighbour ids that may give or take voxels.
-            int NVoxelsOrgao = CConverte.ToInt(fclf, 0);
-            byte[] vtbIdOrgaoIdsViz = CConverte.ToArray1DByte(fclf, 1, CString.cVirgula);
+            int NVoxelsOrgao = fclf.ToInt(0);
+            byte[] vtbIdOrgaoIdsViz = fclf.ToArray1DByte_TextBox(1, CString.cVirgula);
             byte idOrgao = vtbIdOrgaoIdsViz[0];
 
             // INCIANA O PARALELEPIPEDO
@@ -536,8 +536,8 @@ namespace QualaLor
         /// </summary>
         public static CFantoma AjustaIDContornoIDInterior_Det_MC_FclfRVti(FormaCLF fclf, CFantoma fanEntrada)
         {
-            int NVoxelsContorno = CConverte.ToInt(fclf, 0);
-            byte[] vtbIdContornoIdInterior = CConverte.ToArray1DByte(fclf, 1, CString.cVirgula);
+            int NVoxelsContorno = fclf.ToInt(0);
+            byte[] vtbIdContornoIdInterior = fclf.ToArray1DByte_TextBox(1, CString.cVirgula);
             byte idContorno= vtbIdContornoIdInterior[0];
 
             // INCIANA O PARALELEPIPEDO
@@ -747,8 +747,8 @@ namespace QualaLor
             try
             {                
                 // Parametros do Fclf
-                int NVoxelsSim = CConverte.ToInt(fclf, 0);
-                byte[] vtbIdsVelhos = CConverte.ToArray1DByte(fclf, 1, CString.cVirgula);
+                int NVoxelsSim = fclf.ToInt(0);
+                byte[] vtbIdsVelhos = fclf.ToArray1DByte_TextBox(1, CString.cVirgula);
                 // The first id in the list is the id being adjusted, and the remaining ids are the
                 // ones it exchanges voxels with.
                 byte idNovo = vtbIdsVelhos[0];

@@ -59,7 +59,7 @@ namespace QualaLor
             // Tiling uses a single Linhas size for all three axes, so the block must be a cube.
             if (fanBlocoCubico.Fatias == fanBlocoCubico.Colunas && fanBlocoCubico.Colunas == fanBlocoCubico.Linhas)
             {
-                uint uCl = (uint)CConverte.ToDouble_TextBox0(fclf);
+                uint uCl = (uint)fclf.ToDouble();
                 // For a 10-voxel block with cl = 3, the output is a 30x30x30 cube holding 27
                 // copies.
                 uint nfl = uCl * fanBlocoCubico.Linhas;
@@ -225,8 +225,8 @@ namespace QualaLor
         /// <param name="fd"></param>
         public static void FantomaSintetico_FDPU_FclfPt3FclfStr(FormaCLF fclf1, FormaCLF fclf2, fdToSgi_Pt3RStr fd)
         {
-            Point3D geoCantoMenosPonto = CConverte.ToPoint3D(fclf1);
-            double[] r = CConverte.ToArray1DR_TextBox(fclf2, 0);
+            Point3D geoCantoMenosPonto = fclf1.ToPoint3D();
+            double[] r = fclf2.ToArray1DR_TextBox(0);
             SaveFileDialog dlgSaveSGI = CIO.CriaSaveFileDialogSGI("Nome-Base para as Pilhas SGI de saída...");
             if (dlgSaveSGI.ShowDialog() == DialogResult.OK)
             {
@@ -252,7 +252,7 @@ namespace QualaLor
         /// <param name="plh"></param>
         public static void FantomaSintetico_FDPUSementes_FclfRPlhCLinhaWF(Form forma, FormaCLF fclf, Planilha plh)
         {
-            double[] r = CConverte.ToArray1DR_TextBox(fclf, 0);
+            double[] r = fclf.ToArray1DR_TextBox(0);
             CLinhaWF aresta_Id_MO_Id_OT_Ve_OF = plh.listaSaida[0] as CLinhaWF;
             // STRS[2] is read as the OT id and then used as the row of the voxel-count table.
             int iLin = Convert.ToInt32(aresta_Id_MO_Id_OT_Ve_OF.STRS[2]);
@@ -418,7 +418,7 @@ namespace QualaLor
         /// <returns></returns>
         public static CFantoma EsponjaMenger_FclfR(FormaCLF fclf)
         {
-            return EsponjaMenger((int)CConverte.ToDouble_TextBox0(fclf));
+            return EsponjaMenger((int)fclf.ToDouble());
         }
 
         public static CFantoma EsponjaMenger(int nPassos)
@@ -441,7 +441,7 @@ namespace QualaLor
         {
             string strDiretorioBase = System.IO.Path.GetDirectoryName(dlgOpenSGI.FileName);
             CFantoma fan = ToCFantoma(dlgOpenSGI);
-            System.Windows.Point geoMinMax = CEstatistica.ptMinMax(fan);
+            System.Windows.Point geoMinMax = CEstatistica.Ptr2dMinMax(fan);
             CFantoma fanOut = new CFantoma(fan.Size);
             double dPercentual = 0.05;
             double dMenos = 1.0 - dPercentual;

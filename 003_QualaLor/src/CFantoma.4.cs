@@ -406,7 +406,7 @@ namespace QualaLor
     public static CFantoma FantomaParalelepipedos_FclfR(Form forma, FormaCLF fclf)
     {
       CFantoma fanSaida = null;
-      int iNRegioes = (int)CConverte.ToDouble_TextBox0(fclf);
+      int iNRegioes = (int)fclf.ToDouble();
 
       //cria uma planilha wf
       ArrayList lstOut = new ArrayList(iNRegioes + 1);
@@ -472,7 +472,7 @@ namespace QualaLor
     public static CFantoma FantomaParalelepipedos_FclfR(Form forma, bool bColarDados, FormaCLF fclf)
     {
       CFantoma fanSaida = null;
-      int iNRegioes = (int)CConverte.ToDouble_TextBox0(fclf);
+      int iNRegioes = (int)fclf.ToDouble();
 
       //cria uma planilha wf
       ArrayList lstOut = new ArrayList(iNRegioes + 1);

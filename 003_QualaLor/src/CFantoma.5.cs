@@ -203,7 +203,7 @@ namespace QualaLor
         {
             // The three IDs are packed into X (old ID), Y (new ID) and Z (external ID) of the
             // point.
-            Point3D pt3 = CConverte.ToPoint3D(fclf);
+            Point3D pt3 = fclf.ToPoint3D();
             byte idVelho = (byte)pt3.X;
             byte idNovo = (byte)pt3.Y;
 
@@ -760,7 +760,7 @@ namespace QualaLor
 
         public static CFantoma FantomaDeUmOrgao_FclfR(FormaCLF fclf, CFantoma fanEntrada)
         {
-            return FantomaDeUmOrgao(CConverte.ToByte(fclf), fanEntrada);
+            return FantomaDeUmOrgao(fclf.ToByte(), fanEntrada);
         }
 
         // mantém na saída somente os voxels do órgão informado; os demais ficam com ID 0.

@@ -987,7 +987,7 @@ namespace QualaLor
             // 26-neighbourhood, not just the faces.
             int NVizinhosBorracha = ContaVizinhos27(idVizinho, ilinha, jcoluna, kfatia, fan);
             // The face is resolved only when exactly one neighbour matches. For zero, or for two
-            // or more matches, the method returns Nenhuma.
+            // or more matches, the method returns Indefinido.
             if (NVizinhosBorracha == 1) //um vizinho que parece planar, e portanto, não pode ser de "superclusters" diferentes, caso existentes.
             {
                 uint voxelAtual = fan.VoxelAtual(kfatia, ilinha, jcoluna), bcastool;
@@ -1017,7 +1017,7 @@ namespace QualaLor
                                 }
                             }
             }
-            return EnumFacesParalelepipedo.Nenhuma;
+            return EnumFacesParalelepipedo.Indefinido;
         }
 
         /// <summary>

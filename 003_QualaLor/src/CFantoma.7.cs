@@ -554,7 +554,7 @@ namespace QualaLor
             // Reads six entries: X is the wall thickness and Y the label, in order left and right
             // columns (1, 2), rows before and after (3, 4), and slices before and after (5, 6). At
             // least six entries are needed.
-            PointCollection ptr2d_XCLF_YIDs = dados.colecaoPtr2d_XCLF_YIDs;
+            CPointCollection ptr2d_XCLF_YIDs = dados.colecaoPtr2d_XCLF_YIDs;
             uint parede1 = (uint)ptr2d_XCLF_YIDs[0].X;
             uint parede2 = (uint)ptr2d_XCLF_YIDs[1].X;
             uint parede3 = (uint)ptr2d_XCLF_YIDs[2].X;
@@ -792,7 +792,7 @@ namespace QualaLor
         public static CFantoma Mascaras2D_FclfR(FormaCLF fclf, CFantoma fan)
         {
             // One mask label is taken from fclf and used for every slice.
-            byte idMascaras = CConverte.ToByte(fclf);
+            byte idMascaras = fclf.ToByte();
             CFantoma fanSaida = new CFantoma(fan.Size);
             BMP bmp, bmpSaida;
 
@@ -894,7 +894,7 @@ namespace QualaLor
         public static void Mascaras3D_FclfR(FORMA forma, string strInicio, string strFim, FormaCLF fclf,
                                             OFD dlgOpenSGI)
         {
-            byte idMascaras = CConverte.ToByte(fclf);
+            byte idMascaras = fclf.ToByte();
             string diretorioSaida = Path.GetDirectoryName(dlgOpenSGI.FileName);
             string strLegendaAnterior = forma.Text;
             CFantoma fanEntrada = ToCFantomaEntrada(forma, dlgOpenSGI, strInicio);
@@ -921,7 +921,7 @@ namespace QualaLor
 
         public static CFantoma Mascaras3D_FclfPt2(FormaCLF fclf, CFantoma fan)
         {
-            return Mascaras3D(CConverte.ToPointWPF(fclf), fan);
+            return Mascaras3D(fclf.ToPointWPF(), fan);
         }
 
         //-------------------------------------------------------------------

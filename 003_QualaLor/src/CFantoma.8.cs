@@ -322,7 +322,7 @@ namespace QualaLor
                 {
                     // X holds the slice minimum and Y its maximum. Each slice is rescaled on its
                     // own, so gray levels cannot be compared between slices.
-                    ptMm = CEstatistica.ptMinMax(vtMtb[fa]);
+                    ptMm = CEstatistica.Ptr2dMinMax(vtMtb[fa]);
                     ptIni = new Point(ptMm.X, 0);
                     ptFim = new Point(ptMm.Y, 255);
 
@@ -345,7 +345,7 @@ namespace QualaLor
 
                 for (int fa = 0; fa < fanSaida.Fatias; fa++)
                 {
-                    ptMm = CEstatistica.ptMinMax(mtbFinal[fa]);
+                    ptMm = CEstatistica.Ptr2dMinMax(mtbFinal[fa]);
                     ptIni = new Point(ptMm.X, 0);
                     ptFim = new Point(ptMm.Y, 255);
 
@@ -466,7 +466,7 @@ namespace QualaLor
                 {
                     // The number is read as a double and cast to uint, so a fractional entry is
                     // truncated, e.g. 99.7 becomes 99.
-                    uint numFator = (uint)CConverte.ToDouble_TextBox0(frm);
+                    uint numFator = (uint)frm.ToDouble();
                     FormaCLF frm2 = new FormaCLF(forma.Icon, new CSzs3D[] { new CSzs3D("", "Filtro 3D Adaptável de Medianas"),
                         new CSzs3D("Dimesão Máxima (Ímpar):", "Nº de Repetições:"), new CSzs3D("7", "2") });
                     frm2.ShowDialog();
@@ -477,7 +477,7 @@ namespace QualaLor
                         int it = 1;
                         int fim = 7;
                         forma.Cursor = System.Windows.Forms.Cursors.WaitCursor;
-                        Point pt = CConverte.ToPointWPF(frm2);
+                        Point pt = frm2.ToPointWPF();
                         // The default values 7 and 2 shown in the dialog are overwritten here by
                         // what the user confirms: X is the maximum window size and Y the number of
                         // cycles.
@@ -622,7 +622,7 @@ namespace QualaLor
             int colunas = (int)fanEntrada.Colunas;
             int fatias = (int)fanEntrada.Fatias;
             // X = window size, Y = noise standard deviation, Z = number of iterations.
-            Point3D ptParametros = CConverte.ToPoint3D(fclf);
+            Point3D ptParametros = fclf.ToPoint3D();
             int dimMascara = (int)ptParametros.X;
             int numIteracoes = (int)ptParametros.Z;
             double desvioRuido = ptParametros.Y;
@@ -699,7 +699,7 @@ namespace QualaLor
             // the previous label.
             string strText = forma.Text;
             // X = maximum window size passed to fd, Y = number of repetitions.
-            Point ptParametros = CConverte.ToPointWPF(fclf);
+            Point ptParametros = fclf.ToPointWPF();
             int numRepeticoes = (int)ptParametros.Y;
             double dimMax = ptParametros.X;
             CFantoma fan = new CFantoma(fanEntrada.Size);
@@ -926,7 +926,7 @@ namespace QualaLor
 
             // This is the number of quantization intervals. vtSup holds their numIntervalos + 1
             // boundaries.
-            double numIntervalos = CConverte.ToDouble_TextBox0(fclf);
+            double numIntervalos = fclf.ToDouble();
             CFantoma fan = new CFantoma(fanEntrada.Size);
             int id2;
             byte id1 = 0;
@@ -949,7 +949,7 @@ namespace QualaLor
                     if (!b3D)
                     {
                         // 2D: min and max of this slice only.
-                        ptMinMaxAtual = CEstatistica.ptMinMax(fa, fanEntrada);
+                        ptMinMaxAtual = CEstatistica.Ptr2dMinMax(fa, fanEntrada);
 
                         if (ptMinMaxAtual.X != ptMinMaxAtual.Y)
                         {
@@ -1011,7 +1011,7 @@ namespace QualaLor
                     {
                         // 3D: the min and max of the whole stack, recomputed for every slice with
                         // the same result.
-                        ptMinMaxAtual = CEstatistica.ptMinMax(fanEntrada);
+                        ptMinMaxAtual = CEstatistica.Ptr2dMinMax(fanEntrada);
 
                         if (ptMinMaxAtual.X != ptMinMaxAtual.Y)
                         {
@@ -1074,7 +1074,7 @@ namespace QualaLor
         public static CFantoma ReamostragemXY_FclfPt(FormaCLF fclf, CFantoma fanEntrada)
         {
             // X = number of columns and Y = number of lines wanted; the slice count is kept.
-            Point ptNumPixels = CConverte.ToPointWPF(fclf);
+            Point ptNumPixels = fclf.ToPointWPF();
             Point3D ptDim = new Point3D(ptNumPixels.X, ptNumPixels.Y, fanEntrada.Fatias);
 
             return ReamostragemXYZ(ptDim, fanEntrada);
@@ -1095,7 +1095,7 @@ namespace QualaLor
         {
             // In both "SemDeformacao" modes this value is the number of output columns; in Axial
             // mode it is the number of output slices.
-            double umAmostradedef = CConverte.ToDouble_TextBox0(fclf);
+            double umAmostradedef = fclf.ToDouble();
             Point3D ptDim;
  
             ptDim = default(Point3D);
@@ -1136,7 +1136,7 @@ namespace QualaLor
             CControles.AtualizaJanelaEFixaCursorEspera(forma);
             // Here the value is a scale factor applied to every axis, e.g. 0.5 halves columns,
             // lines and slices alike.
-            double umAmostradedef = CConverte.ToDouble_TextBox0(fclf);
+            double umAmostradedef = fclf.ToDouble();
 
             string strDir = Path.GetDirectoryName(dlgOpenSGI.FileNames[0]);
             string strExtDos = CString.StrExtensaoComAsteriscoEPonto(dlgOpenSGI.FileNames[0]);

@@ -14,7 +14,7 @@ namespace QualaLor
         /// </summary>
         public static CFantoma ReamostragemXYZ_FclfR(System.Windows.Forms.Form forma, EnumTipoReamostragem enumvalor, FormaCLF fclf, string[] strsNomesArquivosEntradaBMP)
         {
-            double dbl0 = CConverte.ToDouble_TextBox0(fclf);
+            double dbl0 = fclf.ToDouble();
             string strExtensao = System.IO.Path.GetExtension(strsNomesArquivosEntradaBMP[0]);
             // Only the first file sets the size and extension. Every later file is rescaled to the
             // same XY size, and any file whose name does not contain that extension aborts the
@@ -82,7 +82,7 @@ namespace QualaLor
 
         public static CFantoma ReamostragemXYZ_FclfPt3(EnumTipoReamostragem enumReamostragem, FormaCLF fclf, CFantoma fanEntrada)
         {
-            System.Windows.Media.Media3D.Point3D ptr3dSaida = CConverte.ToPoint3D(fclf);
+            System.Windows.Media.Media3D.Point3D ptr3dSaida = fclf.ToPoint3D();
             System.Windows.Media.Media3D.Point3D ponto3d;
             ponto3d = new System.Windows.Media.Media3D.Point3D();
 
@@ -163,7 +163,7 @@ namespace QualaLor
         /// </summary>
         public static CFantoma ReamostragemXYZ_FuncoesEstatisticas_FclfR_Crb(FormaCLF fclf, ColecaoRadioButton crb, CFantoma fanEntrada)
         {
-            uint fclfUint = (uint)CConverte.ToDouble_TextBox0(fclf);
+            uint fclfUint = (uint)fclf.ToDouble();
             float fclfFloat = (float)fclfUint / fanEntrada.Colunas;
             Szi3D ptr3diSzSaida = new Szi3D(fclfUint, (uint)(fclfFloat * fanEntrada.Linhas), (uint)(fclfFloat * fanEntrada.Fatias));
             // The order must match the order of the radio-button captions, because the selected
@@ -344,7 +344,7 @@ namespace QualaLor
             CFantoma ftmReamostrado;
 
             ftmReamostrado = ToCFantomaEntrada(forma, dlgOpenSGI);
-            double dbl0 = CConverte.ToDouble_TextBox0(fclf);
+            double dbl0 = fclf.ToDouble();
             string strNomeBase = fclf[1];
             string strDirSaida = System.IO.Path.GetDirectoryName(dlgOpenSGI.FileName);
             string strArqSaida = string.Format("{0}\\{1}", strDirSaida, strNomeBase);
@@ -622,7 +622,7 @@ namespace QualaLor
         /// </summary>
         public static CFantoma Rotacao_FclPt2(FormaCLF fclf, CFantoma fanEntrada)
         {
-            System.Windows.Point pt2 = CConverte.ToPointWPF(fclf);
+            System.Windows.Point pt2 = fclf.ToPointWPF();
             double valor0 = pt2.X;
             double valor1 = pt2.Y;
 
@@ -692,7 +692,7 @@ namespace QualaLor
         public static CFantoma SegmentacaoBit_FclfR(FormaCLF fclf, CFantoma fanEntrada)
         {
             // The user enters bits as 1 to 8, and this maps them to indices 0 to 7.
-            return SegmentacaoBit(CConverte.ToDouble_TextBox0(fclf) - 1, fanEntrada);
+            return SegmentacaoBit(fclf.ToDouble() - 1, fanEntrada);
         }
 
         public static CFantoma SegmentacaoBit_MC(CFantoma fanEntrada)
@@ -718,7 +718,7 @@ namespace QualaLor
         /// </summary>
         public static CFantoma SegmentacaoLimiar(FormaCLF fclf, CFantoma fanEntrada)
         {
-            double[] vtLimiares = CConverte.ToArray1DR_TextBox(fclf, 0);
+            double[] vtLimiares = fclf.ToArray1DR_TextBox(0);
             CFantoma fanSaida = new CFantoma(fanEntrada.Size);
 
             try
@@ -756,7 +756,7 @@ namespace QualaLor
         {
             CFantoma fanSaida = null;
             double dblPercentual;
-            double dblValor0 = CConverte.ToDouble_TextBox0(fclf);
+            double dblValor0 = fclf.ToDouble();
             int contObjeto0, limiar, numVoxelsTotal;
             uint fatia;
             double dblPercentualTotal;
@@ -851,7 +851,7 @@ namespace QualaLor
 
         public static CFantoma SegmentacaoLimiarSGI_FlcfR(FormaCLF fclf, CFantoma fanEntrada)
         {
-            return SegmentacaoLimiarSGI(CConverte.ToDouble_TextBox0(fclf), fanEntrada);
+            return SegmentacaoLimiarSGI(fclf.ToDouble(), fanEntrada);
         }
 
         /// <summary>
@@ -1015,7 +1015,7 @@ namespace QualaLor
         /// </summary>
         public static CFantoma PreencheBuracosInternosExternos1Orgao_FclfPt3(FormaCLF fclf, CFantoma fanEntrada, fdToByte_Array1DRVolSgi fd)
         {
-            System.Windows.Media.Media3D.Point3D ptr3dCorOrgao = CConverte.ToPoint3D(fclf);
+            System.Windows.Media.Media3D.Point3D ptr3dCorOrgao = fclf.ToPoint3D();
             byte corOrgao = (byte)ptr3dCorOrgao.X;
             byte corBurado = (byte)ptr3dCorOrgao.Y;
             byte corFundo = (byte)ptr3dCorOrgao.Z;

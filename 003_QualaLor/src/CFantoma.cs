@@ -415,9 +415,9 @@ namespace QualaLor
         }
         public CFantoma(CFantomaSID fanSaidaIDEntrada)
         {
-            this.Colunas = fanSaidaIDEntrada.Colunas;
-            this.Linhas = fanSaidaIDEntrada.Linhas;
-            this.Fatias = fanSaidaIDEntrada.Fatias;
+            this.Colunas = (uint)fanSaidaIDEntrada.Colunas;
+            this.Linhas = (uint)fanSaidaIDEntrada.Linhas;
+            this.Fatias = (uint)fanSaidaIDEntrada.Fatias;
             this.Size = fanSaidaIDEntrada.Size;
 
             if (this.buf1D == null)

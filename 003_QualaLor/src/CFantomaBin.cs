@@ -15,7 +15,7 @@ namespace QualaLor
     /// <summary>
     /// Classe para fantomas 3D binários baseada em BitArray 1D.
     /// </summary>
-    public class CFantomaBin
+    public partial class CFantomaBin
     {
         #region VARIÁVEIS E PROPRIEDADES
 
@@ -2397,7 +2397,7 @@ namespace QualaLor
         public static CFantomaBin ReamostragemXYZ_FclfR(EnumTipoReamostragem enumvalor, FormaCLF fclf, CFantomaBin fanbitEntrada)
         {//Retorna o fantoma reamostrado conforme o valor informado na forma e o tipo de reamostragem: XY, Axial ou XYZ.
 
-            double Fclfvalor = CConverte.ToDouble_TextBox0(fclf);
+            double Fclfvalor = fclf.ToDouble();
             Point3D ptr3dSaida = new Point3D();
             double dimensaoz;
             if (enumvalor == EnumTipoReamostragem.XYSemDeformacaoX)

@@ -11,7 +11,7 @@ namespace QualaLor
 	/// <summary>
 	/// Classe para manipulação de Volumes com voxels RGB(24 bits).
 	/// </summary>
-	public class CFantomaRGB : CFantomaBASE
+	public partial class CFantomaRGB : CFantomaBASE
 	{
         /// <summary>
         /// Flat voxel store of NVoxels entries. The 3D indexer maps (slice, row, column) to it

@@ -1039,7 +1039,7 @@ namespace QualaLor
         {
             bool bNaoSaturar = crb.tagRadioButton == 0;
             // O valor de tag igual a 0 representa a nao saturacao(saturacao deve ser minima).
-            double coef_c = CConverteWF.ToDouble_TextBox0(fclf);
+            double coef_c = fclf.ToDouble();
             CFantomaSGI fantomaSaida = new CFantomaSGI(Size);
             byte valFA;
             double maxFA_Log = Convert.ToDouble(coef_c * Math.Log((1 + Maximo()))), minFA_Log = Convert.ToDouble(coef_c * Math.Log(1 + Minimo()));

@@ -242,11 +242,11 @@ namespace QualaLor
 
         public CFantomaSGI TrocaIdInternoIgualAIdFundo_Fclf(FormaCLF fclf)
         {
-            byte[] vtByte = CConverteWF.ToArray1DByte_TextBox(fclf, 0);
+            byte[] vtByte = fclf.ToArray1DByte_TextBox(0);
             byte idFundoVelho = vtByte[0];
             byte idFundoNovo = vtByte[1];
             byte idInternoParaTrocarPorID = vtByte[2];
-            int[] vtInt = CConverteWF.ToArray1DInt_TextBox(fclf, 1);
+            int[] vtInt = fclf.ToArray1DInt_TextBox(1);
             int fMinInclusive = vtInt[0];
             int fMaxInclusive = vtInt[1];
             CFantomaSGI fantomaRetornoFinal = this.Clone();
@@ -485,8 +485,8 @@ namespace QualaLor
         
         static public CFantomaSGI TransfereId_FclfRStr(FormaCLF fclf, CFantomaSGI fanReceptor, CFantomaSGI fanDoador)
         {
-            byte id = CConverteWF.ToByte(fclf);
-            byte[] vtbstr = CConverteWF.ToArray1DByte(fclf, 1, CStringMistas.cEspacoBranco);
+            byte id = fclf.ToByte();
+            byte[] vtbstr = fclf.ToArray1DByte_TextBox(1, CStringMistas.cEspacoBranco);
             return fanReceptor.TransfereId(id, vtbstr, fanDoador);
         }
 
@@ -510,7 +510,7 @@ namespace QualaLor
 
         static public CFantomaSGI TransfereId_Fclf(FormaCLF fclf, CFantomaSGI fanReceptor, CFantomaSGI fanDoador)
         {
-            byte id = CConverteWF.ToByte(fclf);
+            byte id = fclf.ToByte();
             return CFantomaSGI.TransfereId(id, fanReceptor, fanDoador);
         }
 

@@ -83,7 +83,7 @@ namespace QualaLor
                     forma.AtualizaJanelaEFixaCursorEspera("Obtendo a Pilha SGI com o Intervalo de Ids Solicitado...");
 
                     //uso a string entrada o id idSuperficie para novas classificações:
-                    var listaByte = CConverteWF.ToListByte(fclf);
+                    var listaByte = fclf.ToListByte_TextBox(0);
                     // Only the first and last parsed entries are used, as an inclusive range.
                     // Example: "100 150 255" gives [100, 255].
                     byte idMin = listaByte[0];

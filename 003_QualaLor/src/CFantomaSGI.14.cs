@@ -297,7 +297,7 @@ namespace QualaLor
         /// <param name="plh"></param>
         public static CFantomaSGI AdicionaTumor_Plh(Planilha plh, string strNomeCompletoArquivoEntradaSGI_Fantoma, string strNomeCompletoArquivoEntradaSGI_Tumor)
         {
-            Point4D ptr4d = CConverteWPF.ToPoint4D(plh.listaSaida, 5, 1, 2, 3);
+            Point4D ptr4d = CConverteWPF.ToPoint4D(plh.listaSaida, new int[] { 5, 1, 2, 3 });
             return AdicionaTumor(ptr4d, new CFantomaSGI(strNomeCompletoArquivoEntradaSGI_Fantoma), new CFantomaSGI(strNomeCompletoArquivoEntradaSGI_Tumor));
         }        
 

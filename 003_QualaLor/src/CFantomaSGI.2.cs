@@ -1079,8 +1079,8 @@ namespace QualaLor
         {
             // Form field 0 holds the id to copy, and field 1 a comma-separated list of ids it may
             // replace.
-            byte idParaConectar = CConverteWF.ToByte(fclf,0);
-            byte[] vtId = CConverteWF.ToArray1DByte(fclf, 1, CStringMistas.cVirgula);
+            byte idParaConectar = fclf.ToByte(0);
+            byte[] vtId = fclf.ToArray1DByte_TextBox(1, CStringMistas.cVirgula);
             VolumeOfInterest voi = new VolumeOfInterest(this, idParaConectar,false);            
             CFantomaSGI fanatoCopia = this.Clone();
             int iEspelho;

@@ -191,7 +191,7 @@ namespace QualaLor
                 int nVoxelsAlvoId1 = fclf.ToInt(0);
                 // Field 1 is a comma list. The first id is the one adjusted, and the others are
                 // the ids it takes voxels from or gives them back to.
-                byte[] vtbId = CConverteWF.ToArray1DByte(fclf, 1, CStringMistas.cVirgula);
+                byte[] vtbId = fclf.ToArray1DByte_TextBox(1, CStringMistas.cVirgula);
                 byte idNovo = vtbId[0];
                 byte[] vtbIdsVelhos = new byte[vtbId.Length - 1];
                 for (int i = 0; i < vtbIdsVelhos.Length; i++)
@@ -246,7 +246,7 @@ namespace QualaLor
                 byte idNovo = fclf.ToByte(1);
                 List<byte> lsIdsCenaOrdenados = ObtemListIdsOrdenados(false);
 
-                byte[] vtbh = CConverteWF.ToArray1DByte(fclf, 2, CStringMistas.cVirgula);
+                byte[] vtbh = fclf.ToArray1DByte_TextBox(2, CStringMistas.cVirgula);
                 byte desvio = vtbh[0];
                 byte vEsferico = vtbh[1];
                 byte percentil = vtbh[2];

@@ -551,7 +551,7 @@ namespace QualaLor
         /// </summary>
         public void CriaESalvaArquivoFonteBraquiterapia_Fclf(FormaCLF fclf, string strNomeCompletoArquivoSaidaTXT)
         {
-            byte tomCinzaPillSeedSSD = CConverteWF.ToByte(fclf);
+            byte tomCinzaPillSeedSSD = fclf.ToByte();
             VolumeOfInterest volumePillFonte = new VolumeOfInterest(this, tomCinzaPillSeedSSD, false/*esse false mantem o fclf*/);
 
             CListString clsFonte = CriaCListStringFonteBraquiterapia(tomCinzaPillSeedSSD, volumePillFonte);

@@ -728,7 +728,7 @@ namespace QualaLor {
 		/// Retorna um novo fantoma contendo apenas o órgão indicado.
 		/// </summary>
 		/// <param name="fclf">Órgão mantido.</param>
-		public CFantomaSGI FantomaDeUmOrgao_Fclf(FormaCLF fclf) => FantomaDeUmOrgao(CConverteWF.ToByte(fclf));
+		public CFantomaSGI FantomaDeUmOrgao_Fclf(FormaCLF fclf) => FantomaDeUmOrgao(fclf.ToByte());
 		/// <summary>
 		/// Retorna um novo fantoma contendo apenas o órgão indicado.
 		/// </summary>

@@ -838,7 +838,7 @@ namespace QualaLor
         //converte os id's FCLF do tipo VTI para VOI do tipo ID entrada
         public VolumeOfInterest VoiFromClfVti(FormaCLF fclf)
         {
-            int[] vtiIds = CConverteWF.ToArray1DInt_TextBox(fclf, 0); VolumeOfInterest vtiSaida = new VolumeOfInterest();
+            int[] vtiIds = fclf.ToArray1DInt_TextBox(0); VolumeOfInterest vtiSaida = new VolumeOfInterest();
             try
             {
                 // Corners start reversed (min at the volume size, max at 0), so the first match

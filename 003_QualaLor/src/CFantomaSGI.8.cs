@@ -184,7 +184,7 @@ namespace QualaLor
         /// </summary>
         public CFantomaSGI Mascaras2D_Fclf(FormaCLF fclf)
         {
-            byte rotuloFrarm = CConverteWF.ToByte(fclf);
+            byte rotuloFrarm = fclf.ToByte();
             CFantomaSGI fansgiMascara2D = new CFantomaSGI(Size);
             CBitmap bmpOrigem, bmpDestino;
             for (int f = 0; f < fansgiMascara2D.Fatias; f++)

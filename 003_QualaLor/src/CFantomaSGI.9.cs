@@ -42,7 +42,7 @@ namespace QualaLor
             Point3D pt3Posicao = lnwf.ToPoint3D(1, 2, 3);
             // Ponto Inicial
             lnwf = listaEntrada[1] as CLinhaWF;
-            Size3D szi3D = lnwf.ToSzi3D(1, 2, 3);
+            Szi3D szi3D = lnwf.ToSzi3D(1, 2, 3);
             // Ponto Final
             Point3D pt3Posicao2 = new Point3D((int)(pt3Posicao.X + szi3D.Colunas), (int)(pt3Posicao.Y + szi3D.Linhas), (int)(pt3Posicao.Z + szi3D.Fatias));
             // Starts at the far corner so that Math.Min pulls X and Y down to the first pixel that
@@ -592,7 +592,7 @@ namespace QualaLor
         /// </summary>
         public CFantomaSGI ReamostragemSGIBMPsXYZ_Fclf(EnumTipoReamostragem enumReamostragem, EnumVisualBMP enumVisual, FormaCLF fclf)
         {
-            double fltNovaDimensao = CConverteWF.ToDouble_TextBox0(fclf);
+            double fltNovaDimensao = fclf.ToDouble();
             string strNomeFanomaSaida = fclf[1];
             string strDiretorio = System.IO.Path.GetDirectoryName(this.Nome);
             string strArquivoFanomaSaida = string.Format("{0}\\{1}", strDiretorio, strNomeFanomaSaida);
@@ -688,7 +688,7 @@ namespace QualaLor
         }
 
 
-        public CFantomaSGI ReamostragemXYZ(Size3D szi3dSaida)
+        public CFantomaSGI ReamostragemXYZ(Szi3D szi3dSaida)
         {
             return ReamostragemXYZ(CPoint3DCollection.ToPoint3D(szi3dSaida));
         }
@@ -756,7 +756,7 @@ namespace QualaLor
         {
             int intDimensao = fclf.ToInt();
             float fltFator = (float)(intDimensao) / this.Colunas;
-            Size3D szi3dSaida = new Size3D(intDimensao, (int)(fltFator * this.Linhas), (int)(fltFator * this.Fatias));
+            Szi3D szi3dSaida = new Szi3D(intDimensao, (int)(fltFator * this.Linhas), (int)(fltFator * this.Fatias));
 
             // This array must list the statistics in the same order as the radio-button legends,
             // because the match is made by index.
@@ -780,7 +780,7 @@ namespace QualaLor
             return ReamostragemXYZ(szi3dSaida, ff3d);
         }
 
-        public CFantomaSGI ReamostragemXYZ(Size3D szi3dSaida, fdToByte_Array3DByte ff3d)
+        public CFantomaSGI ReamostragemXYZ(Szi3D szi3dSaida, fdToByte_Array3DByte ff3d)
         {
             CFantomaSGI fanSaida = new CFantomaSGI(szi3dSaida);
             int intLin, intCol, intFat, intVoxelSaida;

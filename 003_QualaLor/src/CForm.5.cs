@@ -232,8 +232,8 @@ namespace QualaLor
       System.Windows.Forms.DataGrid dataGrid4, System.Windows.Forms.DataVisualization.Charting.Chart chartWF)
     {
       #region Fontes
-      iTextSharp.text.Font fonte_NORMAL = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.TIMES_ROMAN, 11, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK);
-      iTextSharp.text.Font fonte_SYMBOL = new iTextSharp.text.Font(iTextSharp.text.Font.FontFamily.SYMBOL, 11, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.BLACK);
+      iTextSharp.text.Font fonte_NORMAL = new iTextSharp.text.Font(iTextSharp.text.Font.TIMES_ROMAN, 11, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black);
+      iTextSharp.text.Font fonte_SYMBOL = new iTextSharp.text.Font(iTextSharp.text.Font.SYMBOL, 11, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black);
       #endregion
       #region Escolhe Nome do Arquivo PDF a Salvar
       string strNomeArquivoSaida = CStringWF.ObtemNomeCompletoArquivoPDF_Save("Salvar resultados em arquivo pdf como...",

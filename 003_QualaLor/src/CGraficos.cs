@@ -42,7 +42,7 @@ namespace QualaLor
                 var data = new C1.WPF.C1Chart.DataSeries
                 {
                     Label = dados.Nome,
-                    ValuesSource = dados.vtiValores
+                    ValuesSource = dados.VtiValores
                 };
                 chart.Data.Children.Add(data);
             }

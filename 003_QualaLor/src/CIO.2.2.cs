@@ -270,7 +270,7 @@ namespace QualaLor
 
                 if (frmCLF.bCalcular) // true: ok; false: cancel ou (x)
                 {
-                    Planilha frmPlh = new Planilha(forma.Icon, CConverte.ToArrayList((Int32)CConverte.ToDouble_TextBox0(frmCLF), 2,String.Empty),
+                    Planilha frmPlh = new Planilha(forma.Icon, CConverte.ToArrayList((Int32)frmCLF.ToDouble(), 2,String.Empty),
                        forma.Text, strsNomesColunas);
                       
                     frmPlh.ShowDialog();

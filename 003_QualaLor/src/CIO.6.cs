@@ -661,7 +661,7 @@ namespace QualaLor
             CControles.AtualizaJanelaEFixaCursorEspera(forma);
             // The parameter form's values are converted to a WPF point, which CPID.ToBitmap pairs
             // with the chosen text file to draw the image.
-            System.Windows.Point ptr = CConverte.ToPointWPF(fclf);
+            System.Windows.Point ptr = fclf.ToPointWPF();
             Bitmap bmpSaida = CPID.ToBitmap(ptr, dlgOpenTXT.FileName);
             LiberaObjetoVoltaLegedaCursorPadroes(forma, strLegendaFormOriginal, dlgOpenTXT);
             SalvaVisualizaImagemTrueColor(forma.Icon, bmpSaida, FormStartPosition.CenterScreen);

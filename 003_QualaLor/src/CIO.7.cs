@@ -885,7 +885,7 @@ namespace QualaLor
             int nFatias = CString.StrContaArquivos(arrFileName, strExtensao);
             // From fclf: X is the old value, Y the new value and Z the target count. X and Y are
             // cast to byte, so they are meant to lie in 0..255.
-            Point3D pt3d = CConverte.ToPoint3D(fclf);
+            Point3D pt3d = fclf.ToPoint3D();
             byte bAntigo = (byte)pt3d.X;
             byte bNovo = (byte)pt3d.Y;
             int nInt = (int)pt3d.Z;

@@ -141,7 +141,7 @@ namespace QualaLor
             string strFormaTextoInicial = forma.Text;
             //Obtém os textos de entrada
                 //  Converte a string array em um array 1d int
-                int[] arrStrEntrada1dInt = CConverte.ToArray1DInt_TextBox(fclf, 0);
+                int[] arrStrEntrada1dInt = fclf.ToArray1DInt_TextBox(0);
                 int nLargImg = arrStrEntrada1dInt[0];
                 int nAlturaImg = arrStrEntrada1dInt[1];
 
@@ -229,7 +229,7 @@ namespace QualaLor
             string strFormaTextoInicial = forma.Text;
             //Obtém os textos de entrada
                 //  Converte a string array em um array 1d int
-                int[] arrStrEntrada1dInt = CConverte.ToArray1DInt_TextBox(fclf, 0);
+                int[] arrStrEntrada1dInt = fclf.ToArray1DInt_TextBox(0);
                 int nLargBloco = arrStrEntrada1dInt[0];
                 int nAlturaBloco = arrStrEntrada1dInt[1];
                 int nTotalCiclos = arrStrEntrada1dInt[2];
@@ -300,7 +300,7 @@ namespace QualaLor
             string strFormaTextoInicial = forma.Text;
             //Obtém os textos de entrada
                 //  Converte a string array em um array 1d int
-                int[] arrStrEntrada1dInt = CConverte.ToArray1DInt_TextBox(fclf, 0);
+                int[] arrStrEntrada1dInt = fclf.ToArray1DInt_TextBox(0);
                 int nColsBloco = arrStrEntrada1dInt[0];
                 int nLinsBloco = arrStrEntrada1dInt[1];
                 int nFatsBloco = arrStrEntrada1dInt[2];
@@ -427,7 +427,7 @@ namespace QualaLor
             string strFormaTextoInicial = forma.Text;
             //Obtém os textos de entrada
                 //  Converte a string array em um array 1d int
-                int[] arrStrEntrada1dInt = CConverte.ToArray1DInt_TextBox(fclf, 0);
+                int[] arrStrEntrada1dInt = fclf.ToArray1DInt_TextBox(0);
                 int nLargImgSaida = arrStrEntrada1dInt[0];
                 int nAltImgSaida = arrStrEntrada1dInt[1];
                 int nFatImgSaida = arrStrEntrada1dInt[2];
@@ -529,7 +529,7 @@ namespace QualaLor
             try
             {
                 //1.- Obtém os dados de entada diretamente dos objetos formas.
-                    double valor = CConverte.ToDouble_TextBox0(fclf);                                 
+                    double valor = fclf.ToDouble();                                 
                     CControles.AtualizaJanelaEFixaCursorEspera(forma);
                     string strFormaTextoInicial = forma.Text;
                     string strExtImg = CString.StrExtensaoComPonto(dlgOpenBMP_A.FileName);

@@ -65,7 +65,7 @@ namespace QualaLor
                 
                 try
                 {
-                    Point3D dimMicroCT = CConverte.ToPoint3D(fdimVoxelCT);
+                    Point3D dimMicroCT = fdimVoxelCT.ToPoint3D();
 
                     uint szsZ = (uint)dimMicroCT.Z;
                     uint szsY = (uint)dimMicroCT.Y;
@@ -327,7 +327,7 @@ namespace QualaLor
 
             string strlJanelaFormaCLF = forma.Text;
 
-            Point3D dimRaw = CConverte.ToPoint3D(fclf);
+            Point3D dimRaw = fclf.ToPoint3D();
 
             CFantoma fanSaida = new CFantoma(dlgOpenRAW.FileName, dimRaw);
 
@@ -342,7 +342,7 @@ namespace QualaLor
         {
             string str = forma.Text; 
             CControles.AtualizaJanelaEFixaCursorEspera(forma);
-            System.Windows.Point ptDimImagensBMP = CConverte.ToPointWPF(fclf);
+            System.Windows.Point ptDimImagensBMP = fclf.ToPointWPF();
 
             string strDiretorioBMP = Path.GetDirectoryName(dlgOpenTXT.FileName);
             string strExtensaoBMP = Path.GetExtension(dlgOpenTXT.FileName);

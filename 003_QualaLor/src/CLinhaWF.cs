@@ -6,7 +6,7 @@ using System.Windows.Media.Media3D;
 
 namespace QualaLor
 {
-    public class CLinhaWF
+    public partial class CLinhaWF
     {
         /// <summary>
         /// This field is static, so every row shares one capacity. Constructors that take arrays,

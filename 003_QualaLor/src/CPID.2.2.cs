@@ -37,7 +37,7 @@ namespace QualaLor
 
         public static Bitmap ImagemPseudocolorida_FclfR(Form forma, FormaCLF fclf, Bitmap bmpEntrada, fdToBmp_PlhBmp fd)
         {
-            int nLim = (int)CConverte.ToDouble_TextBox0(fclf);
+            int nLim = (int)fclf.ToDouble();
             // nLim + 1 rows, one colour per interval; the loop runs from 0 to nLim inclusive.
             var liPlhBmp = new ArrayList(nLim + 1);
             var liIdCor_a_Cor = CRGB.TabelaCoresSistema();
@@ -68,7 +68,7 @@ namespace QualaLor
         public static Bitmap ImagemPseudocolorida(vtCores vtPseudoCores, Bitmap bmpEntrada)
         {
             Bitmap bmpPseudocolorida = new Bitmap(bmpEntrada.Width, bmpEntrada.Height);
-            var ptr2d_minmax = CEstatistica.ptMinMax(bmpEntrada);
+            var ptr2d_minmax = CEstatistica.Ptr2dMinMax(bmpEntrada);
             // A uniform image (min equal to max) cannot be split into intervals, so null is
             // returned.
             if (ptr2d_minmax.X != ptr2d_minmax.Y)
@@ -112,7 +112,7 @@ namespace QualaLor
 
         public static Bitmap ImagemPseudocoloridaMapa_FclfR(Form forma, FormaCLF fclf, Bitmap bmpEntrada, fdToBmp_PlhBmp fd)
         {
-            int nLim = (int)CConverte.ToDouble_TextBox0(fclf);
+            int nLim = (int)fclf.ToDouble();
             var liPlhBmp = new ArrayList(nLim + 1);
             var liIdCor_a_Cor = CRGB.TabelaCoresSistema();
             Bitmap bmpPseudocolorida = null;

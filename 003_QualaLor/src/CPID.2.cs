@@ -926,7 +926,7 @@ namespace QualaLor
         {
             // The typed value is cast to int and used as a colour table index, so it must be a
             // valid id.
-            int id_preencher = (int)CConverte.ToDouble_TextBox0(fclf);
+            int id_preencher = (int)fclf.ToDouble();
             bool bFrontais = enumProjecaoImagemCorFundo == EnumProjecaoDeImagem.FrontalFundo0 || enumProjecaoImagemCorFundo == EnumProjecaoDeImagem.FrontalFundo255;
             bool bLaterais = enumProjecaoImagemCorFundo == EnumProjecaoDeImagem.LateralFundo0 || enumProjecaoImagemCorFundo == EnumProjecaoDeImagem.LateralFundo255;
             Bitmap bmpDestino = bFrontais ? ToBitmap(new System.Drawing.Size((int)fanEntrada.Colunas, (int)fanEntrada.Fatias)) : ToBitmap(new System.Drawing.Size((int)fanEntrada.Linhas, (int)fanEntrada.Fatias));

@@ -18,7 +18,7 @@ namespace QualaLor
         {
             // Thresholds must be ascending; a pixel takes the output level of the first threshold
             // it does not exceed.
-            double[] vtLimiares = CConverte.ToArray1DR_TextBox(fclf, 0);
+            double[] vtLimiares = fclf.ToArray1DR_TextBox(0);
             Bitmap bmpOut = new Bitmap(bmpEntrada.Width, bmpEntrada.Height);
             try
             {
@@ -54,7 +54,7 @@ namespace QualaLor
 
         public static Bitmap SegmentacaoLimiarBMP(FormaCLF fclf, Bitmap bmpEntrada)
         {
-            var nctLimiar = CConverte.ToDouble_TextBox0(fclf);
+            var nctLimiar = fclf.ToDouble();
 
             return SegmentacaoLimiarBMP(nctLimiar, bmpEntrada);
         }
@@ -82,7 +82,7 @@ namespace QualaLor
         }
         public static Bitmap SegmentacaoPercentualIdMaxBMP(FormaCLF fclf, Bitmap bmpEntrada)
         {
-            var dPc = CConverte.ToDouble_TextBox0(fclf);
+            var dPc = fclf.ToDouble();
             // Percentage of the image maximum, rounded: 50% of a maximum of 201 gives 100.5 + 0.5
             // = 101.
             double dLim = dPc * CEstatistica.Maximo(bmpEntrada) / 100 + 0.5; 
@@ -91,7 +91,7 @@ namespace QualaLor
 
         public static Bitmap SegmentacaoQIsing_FclfRCrbInt(FormaCLF fclf, bool bComDispersao, ColecaoRadioButton crb, Bitmap bmpEntrada) 
         {
-            var dLim = CConverte.ToDouble_TextBox0(fclf);
+            var dLim = fclf.ToDouble();
             int iTag = crb.tagRadioButton;
             return SegmentacaoQIsing(new Point(dLim, iTag), bComDispersao, bmpEntrada);
         }
@@ -235,7 +235,7 @@ namespace QualaLor
 
         public static Bitmap SegmentacaoDeteccao(FormaCLF fclf, Bitmap bmpEntrada)
         {
-            double dOpI0010T11 = CConverte.ToDouble_TextBox0(fclf);
+            double dOpI0010T11 = fclf.ToDouble();
             Bitmap bmpDetectada = new Bitmap(bmpEntrada.Width,bmpEntrada.Height);
 
             int ilinha, jcoluna, i0, i1, j0, j1, k0, k1;
@@ -287,7 +287,7 @@ namespace QualaLor
             }
             // Responses are stretched linearly to 0..255; if all responses are equal the division
             // is by zero.
-            Point ptListMinMax = CEstatistica.ptMinMax(mDt2DtransformadaR2D);
+            Point ptListMinMax = CEstatistica.Ptr2dMinMax(mDt2DtransformadaR2D);
             for (ilinha = 0; ilinha < bmpDetectada.Height; ilinha++)
             {
                 for (jcoluna = 0; jcoluna < bmpDetectada.Width; jcoluna++)
@@ -392,7 +392,7 @@ namespace QualaLor
         }
         public static Bitmap PolimentoMediaAritmeticaRGB_FclfPt2(FormaCLF fclf, Bitmap bmpEntrada)
         {
-            var ptr2dViz = CConverte.ToPointWPF(fclf);
+            var ptr2dViz = fclf.ToPointWPF();
             Bitmap[] vtBmpFatia3Compontes = CriaImagensComponentesRGB(bmpEntrada);
             Bitmap bmpR = CEstatistica.Media(EnumMedidasTendenciaCentral.MediaAritmetica, ptr2dViz, vtBmpFatia3Compontes[0]);
             Bitmap bmpG = CEstatistica.Media(EnumMedidasTendenciaCentral.MediaAritmetica, ptr2dViz, vtBmpFatia3Compontes[1]);
@@ -402,7 +402,7 @@ namespace QualaLor
         }
         public static Bitmap PolimentoMediaAritmeticaHSI_FclfPt2(FormaCLF fclf, Bitmap bmpEntrada)
         {
-            var ptr2dViz = CConverte.ToPointWPF(fclf);
+            var ptr2dViz = fclf.ToPointWPF();
             Bitmap[] vtBmpFatiaCompontesHSI = CriaImagensComponentesHSI(bmpEntrada);
 
             // Only intensity is smoothed; hue and saturation are passed through unchanged, so

@@ -362,7 +362,7 @@ namespace QualaLor
     public static Bitmap CopiaId_FclfPt(FormaCLF fclf,
                           Bitmap bmpOrigem, Bitmap bmpDestino)
     {
-      System.Windows.Point ptIdentidades = CConverte.ToPointWPF(fclf);
+      System.Windows.Point ptIdentidades = fclf.ToPointWPF();
       // Works on a clone, so bmpDestino is left unchanged. bmpOrigem is read at the same
       // coordinates and must be at least as large as bmpDestino.
       Bitmap bmpx = bmpDestino.Clone() as Bitmap;
@@ -437,7 +437,7 @@ namespace QualaLor
     /// <returns></returns>
     public static Bitmap CentralizaBMP(FormaCLF fclf, Bitmap bmpEntrada)
     {
-      double corFundoWidth = CConverte.ToDouble_TextBox0(fclf);
+      double corFundoWidth = fclf.ToDouble();
       return CentralizaBMP(corFundoWidth, bmpEntrada);
     }
     //-------------------------------------------------
@@ -690,7 +690,7 @@ namespace QualaLor
     public static Bitmap FiltroAdaptavelMedias_FclfPt3(FormaCLF fclf,
                                                        Bitmap bmpEntrada)
     {
-      Point3D ptr3dLarguraAlturaRaio = CConverte.ToPoint3D(fclf);
+      Point3D ptr3dLarguraAlturaRaio = fclf.ToPoint3D();
       System.Windows.Point ptr2dLarguraAltura = CConverte.ToPointWPF(ptr3dLarguraAlturaRaio, 1, 2);
       double raioMdiaMax = ptr3dLarguraAlturaRaio.Z;
 
@@ -739,7 +739,7 @@ namespace QualaLor
     public static Bitmap FiltroAdaptavelMedianas_FclfPt2(Form forma, FormaCLF fclf,
                                Bitmap bmpEntrada, fdToBmp_RBmp fd)
     {
-      System.Windows.Point ptIniFim = CConverte.ToPointWPF(fclf);
+      System.Windows.Point ptIniFim = fclf.ToPointWPF();
       int iterade = (int)ptIniFim.Y;
       double dimFiltroMediaMax = ptIniFim.X;
       Bitmap bmpMda = bmpEntrada.Clone() as Bitmap;
@@ -768,7 +768,7 @@ namespace QualaLor
       int h = bmpEntrada.Height;
       int w = bmpEntrada.Width;
 
-      Point3D ptr3dLarguraAlturaRaio = CConverte.ToPoint3D(fclf);
+      Point3D ptr3dLarguraAlturaRaio = fclf.ToPoint3D();
       int genralW = (int)ptr3dLarguraAlturaRaio.X;
       int Iterate = (int)ptr3dLarguraAlturaRaio.Z;
       double th = ptr3dLarguraAlturaRaio.Y;
@@ -855,7 +855,7 @@ namespace QualaLor
       int h = bmpEntrada.Height;
       int w = bmpEntrada.Width;
 
-      Point3D ptr3dLarguraAlturaRaio = CConverte.ToPoint3D(fclf);
+      Point3D ptr3dLarguraAlturaRaio = fclf.ToPoint3D();
       double k2 = ptr3dLarguraAlturaRaio.X;
       double lamda = ptr3dLarguraAlturaRaio.Y;
       int numIter = (int)ptr3dLarguraAlturaRaio.Z;
@@ -905,7 +905,7 @@ namespace QualaLor
     public static Bitmap FiltroMPRF_FclfR(FormaCLF fclf,
       Bitmap bmpEntrada)
     {
-      double ponderadorFator = CConverte.ToDouble_TextBox0(fclf);
+      double ponderadorFator = fclf.ToDouble();
       Bitmap bmpx = ToBitmap(bmpEntrada.Size);
       int idUp, idDown;
       double[,] linhas = new double[bmpx.Height, bmpx.Width];
@@ -935,7 +935,7 @@ namespace QualaLor
     /// <returns></returns>
     public static Bitmap TapeteSierpinski_FclfR(FormaCLF fclf)
     {
-      return TapeteSierpinski((int)CConverte.ToDouble_TextBox0(fclf));
+      return TapeteSierpinski((int)fclf.ToDouble());
     }
     //===============================
     public static Bitmap TapeteSierpinski(int nPassos)

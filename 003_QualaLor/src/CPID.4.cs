@@ -75,7 +75,7 @@ namespace QualaLor
 
       // The X of the point holds the smallest magnitude and its Y holds the largest. The output
       // stretches that range linearly onto 0..255.
-      System.Windows.Point pt3dMinMax = CEstatistica.ptMinMax(mtrB);
+      System.Windows.Point pt3dMinMax = CEstatistica.Ptr2dMinMax(mtrB);
 
       Bitmap bmpSaida = new Bitmap(bmpEntrada.Width, bmpEntrada.Height);
 
@@ -103,7 +103,7 @@ namespace QualaLor
     {
       MatrixR mtrR = MatrizSobel2D(bmpEntrada);
 
-      System.Windows.Point pt3dMinMax = CEstatistica.ptMinMax(mtrR);
+      System.Windows.Point pt3dMinMax = CEstatistica.Ptr2dMinMax(mtrR);
 
       Bitmap bmpSaida = new Bitmap(bmpEntrada.Width, bmpEntrada.Height);
 
@@ -472,9 +472,9 @@ namespace QualaLor
     {
       // Num1 is the number of quantisation intervals. vetorQuant holds Num1+1 boundaries that span
       // the image's min..max grey range.
-      int Num1 = (int)(CConverte.ToDouble_TextBox0(fclf));
+      int Num1 = (int)(fclf.ToDouble());
 
-      System.Windows.Point ptrMinMax = CEstatistica.ptMinMax(bmpEntrada);
+      System.Windows.Point ptrMinMax = CEstatistica.Ptr2dMinMax(bmpEntrada);
       System.Windows.Point ptrMinG = new System.Windows.Point(0, ptrMinMax.X);
       System.Windows.Point ptrMaxG = new System.Windows.Point(Num1, ptrMinMax.Y);
       byte[] vetorQuant = new byte[Num1 + 1];
@@ -536,7 +536,7 @@ namespace QualaLor
 
     public static Bitmap ReamostragemXY_FclfR(EnumTipoReamostragem enumReamostragem, FormaCLF fclf, Bitmap bmpEntrada)
     {
-      double dReamostragem = CConverte.ToDouble_TextBox0(fclf);
+      double dReamostragem = fclf.ToDouble();
 
       int iX, iY;
       float fRazao;
@@ -634,7 +634,7 @@ namespace QualaLor
     }
     public static Bitmap Rotacao_FcR(FormaCLF fclf, Bitmap bmpEntrada)
     {
-      double Dangulo = CConverte.ToDouble_TextBox0(fclf);
+      double Dangulo = fclf.ToDouble();
 
       return Rotacao(Dangulo, bmpEntrada);
     }
@@ -673,7 +673,7 @@ namespace QualaLor
     }
     public static Bitmap RuidoExponencial_FclfR(FormaCLF fclf, Bitmap bmpEntrada)
     {
-      double dMedia = CConverte.ToDouble_TextBox0(fclf);
+      double dMedia = fclf.ToDouble();
 
       byte b;
       double dValor;
@@ -699,7 +699,7 @@ namespace QualaLor
 
     public static Bitmap RuidoGauss_FclfR(FormaCLF fclf, Bitmap bmpEntrada)
     {
-      double dM = CConverte.ToDouble_TextBox0(fclf);
+      double dM = fclf.ToDouble();
 
       double v1, v2, r;
       double eps = 0.00001;
@@ -757,7 +757,7 @@ namespace QualaLor
 
     public static Bitmap RuidoImpulsivo_FclfPt3(FormaCLF fclf, Bitmap bmpEntrada)
     {
-      Point3D pt3dNum1Num2 = CConverte.ToPoint3D(fclf);
+      Point3D pt3dNum1Num2 = fclf.ToPoint3D();
       double dPorcentagem = pt3dNum1Num2.X;
       Point ptrSalPimenta = new Point((int)pt3dNum1Num2.Y, (int)pt3dNum1Num2.Z);
 
@@ -794,7 +794,7 @@ namespace QualaLor
     }
     public static Bitmap RuidoLaplace_FclfR(FormaCLF fclf, Bitmap bmpEntrada)
     {
-      double m = CConverte.ToDouble_TextBox0(fclf); ;
+      double m = fclf.ToDouble(); ;
       double v, x;
       double eps = 0.00001;
       int iCorGray = 0;

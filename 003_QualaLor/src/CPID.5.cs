@@ -24,7 +24,7 @@ namespace QualaLor
         }
         private static Bitmap ImagemDoArcoIris( bool bHorizontal, FormaCLF fclf, List<Color> listaCoresArcoIris)
         {
-            var ptr2dColumasLinhas = CConverte.ToPointWPF(fclf);
+            var ptr2dColumasLinhas = fclf.ToPointWPF();
             int icolumas = (int)ptr2dColumasLinhas.X;
             int ilinhas = (int)ptr2dColumasLinhas.Y;
 

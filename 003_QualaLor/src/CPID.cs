@@ -23,7 +23,7 @@ namespace QualaLor
     public static string strPadraoIncioBMP = "imagem";
     public static string[] strsNomesOperacoesTroca = { "Normal", "XOR", "AND", "OR", "Mascara3D-Full" };
     static public string[] strsNomesOperacoesTrocaMC = { "00->0 Inconsistent", "01->1 SR", "02->2 RS", "03->3 Consistent" };
-    static public int[] vtiRotulosMascarasLogicas_AND_OR = { 3, 0 };
+    static public int[] vtiRotulosMascarasLogicas_AND_OR = CBitmap.vtiRotulosMascarasLogicas_AND_OR;
     public static string[] strsNomesOperacoesMascara3D = { "Máscara3D: Aumenta Zone Lesões", "Máscara3D: Reduzir em Um Borda" };
     #endregion
 
@@ -103,7 +103,7 @@ namespace QualaLor
     {
       // Esta rotina conta o número de pixeis por nível de cinza nas imagens BMPs selecionadas pelo 'dlgOpenBMP'
 
-      forma.AtualizaJanelaEFixaCursorEspera();
+      CControles.AtualizaJanelaEFixaCursorEspera(forma);
       string strSavedText = forma.Text;
 
       // The trailing separator lets "Ids.dat" be appended directly.
@@ -158,7 +158,7 @@ namespace QualaLor
       swriter.Close();
       fstreamSaida.Close();
 
-      forma.RestabeleceLegendaCursorPadroes(strSavedText);
+      CControles.RestabeleceLegendaCursorPadroes(forma, strSavedText);
       CControles.FechaAplicativoWF(string.Format("Dados salvos em {0}.\n Soma das Contagens = {1}.\nDeseja fechar o programa?", strSumCont, iSomaContagemPixels), CControles.strMensagemBoxFim);
     }
 
@@ -338,7 +338,7 @@ namespace QualaLor
       Bitmap bmp = null;
       // Any other enum value returns null.
       if (enumImplementacaoDICOM == EnumImplementacaoDICOM.DICOM_Kugle2012) bmp = ToBitmap_DLGDICOM_Kugle2012(dlgOpenDICOM);
-      else if (enumImplementacaoDICOM == EnumImplementacaoDICOM.DICOM_HarshaEtAl2013) bmp = ReadDicomFileAndCreateBmp(dlgOpenDICOM.FileName);
+      else if (enumImplementacaoDICOM == EnumImplementacaoDICOM.DICOM_AmarnathEtAl2013) bmp = ReadDicomFileAndCreateBmp(dlgOpenDICOM.FileName);
 
       return bmp;
     }
@@ -531,7 +531,7 @@ namespace QualaLor
 
     public static Bitmap ToBitmap_FclfR(EnumVisualBMP enumVisual, FormaCLF fclf, CFantoma fan)
     {
-      double dId = fclf.ToDouble_TextBox0();
+      double dId = fclf.ToDouble();
 
       return ToBitmap(enumVisual, (int)dId, fan);
     }
@@ -666,7 +666,7 @@ namespace QualaLor
 
     public static Bitmap ToBitmap_FclfPt2(FormaCLF fclf, Bitmap bmpEntrada, fdToR_Array2DR fd)
     {
-      return ToBitmap_FclfPt2(CConverte.ToPointWPF(fclf), bmpEntrada, fd);
+      return ToBitmap_FclfPt2(fclf.ToPointWPF(), bmpEntrada, fd);
     }
     #endregion
 
@@ -802,7 +802,7 @@ namespace QualaLor
 
     public static Bitmap ToBitmap(object[,] obj2dEntrada)
     {
-      System.Windows.Point ptMinMax = CEstatistica.ptMinMax_Obj(obj2dEntrada);
+      System.Windows.Point ptMinMax = CEstatistica.Ptr2dMinMax_Obj(obj2dEntrada);
       double dMin = ptMinMax.X;
       double dMax = ptMinMax.Y;
       Bitmap bmpSaida = new Bitmap(obj2dEntrada.GetLength(1), obj2dEntrada.GetLength(0));

@@ -13,7 +13,7 @@ using iTextSharp.text.pdf;
 
 namespace QualaLor
 {
-	public class CString
+	public partial class CString
 	{
 		public static char cAspaDupla = '"';
 		public static char cDoisPontos = ':';
@@ -1879,7 +1879,7 @@ namespace QualaLor
 					sStrEntrada[i++] = CEstatistica.dicionarioEnumFDP[enumFDP];
 			}
 			// Faces do Paralelepípedo
-			if (enumEntrada == EnumTipoColecaoRadioButton.FacesParalelepipedo)
+			if (enumEntrada == EnumTipoColecaoRadioButton.FacesVoi)
 			{
 				sStrEntrada = new string[CEstatistica.dicionarioEnumFacesParalelepipedo.Count];
 

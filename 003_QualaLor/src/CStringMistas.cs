@@ -8,7 +8,7 @@ using System.Windows;
 
 namespace QualaLor
 {
-	public class CStringMistas
+	public partial class CStringMistas
 	{
 		/// <summary>
 		/// The constructor fills a static array, so each new instance replaces the pattern table

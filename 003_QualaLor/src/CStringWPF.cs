@@ -26,7 +26,7 @@ namespace QualaLor
 		}
 		public static string ToString_Format_Fn(string strFormato, Point ptr2d, int ncd1, int ncd2)
 		{
-			string strRetorno = ChartAxisTitles.ToString_Format_Fn(strFormato, ptr2d.X, ptr2d.Y, ncd1, ncd2);
+			string strRetorno = CStringMistas.ToString_Format_Fn(strFormato, ptr2d.X, ptr2d.Y, ncd1, ncd2);
 			return strRetorno;
 		}
 		public static CLinhaWF ToCLinhaWF(Point ptr2dEntrada)

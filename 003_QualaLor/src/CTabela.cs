@@ -65,14 +65,14 @@ namespace QualaLor
          var table = new List<CLinha2>();
          table.Add(new CLinha2()
          {
-            str1 = strsCabecalho[0],
-            str2 = strsCabecalho[1]
+            Str1 = strsCabecalho[0],
+            Str2 = strsCabecalho[1]
          });
          for (int i = 0; i < colecaoPtr2d.Count; i++)
             table.Add(new CLinha2()
             {
-               str1 = colecaoPtr2d[i].X.ToString(strsFormatos[0]),
-               str2 = colecaoPtr2d[i].Y.ToString(strsFormatos[1]),
+               Str1 = colecaoPtr2d[i].X.ToString(strsFormatos[0]),
+               Str2 = colecaoPtr2d[i].Y.ToString(strsFormatos[1]),
             });
          return table;
       }
@@ -85,21 +85,21 @@ namespace QualaLor
          var table = new List<CLinha3>();
          table.Add(new CLinha3()
          {
-            str1 = strsCabecalho[0],
-            str2 = strsCabecalho[1],
-            str3 = strsCabecalho[2]
+            Str1 = strsCabecalho[0],
+            Str2 = strsCabecalho[1],
+            Str3 = strsCabecalho[2]
          });
          for (int i = 0; i < colecaoPtr3dXYZ.Count; i++)
             table.Add(new CLinha3()
             {
-               str1 = colecaoPtr3dXYZ[i].X.ToString(strsFormatos[0]),
-               str2 = colecaoPtr3dXYZ[i].Y.ToString(strsFormatos[1]),
-               str3 = colecaoPtr3dXYZ[i].Z.ToString(strsFormatos[2])
+               Str1 = colecaoPtr3dXYZ[i].X.ToString(strsFormatos[0]),
+               Str2 = colecaoPtr3dXYZ[i].Y.ToString(strsFormatos[1]),
+               Str3 = colecaoPtr3dXYZ[i].Z.ToString(strsFormatos[2])
             });
          return table;
       }
       /// <summary>
-      /// Builds the names str1..strN matching the properties of CLinha2 and CLinha3 that the grid
+      /// Builds the names Str1..StrN matching the properties of CLinha2 and CLinha3 that the grid
       /// columns bind to.
       /// </summary>
       public static string[] NomesMapeamento(int nNomes)
@@ -107,7 +107,7 @@ namespace QualaLor
          string[] strs = new string[nNomes];
          for (int i = 0; i < nNomes; i++)
          {
-            strs[i] = string.Format("str{0}", (i + 1).ToString());
+            strs[i] = string.Format("Str{0}", (i + 1).ToString());
          }
          return strs;
       }
@@ -126,7 +126,7 @@ namespace QualaLor
          for (int i = 0; i < strsNomesColunas.Length; i++)
          {
             dgTextColunas[i] = new DataGridTextBoxColumn();       // cria coluna
-            dgTextColunas[i].MappingName = mapNames[i];          // str1, str2, ... nos objetos CLinha2 e CLinha3
+            dgTextColunas[i].MappingName = mapNames[i];          // Str1, Str2, ... nos objetos CLinha2 e CLinha3
          }
          for (int i = 0; i < strsNomesColunas.Length; i++)
          {
@@ -148,7 +148,7 @@ namespace QualaLor
          for (int i = 0; i < strsNomesColunas.Length; i++)
          {
             dgTextColunas[i] = new DataGridTextBoxColumn(); // cria colunas
-            dgTextColunas[i].MappingName = mapNames[i];     // str1, str2, ... nos objetos CLinha2 e CLinha3
+            dgTextColunas[i].MappingName = mapNames[i];     // Str1, Str2, ... nos objetos CLinha2 e CLinha3
          }
          for (int i = 0; i < strsNomesColunas.Length; i++)
          {
@@ -178,7 +178,7 @@ namespace QualaLor
          for (int i = 0; i < strsNomesColunas.Length; i++)
          {
             dgTextColunas[i] = new DataGridTextBoxColumn(); // cria colunas
-            dgTextColunas[i].MappingName = mapNames[i];     // str1, str2, ... nos objetos CLinha2 e CLinha3
+            dgTextColunas[i].MappingName = mapNames[i];     // Str1, Str2, ... nos objetos CLinha2 e CLinha3
          }
          for (int i = 0; i < strsNomesColunas.Length; i++)
          {

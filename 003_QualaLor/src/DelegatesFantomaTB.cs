@@ -69,7 +69,7 @@ namespace QualaLor
     public delegate void fdToVoid_FclfArray1DStrStr(FormaCLF fclf, string[] strs, string str);
 
     // Delegates que não retorna nada
-    public delegate void fdToVoid_kitGraficos();
+    public delegate void fdToVoid_kitGraficos(kitGraficos kit);
 
     // Delegates que não retorna nada e com fclf e radiobutton e array 1D de string
     public delegate void fdToVoid_FclfCrbArray1DStr(FormaCLF fclf, ColecaoRadioButton crb, string[] strs);

@@ -73,7 +73,7 @@ namespace QualaLor
             outputDocument.PageLayout = PdfPageLayout.TwoColumnLeft;
 
             //Definiçoes de fonte
-            XFont boldFont = new XFont("Arial", 11, XFontStyle.Regular);
+            XFont boldFont = new XFont("Arial", 11, XFontStyleEx.Regular);
             XStringFormat format = new XStringFormat();
             format.Alignment = XStringAlignment.Center;
             format.LineAlignment = XLineAlignment.Far;

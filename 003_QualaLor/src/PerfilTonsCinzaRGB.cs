@@ -1,6 +1,12 @@
+using System.Drawing;
+
 namespace QualaLor
 {
-    public class PerfilTonsCinzaRGB
-    {
-    }
+	/// <summary>
+	/// The profile window with one curve for each of the R, G and B components.
+	/// </summary>
+	public class PerfilTonsCinzaRGB : PerfilTonsCinza
+	{
+		public PerfilTonsCinzaRGB(Icon icone) : base(icone, true) { }
+	}
 }

@@ -15,10 +15,7 @@ using static QualaLor.CConverteWPF;
 using static QualaLor.CBitmap;
 using static QualaLor.CControlesWPF;
 using static QualaLor.CControlesMistos;
-using static QualaLor.CMatrizes;
 using static QualaLor.CFantomaSGI;
-using static QualaLor.CFantomaVoiSGI;
-using static QualaLor.CAcessaVoi;
 
 namespace QualaLor
 {

@@ -70,7 +70,9 @@ namespace QualaLor
     }
     /// <summary>
     /// Numbering starts at 1, so the six faces are 1 to 6 and 0, which is the default of an
-    /// unassigned field, matches no face.
+    /// unassigned field, matches no face. Indefinido (7, after the faces, so the face positions in
+    /// the radio-button lists stay 0 to 5) is what a search that finds no face returns.
+    /// EnumFacesParalelepipedo is the same type (alias in GlobalUsings.cs).
     /// </summary>
     public enum EnumFacesVoi
     {
@@ -79,7 +81,8 @@ namespace QualaLor
         Traseira,
         Frente,
         Acima,
-        Abaixo
+        Abaixo,
+        Indefinido
     }
 
     /// <summary>
@@ -375,7 +378,9 @@ namespace QualaLor
         VisualizarSGI_IconStrOpenEnum,
         VisualizarRGB_IconStrOpen,
         VisualizarBIN_IconStrOpen,
-        VisualizarDICOM
+        VisualizarDICOM,
+        CortarVolumeCSGI,
+        VisualizarCSGI_IconStrOpen
     }
     /// <summary>
     /// The members are numbered by position, with VisualizarMESH_MESH at 0.
@@ -396,7 +401,13 @@ namespace QualaLor
     {
         Colunas,
         Linhas,
-        Fatias
+        Fatias,
+        X = Colunas,
+        Y = Linhas,
+        Z = Fatias,
+        eDeX = Colunas,
+        eDeY = Linhas,
+        eDeZ = Fatias
     }
     /// <summary>
     /// NOT takes a single operand, while AND and OR combine two.
@@ -711,7 +722,9 @@ namespace QualaLor
         XYManual,
         Axial,
         XYZSemDeformacao,
-        XYZManual
+        XYZManual,
+        // Older name of XYZSemDeformacao (same value).
+        XYZSemDeformacaoX = XYZSemDeformacao
     }
     /// <summary>
     /// In a 3x3x3 block the positions split into 1 interior, 6 face, 12 edge and 8 corner cells,

@@ -156,7 +156,7 @@ namespace QualaLor
 					if (varCL.bCalcular)
 					{
 						this.Update();
-						cbmpSaida = cbmpEntrada.TransLogLinear(CConverteWF.ToDouble_TextBox0(varCL));
+						cbmpSaida = cbmpEntrada.TransLogLinear(varCL.ToDouble());
 					}
 				}
 				else if (this.radioButtonPotencial.Checked)
@@ -201,7 +201,7 @@ namespace QualaLor
 					varFC.ShowDialog();
 
 					if (varFC.bCalcular)
-						cbmpSaida = cbmpEntrada.TransPlanoBits((byte) CConverteWF.ToDouble_TextBox0(varFC));
+						cbmpSaida = cbmpEntrada.TransPlanoBits((byte) varFC.ToDouble());
 				}
 				else if (this.radioButtonPlanosBits0.Checked)
 				{
@@ -209,7 +209,7 @@ namespace QualaLor
 					varFC.ShowDialog();
 
 					if (varFC.bCalcular)
-						cbmpSaida = cbmpEntrada.TransZerarNPlanosBits((byte) CConverteWF.ToDouble_TextBox0(varFC));
+						cbmpSaida = cbmpEntrada.TransZerarNPlanosBits((byte) varFC.ToDouble());
 				}
 
 				if (cbmpSaida != null)

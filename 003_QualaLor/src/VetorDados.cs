@@ -1,6 +1,91 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+
 namespace QualaLor
 {
-    public class VetorDados
+    /// <summary>
+    /// Dialog that reads a list of integers (identities or slice numbers) typed in one text box,
+    /// separated by spaces. After ShowDialog, bCalcular tells whether the list was applied; the
+    /// values are then read through Length and the indexer, in the typed order.
+    /// </summary>
+    public class VetorDados : CForm
     {
+        private TextBox textBoxValores;
+        private Label labelValores;
+        private Button buttonCalcular;
+        private int[] valores = new int[0];
+
+        /// <summary>
+        /// As the single-row FormaCLF: STRColunas is the window title, STRLinhas the label and
+        /// STRFatias the initial text.
+        /// </summary>
+        public VetorDados(Icon icone, CSzs3D szs3_LegJanLegValores)
+        {
+            InitializeComponent();
+            Icon = icone;
+            Text = szs3_LegJanLegValores.STRColunas;
+            labelValores.Text = szs3_LegJanLegValores.STRLinhas;
+            textBoxValores.Text = szs3_LegJanLegValores.STRFatias;
+        }
+
+        public int Length => valores.Length;
+
+        public int this[int n] => valores[n];
+
+        private void ButtonCalcular_Click(object sender, EventArgs e)
+        {
+            string str = CStringMistas.StrComApenasUmEspaco(textBoxValores.Text ?? string.Empty).Trim();
+            try
+            {
+                if (str.Length == 0) throw new Exception("Entre com dados!");
+                valores = CConverteWF.ToArray1DInt(str, CStringMistas.cEspacoBranco);
+            }
+            catch (Exception e1)
+            {
+                MessageBox.Show(e1.Message);
+                textBoxValores.Focus();
+                return;
+            }
+            bCalcular = true;
+            Close();
+        }
+
+        private void InitializeComponent()
+        {
+            textBoxValores = new TextBox();
+            labelValores = new Label();
+            buttonCalcular = new Button();
+            SuspendLayout();
+            labelValores.Location = new Point(12, 15);
+            labelValores.Name = "labelValores";
+            labelValores.Size = new Size(440, 18);
+            labelValores.TabIndex = 2;
+            labelValores.Text = "Valores:";
+            textBoxValores.Location = new Point(12, 38);
+            textBoxValores.Name = "textBoxValores";
+            textBoxValores.Size = new Size(440, 20);
+            textBoxValores.TabIndex = 0;
+            buttonCalcular.Location = new Point(166, 70);
+            buttonCalcular.Name = "buttonCalcular";
+            buttonCalcular.Size = new Size(133, 34);
+            buttonCalcular.TabIndex = 1;
+            buttonCalcular.Text = "&Aplicar";
+            buttonCalcular.Click += new EventHandler(ButtonCalcular_Click);
+            AcceptButton = buttonCalcular;
+            AutoScaleDimensions = new SizeF(6F, 13F);
+            AutoScaleMode = AutoScaleMode.Font;
+            ClientSize = new Size(464, 116);
+            Controls.Add(labelValores);
+            Controls.Add(textBoxValores);
+            Controls.Add(buttonCalcular);
+            MaximizeBox = false;
+            MinimizeBox = false;
+            Name = "VetorDados";
+            StartPosition = FormStartPosition.CenterParent;
+            Text = "Dados de Entrada";
+            ResumeLayout(false);
+            PerformLayout();
+        }
     }
 }

@@ -254,7 +254,7 @@ namespace QualaLor
 				var sziDimensoes = new Size3D(this.fanbinEntrada.Colunas, this.fanbinEntrada.Linhas, this.fanbinEntrada.Fatias - 1);
 				var fanbinSaida = new CFantomaBIN(sziDimensoes);
 				
-				if (CFantomaBIN.Deleta(this.fatiaAtual,this.fanbinEntrada,ref fanbinSaida))
+				if (CFantomaBIN.Deleta(this.fatiaAtual,this.fanbinEntrada,fanbinSaida))
 				{
 					fanbinSaida.SalvaBIN();
 					this.Close();
@@ -347,7 +347,7 @@ namespace QualaLor
 			{
 				// The user types a 1-based label. It is made 0-based and clamped to 0..Fatias-1,
 				// so typing 0 or a negative number shows the first slice.
-				int iFatiaEscolhida = (int)CConverteWF.ToDouble_TextBox0(frmForma) - 1;
+				int iFatiaEscolhida = (int)frmForma.ToDouble() - 1;
 
 				if (iFatiaEscolhida < 0)
 					iFatiaEscolhida = 0;

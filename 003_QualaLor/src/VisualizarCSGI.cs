@@ -26,7 +26,7 @@ namespace QualaLor
         private Size clientSize0;
         private Point pti2dExibe;
         private string strLegenda;
-        private uint fatiaAtual;
+        private int fatiaAtual;
         private CFantomaRGB fanrgbEntrada;
         private OpenFileDialog dlgOpenBMP;
 
@@ -287,7 +287,7 @@ namespace QualaLor
                     // The output stack has one slice more, and the image is added at fatiaAtual.
                     Szi3D szi = new Szi3D(fanrgbEntrada.Colunas, fanrgbEntrada.Linhas, fanrgbEntrada.Fatias + 1);
                     CFantomaRGB fanrgbSaida = new CFantomaRGB(szi);
-                    if (CMatematica.Adicao(fatiaAtual, bmpIn, fanrgbEntrada, fanrgbSaida) == true)
+                    if (CMatematica.Adicao(fatiaAtual, new CBitmap(bmpIn), fanrgbEntrada, fanrgbSaida) == true)
                     {
                         CIO.SalvaImagemCSGI(fanrgbSaida);
                         Close();
@@ -326,13 +326,13 @@ namespace QualaLor
 
             if (formaEntradaDados.bCalcular == true)
             {
-                int iTemp = (int)CConverte.ToDouble_TextBox0(formaEntradaDados) - 1;
+                int iTemp = (int)formaEntradaDados.ToDouble() - 1;
                 if (iTemp < 0)
                     iTemp = 0;
                 if (iTemp > (int)(fanrgbEntrada.Fatias - 1))
                     iTemp = (int)fanrgbEntrada.Fatias - 1;
 
-                fatiaAtual = (uint)iTemp;
+                fatiaAtual = iTemp;
 
                 // Together with bRebobinarEParar, the timer draws this one slice and then stops.
                 timerImagem.Enabled = true;

@@ -249,7 +249,7 @@ namespace QualaLor
             {
                 // The label is one-based and is clamped to 0..Fatias-1. With 120 slices, label 0
                 // gives 0 and label 500 gives 119.
-                int iLow = (int)CConverteWF.ToDouble_TextBox0(frmFatia) - 1;
+                int iLow = (int)frmFatia.ToDouble() - 1;
                 if (iLow < 0) iLow = 0;
                 if (iLow > fanrgbEntrada.Fatias - 1) iLow = fanrgbEntrada.Fatias - 1;
                 fatiaAtual = iLow;

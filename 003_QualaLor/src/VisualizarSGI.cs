@@ -249,7 +249,7 @@ namespace QualaLor
             {
                 // The user types a 1-based label. It is converted to 0-based and clamped to the
                 // stack's range.
-                int iLabel = (int)CConverteWF.ToDouble_TextBox0(formaCLF) - 1;
+                int iLabel = (int)formaCLF.ToDouble() - 1;
                 if (iLabel < 0) iLabel = 0;
                 if (iLabel > fanEntrada.Fatias - 1) iLabel = fanEntrada.Fatias - 1;
                 fatiaAtual = iLabel;

@@ -91,7 +91,7 @@ namespace QualaLor
         /// </summary>
         /// <param name="ptr3dLocalizacao">Localização inicial do VOI</param>
         /// <param name="szr3dDimensoes">Tamanho do VOI</param>
-        public VolumeOfInterest(Point3D ptr3dLocalizacao, Size3D szr3dDimensoes) : this(ptr3dLocalizacao, new Szi3D(szr3dDimensoes))
+        public VolumeOfInterest(Point3D ptr3dLocalizacao, System.Windows.Media.Media3D.Size3D szr3dDimensoes) : this(ptr3dLocalizacao, new Szi3D(szr3dDimensoes))
         { }
 
         /// <summary>

@@ -428,7 +428,7 @@ namespace QualaLor
         public static paralelepipedo ToParalelepipedo_FclfR(FormaCLF fclf, CFantoma fan)
         {
             // The first text box of the form holds the id, which is passed on as a double.
-            double Id_R = CConverte.ToDouble_TextBox0(fclf);
+            double Id_R = fclf.ToDouble();
 
             return paralelepipedo.ToParalelepipedo(Id_R, fan);
         }
@@ -570,7 +570,7 @@ namespace QualaLor
         {
             // Each voxel is compared against every parsed id, so the box encloses the union of all
             // the listed labels.
-            int[] vtiIds = CConverte.ToArray1DInt_TextBox(fclf, 0);
+            int[] vtiIds = fclf.ToArray1DInt_TextBox(0);
 
             paralelepipedo volumeIDs = new paralelepipedo();
 

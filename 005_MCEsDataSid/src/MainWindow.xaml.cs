@@ -204,7 +204,7 @@ namespace MCEsDataSid
                 {
                 try
                     {
-                    int iTagFuncionalidade = CConverteMistas.ToInt(menuitemOpcao.Tag);
+                    int iTagFuncionalidade = CConverteWPF.ToInt(menuitemOpcao.Tag);
                     if (iTagFuncionalidade == 3)
                         {
                         Close();

@@ -2,9 +2,7 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.DataVisualization.Charting;
-using System.Windows.Controls.DataVisualization.Charting.Primitives;
 using System.Windows.Controls.Primitives;
-using Xceed.Wpf.Toolkit.Core.Converters;
 using C1.WPF.C1Chart;
 
 using QualaLor;

@@ -7,6 +7,7 @@ using System.Windows.Forms.DataVisualization.Charting; // Chart...
 
 using System.Windows.Media.Media3D; // Point4D
 using QualaLor;
+using Legend = System.Windows.Forms.DataVisualization.Charting.Legend;
 
 
 namespace MonteCarlo

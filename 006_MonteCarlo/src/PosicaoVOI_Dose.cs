@@ -7,6 +7,7 @@ using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
 
 using QualaLor;
+using Legend = System.Windows.Forms.DataVisualization.Charting.Legend;
 
 namespace MonteCarlo
 {

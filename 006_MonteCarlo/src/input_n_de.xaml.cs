@@ -146,7 +146,7 @@ namespace MonteCarlo
         private void ButtonCalcular_Click(object sender, RoutedEventArgs e)
         {
             // Every text box in the data grid must be filled before anything is converted.
-            if (!QualaLor.CControlesMistos.ChecaTextBoxPreenchida(gridDadosSimulacoes))
+            if (!QualaLor.CControles.ChecaTextBoxPreenchida(gridDadosSimulacoes))
             {
                 MessageBox.Show(string.Format("Preencha todas as TextBox!"));
                 textBoxNSimulacoes.Focus();

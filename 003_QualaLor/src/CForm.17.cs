@@ -1,0 +1,10 @@
+namespace QualaLor
+{
+    public partial class CForm : System.Windows.Forms.Form
+    {
+        /// <summary>
+        /// Gráficos WinForms (System.Windows.Forms.DataVisualization) compartilhados pelas janelas.
+        /// </summary>
+        public static CChartWF graficosWF = new CChartWF();
+    }
+}

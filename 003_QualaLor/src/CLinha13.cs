@@ -1,0 +1,40 @@
+namespace QualaLor
+{
+    /// <summary>
+    /// Uma linha de tabela com treze células de texto, para DataGrid (as colunas se ligam a
+    /// Str01 a Str13). Célula vazia é string.Empty.
+    /// </summary>
+    public class CLinha13
+    {
+        public string Str01 { get; set; }
+        public string Str02 { get; set; }
+        public string Str03 { get; set; }
+        public string Str04 { get; set; }
+        public string Str05 { get; set; }
+        public string Str06 { get; set; }
+        public string Str07 { get; set; }
+        public string Str08 { get; set; }
+        public string Str09 { get; set; }
+        public string Str10 { get; set; }
+        public string Str11 { get; set; }
+        public string Str12 { get; set; }
+        public string Str13 { get; set; }
+
+        public CLinha13()
+        {
+            Str01 = string.Empty;
+            Str02 = string.Empty;
+            Str03 = string.Empty;
+            Str04 = string.Empty;
+            Str05 = string.Empty;
+            Str06 = string.Empty;
+            Str07 = string.Empty;
+            Str08 = string.Empty;
+            Str09 = string.Empty;
+            Str10 = string.Empty;
+            Str11 = string.Empty;
+            Str12 = string.Empty;
+            Str13 = string.Empty;
+        }
+    }
+}

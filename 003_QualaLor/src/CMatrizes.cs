@@ -1,6 +1,0 @@
-namespace QualaLor
-{
-    public static class CMatrizes
-    {
-    }
-}

@@ -1,0 +1,7 @@
+namespace QualaLor
+{
+	public partial class CStringMistas
+	{
+		public static string strVazio = string.Empty;
+	}
+}

@@ -1,6 +1,0 @@
-namespace QualaLor
-{
-    public class DataSeriesUserControlXuGrafico2D
-    {
-    }
-}

@@ -1,6 +1,0 @@
-namespace QualaLor
-{
-    public enum EnumFacesParalelepipedo
-    {
-    }
-}
