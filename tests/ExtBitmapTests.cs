@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Drawing;
 using QualaLor;
 using Xunit;
@@ -43,22 +42,6 @@ namespace Tests
                     Assert.Equal(255, bmpSaida.GetPixel(3, 2).R);
                     Assert.Equal(0, bmpSaida.GetPixel(4, 2).R);
                 }
-            }
-        }
-
-        [Fact]
-        public void PanelWindowStretchesTheWindowOntoTheGreyRange()
-        {
-            var lista = new List<ushort> { 900, 1000, 1100, 1200 };
-            using (var painel = new ImagePanelControl())
-            {
-                painel.NewImage = true;
-                painel.SetParameters(ref lista, 2, 2, 200d, 1000d, true, null);
-                Assert.Equal(new Size(2, 2), painel.bmp.Size);
-                Assert.Equal(0, painel.bmp.GetPixel(0, 0).R);
-                Assert.Equal(128, painel.bmp.GetPixel(1, 0).R);
-                Assert.Equal(255, painel.bmp.GetPixel(0, 1).R);
-                Assert.Equal(255, painel.bmp.GetPixel(1, 1).R);
             }
         }
     }

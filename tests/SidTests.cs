@@ -82,5 +82,20 @@ namespace Tests
             Assert.Equal(4, sid.Colunas);
             Assert.Equal(new[] { "5", "3 9", "16" }, sid.ListStrDados.ToArray());
         }
+
+        [Fact]
+        public void SidWrittenByCIOIsReadIntoCFantoma()
+        {
+            // The four-field layout of CIO.WriteSID, read back by CIO.Cria_E_SalvaSGI's path.
+            CFantoma fan = new CFantoma(new Szi3D(4, 3, 2));
+            fan[0, 0, 1] = 5; fan[1, 2, 2] = 9; fan[1, 2, 3] = 9;
+            fan.Nome = Path.Combine(strPasta, "cio.sid");
+            CIO.WriteSID(fan);
+
+            CFantomaSID sid = new CFantomaSID(fan.Nome);
+            Assert.Equal(2, sid.Fatias);
+            CFantoma lido = new CFantoma(sid);
+            Assert.Equal(fan.Buf1D, lido.Buf1D);
+        }
     }
 }

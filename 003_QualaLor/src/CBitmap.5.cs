@@ -337,5 +337,67 @@ namespace QualaLor
         }
         private static int Satura(double valor) => (int)Math.Round(Math.Max(0, Math.Min(255, valor)));
         #endregion Transformações
+
+        #region Operações chamadas pelos menus do DIP
+        /// <summary>
+        /// Saves the R, G and B component images as "&lt;name&gt;_R&lt;ext&gt;", "_G", "_B" beside strNomeCompletoSaida (as
+        /// CForm.SalvaImagem_ComponentesHSI).
+        /// </summary>
+        public static void SalvaImagem_ComponentesRGB(string strNomeCompletoSaida, CBitmap[] vtBitmapRGB)
+        {
+            string strExtensao = System.IO.Path.GetExtension(strNomeCompletoSaida);
+            string strNomeCompletoPrefixo = CStringWF.StrSubtracao(strNomeCompletoSaida, strExtensao);
+            vtBitmapRGB[0].Save(string.Format("{0}_R{1}", strNomeCompletoPrefixo, strExtensao));
+            vtBitmapRGB[1].Save(string.Format("{0}_G{1}", strNomeCompletoPrefixo, strExtensao));
+            vtBitmapRGB[2].Save(string.Format("{0}_B{1}", strNomeCompletoPrefixo, strExtensao));
+        }
+        /// <summary>
+        /// Histogram equalization of the grey image (CPID.EqualizacaoHistograma).
+        /// </summary>
+        public static CBitmap EqualizacaoHistograma(CBitmap cbmpEntrada) => new CBitmap(CPID.EqualizacaoHistograma(cbmpEntrada.Bmp));
+        /// <summary>
+        /// Pixel-by-pixel sum of the grey levels of the images (all of the first image's size), stretched linearly
+        /// onto 0..255.
+        /// </summary>
+        public static CBitmap AdicaoIntensidades(string[] strsNomesArquivosBMP)
+        {
+            CBitmap cbmpPrimeira = new CBitmap(strsNomesArquivosBMP[0]);
+            double[,] mtrSoma = new double[cbmpPrimeira.Height, cbmpPrimeira.Width];
+            cbmpPrimeira.Dispose();
+            foreach (string strNome in strsNomesArquivosBMP)
+            {
+                CBitmap cbmp = new CBitmap(strNome);
+                if (cbmp.Width != mtrSoma.GetLength(1) || cbmp.Height != mtrSoma.GetLength(0))
+                    throw new Exception("As imagens devem ter as mesmas dimensões!!!");
+                for (int i = 0; i < cbmp.Height; i++)
+                    for (int j = 0; j < cbmp.Width; j++) mtrSoma[i, j] += cbmp.ToByte(j, i);
+                cbmp.Dispose();
+            }
+            return TransLinear(mtrSoma);
+        }
+        /// <summary>
+        /// Power transformation s = c r^γ (r and s from 0 to 1, c and γ from the form) on the CMYK component chosen
+        /// in the radio buttons (C, M, Y or K, in the order of RgbColor.strsNomesComponentesCMYK) of the image in
+        /// strNomeCompletoArquivoBMP; the other components are kept.
+        /// </summary>
+        public static CBitmap TransPotencialCMYK_FclfCrb(FormaCLF fclf, ColecaoRadioButton crb, string strNomeCompletoArquivoBMP)
+        {
+            System.Windows.Point ptrCGama = fclf.ToPointWPF();
+            int iComponente = crb.tagRadioButton;
+            CBitmap cbmpEntrada = new CBitmap(strNomeCompletoArquivoBMP);
+            CBitmap cbmpSaida = new CBitmap(cbmpEntrada.Width, cbmpEntrada.Height);
+            for (int i = 0; i < cbmpEntrada.Height; i++)
+                for (int j = 0; j < cbmpEntrada.Width; j++)
+                {
+                    byte[] cmyk = RgbColor.ToArray1DByte_CMYK(cbmpEntrada[j, i]);
+                    double r = cmyk[iComponente] / 255.0;
+                    cmyk[iComponente] = (byte)Satura(255 * ptrCGama.X * Math.Pow(r, ptrCGama.Y));
+                    double max = 255 - cmyk[3];
+                    cbmpSaida[j, i] = Color.FromArgb(Satura(max * (1 - cmyk[0] / 255.0)), Satura(max * (1 - cmyk[1] / 255.0)), Satura(max * (1 - cmyk[2] / 255.0)));
+                }
+            cbmpEntrada.Dispose();
+            return cbmpSaida;
+        }
+        #endregion Operações chamadas pelos menus do DIP
     }
 }

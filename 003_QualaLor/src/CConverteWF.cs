@@ -573,6 +573,8 @@ namespace QualaLor
 				case EnumImageFormat.jpeg:
 					return ImageFormat.Jpeg;
 				case EnumImageFormat.png:
+				case EnumImageFormat.PNG:
+				case EnumImageFormat.Png:
 					return ImageFormat.Png;
 				case EnumImageFormat.bmp:
 					return ImageFormat.Bmp;

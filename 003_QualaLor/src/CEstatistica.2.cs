@@ -365,5 +365,16 @@ namespace QualaLor
             return fanSaida;
         }
         #endregion Pilhas CFantoma
+
+        #region Clusters de pilhas binárias
+        /// <summary>
+        /// Normalized cluster probabilities along columns, rows and slices of the voxels equal to bValor (see
+        /// CFantomaSGI.ProbalilidadeCLF), with all clusters or with the NPontosMaisFrequentes most frequent ones.
+        /// </summary>
+        public static Point3D ProbalilidadeCLF(bool bValor, CFantomaBin fanbit)
+            => fanbit.ToCFantomaSGI(bValor ? byte.MaxValue : byte.MinValue, bValor ? byte.MinValue : byte.MaxValue).ProbalilidadeCLF(byte.MaxValue);
+        public static Point3D ProbalilidadeCLF(bool bValor, int NPontosMaisFrequentes, CFantomaBin fanbit)
+            => fanbit.ToCFantomaSGI(bValor ? byte.MaxValue : byte.MinValue, bValor ? byte.MinValue : byte.MaxValue).ProbalilidadeCLF(byte.MaxValue, NPontosMaisFrequentes);
+        #endregion Clusters de pilhas binárias
     }
 }

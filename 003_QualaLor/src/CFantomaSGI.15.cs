@@ -323,5 +323,34 @@ namespace QualaLor
         {
             throw new Exception("A operação solicitada ainda não está implementada!");
         }
+
+        #region Contorno interno ou externo
+        /// <summary>
+        /// Id for voxel (row i, column j, slice k) of vtr_IdsCIE_CoordsIJK = {internal id, external id, test id, i,
+        /// j, k}: the internal or external id when the voxel holds it; otherwise the external id when the four
+        /// directions of its slice (up and down the rows, left and right along the columns), searched inside the
+        /// volume, all meet an internal or external voxel, and the test id when one of them does not (as
+        /// CFantoma.ObtemIdVoxel_ContornoInternoOuExterno_2D; ObtemIdVoxel_ContornoInternoOuExterno_3D adds the slices).
+        /// </summary>
+        public static byte ObtemIdVoxel_ContornoInternoOuExterno_2D(double[] vtr_IdsCIE_CoordsIJK, VolumeOfInterest volumeParaTroca, CFantomaSGI fanEntrada)
+        {
+            byte idInterno = (byte)vtr_IdsCIE_CoordsIJK[0], idExterno = (byte)vtr_IdsCIE_CoordsIJK[1], idTeste = (byte)vtr_IdsCIE_CoordsIJK[2];
+            int i = (int)vtr_IdsCIE_CoordsIJK[3], j = (int)vtr_IdsCIE_CoordsIJK[4], k = (int)vtr_IdsCIE_CoordsIJK[5];
+            byte teste = fanEntrada[k, i, j];
+            if (teste == idInterno) return idInterno;
+            if (teste == idExterno) return idExterno;
+            Func<int, int, bool> fAchaNaDirecao = (dl, dc) =>
+            {
+                for (int l = i, c = j; l >= volumeParaTroca.Lmin && l < volumeParaTroca.LmaxExclusivo &&
+                                       c >= volumeParaTroca.Cmin && c < volumeParaTroca.CmaxExclusivo; l += dl, c += dc)
+                {
+                    byte id = fanEntrada[k, l, c];
+                    if (id == idInterno || id == idExterno) return true;
+                }
+                return false;
+            };
+            return fAchaNaDirecao(-1, 0) && fAchaNaDirecao(1, 0) && fAchaNaDirecao(0, -1) && fAchaNaDirecao(0, 1) ? idExterno : idTeste;
+        }
+        #endregion Contorno interno ou externo
     }
 }

@@ -50,6 +50,13 @@ namespace QualaLor
             XElement raiz = xdocCabecalho.Root;
             typeofDicomFile = DicomFile.Tipo(xdocCabecalho);
             if (typeofDicomFile == TypeOfDicomFile.NotDicom) return;
+            // Without preamble the kind is only guessed from the first group; a file whose header
+            // gives no pixel data is not taken as a DICOM image.
+            if (typeofDicomFile == TypeOfDicomFile.DicomOldTypeFile && DicomFile.Elemento(raiz, DicomFile.strTagPixelData) == null)
+            {
+                typeofDicomFile = TypeOfDicomFile.NotDicom;
+                return;
+            }
 
             bLittleEndian = (string)raiz.Attribute("LittleEndian") != "false";
             width = DicomFile.ValorInteiro(raiz, "(0028,0011)", 0);

@@ -28,8 +28,8 @@ namespace QualaLor
 		#region Filtragem no espaço das frequências
 
 		/// <summary>
-		/// Frames the image in a power-of-two square, takes its centred spectrum
-		/// (CFourier.FFT2DReal), multiplies each frequency by fH(du, dv), where du and dv are the
+		/// Frames the image in a power-of-two square, takes its centred spectrum (CFourier.FFT2D),
+		/// multiplies each frequency by fH(du, dv), where du and dv are the
 		/// row and column distances from F(0, 0), and returns the inverse transform cut back to
 		/// the image size. With bHomomorfico the logarithm ln(1 + f) is filtered and the result is
 		/// raised back with exp(g) - 1.
@@ -45,7 +45,7 @@ namespace QualaLor
 				for (int c = 0; c < colunas; c++)
 					mtr2dMoldura[l + l0, c + c0] = bHomomorfico ? Math.Log(1d + mtr2dEntrada[l, c]) : mtr2dEntrada[l, c];
 
-			MatrizComplexa espectro = CFourier.FFT2DReal(mtr2dMoldura);
+			MatrizComplexa espectro = CFourier.FFT2D(mtr2dMoldura);
 			int centro = n / 2;
 			for (int u = 0; u < n; u++)
 				for (int v = 0; v < n; v++)

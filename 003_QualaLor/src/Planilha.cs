@@ -45,7 +45,7 @@ namespace QualaLor
 		/// STRColunas is the window title, STRLinhas the legend over the table and STRFatias the
 		/// text of the apply button; empty entries keep the defaults.
 		/// </summary>
-		public Planilha(Icon icone, CSzs3D szs3_LegJanLegTabBotao, ArrayList listaEntrada, string[] strsNomesColunas, int[] vtiLargurasColunasPorCento)
+		private Planilha(Icon icone, CSzs3D szs3_LegJanLegTabBotao, ArrayList listaEntrada, string[] strsNomesColunas, int[] vtiLargurasColunasPorCento)
 			: this(icone, listaEntrada, szs3_LegJanLegTabBotao.STRColunas, strsNomesColunas, vtiLargurasColunasPorCento)
 		{
 			if (!string.IsNullOrEmpty(szs3_LegJanLegTabBotao.STRLinhas))
@@ -64,8 +64,6 @@ namespace QualaLor
 		public Planilha(Icon icone, string[,] mts2dEntrada, CSzs3D szs3_LegJanLegTabBotao, string[] strsNomesColunas, int[] vtiLargurasColunasPorCento = null)
 			: this(icone, szs3_LegJanLegTabBotao, ToArrayList(mts2dEntrada), strsNomesColunas, vtiLargurasColunasPorCento) { }
 
-		public Planilha(Icon icone, double[,] mtr2dEntrada, string strLegendaJanela, string[] strsNomesColunas, int[] vtiLargurasColunasPorCento = null)
-			: this(icone, ToArrayList(mtr2dEntrada), strLegendaJanela, strsNomesColunas, vtiLargurasColunasPorCento) { }
 		public Planilha(Icon icone, double[,] mtr2dEntrada, CSzs3D szs3_LegJanLegTabBotao, string[] strsNomesColunas, int[] vtiLargurasColunasPorCento = null)
 			: this(icone, szs3_LegJanLegTabBotao, ToArrayList(mtr2dEntrada), strsNomesColunas, vtiLargurasColunasPorCento) { }
 
@@ -74,16 +72,12 @@ namespace QualaLor
 		/// </summary>
 		public Planilha(Icon icone, VolumeOfInterest voi, CSzs3D szs3_LegJanLegTabBotao, string[] strsNomesColunas)
 			: this(icone, szs3_LegJanLegTabBotao, ToArrayList(voi), strsNomesColunas, null) { }
-		public Planilha(Icon icone, VolumeOfInterest voi, string strLegendaJanela, string[] strsNomesColunas)
-			: this(icone, ToArrayList(voi), strLegendaJanela, strsNomesColunas, null) { }
 
 		/// <summary>
 		/// Shows the location and the dimensions of a box.
 		/// </summary>
 		public Planilha(Icon icone, paralelepipedo volume, CSzs3D szs3_LegJanLegTabBotao, string[] strsNomesColunas)
 			: this(icone, szs3_LegJanLegTabBotao, ToArrayList(volume), strsNomesColunas, null) { }
-		public Planilha(Icon icone, paralelepipedo volume, string strLegendaJanela, string[] strsNomesColunas)
-			: this(icone, ToArrayList(volume), strLegendaJanela, strsNomesColunas, null) { }
 
 		#endregion
 

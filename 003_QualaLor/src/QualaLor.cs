@@ -177,6 +177,17 @@ namespace QualaLor
         DoseEfetivaMasculina_INAK,
         RIC_INAK,
         RMC_INAK,
+        // BABY's planar-source windows (Δr and rmax). D is the organ's D/INAK (Dose_INAK),
+        // D_INAK the effective dose E/INAK, K and X the incidence and mortality risk per INAK
+        // (RIC_INAK, RMC_INAK); the rmax window names the same four IDC2p, CACp, CIC and CMC.
+        D = Dose_INAK,
+        D_INAK,
+        K = RIC_INAK,
+        X = RMC_INAK,
+        IDC2p = D,
+        CACp = D_INAK,
+        CIC = K,
+        CMC = X
     }
     /// <summary>
     /// These values are fixed explicitly rather than by position, so members can be reordered
@@ -211,7 +222,13 @@ namespace QualaLor
         [System.ComponentModel.Description("tiff")]
         tiff,
         [System.ComponentModel.Description("dcm")]
-        dcm
+        dcm,
+        // Upper-case spellings used by BABY; separate values (EnumDescripionDictionary needs one
+        // value per member) with the same extension.
+        [System.ComponentModel.Description("png")]
+        PNG,
+        [System.ComponentModel.Description("png")]
+        Png
     }
     /// <summary>
     /// The Description strings are extensions without a dot. The RGB member's text is uppercase, so
@@ -604,6 +621,14 @@ namespace QualaLor
         Office2007Blue,
         Office2007Silver,
         Vista,
+        Dark,
+        Arcadia,
+        Visual2010,
+        BlueAndWhite,
+        PurpleThermometer,
+        Splash,
+        theme10,
+        ALTO_CONTRASTE
     }
     /// <summary>
     /// Each Description is a bare extension. dat, bin and obj also appear in the image enums, so
@@ -699,7 +724,19 @@ namespace QualaLor
         PapelLinear,
         PapelMonologX,
         PapelMonologY,
-        PapelDilog
+        PapelDilog,
+        // Chart kinds of the C1 charts in BABY's windows.
+        BarChart,
+        LineChart,
+        ScatterLines,
+        ScatterSpline,
+        SemMarkers,
+        Spline,
+        Cilindros,
+        CURVAS,
+        Grafico,
+        linhasESimbolos,
+        Line = LineChart
     }
     /// <summary>
     /// Each member name pairs an anatomical plane with the two axes it spans: axial with XY,

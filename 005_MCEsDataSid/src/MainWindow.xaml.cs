@@ -105,7 +105,7 @@ namespace MCEsDataSid
                 new CSzs3D("47","RIGHT UP LEG SPO RBM PART","RBM da Esp da Parte Superior da Perna Direita"),
                 new CSzs3D("48","LEFT  UP LEG SPO RBM PART","RBM da Esp da Parte Superior da Perna Esquerda"),
                 new CSzs3D("49","RIGHT UP/LO LEG SPO YBM PA","YBM da Esp da Parte Superior/Inferior da Perna Direita"),
-                new CSzs3D("50","LEFT  UP/LO LEG SPO YBM PA","YBM da Esp da Parte Superior/Inferior da Perna Direita"),
+                new CSzs3D("50","LEFT  UP/LO LEG SPO YBM PA","YBM da Esp da Parte Superior/Inferior da Perna Esquerda"),
                 new CSzs3D("51","SPONGIOSA TOTAL","Total do Osso Esponjoso"),
                 new CSzs3D("52","CRANIUM RBM","RBM do Crânio"),
                 new CSzs3D("53","MANDIBLE RBM","RBM da Mandíbula"),
@@ -641,7 +641,7 @@ namespace MCEsDataSid
             listaLinha4.Add(new CLinha4($"Nº de {szrE0Part.STRLinhas}s de Fluência", strTipoProjecaoData, strTipoProjecaoSid, szrErroRelativo));
 
             strKey = "PROSTATE";
-            strLinha = listaStrData.ObtemLinhaComChave(CStringMistas.cEspacoBranco, strKey, 1, ref nLinhaAtual);
+            strLinha = listaStrData.FindIndex(nLinhaAtual, s => s.Contains(strKey)) < 0 ? null : listaStrData.ObtemLinhaComChave(CStringMistas.cEspacoBranco, strKey, 1, ref nLinhaAtual);
             // The result of the PROSTATE search picks the label for the effective-dose row. A
             // non-empty line gives the male label; otherwise the female label is used.
             string strTexto = CStringMistas.EStringNaoNulaENaoVazia(strLinha) ? "E Masculina (Sv/Gy)" : "E Feminina (Sv/Gy)";
