@@ -6,6 +6,7 @@ using System.Linq;
 using System.Text;
 using System.Xml.Linq;
 using QualaLor;
+using IOD = QualaLor.DicomFile;
 using Xunit;
 
 namespace Tests
@@ -131,7 +132,7 @@ namespace Tests
         #endregion
 
         [Fact]
-        public void ExplicitLittleEndianFileWithPreambleIsReadBackThroughCBitmap()
+        public void ExplicitLittleEndianFileWithPreambleIsDecoded()
         {
             string strArquivo = CriaDicom16Bits("img01.dcm", pixels16);
 
@@ -147,7 +148,12 @@ namespace Tests
             List<ushort> lista = new List<ushort>();
             dd.GetPixels16(ref lista);
             Assert.Equal(pixels16, lista.ToArray());
+        }
 
+        [Fact]
+        public void ExplicitLittleEndianFileIsReadBackThroughCBitmapAsDIPDoes()
+        {
+            string strArquivo = CriaDicom16Bits("img01.dcm", pixels16);
             // DIP's path (J009, J018): the window stretches 0..200 onto 0..255.
             using (Bitmap bmp = CBitmap.ReadDicomFileAndCreateBmp(strArquivo))
             {
@@ -185,6 +191,21 @@ namespace Tests
         }
 
         [Fact]
+        public void SliceBufferHoldsFourBytesPerPixelThroughTheWindow()
+        {
+            // The DICOM_Kugle2012 path (IOD/DicomFile, CTSliceInfo) up to the pixel buffer.
+            string strArquivo = CriaDicom16Bits("img01.dcm", pixels16);
+            IOD iod = new IOD(strArquivo);
+            byte[] buffer = new CTSliceInfo(iod.XDocument, iod.FileName).GetPixelBuffer();
+            Assert.Equal(4 * 12, buffer.Length);
+            for (int p = 0; p < 12; p++)
+            {
+                byte cinza = (byte)Math.Max(0, Math.Min(255, Math.Round(pixels16[p] * 255 / 200.0)));
+                Assert.Equal(new byte[] { cinza, cinza, cinza, 255 }, buffer.Skip(4 * p).Take(4).ToArray());
+            }
+        }
+
+        [Fact]
         public void ImplicitOldTypeFileWithoutPreambleGives8BitPixels()
         {
             byte[] pixels = { 10, 20, 30, 40, 50, 60 };
@@ -201,7 +222,15 @@ namespace Tests
             List<byte> lista = new List<byte>();
             dd.GetPixels8(ref lista);
             Assert.Equal(pixels, lista.ToArray());
+        }
 
+        [Fact]
+        public void Implicit8BitFileIsReadBackThroughCBitmap()
+        {
+            EscritorDicom esc = ModuloImagem(new EscritorDicom(false), 2, 3, 1, 8, false, "MONOCHROME2");
+            esc.Bytes_(0x7FE0, 0x0010, "OW", new byte[] { 10, 20, 30, 40, 50, 60 });
+            string strArquivo = Path.Combine(strPasta, "velho.dcm");
+            File.WriteAllBytes(strArquivo, esc.Bytes);
             // No window in the header: the callers use the pixel range 10..60.
             using (Bitmap bmp = CBitmap.ReadDicomFileAndCreateBmp(strArquivo))
             {
@@ -247,11 +276,18 @@ namespace Tests
         }
 
         [Fact]
-        public void FileThatIsNotDicomGivesNoBitmap()
+        public void FileThatIsNotDicomIsReportedSo()
         {
             string strArquivo = Path.Combine(strPasta, "texto.dcm");
             File.WriteAllText(strArquivo, "isto não é um arquivo DICOM, apenas texto comum para o teste");
             Assert.Equal(TypeOfDicomFile.NotDicom, new DicomDecoder { DicomFileName = strArquivo }.typeofDicomFile);
+        }
+
+        [Fact]
+        public void FileThatIsNotDicomGivesNoBitmapThroughCBitmap()
+        {
+            string strArquivo = Path.Combine(strPasta, "texto.dcm");
+            File.WriteAllText(strArquivo, "isto não é um arquivo DICOM, apenas texto comum para o teste");
             Assert.Null(CBitmap.ReadDicomFileAndCreateBmp(strArquivo));
         }
 
@@ -269,7 +305,7 @@ namespace Tests
         {
             // DIP's "N Arquivos DICOM em uma Pilha SGI" (J018).
             string strArquivo1 = CriaDicom16Bits("img01.dcm", pixels16);
-            CriaDicom16Bits("img02.dcm", pixels16.Reverse().ToArray());
+            CriaDicom16Bits("img02.dcm", Enumerable.Reverse(pixels16).ToArray());
             using (CForm forma = new CForm())
             {
                 forma.strExecucao = "Teste";

@@ -203,24 +203,6 @@ namespace Tests
             Assert.All(CArquivosDados.listStrEnergyContinuousSpectra, s => Assert.False(s.Length == 0 || s.EndsWith(" ")));
         }
 
-        [WpfFact]
-        public void SpectraReadersGiveTheCumulativeAndLocalProbabilities()
-        {
-            CListString discretos = CListString.ToCListString(CArquivosDados.listStrEnergyDiscreteSpectra);
-            CPoint3DCollection co60 = CForm.ToCPoint3DCollection(false, "01 - EDSpectra_Co60", discretos);
-            Assert.Equal(2, co60.Count);
-            Assert.Equal(1.332492, co60[1].X, 6);
-            Assert.Equal(1.0, co60.Sum(p => p.Z), 6);
-            CListString continuos = CListString.ToCListString(CArquivosDados.listStrEnergyContinuousSpectra);
-            CPoint3DCollection rx = CForm.ToCPoint3DCollection(true, "02 - ECSpectra_W80kV_2.5mmAl", continuos);
-            Assert.Equal(70, rx.Count);
-            Assert.Equal(1.0, rx[rx.Count - 1].Y, 6);
-            CListString betas = CListString.ToCListString(CArquivosDados.listStrBetaEmitterSpectra);
-            CPoint3DCollection p32 = CForm.ToCPoint3DCollection_Beta(' ', "01 BESpectra", betas);
-            Assert.Equal(20, p32.Count);
-            Assert.Equal(1.71066, p32[19].X, 4);
-        }
-
         [Fact]
         public void NistTitaniumBlockHasDensityAndAscendingEnergies()
         {
@@ -306,6 +288,31 @@ namespace Tests
                 CStringWF.ToListString(CStringMistas.StrComApenasUmEspaco(arcoIris), CStringMistas.cProximaLinha), CStringMistas.cEspacoBranco);
             Assert.Equal(256, cores.Count);
             Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), cores[0].ToArgb());
+        }
+    }
+
+    /// <summary>
+    /// Kept apart from ResourcesTests: its lambdas use Point3D, and a closure class holding them
+    /// cannot load without WPF.
+    /// </summary>
+    public class SpectraReaderTests
+    {
+        [WpfFact]
+        public void SpectraReadersGiveTheCumulativeAndLocalProbabilities()
+        {
+            CListString discretos = CListString.ToCListString(CArquivosDados.listStrEnergyDiscreteSpectra);
+            CPoint3DCollection co60 = CForm.ToCPoint3DCollection(false, "01 - EDSpectra_Co60", discretos);
+            Assert.Equal(2, co60.Count);
+            Assert.Equal(1.332492, co60[1].X, 6);
+            Assert.Equal(1.0, co60.Sum(p => p.Z), 6);
+            CListString continuos = CListString.ToCListString(CArquivosDados.listStrEnergyContinuousSpectra);
+            CPoint3DCollection rx = CForm.ToCPoint3DCollection(true, "02 - ECSpectra_W80kV_2.5mmAl", continuos);
+            Assert.Equal(70, rx.Count);
+            Assert.Equal(1.0, rx[rx.Count - 1].Y, 6);
+            CListString betas = CListString.ToCListString(CArquivosDados.listStrBetaEmitterSpectra);
+            CPoint3DCollection p32 = CForm.ToCPoint3DCollection_Beta(' ', "01 BESpectra", betas);
+            Assert.Equal(20, p32.Count);
+            Assert.Equal(1.71066, p32[19].X, 4);
         }
     }
 }

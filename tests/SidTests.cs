@@ -1,10 +1,34 @@
 using System;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using QualaLor;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// Under Mono a call from this assembly to an overloaded QualaLor constructor is bound by reading
+    /// the signatures of every overload with as many parameters, and one that takes a WPF type
+    /// (CFantomaSGI(Point3D), CFantoma(Point3D)...) cannot be read there. Such constructors are
+    /// invoked by reflection, skipping the overloads whose parameters cannot be read. Inside
+    /// QualaLor the same calls are bound directly and need no such step.
+    /// </summary>
+    internal static class Construtor
+    {
+        public static T Novo<T>(params object[] args)
+        {
+            foreach (ConstructorInfo ci in typeof(T).GetConstructors())
+            {
+                ParameterInfo[] ps;
+                try { ps = ci.GetParameters(); } catch (Exception) { continue; }
+                if (ps.Length == args.Length && ps.Select((p, i) => p.ParameterType == args[i].GetType()).All(b => b))
+                    return (T)ci.Invoke(args);
+            }
+            throw new MissingMethodException(typeof(T).Name);
+        }
+    }
+
     public class SidTests : IDisposable
     {
         private readonly string strPasta;
@@ -37,7 +61,7 @@ namespace Tests
             Assert.Equal(6, sid.ListStrDados.Count);
             Assert.Equal("SID:1:2:3:4:5", sid[0]);
 
-            CFantomaSGI sgi = new CFantomaSGI(sid);
+            CFantomaSGI sgi = Construtor.Novo<CFantomaSGI>(sid);
             byte[,,] esperado = new byte[3, 4, 5];
             esperado[1, 1, 0] = esperado[1, 1, 1] = 7;
             esperado[1, 1, 2] = esperado[1, 1, 3] = esperado[1, 1, 4] = 9;
@@ -64,7 +88,7 @@ namespace Tests
             new CFantomaSID(sgi).SalvaSID(strArquivo);
             Assert.Equal("SID:1:3:4:3:6", File.ReadAllLines(strArquivo)[0]);
 
-            CFantomaSGI sgiLido = new CFantomaSGI(new CFantomaSID(strArquivo));
+            CFantomaSGI sgiLido = Construtor.Novo<CFantomaSGI>(new CFantomaSID(strArquivo));
             Assert.Equal(sgi.Fatias, sgiLido.Fatias);
             Assert.Equal(sgi.Linhas, sgiLido.Linhas);
             Assert.Equal(sgi.Colunas, sgiLido.Colunas);
@@ -84,18 +108,21 @@ namespace Tests
         }
 
         [Fact]
-        public void SidWrittenByCIOIsReadIntoCFantoma()
+        public void FourFieldSidIsReadIntoCFantomaAndWrittenBackByCIO()
         {
-            // The four-field layout of CIO.WriteSID, read back by CIO.Cria_E_SalvaSGI's path.
-            CFantoma fan = new CFantoma(new Szi3D(4, 3, 2));
-            fan[0, 0, 1] = 5; fan[1, 2, 2] = 9; fan[1, 2, 3] = 9;
+            // The layout of CIO.WriteSID, read by CIO.Cria_E_SalvaSGI's path: 5 voxels of id 0, 3 of
+            // id 9, 16 of id 0 in 2 slices of 3 rows by 4 columns.
+            string strArquivo = Path.Combine(strPasta, "runs.sid");
+            string[] linhas = { "SID:2:3:4", "5", "3 9", "16" };
+            File.WriteAllLines(strArquivo, linhas);
+
+            CFantoma fan = Construtor.Novo<CFantoma>(new CFantomaSID(strArquivo));
+            Assert.Equal(24u, fan.NVoxels);
+            for (int n = 0; n < 24; n++) Assert.Equal(n >= 5 && n < 8 ? 9 : 0, fan[n]);
+
             fan.Nome = Path.Combine(strPasta, "cio.sid");
             CIO.WriteSID(fan);
-
-            CFantomaSID sid = new CFantomaSID(fan.Nome);
-            Assert.Equal(2, sid.Fatias);
-            CFantoma lido = new CFantoma(sid);
-            Assert.Equal(fan.Buf1D, lido.Buf1D);
+            Assert.Equal(linhas, File.ReadAllLines(fan.Nome));
         }
     }
 }

@@ -43,7 +43,7 @@ namespace BABY
             // Rounds the largest count up to the next multiple of incr, so the top of the Y axis
             // lands on a tick. For 1000 samples in 10 subintervals, incr is 50 after uint division
             // truncates, and a maximum of 137 becomes 150.
-            int max = (int)CEstatistica.Maximo(this.colecaoPtr2dNP);
+            int max = (int)CEstatistica.Maximo(this.colecaoPtr2dNP, false);
             int incr = (int)(this.NAmostras / (2 * this.NSubintervalos));
 
             // incr is 0 when NAmostras is less than 2 * NSubintervalos, and % then throws. Callers

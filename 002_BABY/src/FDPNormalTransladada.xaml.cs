@@ -112,7 +112,7 @@ namespace BABY
             // The Y range runs from zero to the largest bin count.
             QualaLor.CGraficos.LimitesIncremento
                 (vtrIncrementosY, vtiNIntervalos, 0,
-                CEstatistica.Maximo(verticesNT), out limiteYmin, out limiteYmax, out incrYTick);
+                CEstatistica.Maximo(new PointCollection(verticesNT), false), out limiteYmin, out limiteYmax, out incrYTick);
 
             estiloDasLinhasDeGradeDosCharts = new ChartStyleGridlines();
 

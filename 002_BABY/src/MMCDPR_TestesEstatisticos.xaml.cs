@@ -495,13 +495,13 @@ namespace BABY
                     Point3DCollection point3DMediaDesvio = new Point3DCollection();
 
                     if ((igna < 2) || (igna == 3))
-                        point3DMediaDesvio = CEstatistica.TesteSemente(NAmostrasDesejado, NSimulacoesTesteSemente, igna, strsNameFileFullPath[igna]);
+                        point3DMediaDesvio = new Point3DCollection(CEstatistica.TesteSemente(NAmostrasDesejado, NSimulacoesTesteSemente, igna, strsNameFileFullPath[igna]));
                     else if (igna == 2)
                     {
                         textBlockResultadoNumerico.Text = string.Format("{0}: {1} Simulações com {2} Variáveis Aleatórias Geradas usando o {3} R(i) = [{4} * R(i-1) + {5}] % {6}",
                             strTesteEstatisticoSelecionado, NSimulacoesTesteSemente, NAmostrasDesejado / NSimulacoesTesteSemente, strGNASelecionado, ptr3dLC_ACM.X, ptr3dLC_ACM.Y, ptr3dLC_ACM.Z);
 
-                        point3DMediaDesvio = CEstatistica.TesteSemente(NAmostrasDesejado, NSimulacoesTesteSemente, ptr3dLC_ACM, strsNameFileFullPath[2]);
+                        point3DMediaDesvio = new Point3DCollection(CEstatistica.TesteSemente(NAmostrasDesejado, NSimulacoesTesteSemente, ptr3dLC_ACM, strsNameFileFullPath[2]));
                     }
 
                     // X of each point is the simulation number and Y the sample mean; Z holds a
@@ -522,7 +522,7 @@ namespace BABY
                 {
                     textBlockResultadoNumerico.Text = string.Format("{0}: Média e Desvio-Padrão Médio de Amostras Usando Todos os GNAs", strTesteEstatisticoSelecionado);
 
-                    Point3DCollection[] vtPoints3DCollectionMediaDesvio = CEstatistica.TesteSemente4GNAs(NAmostrasDesejado, NSimulacoesTesteSemente, ptr3dLC_ACM, strsNameFileFullPath[strsNameFileFullPath.Length-1]);
+                    Point3DCollection[] vtPoints3DCollectionMediaDesvio = Array.ConvertAll(CEstatistica.TesteSemente4GNAs(NAmostrasDesejado, NSimulacoesTesteSemente, ptr3dLC_ACM, strsNameFileFullPath[strsNameFileFullPath.Length-1]), c => new Point3DCollection(c));
 
                     vtColecoesPtr2dAtuais = CGraficos.ColecaoPontosGrafico(0, 1, vtPoints3DCollectionMediaDesvio);
 
@@ -552,13 +552,13 @@ namespace BABY
                     Point3DCollection point3DMediaDesvio = new Point3DCollection();
 
                     if ((igna < 2) || (igna == 3))
-                        point3DMediaDesvio = CEstatistica.TesteParidade(NAmostrasDesejado, NSimulacoesTesteParidade, igna, strSeparadorDecimal, strsNameFileFullPath[igna]);
+                        point3DMediaDesvio = new Point3DCollection(CEstatistica.TesteParidade(NAmostrasDesejado, NSimulacoesTesteParidade, igna, strSeparadorDecimal, strsNameFileFullPath[igna]));
                     else if (igna == 2)
                     {
                         textBlockResultadoNumerico.Text = string.Format("{0}: {1} Simulações com Variáveis Aleatórias Geradas usando o {2} R(i) = [{3} * R(i-1) + {4}] % {5}",
                             strTesteEstatisticoSelecionado, NSimulacoesTesteParidade, strGNASelecionado, ptr3dLC_ACM.X, ptr3dLC_ACM.Y, ptr3dLC_ACM.Z);
 
-                        point3DMediaDesvio = CEstatistica.TesteParidade(NAmostrasDesejado, NSimulacoesTesteParidade, ptr3dLC_ACM, strsNameFileFullPath[2]);
+                        point3DMediaDesvio = new Point3DCollection(CEstatistica.TesteParidade(NAmostrasDesejado, NSimulacoesTesteParidade, ptr3dLC_ACM, strsNameFileFullPath[2]));
                     }
 
                     colecaoPtr2dAtual = CGraficos.ColecaoPontosGrafico(0, 1, point3DMediaDesvio);
@@ -576,7 +576,7 @@ namespace BABY
                 {
                     textBlockResultadoNumerico.Text = string.Format("{0} Simulações com Variáveis Aleatórias Geradas com {1}", NSimulacoesTesteParidade, strGNASelecionado);
 
-                    Point3DCollection[] vtPoints3DCollectionMediaDesvio = CEstatistica.TesteParidade4GNAs(NAmostrasDesejado, NSimulacoesTesteParidade, ptr3dLC_ACM, strSeparadorDecimal, strsNameFileFullPath[strsNameFileFullPath.Length-1]);
+                    Point3DCollection[] vtPoints3DCollectionMediaDesvio = Array.ConvertAll(CEstatistica.TesteParidade4GNAs(NAmostrasDesejado, NSimulacoesTesteParidade, ptr3dLC_ACM, strSeparadorDecimal, strsNameFileFullPath[strsNameFileFullPath.Length-1]), c => new Point3DCollection(c));
 
                     vtColecoesPtr2dAtuais = CGraficos.ColecaoPontosGrafico(0, 1, vtPoints3DCollectionMediaDesvio);
 
@@ -606,8 +606,8 @@ namespace BABY
                     colecaoPtr2dAtual = new PointCollection();
 
                     // The null arm cannot be taken because igna is below 4 here.
-                    colecaoPtr2dAtual = (igna < 2) || (igna == 3) ? CEstatistica.TesteSubintervalos(NAmostrasDesejado, NSubintervalos, igna, strsNameFileFullPath[igna]) :
-                        igna == 2 ? CEstatistica.TesteSubintervalos(NAmostrasDesejado, NSubintervalos, ptr3dLC_ACM, strsNameFileFullPath[2]) : null;
+                    colecaoPtr2dAtual = (igna < 2) || (igna == 3) ? new PointCollection(CEstatistica.TesteSubintervalos(NAmostrasDesejado, NSubintervalos, igna, strsNameFileFullPath[igna])) :
+                        igna == 2 ? new PointCollection(CEstatistica.TesteSubintervalos(NAmostrasDesejado, NSubintervalos, ptr3dLC_ACM, strsNameFileFullPath[2])) : null;
 
                     // With one generator the mean and deviation are taken over the counts of the
                     // subintervals; the mean is printed without a format, the deviation with two
@@ -625,7 +625,7 @@ namespace BABY
                     textBlockResultadoNumerico.Text = string.Format("{0}: {1} Variáveis Aleatórias Geradas com {2}, contadas em {3} subintervalos",
                         strTesteEstatisticoSelecionado, NAmostrasDesejado, strGNASelecionado, NSubintervalos);
 
-                    vtColecoesPtr2dAtuais = CEstatistica.TesteSubintervalos4GNAs(NAmostrasDesejado, NSubintervalos, ptr3dLC_ACM, strsNameFileFullPath[strsNameFileFullPath.Length-1]);
+                    vtColecoesPtr2dAtuais = Array.ConvertAll(CEstatistica.TesteSubintervalos4GNAs(NAmostrasDesejado, NSubintervalos, ptr3dLC_ACM, strsNameFileFullPath[strsNameFileFullPath.Length-1]), c => new PointCollection(c));
 
                     vtrMedia = CEstatistica.Estimador(vtColecoesPtr2dAtuais, false, CEstatistica.Media);
                     vtrDesvio = CEstatistica.Desvio(vtColecoesPtr2dAtuais, false, CEstatistica.DesvioPadraoMedia);
@@ -699,8 +699,8 @@ namespace BABY
                     double[] vtdbPercNaoRejeicao = new double[NChiQuadradoEstimados];
 
                     pointCollection_1NAmostras_2Chi = (igna < 2) || (igna == 3) ?
-                            CEstatistica.TesteChiQuadrado(NAmostrasDesejado, NSubintervalos, NChiQuadradoEstimados, igna, strsNameFileFullPath[igna]) :
-                            igna == 2 ? CEstatistica.TesteChiQuadrado(NAmostrasDesejado, NSubintervalos, NChiQuadradoEstimados, ptr3dLC_ACM, strsNameFileFullPath[2]) : null;
+                            new PointCollection(CEstatistica.TesteChiQuadrado(NAmostrasDesejado, NSubintervalos, NChiQuadradoEstimados, igna, strsNameFileFullPath[igna])) :
+                            igna == 2 ? new PointCollection(CEstatistica.TesteChiQuadrado(NAmostrasDesejado, NSubintervalos, NChiQuadradoEstimados, ptr3dLC_ACM, strsNameFileFullPath[2])) : null;
 
                     // Degrees of freedom are the subinterval count minus one; with 51 subintervals
                     // that is 50.
@@ -723,7 +723,7 @@ namespace BABY
                 {
                     textBlockResultadoNumerico.Text = string.Format("{0}: {1} Variáveis Aleatórias Geradas com {2}, contadas em {3} subintervalos", strTesteEstatisticoSelecionado, NAmostrasDesejado, strGNASelecionado, NSubintervalos);
 
-                    PointCollection[] vtpointCollection_1NAmostras_2Chi_3Perc = CEstatistica.TesteChiQuadrado4GNAs(NAmostrasDesejado, NSubintervalos, NChiQuadradoEstimados, ptr3dLC_ACM, strsNameFileFullPath[strsNameFileFullPath.Length-1]);
+                    PointCollection[] vtpointCollection_1NAmostras_2Chi_3Perc = Array.ConvertAll(CEstatistica.TesteChiQuadrado4GNAs(NAmostrasDesejado, NSubintervalos, NChiQuadradoEstimados, ptr3dLC_ACM, strsNameFileFullPath[strsNameFileFullPath.Length-1]), c => new PointCollection(c));
 
                     Point4D[] vtpoint4D_1NAmostras_2Chi1_3Perc1 = CEstatistica.PercentualNaoRejeicaoHNula(vtpointCollection_1NAmostras_2Chi_3Perc, NSubintervalos - 1, strSeparadorDecimal, listStrTabelaChiQuadrado);
 

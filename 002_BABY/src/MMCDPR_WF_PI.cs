@@ -14,11 +14,7 @@ using System.Windows.Forms.DataVisualization.Charting;
 using BABY.Properties;
 using QualaLor;
 using static QualaLor.CMatematica;
-using static QualaLor.CNumero;
-using static QualaLor.CMathString;
-using static QualaLor.CListas;
 using static QualaLor.CEstatistica;
-using static QualaLor.CEDOsW;
 using static QualaLor.CString;
 using c1 = QualaLor.CControles;
 

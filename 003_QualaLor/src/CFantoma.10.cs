@@ -19,7 +19,7 @@ namespace QualaLor
         /// Setting Size also overwrites Fatias, Linhas and Colunas, which keeps NVoxels consistent
         /// with the new shape. The buffer is not resized here.
         /// </summary>
-        public Szi3D Size { get { return size; } set { size = value; fatias = size.Fatias; linhas = size.Linhas; colunas = size.Colunas; } }
+        public Szi3D Size { get { return size; } set { size = value; fatias = (uint)size.Fatias; linhas = (uint)size.Linhas; colunas = (uint)size.Colunas; } }
         /// <summary>
         /// Elements are addressed through VoxelAtual. NVoxels = Linhas × Fatias × Colunas and must
         /// match the buffer length.
@@ -311,7 +311,7 @@ namespace QualaLor
         /// the interior id, fd decides the new value and it is always written, including when it is
         /// idNovoExterno. The data array order is {contour id, interior id, exterior id, j, k, i}.
         /// </summary>
-        public static CFantoma PreencheBuracosInternosExternos1Orgao_FclfPt3(byte idVelhoContorno, byte idNovoInterno, byte idNovoExterno, paralelepipedo volumeParaTroca, CFantoma fanEntrada, fdToByte_Array1DRVolSgi fd)
+        public static CFantoma PreencheBuracosInternosExternos1Orgao_FclfPt3(byte idVelhoContorno, byte idNovoInterno, byte idNovoExterno, paralelepipedo volumeParaTroca, CFantoma fanEntrada, fdToByte_Array1DRParSgi fd)
         {
             CFantoma fanSaida = new CFantoma(fanEntrada);
             int lInicial, lFinal, cInicial, cFinal, fInicial, fFinal;
@@ -342,7 +342,7 @@ namespace QualaLor
         /// as both contour and interior. Only results other than the exterior id are written, so
         /// voxels fd classifies as exterior keep their old value.
         /// </summary>
-        public static CFantoma PreencheBuracosInternosExternosNOrgaos_FclfR(FormaCLF fclf, CFantoma fanEntrada, fdToByte_Array1DRVolSgi fd)
+        public static CFantoma PreencheBuracosInternosExternosNOrgaos_FclfR(FormaCLF fclf, CFantoma fanEntrada, fdToByte_Array1DRParSgi fd)
         {
             byte idNovoExterno = fclf.ToByte();
             CFantoma fanSaida = new CFantoma(fanEntrada);

@@ -194,15 +194,15 @@ namespace QualaLor
             // columns to slices.
             if (bCoronal)
             {
-                sizei3dFanSaida.Linhas = fanEntradaTransversal.Fatias;
-                sizei3dFanSaida.Colunas = fanEntradaTransversal.Colunas;
-                sizei3dFanSaida.Fatias = fanEntradaTransversal.Linhas;
+                sizei3dFanSaida.Linhas = (int)fanEntradaTransversal.Fatias;
+                sizei3dFanSaida.Colunas = (int)fanEntradaTransversal.Colunas;
+                sizei3dFanSaida.Fatias = (int)fanEntradaTransversal.Linhas;
             }
             else
             {
-                sizei3dFanSaida.Linhas = fanEntradaTransversal.Fatias;
-                sizei3dFanSaida.Colunas = fanEntradaTransversal.Linhas;
-                sizei3dFanSaida.Fatias = fanEntradaTransversal.Colunas;
+                sizei3dFanSaida.Linhas = (int)fanEntradaTransversal.Fatias;
+                sizei3dFanSaida.Colunas = (int)fanEntradaTransversal.Linhas;
+                sizei3dFanSaida.Fatias = (int)fanEntradaTransversal.Colunas;
             }
             var fanSaida = new CFantoma(sizei3dFanSaida);
             uint nVxS, nVxEntrada;

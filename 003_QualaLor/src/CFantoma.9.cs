@@ -1013,7 +1013,7 @@ namespace QualaLor
         /// Reads the organ, hole and background colours from X, Y and Z and finds the organ's
         /// bounding box before the fill.
         /// </summary>
-        public static CFantoma PreencheBuracosInternosExternos1Orgao_FclfPt3(FormaCLF fclf, CFantoma fanEntrada, fdToByte_Array1DRVolSgi fd)
+        public static CFantoma PreencheBuracosInternosExternos1Orgao_FclfPt3(FormaCLF fclf, CFantoma fanEntrada, fdToByte_Array1DRParSgi fd)
         {
             System.Windows.Media.Media3D.Point3D ptr3dCorOrgao = fclf.ToPoint3D();
             byte corOrgao = (byte)ptr3dCorOrgao.X;

@@ -38,9 +38,9 @@ namespace QualaLor
         {
             try
             {
-                this.Linhas = sizefan.Linhas;
-                this.Colunas = sizefan.Colunas;
-                this.Fatias = sizefan.Fatias;
+                this.Linhas = (uint)sizefan.Linhas;
+                this.Colunas = (uint)sizefan.Colunas;
+                this.Fatias = (uint)sizefan.Fatias;
                 this.Size = sizefan;
                 this.buf1D = new byte[this.NVoxels];
             }

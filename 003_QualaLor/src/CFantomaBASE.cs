@@ -353,11 +353,11 @@ namespace QualaLor
         public void CriaEInicializaArrayCFantoma()
         {
             // The first matching type wins. A bare CFantomaBASE reaches the exception.
-            if (this is CFantomaBIN) ((this as CFantomaBIN).BitArray1D = new BitArray(NVoxels));
-            else if (this is CFantomaSGI) ((this as CFantomaSGI).Buf1D = new byte[NVoxels]);
-            else if (this is CFantomaRGB) ((this as CFantomaRGB).BufCRGB1D = new RgbColor[NVoxels]);
-            else if (this is CFantomaSID) ((this as CFantomaSID).ListStrDados = new CListString());
-            else if (this is CFantomaBitArray) ((this as CFantomaBitArray).BufBitArray = new BitArray[NVoxels]);
+            if (this is CFantomaBIN) (this as CFantomaBIN).BitArray1D = new BitArray(NVoxels);
+            else if (this is CFantomaSGI) (this as CFantomaSGI).Buf1D = new byte[NVoxels];
+            else if (this is CFantomaRGB) (this as CFantomaRGB).BufCRGB1D = new RgbColor[NVoxels];
+            else if (this is CFantomaSID) (this as CFantomaSID).ListStrDados = new CListString();
+            else if (this is CFantomaBitArray) (this as CFantomaBitArray).BufBitArray = new BitArray[NVoxels];
             else throw new Exception("O tipo de CFantoma não está definindo!!!");
         }
         /// <summary>

@@ -15,7 +15,7 @@ namespace QualaLor
     /// <summary>
     /// Classe para fantomas 3D binários baseada em BitArray 1D.
     /// </summary>
-    public partial class CFantomaBin
+    public partial class CFantomaBin : CFantomaBASE
     {
         #region VARIÁVEIS E PROPRIEDADES
 

@@ -273,7 +273,7 @@ namespace QualaLor
         {
             System.Drawing.Point[] vtPtr;
             vtPtr = this.ContaVoxels(bContarId0);
-            return new CPointCollection(vtPtr);
+            return CPointCollection.ToCPointCollection(vtPtr);
         }
 
         /// <summary>

@@ -613,7 +613,7 @@ namespace QualaLor
                 if (strsNomesArquivosImagensEntrada[k].Contains(strExt))
                 {
                     cbmpLido = new CBitmap(strsNomesArquivosImagensEntrada[k]);
-                    cbmpLidoAjustado = szArea == cbmpLido.Size ? cbmpLido.Clone() : cbmpLido.AjustaCortandoOuReamostrando(ptr3dIdFundoSzrSaida);
+                    cbmpLidoAjustado = szArea == cbmpLido.Size ? cbmpLido.Clone() : new CBitmap(CPID.AjustaCortandoOuReamostrando(ptr3dIdFundoSzrSaida, cbmpLido.Bmp));
                     for (int j = 0; j < cfanSaida.Linhas; j++)
                     {
                         for (int i = 0; i < cfanSaida.Colunas; i++)

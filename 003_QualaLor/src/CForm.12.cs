@@ -563,7 +563,7 @@ namespace QualaLor
                     // finds the placeholder already replaced.
                     vtszs3_JanExecucaoPadraoFim_FclfLegLabelValor_CrbLeg00[1].STRLinhas = String.Format(vtszs3_JanExecucaoPadraoFim_FclfLegLabelValor_CrbLeg00[1].STRLinhas, 
                                                                                                         colecao.strLegendaRadioButton);
-                    FormaCLF fclfA = CriaFclf(21, vtszs3_JanExecucaoPadraoFim_FclfLegLabelValor_CrbLeg00);
+                    FormaCLF fclfA = new FormaCLF(Icon, vtszs3_JanExecucaoPadraoFim_FclfLegLabelValor_CrbLeg00[1]);
                     fclfA.ShowDialog();
                     if (fclfA.bCalcular)
                     {

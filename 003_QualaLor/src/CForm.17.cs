@@ -5,6 +5,7 @@ namespace QualaLor
         /// <summary>
         /// Gráficos WinForms (System.Windows.Forms.DataVisualization) compartilhados pelas janelas.
         /// </summary>
-        public static CChartWF graficosWF = new CChartWF();
+        public static CChartWF graficosWF { get { return graficosWFCriado ?? (graficosWFCriado = new CChartWF()); } set { graficosWFCriado = value; } }
+        private static CChartWF graficosWFCriado;
     }
 }

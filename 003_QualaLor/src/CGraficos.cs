@@ -1150,8 +1150,8 @@ namespace QualaLor
             for (int i = 0; i < kitcEntrada.vtColecoesPtr2dSeries.Length; i++)
             {
                 colecaoPtr2d = CConverte.ToPointCollection(kitcEntrada.vtColecoesPtr2dSeries, i + 1);
-                inclinacao = CRegressaoLinear.Inclinacao(colecaoPtr2d, kitcEntrada.enumTipoGrafico);
-                intercepcao = CRegressaoLinear.Intercepcao(colecaoPtr2d, kitcEntrada.enumTipoGrafico);
+                inclinacao = CRegressaoLinear.Inclinacao(kitcEntrada.enumTipoGrafico, new CPointCollection(colecaoPtr2d));
+                intercepcao = CRegressaoLinear.Intercepcao(kitcEntrada.enumTipoGrafico, new CPointCollection(colecaoPtr2d));
                 if (kitcEntrada.enumTipoGrafico == EnumTipoGrafico.Linear)
                 {
                     xming = kitcEntrada.ptrInicial.X;
@@ -1681,8 +1681,8 @@ namespace QualaLor
                 {
                     ymaxg += kitcEntrada.sizerIncrementos.Height;
                 }
-                inclinacao = CRegressaoLinear.Inclinacao(kitcEntrada.colecaoPtr2dSerie, EnumTipoGrafico.Linear);
-                intercepcao = CRegressaoLinear.Intercepcao(kitcEntrada.colecaoPtr2dSerie, EnumTipoGrafico.Linear);
+                inclinacao = CRegressaoLinear.Inclinacao(EnumTipoGrafico.Linear, new CPointCollection(kitcEntrada.colecaoPtr2dSerie));
+                intercepcao = CRegressaoLinear.Intercepcao(EnumTipoGrafico.Linear, new CPointCollection(kitcEntrada.colecaoPtr2dSerie));
                 if (inclinacao >= 0)
                 {
                     xmin = xming;

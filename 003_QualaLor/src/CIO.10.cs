@@ -323,7 +323,7 @@ namespace QualaLor
         /// Cria primeiro o fantoma (FDMD...(arquivoE)).
         /// 
         /// Primeiro processa o trecho do código que cria o fantoma com a função fdToSgi_FclfSgi_FDBYTE. Na sua execução, acessa a função
-        /// fdToByte_Array1DRVolSgi para criar o byte[].
+        /// fdToByte_Array1DRParSgi para criar o byte[].
         /// 
         /// Para finalizar, grava o fantoma criado no formato SGI.
         /// </summary>
@@ -335,7 +335,7 @@ namespace QualaLor
         /// <param name="fde"></param>
         /// <param name="fdi"></param>
         public static void Cria_E_SalvaSGI(Form forma, string strInicio, string strFim, FormaCLF fclf, OpenFileDialog dlgOpenSGI,
-                                            fdToSgi_FclfSgi_FDBYTE fde, fdToByte_Array1DRVolSgi fdi)
+                                            fdToSgi_FclfSgi_FDBYTE fde, fdToByte_Array1DRParSgi fdi)
         {
             // The caption is kept so the release call can restore it.
             string strLegendaAnterior = forma.Text;

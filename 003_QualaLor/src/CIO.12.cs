@@ -157,6 +157,16 @@ namespace QualaLor
             if (ConfirmaSalvamento(strMensagem, CControles.strMensagemBoxFim)) SalvaImagemSGI(bContarVoxelsPorOrgaos, fan);
         }
         /// <summary>
+        /// The same question for a CFantomaSGI; on Yes, asks the SGI file name and writes fan there
+        /// (nothing is written when the dialog is cancelled).
+        /// </summary>
+        public static void SalvaImagemSGI(string strMensagem, CFantomaSGI fan)
+        {
+            if (!ConfirmaSalvamento(strMensagem, CControles.strMensagemBoxFim)) return;
+            string strNomeCompletoArquivoSaida = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
+            if (CStringMistas.EStringNaoNulaENaoVazia(strNomeCompletoArquivoSaida)) fan.SalvaSGI(strNomeCompletoArquivoSaida);
+        }
+        /// <summary>
         /// Writes fan to strNomeCompletoArquivoSaida and, when bContarVoxelsPorOrgaos, the id count text and
         /// the slice FatiaASerSalva0 as "&lt;name&gt;_&lt;slice + 1&gt;.jpg", as CFantomaSGI.SalvaImagemSGI does.
         /// </summary>

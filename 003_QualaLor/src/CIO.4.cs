@@ -356,7 +356,7 @@ namespace QualaLor
         /// <param name="fdi1"></param>
         /// <param name="fdi2"></param>
         // Corrigido suficiente
-        public static void OpenSGI(Form forma, Point3D ptr3dJanTextBoxLabel, CSzs3D[] vtszs3_LegsDlgInicioFim_Legs0Clf0_LegsCLF_ValsCLF, fdToVoid_Form2StrFclfOpen_FDSGI_FDBYTE fde, fdToSgi_FclfSgi_FDBYTE fdi1, fdToByte_Array1DRVolSgi fdi2)
+        public static void OpenSGI(Form forma, Point3D ptr3dJanTextBoxLabel, CSzs3D[] vtszs3_LegsDlgInicioFim_Legs0Clf0_LegsCLF_ValsCLF, fdToVoid_Form2StrFclfOpen_FDSGI_FDBYTE fde, fdToSgi_FclfSgi_FDBYTE fdi1, fdToByte_Array1DRParSgi fdi2)
         {
             OpenFileDialog openFileDialog1v1 = CriaOpenFileDialogSGI(vtszs3_LegsDlgInicioFim_Legs0Clf0_LegsCLF_ValsCLF[0].STRColunas);
             if (openFileDialog1v1.ShowDialog() == DialogResult.OK)

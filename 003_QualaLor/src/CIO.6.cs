@@ -200,10 +200,10 @@ namespace QualaLor
                                     fdToVoid_2Fclf_FDSGI fdi1,
                                     fdToSgi_Pt3RStr fdi2)
         {
-            // The first dialog is given the array with index 4 removed, via DeletaUmElemento, and
+            // The first dialog is given the array with indexes 0 and 4 removed, via DeletaUmElemento, and
             // element 4 goes to the second dialog alone. The array must therefore hold at least
             // five entries.
-            FormaCLF fclf0 = new FormaCLF(forma.Icon, CSzs3D.DeletaUmElemento(vtszs3_LegsDlgInicioFim_Legs0Clf0_LegsCLF_ValsCLF_LegJanLegCValC, 0, 4));
+            FormaCLF fclf0 = new FormaCLF(forma.Icon, CSzs3D.DeletaUmElemento(CSzs3D.DeletaUmElemento(vtszs3_LegsDlgInicioFim_Legs0Clf0_LegsCLF_ValsCLF_LegJanLegCValC, 4), 0));
             fclf0.ShowDialog();
             if (!fclf0.bCalcular) return;
             FormaCLF fclf1 = new FormaCLF(forma.Icon, vtszs3_LegsDlgInicioFim_Legs0Clf0_LegsCLF_ValsCLF_LegJanLegCValC[4]);

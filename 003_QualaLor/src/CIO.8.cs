@@ -655,7 +655,7 @@ namespace QualaLor
             Bitmap bmp = CPID.ToBitmapEntrada(forma, dlgOpenBMP, strInicio);
 
             //Aplicando a operação e salvando o resultado
-            CRGB crgb = fd.Invoke(fclf, crb, bmp);
+            CRGB crgb = fd.Invoke(fclf, crb, new CBitmap(bmp));
             CPID.LiberaObjetoVoltaLegedaCursorPadroes(forma, strFormaTextoInicial, bmp);
             // strFim3r is a format string whose slots 0, 1 and 2 take the returned R, G and B.
             CControles.FechaAplicativoWF(string.Format(strFim3r, crgb.R, crgb.G, crgb.B), CControles.strMensagemBoxFim);

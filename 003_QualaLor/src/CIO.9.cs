@@ -726,7 +726,7 @@ namespace QualaLor
         public static void Cria_E_SalvaSGI(Form forma, string strInicio, string strFim, OpenFileDialog dlgOpenBMP, fdToSgi_Array1DStr fd)
         {
             string str = forma.Text;
-            CFantoma fanSaida = fd(dlgOpenBMP.FileNames);
+            CFantomaSGI fanSaida = fd(dlgOpenBMP.FileNames);
 
             LiberaObjetoVoltaLegedaCursorPadroes(forma, str, dlgOpenBMP);
 
@@ -742,7 +742,7 @@ namespace QualaLor
             forma.Text = strInicio;
             CControles.AtualizaJanelaEFixaCursorEspera(forma);
 
-            CFantoma fanSaida = fd(fclf, dlgOpenBMP.FileNames);
+            CFantomaSGI fanSaida = fd(fclf, dlgOpenBMP.FileNames);
 
             LiberaObjetoVoltaLegedaCursorPadroes(forma, str, dlgOpenBMP);
 

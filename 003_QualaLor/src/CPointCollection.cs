@@ -17,6 +17,13 @@ namespace QualaLor
 
         public CPointCollection(IEnumerable<Point> pontos) : base(pontos) { }
 
+        public CPointCollection(int capacidade) : base(capacidade) { }
+
+        /// <summary>
+        /// Adds the point (x, y).
+        /// </summary>
+        public void Add(double x, double y) => Add(new Point(x, y));
+
         #region Criação e conversões para CPointCollection
         public static CPointCollection[] CriaInicializaArray1D_CPointCollection(int n)
         {
@@ -464,6 +471,23 @@ namespace QualaLor
         /// Linear correlation in the scale of the chart type (see NaEscala).
         /// </summary>
         public double Correlacao(EnumTipoGrafico enumTipoGrafico) => NaEscala(enumTipoGrafico).CorrelacaoLinear();
+
+        /// <summary>
+        /// From a cluster-size histogram (X = size, Y = frequency), the cumulative distribution
+        /// of the sizes in ascending order: X = size, Y = frequency summed up to that size over the
+        /// total, ending at 1 (the table the synthetic-phantom generators invert to draw sizes).
+        /// </summary>
+        public CPointCollection ColecaoPtr2d_Id_AcumFrequenciaVoxels()
+        {
+            CPointCollection saida = new CPointCollection(Count);
+            double total = this.Sum(p => p.Y), acumulado = 0;
+            foreach (Point p in this.OrderBy(p => p.X))
+            {
+                acumulado += p.Y;
+                saida.Add(new Point(p.X, total > 0 ? acumulado / total : 0));
+            }
+            return saida;
+        }
 
         /// <summary>
         /// Slope (X), intercept (Y) and correlation (Z) of the straight line fitted in the scale

@@ -269,6 +269,15 @@ namespace QualaLor
                            : new System.Drawing.PointF();
         }
 
+        /// <summary>
+        /// Coeficientes angular e linear (PointF(a, b)) da reta de mínimos quadrados da série de pontos.
+        /// </summary>
+        public static System.Drawing.PointF CoefAngularLinear(System.Windows.Media.PointCollection colecaoPtr2d)
+        {
+            CPointCollection colecao = new CPointCollection(colecaoPtr2d);
+            return new System.Drawing.PointF((float)colecao.InclinacaoLinear(), (float)colecao.IntercepcaoLinear());
+        }
+
 
         /// <summary>
         /// A partir de um par de arrays (x;y) obtém uma array de valores retornados pela função linear de melhor ajuste

@@ -136,7 +136,7 @@ namespace QualaLor
 			Image ArquivoBMP = Image.FromFile(strNomeArquivoEntrada);
 			cbmpExibeEntrada = new CBitmap(ArquivoBMP, DimensaoExibe(pictureBoxImagem, ArquivoBMP));
 
-			CPointCollection cpcCT = CPointCollection.ContaAcumCT(ArquivoBMP); //Frequencia Relativa Acumulada
+			CPointCollection cpcCT = new CBitmap(ArquivoBMP).ContaAcumCT(); //Frequencia Relativa Acumulada
 			EnumTipoGrafico enumTipoGrafico = EnumTipoGrafico.Linear;                  //Tipo de grafico
 			// The order is major x, major y, minor x, minor y. The defaults are 64, 0,20, 32 and
 			// 0,05, written with a comma decimal separator.

@@ -12,6 +12,10 @@ namespace QualaLor
 	{
 		public static double ToDouble(this string str) => CConverteMistas.ToDouble(str);
 
+		public static double ToDouble(this System.Windows.Controls.TextBox textBox) => CConverteWPF.ToDouble(textBox);
+
+		public static int ToInt(this System.Windows.Controls.TextBox textBox) => CConverteWPF.ToInt(textBox);
+
 		public static string StrComApenasUmEspaco(this string str) => CStringMistas.StrComApenasUmEspaco(str);
 
 		public static bool EStringNaoNulaENaoVazia(this string str) => CStringMistas.EStringNaoNulaENaoVazia(str);

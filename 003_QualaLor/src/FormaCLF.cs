@@ -12,7 +12,7 @@ namespace QualaLor
 	{
 		private System.ComponentModel.IContainer components = null;
 		public bool bFecharPrograma = false;
-		public char cSeparador = CStringMistas.cZero;
+		public char cSeparador = CStringMistas.cEspacoBranco;
 		private string[] strs3;
 		public TextBox textBoxColunas;
 		public TextBox textBoxLinhas;

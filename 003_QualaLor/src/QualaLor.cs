@@ -178,16 +178,44 @@ namespace QualaLor
         RIC_INAK,
         RMC_INAK,
         // BABY's planar-source windows (Δr and rmax). D is the organ's D/INAK (Dose_INAK),
-        // D_INAK the effective dose E/INAK, K and X the incidence and mortality risk per INAK
+        // D_INAK the effective dose E/INAK (a value of its own), K and X the incidence and mortality risk per INAK
         // (RIC_INAK, RMC_INAK); the rmax window names the same four IDC2p, CACp, CIC and CMC.
         D = Dose_INAK,
-        D_INAK,
+        D_INAK = RMC_INAK + 1,
         K = RIC_INAK,
         X = RMC_INAK,
         IDC2p = D,
         CACp = D_INAK,
         CIC = K,
-        CMC = X
+        CMC = X,
+        // MonteCarlo's windows name the same four quantities per window (quantity radio Tag 0-3:
+        // organ D/INAK, effective E/INAK, incidence and mortality risk per INAK).
+        eSvPorKermaNoArB93 = D,
+        DoseH = D,
+        DOSE = D,
+        EDNA = D,
+        DE_AREA = D,
+        Rz_H_Total = D,
+        D_E = D,
+        eHp10casosPor1E7PorKermaNoArB76 = D_INAK,
+        EF = D_INAK,
+        DOSE_RADIACAO = D_INAK,
+        EEGNA = D_INAK,
+        DE_VOLUME = D_INAK,
+        Rz_H_Sec = D_INAK,
+        skinD_N = D_INAK,
+        eCasosPor1E5PorKermaNoArB76 = K,
+        RIC = K,
+        DOSE_RADIACAO_RANEL = K,
+        CyC = K,
+        DE_PESSOAL_RICPENUMBRA = K,
+        onIcru57_RIC = K,
+        eCasosPor1E5PorDoseMamariaMedia = X,
+        RMC = X,
+        RANEL = X,
+        CyCRad = X,
+        DE_PESSOAL_RMCPENUMBRA = X,
+        onIcru57_RMC = X
     }
     /// <summary>
     /// These values are fixed explicitly rather than by position, so members can be reordered
@@ -201,6 +229,13 @@ namespace QualaLor
         Femur = 15,
         Pelve = 20,
         Cranio = 55,
+        // Synthetic-phantom models of MonteCarlo's GeraFantomasFDPNTouFV (sample, substitute,
+        // normal marrow, remodelled, heel angle).
+        SintetAmostra = 1,
+        SintetSubstituto = 2,
+        SintetNMarrow = 3,
+        SintetSRemodelado = 4,
+        SintetAngCalcanhar = 5,
 
     }
     /// <summary>
@@ -228,7 +263,18 @@ namespace QualaLor
         [System.ComponentModel.Description("png")]
         PNG,
         [System.ComponentModel.Description("png")]
-        Png
+        Png,
+        // MonteCarlo's spellings, one value each as above.
+        [System.ComponentModel.Description("bmp")]
+        Bmp,
+        [System.ComponentModel.Description("tif")]
+        TIF,
+        [System.ComponentModel.Description("tiff")]
+        Tiff,
+        [System.ComponentModel.Description("png")]
+        ePNG,
+        [System.ComponentModel.Description("png")]
+        eImageFormatPng
     }
     /// <summary>
     /// The Description strings are extensions without a dot. The RGB member's text is uppercase, so
@@ -397,7 +443,37 @@ namespace QualaLor
         VisualizarBIN_IconStrOpen,
         VisualizarDICOM,
         CortarVolumeCSGI,
-        VisualizarCSGI_IconStrOpen
+        VisualizarCSGI_IconStrOpen,
+        // Names DIP's menu handlers pass, joined to the window each menu item opens (same values).
+        JanGUI_Img = TransformacoesCT,
+        JanGUI_Hist = EqualizacaoFuncao,
+        JanGUI_ImgEqui = NGraficosFDA,
+        JanGUI_MatFE3 = EstatisticaBinaria,
+        JanGUI_OperacaoLogicaAND_OR = OperacoesLogicas,
+        JanGUI_Polygonize = VisualizarGRAFICO,
+        JanGUI_Posicionador_6dof = PerfilTonsCinza,
+        JanGUI_Projecao2D = PerfilTonsCinzaRGB,
+        JanGUI_VisualBMP = VisualizarDICOM,
+        JanGUI_VisualSGI = VisualizarBMP_IconStrEnum,
+        JanGUI_VisualGIF = VisualizarSGI_IconStrOpenEnum,
+        JanGUI_VisualBuild3D = Histogramas,
+        JanGUI_VisualBuild3DTriangle = Histogramas,
+        JanGUI_VisualVTKFantoma2BaseVTK = VisualizarRGB_IconStrOpen,
+        JanGUI_VisualVTKFantoma3BaseVTK = VisualizarBIN_IconStrOpen,
+        Menu_CompararImagemRGB = CortarVolumeRGB,
+        Menu_Plot3DFormaTridimensional = ImagemPseudocolorida_ModuloSeno,
+        Menu_SegmentacaoCores = ROI,
+        Menu_SubTransformar = MainForm_ImageArithmetic,
+        Menu_TestesUsuario = MainForm_ImageEdgeDetection,
+        Menu_VisaoCorPixel = TransformacoesRGB,
+        CampoEletricoSobPolarizacaoPlanaTMGeradaApartirDeSegmentado = MainForm_ImageToIcon,
+        MetaFantomaAntropometrico3D = ConvertBinarioToTxt,
+        EnumCriandoBandeirasDobVIII = TrocarRegioes,
+        OPERACOES_ARITMETICAS = MainForm_ImageArithmetic,
+        FILTROS_LINEARES_MEDIAS = FiltrosMedias,
+        Fclf_JanFMistoRad12F_Eh7Eh0 = FiltrosEspectrais,
+        Fclf_JanFMistoRad12F_Eh7Eh0_3x3x3 = FiltrosHomomorficos,
+        Fclf_JanFMistoRad12F_Eh1Eh0_RedutorRuidos = FiltrosRuidosPeriodicos
     }
     /// <summary>
     /// The members are numbered by position, with VisualizarMESH_MESH at 0.
@@ -409,7 +485,14 @@ namespace QualaLor
         VisualizarMESH_BIN,
         VisualizarMESH_SGI_ColecaoIDS,
         VisualizarMESH_SGI_IntervaloIDS,
-        VisualizarMESH_SGI_IntervaloIDSExcetoLista
+        VisualizarMESH_SGI_IntervaloIDSExcetoLista,
+        // Names DIP's Visualizações menu passes, joined to the mesh view each item opens (same values).
+        JanGUI_VisualCFantomaBASE_0 = VisualizarMESH_SGI,
+        JanGUI_VisualCFantomaBASE_1 = VisualizarMESH_SGI_ColecaoIDS,
+        JanGUI_VisualCFantomaBASE_2 = VisualizarMESH_SGI_IntervaloIDS,
+        JanGUI_VisualCFantomaBASE_3 = VisualizarMESH_SGI_IntervaloIDSExcetoLista,
+        JanGUI_VisualCFlongas = VisualizarMESH_BIN,
+        JanGUI_VisualVTKFantomaOrgaos = VisualizarMESH_MESH
     }
     /// <summary>
     /// Colunas is 0, Linhas is 1 and Fatias is 2.
@@ -418,13 +501,7 @@ namespace QualaLor
     {
         Colunas,
         Linhas,
-        Fatias,
-        X = Colunas,
-        Y = Linhas,
-        Z = Fatias,
-        eDeX = Colunas,
-        eDeY = Linhas,
-        eDeZ = Fatias
+        Fatias
     }
     /// <summary>
     /// NOT takes a single operand, while AND and OR combine two.
@@ -628,7 +705,26 @@ namespace QualaLor
         PurpleThermometer,
         Splash,
         theme10,
-        ALTO_CONTRASTE
+        ALTO_CONTRASTE,
+        // Theme names MonteCarlo's windows ask for; ObtemTemaMicrosoft looks each up by name.
+        Valencia,
+        Gris,
+        Flow,
+        Aspect,
+        VS2010,
+        Office,
+        CORP,
+        BLUE,
+        Estilo4,
+        Estilo7,
+        Glacier,
+        SemiBold,
+        Hue1,
+        Hue4,
+        SUN_GRADIENT,
+        NORTHERN_LIGHTS,
+        eTemaBaseECorLight,
+        eTemaRosaEMarrom
     }
     /// <summary>
     /// Each Description is a bare extension. dat, bin and obj also appear in the image enums, so
@@ -667,7 +763,20 @@ namespace QualaLor
         [System.ComponentModel.Description("pdf")]
         pdf,
         [System.ComponentModel.Description("bin")]
-        bin
+        bin,
+        // A UTF-8 text file (BABY's Info...txt).
+        [System.ComponentModel.Description("txt")]
+        Texto_UTF_8,
+        // MonteCarlo's names: the EGSnrc input file, and text files it opens (ANSI, stream-read,
+        // UTF-8).
+        [System.ComponentModel.Description("egsinp")]
+        cPorcoEGSINP,
+        [System.ComponentModel.Description("txt")]
+        eANSI,
+        [System.ComponentModel.Description("txt")]
+        eStreamReader,
+        [System.ComponentModel.Description("txt")]
+        utf8
     }
     /// <summary>
     /// BMP is 0 and VOI is 6. The order sets the integer of each member.
@@ -733,10 +842,38 @@ namespace QualaLor
         SemMarkers,
         Spline,
         Cilindros,
-        CURVAS,
-        Grafico,
         linhasESimbolos,
-        Line = LineChart
+        Line = LineChart,
+        // The MS Chart kits of BABY's WinForms forms: E/INAK against kV on a logarithmic Y axis,
+        // and the π estimates against n on a logarithmic X axis.
+        CURVAS = MonologY,
+        Grafico = MonologX,
+        // MonteCarlo's names: the axis scales they draw with (the C1 chart stand-in draws XY
+        // plots; only the linear/log choice of each axis tells them apart).
+        LINEAR_LINEAR = Linear,
+        LOGHORIZONTAL_LOGVERTICAL = Dilog,
+        LogLin = MonologX,
+        eOriginal = Linear,
+        eSemSuavizacao = Linear,
+        eSplinePolinomio11Grau = Linear,
+        SemGrafico = Linear,
+        LinhaVerde72P = Linear,
+        LINE_MARCADORES = Linear,
+        COLUMN = Linear,
+        nenhum = Linear,
+        linha = Linear,
+        linha_Symbol = Linear,
+        barrasVazadas = Linear,
+        CC = Linear,
+        CCM = Linear,
+        CMV = Linear,
+        ponto = Pontos,
+        PontosEspalhados = Pontos,
+        XY_SCATTER_PLOT = Pontos,
+        eXY = Linear,
+        Linhas_LMD = Linear,
+        G_2 = Linear,
+        DeChapaNoPlano_4 = Linear
     }
     /// <summary>
     /// Each member name pairs an anatomical plane with the two axes it spans: axial with XY,
@@ -782,7 +919,16 @@ namespace QualaLor
         TrueColor,
         Monochromatic,
         SystemColorTable,
-        dicom
+        dicom,
+        // Number of the modes above: DIP's Visualizações tags below it are image views in that mode.
+        N_VisualBMP,
+        // Names DIP passes for the modes above (same values).
+        Monocromatico = Monochromatic,
+        Segmentado = SystemColorTable,
+        XYZ_FIXO = TrueColor,
+        XYZ_MOVEL = dicom,
+        XYZ_GIF_MOVEL = Monochromatic,
+        XYZ_GIF_FIXO = SystemColorTable
     }
 
     /// <summary>

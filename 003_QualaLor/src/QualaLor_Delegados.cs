@@ -46,7 +46,7 @@ namespace QualaLor
     /// fdi has the same delegate type that fde takes as its last parameter, so it can be handed to
     /// fde unchanged.
     /// </summary>
-    public delegate void fdToVoid_Form2StrFclfOpen_FDSGI_FDBYTE(System.Windows.Forms.Form forma, string str1, string str2, FormaCLF fclf, System.Windows.Forms.OpenFileDialog dlgOpen, fdToSgi_FclfSgi_FDBYTE fde, fdToByte_Array1DRVolSgi fdi);
+    public delegate void fdToVoid_Form2StrFclfOpen_FDSGI_FDBYTE(System.Windows.Forms.Form forma, string str1, string str2, FormaCLF fclf, System.Windows.Forms.OpenFileDialog dlgOpen, fdToSgi_FclfSgi_FDBYTE fde, fdToByte_Array1DRParSgi fdi);
     /// <summary>
     /// fd2 matches the fdToByte_Array3DByte parameter of fd1's signature, so fd1 can be given fd2
     /// unchanged.
@@ -225,7 +225,7 @@ namespace QualaLor
     public delegate QualaLor.CFantoma fdToSgi_EnumFclfSgi(EnumTipoReamostragem enumvalor, FormaCLF fclf, CFantoma fan);
     public delegate QualaLor.CFantoma fdToSgi_FormFclfSgi_FDR(Form forma, FormaCLF fclf, CFantoma fan, fdToR_Array3DR fd);
     public delegate QualaLor.CFantoma fdToSgi_FormFclfSgi_FDBYTE(Form forma, FormaCLF fclf, CFantoma fan, fdToByte_Array3DByte fd);
-    public delegate QualaLor.CFantoma fdToSgi_FclfSgi_FDBYTE(FormaCLF fclf, CFantoma fan, fdToByte_Array1DRVolSgi fd);
+    public delegate QualaLor.CFantoma fdToSgi_FclfSgi_FDBYTE(FormaCLF fclf, CFantoma fan, fdToByte_Array1DRParSgi fd);
     public delegate QualaLor.CFantoma fdToSgi_FclfSgi_FD3DBYTE(FormaCLF fclf, CFantoma fan, fdToByte_Array3DByte fd);
     public delegate QualaLor.CFantoma fdToSgi_FormFclfOpen(Form forma, FormaCLF fclf, OpenFileDialog dlgOpen);
     public delegate QualaLor.CFantoma fdToSgi_FormPlhOpen(Form forma, Planilha plh, OpenFileDialog dlgOpen);

@@ -1001,7 +1001,7 @@ namespace QualaLor
         public VolumeOfInterest ReamostragemXYZ(Szi3D szi3dVoiReamostragem)
         {
             CFantomaBIN fanBINVoi = ToCFantomaVoiBIN();
-            CFantomaBIN fanBINVoiReamostrado = fanBINVoi.ReamostragemXYZ(szi3dVoiReamostragem);
+            CFantomaBIN fanBINVoiReamostrado = CFantomaBIN.ReamostragemXYZ(new Point3D(szi3dVoiReamostragem.Colunas, szi3dVoiReamostragem.Linhas, szi3dVoiReamostragem.Fatias), fanBINVoi);
             // The resampled VOI keeps only its size. Location, id, phantom size and count stay at
             // their defaults.
             VolumeOfInterest voiReamostrado = new VolumeOfInterest() { VoiDimensions = fanBINVoiReamostrado.Size };

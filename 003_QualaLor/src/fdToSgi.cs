@@ -41,7 +41,7 @@ namespace QualaLor
         string[] strs, string str);
 
     // Delegate que retorna um sgi e aceita variável ArrayList e Sgi
-    public unsafe delegate CFantomaSGI fdToSgi_ArrayListSgi(System.Collections.ArrayList lista, CFantomaSGI fan);
+    public unsafe delegate CFantoma fdToSgi_ArrayListSgi(System.Collections.ArrayList lista, CFantoma fan);
 
     // Delegate que retorna um sgi e aceita variável AdicoesSGIXYZ
     public unsafe delegate CFantomaSGI PhantomSgiFromAxes(AdicoesSGIXYZ axyz);
@@ -50,8 +50,8 @@ namespace QualaLor
     public unsafe delegate CFantomaSGI fdToSgi_Bool(bool boolvalor);
 
     // Delegate que retorna um sgi e aceita variável Bool, ArrayList e Sgi
-    public unsafe delegate CFantomaSGI fdToSgi_BoolArrayListSgi(bool boolvalor,
-            System.Collections.ArrayList lista, CFantomaSGI fan);
+    public unsafe delegate CFantoma fdToSgi_BoolArrayListSgi(bool boolvalor,
+            System.Collections.ArrayList lista, CFantoma fan);
 
     // Delegate que retorna um sgi e aceita variável FClf e Bool
     public unsafe delegate CFantomaSGI fdToSgi_BoolFclf(bool boolValor, FormaCLF fclf);
@@ -70,7 +70,7 @@ namespace QualaLor
     public unsafe delegate CFantomaSGI fdToSgi_BoolPlh(bool boolvalor, Planilha plh);
 
     // Delegate que retorna um sgi e aceita variável Bool e Sgi
-    public unsafe delegate CFantomaSGI fdToSgi_BoolSgi(bool boolvalor, CFantomaSGI fan);
+    public unsafe delegate CFantoma fdToSgi_BoolSgi(bool boolvalor, CFantoma fan);
 
     // Delegate que retorna um sgi e aceita variável Bool, string, FormaCLF e crb
     public unsafe delegate CFantomaSGI fdToSgi_BoolStrFclfCrb(
@@ -133,7 +133,7 @@ namespace QualaLor
     public unsafe delegate CFantomaSGI fdToSgi_EnumReamostragemFclf(EnumTipoReamostragem enumvalor, FormaCLF fclf);
 
     // Delegate que retorna um sgi e aceita variável EnumMT e Sgi
-    public unsafe delegate CFantomaSGI fdToSgi_EnumSgi(EnumMedidasTendencia enumvalor, CFantomaSGI fan);
+    public unsafe delegate CFantoma fdToSgi_EnumSgi(EnumMedidasTendencia enumvalor, CFantoma fan);
 
     // Delegate que retorna um sgi e aceita variável Reamostragem e szs3
     public unsafe delegate CFantomaSGI PhantomSgiFromSamplingAndSzs3(EnumTipoReamostragem enumvalor, CSzs3D szs3);
@@ -195,7 +195,7 @@ namespace QualaLor
         System.Drawing.Icon icone, CFantomaSGI fan1, CFantomaSGI fan2);
 
     // Delegate que retorna um sgi e aceita variável lista de strings
-    public unsafe delegate CFantomaSGI fdToSgi_ListStr(CListString strsList);
+    public unsafe delegate CFantoma fdToSgi_ListStr(System.Collections.Generic.List<string> strsList);
 
     // Delegate que retorna um sgi e aceita variável planilha
     public unsafe delegate CFantomaSGI PhantomSgiFromSpreadsheet(Planilha plh);

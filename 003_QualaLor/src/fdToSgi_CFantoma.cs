@@ -41,4 +41,8 @@ namespace QualaLor
 
     // Delegate que retorna um sgi e aceita variáveis Planilha e dois sgi
     public delegate CFantoma fdToSgi_Plh2Sgi(Planilha plh, CFantoma fan1, CFantoma fan2);
+
+    // Delegate que retorna o id de um voxel e aceita os dados do contorno, o paralelepípedo e o sgi
+    // (o fdToByte_Array1DRVolSgi de QualaLor.cs é o de mesmo papel sobre VolumeOfInterest e CFantomaSGI)
+    public delegate byte fdToByte_Array1DRParSgi(double[] vtr, paralelepipedo volume, CFantoma fan);
 }

@@ -26,7 +26,7 @@ namespace QualaLor
         /// <summary>
         /// The Point3D coordinates are truncated to int.
         /// </summary>
-        public paralelepipedo(Point3D ptr3dLocalizacao, Szi3D sizei3d) : this((int)ptr3dLocalizacao.X, (int)ptr3dLocalizacao.Y, (int)ptr3dLocalizacao.Z, sizei3d.Colunas, sizei3d.Linhas, sizei3d.Fatias ){}
+        public paralelepipedo(Point3D ptr3dLocalizacao, Szi3D sizei3d) : this((int)ptr3dLocalizacao.X, (int)ptr3dLocalizacao.Y, (int)ptr3dLocalizacao.Z, (uint)sizei3d.Colunas, (uint)sizei3d.Linhas, (uint)sizei3d.Fatias ){}
         public paralelepipedo(Point3D ptr3dLocalizacao, Point3D ptr3dDimensoes) : this(ptr3dLocalizacao, new Szi3D(ptr3dDimensoes)) { }
         public paralelepipedo(Point3DCollection colecaoPtr3dLocalizacoDimensoes0) : this(colecaoPtr3dLocalizacoDimensoes0[0], colecaoPtr3dLocalizacoDimensoes0[1]) { }
 
@@ -296,7 +296,7 @@ namespace QualaLor
 
             // Columns times rows is the number of voxels in one slice. The product is unsigned and
             // is cast to int only after the sum.
-            uint CxL_CLFFan = szi3d_CLFFan.Colunas*szi3d_CLFFan.Linhas;
+            uint CxL_CLFFan = (uint)(szi3d_CLFFan.Colunas*szi3d_CLFFan.Linhas);
 
             // This gives the linear voxel number in slice-major order: slice times columns times
             // rows, plus row times columns, plus column. For example, with 100 columns and 80

@@ -2548,9 +2548,9 @@ namespace DIP
             this.menuItem206.Index = 4;
             this.menuItem206.MenuItems.AddRange(new MenuItem[] { this.menuItem207, this.menuItem208, this.menuItem209 });
             this.menuItem206.Text = "Restaurações";
-            this.menuItem207.Enabled = false;
             this.menuItem207.Index = 0;
             this.menuItem207.Text = "Uma Imagem";
+            this.menuItem207.Click += new EventHandler(this.MenuItemCombinacoesTecnicas_Click);
             this.menuItem208.Index = 1;
             this.menuItem208.Text = "-";
             this.menuItem209.Index = 2;

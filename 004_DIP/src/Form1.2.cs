@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using WindowsMediaMedia3D = System.Windows.Media.Media3D;
 
 using QualaLor;
-using static QualaLor.CErros;
 
 namespace DIP
 {

@@ -118,10 +118,10 @@ namespace DIP
           //Transforma um arquivo DICOM em imagem PNG.
           else if (iOpcao <= 8)
           {
-            // Only 7 selects HarshaEtAl2023. Every other value reaching this branch, 8 included,
-            // selects OriginalNida2021, whatever the variable name suggests.
-            EnumImplementacaoDICOM eidHarshaEtAl2023 = (iOpcao == 7) ? EnumImplementacaoDICOM.HarshaEtAl2023 :
-                                                                       EnumImplementacaoDICOM.OriginalNida2021;
+            // 7 (Kugle, 2012) selects DICOM_Kugle2012. Every other value reaching this branch, 8
+            // (Harsha et al., 2013) included, selects DICOM_AmarnathEtAl2013.
+            EnumImplementacaoDICOM eidHarshaEtAl2023 = (iOpcao == 7) ? EnumImplementacaoDICOM.DICOM_Kugle2012 :
+                                                                       EnumImplementacaoDICOM.DICOM_AmarnathEtAl2013;
             szs4_PlhLegJanExecucaoPadraoFim = new CSzs4D(@"Abrir o arquivo DICOM a ser convertido em imagem PNG...",
               @"Convertendo o arquivo DICOM em imagem PNG...",
               Text,
@@ -166,7 +166,7 @@ namespace DIP
           //Polimento na imagem de entrada.
           else if (iOpcao <= 12)
           {
-            EnumMedidasTendencia emt = (iOpcao == 11) ? EnumMedidasTendencia.Moda : EnumMedidasTendencia.Media;
+            EnumMedidasTendencia emt = (iOpcao == 11) ? EnumMedidasTendencia.Moda : EnumMedidasTendencia.Média;
             // The title is chosen by the same test as emt. If the option numbers change, both
             // lines must change together or the window will name the wrong filter.
             string strTituloJanela = (iOpcao == 11) ? @"Polimento com Filtro de Moda na Imagem de Entrada" : @"Polimento com Filtro de Média na Imagem de Entrada";
@@ -203,7 +203,7 @@ namespace DIP
             // Mode for 13 and mean for 14 are chosen inline here, unlike the 2D case, which stores
             // the choice in emt first.
             this.AbreCriaBMPsProcessaESalvaBMPs(EnumVisualBMP.Monocromatico,
-              (iOpcao == 13) ? EnumMedidasTendencia.Moda : EnumMedidasTendencia.Media,
+              (iOpcao == 13) ? EnumMedidasTendencia.Moda : EnumMedidasTendencia.Média,
               this.Vtszs3_DlgLegFclfLeg0_JanExecucaoPadraoFim_FclfLabels_FclfValores(),
               new fdToVoid_2EnumVisualFclfArray1DStr(this.CriaESalvaImagensBinariasPolidasEstatistica_Fclf));
           }

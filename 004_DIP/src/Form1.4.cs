@@ -760,7 +760,7 @@ namespace DIP
                         // Sagittal and coronal output share one method; the enum alone picks the
                         // target orientation of the transversal input.
                         ProcessaESalvaSGI(
-                            EnumTipoProjecao.Sagital,
+                            EnumTipoProjecao.SagitalYZ,
                             szs3_JanExecucaoPadraoFim,
                             new fdToSgi_EnumProjecao(AbreECriaSGI(strDlgLeg).ToCFantoma_TrocaOrientacaoDeTransversalPara));
                     }
@@ -772,7 +772,7 @@ namespace DIP
                             Text,
                             "A pilha SGI de imagens coronais foi criada\ncom {0} linhas, {1} colunas e {2} fatias.\nDeseja salvá-la?");
                         ProcessaESalvaSGI(
-                            EnumTipoProjecao.Coronal,
+                            EnumTipoProjecao.CoronalXZ,
                             szs3_JanExecucaoPadraoFim,
                             new fdToSgi_EnumProjecao(AbreECriaSGI(strDlgLeg).ToCFantoma_TrocaOrientacaoDeTransversalPara));
                     }

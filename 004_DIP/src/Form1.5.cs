@@ -3,6 +3,7 @@ using System;
 using System.Windows;
 using System.Windows.Forms;
 using System.Windows.Media.Media3D;
+using MessageBox = System.Windows.Forms.MessageBox;
 
 namespace DIP
 {
@@ -38,15 +39,13 @@ namespace DIP
                     // The default list is one comma-separated string and includes a space after
                     // one comma.
                     szs3_VDLegValores0 = new CSzs3D("Projeções", "34,8,12,14,26,27,36,40,60,75, 90,6,7,5,1");
-                    // C# evaluates arguments left to right, so the Vtszs3_ call reads the szs3_
-                    // fields set above before AbreECriaSGI opens its dialog. The stack is opened
-                    // and loaded before ProcessaSGIESalvaBMP starts, because the delegate is built
-                    // from its result.
-                    ProcessaSGIESalvaBMP(
-                        Vtszs3_JanExecucaoPadraoFim_FclfLegLabelValor_VDLegValores0(),
+                    szs3_Dlg1Abrir1Salvar0 = new CSzs3D(strDlgLeg, String.Format("Salvar a imagem da {0}", strProjecao));
+                    // AbreCriaSGIProcessaESalvaBMP opens the stack, asks for the output name and the
+                    // two dialogs, then hands all of them to ProjecaoFrontalOULateral_FcVB.
+                    AbreCriaSGIProcessaESalvaBMP(
+                        new CSzs3D[] { szs3_Dlg1Abrir1Salvar0, szs3_JanExecucaoPadraoFim, szs3_FclfLegLabelValor, szs3_VDLegValores0 },
                         enumProjecao,
-                        new fdToCBmp_EnumFclfVD(
-                            AbreECriaSGI(strDlgLeg).ProjecaoFrontalOULateral_FcVB));
+                        ProjecaoFrontalOULateral_FcVB);
                 }
                 else if (i32OpcaoMenuItem == 4)
                 {
@@ -153,11 +152,11 @@ namespace DIP
                     szs3_FclfValores = new CSzs3D("90", "0", "0");
                     // ptr3dLarguras_FclfTextBoxLabel is not assigned in this handler. It holds
                     // whatever value a previous menu action last stored in the field.
+                    CFantomaSGI fanRotacao = AbreECriaSGI(strDlgLeg);
                     ProcessaESalvaSGI(
                         ptr3dLarguras_FclfTextBoxLabel,
                         Vtszs3_JanExecucaoPadraoFim_FclfLeg00_FclfLabels_FclfValores(),
-                        new fdToSgi_Fclf(
-                            AbreECriaSGI(strDlgLeg).RotacaoOrtogonal_Fclf));
+                        new fdToSgi_Fclf(fclf => fanRotacao.RotacaoOrtogonal(fclf.ToPoint3D())));
                 }
             }
             catch (Exception p_e)
@@ -243,20 +242,19 @@ namespace DIP
                 }
                 else if (i32OpcaoMenuItem == 7)
                 {
-                    szs3_DlgLegFclfLeg0 = new CSzs3D("Abrir a pilha SGI para obter informações a serem salvas em arquivo TXT...",
-                        "Dimensões dos voxels em cm"
-                    );
+                    szs3_DlgLeg00 = new CSzs3D("Abrir a pilha SGI para obter informações a serem salvas em arquivo TXT...");
                     szs3_JanExecucaoPadraoFim = new CSzs3D("Obtendo informações...",
                         Text, 
                         "As informações foram salvas em um arquivo TXT na mesma pasta do SGI.\nDeseja fechar o programa?");
-                    szs3_FclfLabels = new CSzs3D("Colunas:", "Linhas:", "Fatias:");
-                    // The voxel sizes are written with a comma as the decimal mark; "0,12" means
-                    // 0.12 cm per voxel side.
-                    szs3_FclfValores = new CSzs3D("0,12", "0,12", "0,12");
+                    // The voxel edge is written with a comma as the decimal mark; "0,12" means
+                    // 0.12 cm per voxel side, the same on the three axes.
+                    szs3_FclfLegLabelValor = new CSzs3D("Dimensões dos voxels em cm", "Aresta dos voxels (cm):", "0,12");
+                    ptr3dLarguras_FclfTextBoxLabel = new Point3D(300, 30, 150);
                     AbreCriaSGIProcessaESalvaTXT(
-                        Vtszs3_DlgLegFclfLeg0_JanExecucaoPadraoFim_FclfLabels_FclfValores(),
+                        ptr3dLarguras_FclfTextBoxLabel,
+                        Vtszs3_DlgLeg00_JanExecucaoPadraoFim_FclfLegLabelValor(),
                         new fdToVoid_FclfStr(
-                            SalvaTextoIdContagemVolumeLocalizacoesMinMax));
+                            SalvaTextoIdContagemVolumeLocalizacoesMinMax_Fclf));
                 }
                 else if (i32OpcaoMenuItem == 10)
                 {
@@ -265,7 +263,9 @@ namespace DIP
                         Text,
                         "Dados salvos em {0}.\nDeseja fechar o programa?");
                     szs3_FclfLegLabelValor = new CSzs3D("Frenquências de vizinhos com mesmo id que IdContado", "IdContado:", "99");
+                    ptr3dLarguras_FclfTextBoxLabel = new Point3D(300, 30, 150);
                     AbreCriaSGIProcessaESalvaTXT(
+                        ptr3dLarguras_FclfTextBoxLabel,
                         Vtszs3_DlgLeg00_JanExecucaoPadraoFim_FclfLegLabelValor(),
                         new fdToVoid_FclfStr(
                             SalvaTextoIdContagem_XYZFreqVizMesmoId));
@@ -487,12 +487,11 @@ namespace DIP
                 MensageiroMenuItemWF(sender);
             if (i32OpcaoMenuItem == 0)
             {
-                strDlgLeg = "Abrir uma imagem para equalização do seu histograma...";
+                szs3_Dlg1Abrir1Salvar0 = new CSzs3D("Abrir uma imagem para equalização do seu histograma...", "Salvar a imagem equalizada como...");
                 szs3_JanExecucaoPadraoFim = new CSzs3D("Equalizando o histograma a imagem de entrada...", Text, strMensagemSaidaBMP);
                 ProcessaESalvaBMP(
-                    szs3_JanExecucaoPadraoFim,
-                    new fdToCBmp(
-                        AbreECriaBMP(strDlgLeg).EqualizacaoHistograma));
+                    Vtszs3_Dlg1Abrir1Salvar0_JanExecucaoPadraoFim(),
+                    new fdToCBmp_CBmp(CBitmap.EqualizacaoHistograma));
             }
             else if (i32OpcaoMenuItem == 1)
                 FormasWF_RENVOTRA(EnumMinhasJanelasWF.JanGUI_Hist);

@@ -45,7 +45,7 @@ namespace DIP
                 szs3_JanExecucaoPadraoFim = new CSzs3D("Obtendo a pilha SGI resultante da subtração dos ids das pilhas de entrada...", Text, strMensagemFecharSGI);
 
                 // passando o que é necessário para a void correta. Selecionando SUBTRAÇÃO com o !!EnumTipoOperacaoMatemática!!
-                AbreCriaDoisSGIsProcessaESalvaSGI(EnumTipoOperacaoMatematica.SUBTRACAO, // comandando a subtração de pilhas de imagens SGIs
+                AbreCriaDoisSGIsProcessaESalvaSGI(EnumOperacoesMatematicas.SubtracaoSaturacao, // comandando a subtração de pilhas de imagens SGIs
                                                   Vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim()
                                                   );
             }
@@ -76,7 +76,7 @@ namespace DIP
                 szs3_JanExecucaoPadraoFim = new CSzs3D("Realizando a operação de diferença entre as pilhas SGI...", Text, "A pilha SGI sem ruídos foi criada.\nDeseja salvá-la?");
 
                 // passando o que é necessário para a void correta. Selecionando SUBTRAÇÃO com o !!EnumTipoOperacaoMatemática!!
-                AbreCriaDoisSGIsProcessaESalvaSGI(EnumTipoOperacaoMatematica.SUBTRACAO, // comandando a subtração de pilhas de imagens SGIs
+                AbreCriaDoisSGIsProcessaESalvaSGI(EnumOperacoesMatematicas.SubtracaoSaturacao, // comandando a subtração de pilhas de imagens SGIs
                                                   Vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim()
                                                  );
             }
@@ -98,7 +98,7 @@ namespace DIP
               szs3_JanExecucaoPadraoFim = new CSzs3D("Obtendo a pilha SGI: SOMA dos ids das pilhas de entrada + INTERPOLAÇÃO...", Text, strMensagemFecharSGI);
               // Same two-stack sum as submenu 8; only the enum value differs.
               AbreCriaDoisSGIsProcessaESalvaSGI(
-                EnumTipoOperacaoMatematica.SOMA_POTENCIACAO_POR_INTERPOLACAO,
+                EnumOperacoesMatematicas.SomaInterpolacao,
                 Vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim()
               );
             }
@@ -107,7 +107,7 @@ namespace DIP
               szs3_Dlg2Abrir0 = new CSzs3D("Abrir a PRIMEIRA pilha SGI...", "Abrir a SEGUNDA pilha SGI...");
               szs3_JanExecucaoPadraoFim = new CSzs3D("Obtendo a pilha SGI: SOMA dos ids das pilhas de entrada + SATURAÇÃO...", Text, strMensagemFecharSGI);
               AbreCriaDoisSGIsProcessaESalvaSGI(
-                EnumTipoOperacaoMatematica.SOMA_POTENCIACAO_POR_SATURACAO,
+                EnumOperacoesMatematicas.SomaSaturacao,
                 Vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim()
               );
             }
@@ -129,7 +129,7 @@ namespace DIP
             {
                 szs3_Dlg2Abrir0 = new CSzs3D("Abrir a PRIMEIRA pilha SGI...", "Abrir a SEGUNDA pilha SGI...");
                 szs3_JanExecucaoPadraoFim = new CSzs3D("Obtendo a pilha SGI resultante da multiplicação dos ids das pilhas de entrada...", Text, "A pilha SGI resultante de multiplicação voxel a voxel foi criada.\nDeseja salvá-la?");
-                AbreCriaDoisSGIsProcessaESalvaSGI(EnumTipoOperacaoMatematica.MULTIPLICACAO, Vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim());
+                AbreCriaDoisSGIsProcessaESalvaSGI(EnumOperacoesMatematicas.MultiplicacaoInterpolacao, Vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim());
             }
             else if (intSubmenu == 11)  // Formas
                 FormasWF_RENVOTRA(EnumMinhasJanelasWF.OPERACOES_ARITMETICAS);  
@@ -152,20 +152,20 @@ namespace DIP
                 // SGI stack.
                 if (intSubmenu == 0 || intSubmenu == 2 || intSubmenu == 4)
                 {
-                    // 0 selects ARITMETICA, 2 selects CENTRAL, any other index here (only 4)
-                    // selects PONDERADA.
-                    EnumMedidasTendenciaCentral emtc = intSubmenu == 0 ? EnumMedidasTendenciaCentral.ARITMETICA :
-                                                      (intSubmenu == 2 ? EnumMedidasTendenciaCentral.CENTRAL :
-                                                                         EnumMedidasTendenciaCentral.PONDERADA);
+                    // 0 selects MediaAritmetica, 2 selects MediaGeometrica, any other index here (only 4)
+                    // selects MediaHarmonica.
+                    EnumMedidasTendenciaCentral emtc = intSubmenu == 0 ? EnumMedidasTendenciaCentral.MediaAritmetica :
+                                                      (intSubmenu == 2 ? EnumMedidasTendenciaCentral.MediaGeometrica :
+                                                                         EnumMedidasTendenciaCentral.MediaHarmonica);
           
                     FormasWF_RENVOTRA(EnumMinhasJanelasWF.FILTROS_LINEARES_MEDIAS, emtc);
                 }
                 else if (intSubmenu == 1 || intSubmenu == 3)
                 {
-                    EnumMedidasTendenciaCentral emtd = intSubmenu == 1 ? EnumMedidasTendenciaCentral.ARITMETICA : EnumMedidasTendenciaCentral.CENTRAL;
+                    EnumMedidasTendenciaCentral emtd = intSubmenu == 1 ? EnumMedidasTendenciaCentral.MediaAritmetica : EnumMedidasTendenciaCentral.MediaGeometrica;
                     // The legend is the enum description plus " 3D", so the SGI branches show a
                     // title that differs from the 2D ones.
-                    String legenda_aritmetica_ou_central = dctd[intSubmenu == 1 ? EnumMedidasTendenciaCentral.ARITMETICA : EnumMedidasTendenciaCentral.CENTRAL] + " 3D";
+                    String legenda_aritmetica_ou_central = dctd[intSubmenu == 1 ? EnumMedidasTendenciaCentral.MediaAritmetica : EnumMedidasTendenciaCentral.MediaGeometrica] + " 3D";
 
                     strDlgLeg = "Abrir pilha SGI para fitragem com médias...";
                     szs3_JanExecucaoPadraoFim = new CSzs3D("Obtendo a pilha SGI de imagens filtradas com médias...", Text, strMensagemFecharSGI);
@@ -185,12 +185,12 @@ namespace DIP
 
                 else if (intSubmenu == 5)  // Formas
                 {
-                    EnumMedidasTendenciaCentral emtd = EnumMedidasTendenciaCentral.PROBABILISTICA;
+                    EnumMedidasTendenciaCentral emtd = EnumMedidasTendenciaCentral.MediaContraHarmonica;
 
                     // The default order is typed with a comma as decimal separator, like the other
                     // decimal defaults in this file.
                     szs3_FclfLegLabelValor = new CSzs3D(dctd[emtd], "Ordem do Filtro:", "-1,5");
-                    FormasWF_RENVOTRA(EnumMinhasJanelasWF.FILTROS_LINEARES_MEDIAS, EnumMedidasTendenciaCentral.PROBABILISTICA, szs3_FclfLegLabelValor);
+                    FormasWF_RENVOTRA(EnumMinhasJanelasWF.FILTROS_LINEARES_MEDIAS, EnumMedidasTendenciaCentral.MediaContraHarmonica, szs3_FclfLegLabelValor);
                 }
 
             } // fim try(...

@@ -48,7 +48,7 @@ namespace DIP
                {
                   szs3_DlgLeg00 = new CSzs3D("Selecione os arquivos de imagem...");
                   szs3_JanExecucaoPadraoFim = new CSzs3D(strDlgLegFim, Text, strMensagemSaidaRGB);
-                  AbreCriaBMPsProcessaESalvaRGB(Vtszs3_DlgLeg00_JanExecucaoPadraoFim(), EnumImageFormat.bmpA, CFantomaRGB.ToCFantomaRGB);
+                  AbreCriaBMPsProcessaESalvaRGB(Vtszs3_DlgLeg00_JanExecucaoPadraoFim(), EnumImageFormat.bmp, CFantomaRGB.ToCFantomaRGB);
                }
                else if (iID == 3)//"Obter Fantoma Colorida Localmente Reamostrada em XYZ");
                {
@@ -61,7 +61,7 @@ namespace DIP
                   szs3_FclfLabels = new CSzs3D("Nº de Colunas:", "Nº de Linhas", "Nº de Fatias:");
                   szs3_FclfValores = new CSzs3D("256", "256", "256");
                   ptr3dLarguras_FclfTextBoxLabel = new Point3D(350, 30, 200);
-                  AbreCriaBMPsProcessaESalvaRGB(EnumImageFormat.bmpA, ptr3dLarguras_FclfTextBoxLabel, Vtszs3_DlgLegFclfLeg0_JanExecucaoPadraoFim_FclfLabels_FclfValores(), CFantomaRGB.ReamostragemXYZ_Fclf);
+                  AbreCriaBMPsProcessaESalvaRGB(EnumImageFormat.bmp, ptr3dLarguras_FclfTextBoxLabel, Vtszs3_DlgLegFclfLeg0_JanExecucaoPadraoFim_FclfLabels_FclfValores(), CFantomaRGB.ReamostragemXYZ_Fclf);
                }
                else if (iID == 4)//"Obter Imagem RGB com base nas Componentes Volumar R, G e B"
                {

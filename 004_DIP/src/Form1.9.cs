@@ -86,10 +86,10 @@ namespace DIP
                       new CLinhaWF("Nº de pixels do passo na direção escolhida e aresta do voxel cúbico do fantoma (cm):", "1 0,12" )
                     };
                     strsNomesColunas_Plh = new string[] { "Nome", "Dados" };
-                    // Only the separate-VOI variant passes EnumTipoColecaoRadioButton._2x2x3. The
+                    // Only the separate-VOI variant passes EnumTipoColecaoRadioButton.FacesVoi. The
                     // max-VOI variant below uses the overload without it, with the same
                     // FonteBraquiterapiaBlocos_MC_Plh handler.
-                    AbreCriaSGIsProcessaESalvaTXT(Vtszs3_Dlg1Abrir1Salvar0_JanExecucaoPadraoFim_PlhLegJanTab0(), EnumTipoColecaoRadioButton._2x2x3,
+                    AbreCriaSGIsProcessaESalvaTXT(Vtszs3_Dlg1Abrir1Salvar0_JanExecucaoPadraoFim_PlhLegJanTab0(), EnumTipoColecaoRadioButton.FacesVoi,
                                                     listaEntrada_Plh, strsNomesColunas_Plh, FonteBraquiterapiaBlocos_MC_Plh);
                 }
                 else if (iEvento == (int)EMenu1._SGIsFDPU_FonteBraqliBlocos_CentrosVizinhancas_MC_VOIMax)
@@ -636,7 +636,7 @@ namespace DIP
                 {
                     szs3_DlgLeg00 = new CSzs3D("Abrir a pilha SGI para filtragens...");
                     szs3_JanExecucaoPadraoFim = new CSzs3D("Realizando diversas filtragens sobre a pilha SGI de entrada...", Text, "A pilha de entrada foi filtrada e salva.\nDeseja fechar o DIP?");
-                    AbreCriaSGIProcessaESalvaSGIs(Vtszs3_DlgLeg00_JanExecucaoPadraoFim(), FiltragemComposta);
+                    AbreCriaSGIProcessaESalvaSGIs(Vtszs3_DlgLeg00_JanExecucaoPadraoFim(), FiltragemCompostaDiversas);
                 }
                 else if (iEvento == (int)EMenu1._PilhaSGI_CortaBlocoOssoTrabecular_MC)
                 {

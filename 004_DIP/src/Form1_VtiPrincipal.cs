@@ -54,7 +54,7 @@ namespace DIP
                     szs3_PlhLegJanTab0 = new CSzs3D("Matriz 3 x 3 de Coeficientes", "Aceite os coeficientes padrões ou digite novos valores");
                     strsNomesColunas_Plh = new string[] { "A", "B", "C" };
 
-                    ProcessaESalvaSGI(Vtszs3_JanExecucaoPadraoFim_PlhLegJanTab0(), Matriz_RENVOTRA.MascaraImagemLaplaciano3x3, strsNomesColunas_Plh, AbreECriaSGI(strDlgLeg).Laplaciano3x3_Plh);
+                    ProcessaESalvaSGI(Vtszs3_JanExecucaoPadraoFim_PlhLegJanTab0(), Matriz_RENVOTRA.MascaraImagemLaplaciano3x3, strsNomesColunas_Plh, AbreECriaSGI(strDlgLeg).Laplaciano3x3);
 
                     break;
                 case 5:
@@ -64,7 +64,8 @@ namespace DIP
                     // The 3 x 3 x 3 matrix reuses the same three column names.
                     strsNomesColunas_Plh = new string[] { "A", "B", "C" };
 
-                    ProcessaESalvaSGI(Vtszs3_JanExecucaoPadraoFim_PlhLegJanTab0(), Matriz_RENVOTRA.MascaraImagemLaplaciano3x3x3, strsNomesColunas_Plh, AbreECriaSGI(strDlgLeg).Laplaciano3x3x3_Plh);
+                    CFantomaSGI fanLaplaciano3D = AbreECriaSGI(strDlgLeg);
+                    ProcessaESalvaSGI(Vtszs3_JanExecucaoPadraoFim_PlhLegJanTab0(), Matriz_RENVOTRA.MascaraImagemLaplaciano3x3x3, strsNomesColunas_Plh, plh => Laplaciano3x3x3_Plh(plh, fanLaplaciano3D));
 
                     break;
             }
@@ -281,10 +282,10 @@ namespace DIP
             switch (intIdEmenuItemWF)
             {
                 case 0: //EspectroFurierMagSingle
-                    strDlgLeg = "Abrir a imagem para a transformada de Furier...";
+                    szs3_Dlg1Abrir1Salvar0 = new CSzs3D("Abrir a imagem para a transformada de Furier...", "Salvar a imagem do espectro como...");
                     szs3_JanExecucaoPadraoFim = new CSzs3D("Obtendo a Imagem do Espectro de Fourier...", this.Text, "A Imagem do Espectro de Fourier foi criada.\nDeseja salvá-la?");
 
-                    ProcessaESalvaBMP(szs3_JanExecucaoPadraoFim, AbreECriaBMP(strDlgLeg).ImagemEspectroFurier);
+                    ProcessaESalvaBMP(Vtszs3_Dlg1Abrir1Salvar0_JanExecucaoPadraoFim(), ImagemEspectroFurierSelrelia);
 
                     break;
                 case 1: // Espectro de Fourier SGI 2D ou 3D:

@@ -114,7 +114,7 @@ namespace MonteCarlo
             if (iTag == 0)
             {
                 // The density curve plots X against Z.
-                CPointCollection listPtr2d = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.eDeX, EnumNomesDimensoesFantoma.eDeZ);
+                CPointCollection listPtr2d = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.Colunas, EnumNomesDimensoesFantoma.Fatias);
 
                 CSzs3D s3D = new CSzs3D("Função Densidade de Probabilidade\n" + strEspectroSelecionado, "Energia (MeV)", "FDP");
                 EnumTipoGrafico eTipoGrafico = EnumTipoGrafico.eXY;
@@ -127,7 +127,7 @@ namespace MonteCarlo
                           chartFDP, new fdToVoid_ChartWF(CChartWF.DesenhaCurvas));
 
                 // The cumulative curve plots X against Y, with its own axis increments.
-                listPtr2d = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.eDeX, EnumNomesDimensoesFantoma.eDeY);
+                listPtr2d = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.Colunas, EnumNomesDimensoesFantoma.Linhas);
                 point4D = listPtr2d.Ptr4dIncrementosPrincipaisSecundarios(5, 4, 5, 2);
 
                 s3D = new CSzs3D("Função de Distribuição Acumulada\n" + strEspectroSelecionado, "Energia (MeV)", "FDA");

@@ -53,7 +53,7 @@ namespace MonteCarlo
             // Ordena returns the sorted collection rather than sorting in place, so the result
             // must be reassigned. The table rows and the running totals below follow this
             // ascending-energy order.
-            colecaoPtr3dEkeVFfdp = colecaoPtr3dEkeVFfdp.Ordena(EnumNomesDimensoesFantoma.eDeX);
+            colecaoPtr3dEkeVFfdp = colecaoPtr3dEkeVFfdp.Ordena(EnumNomesDimensoesFantoma.Colunas);
 
             string[] vstrFormatoTabela = new string[] { "E(keV)", "Contagem Esperada", "Observada" };
             CTabelaMista.CriaEInicialicaTabelaWF_Static(vstrFormatoTabela, new int[] { 25, 42, 38 }, ref dataGridSaida3);
@@ -77,7 +77,7 @@ namespace MonteCarlo
                 // dblMaxE is derived from the largest energy. The main grid step is a fifth of it
                 // and the minor step a 25th of that, e.g. a dblMaxE of 100 gives steps of 20 and
                 // 0.8.
-                int iMaxE = CConverteMistas.ToInt(colecaoPtr3dEkeVFfdp.Maximo(EnumNomesDimensoesFantoma.eDeX));
+                int iMaxE = CConverteMistas.ToInt(colecaoPtr3dEkeVFfdp.Maximo(EnumNomesDimensoesFantoma.Colunas));
                 double dblMaxE = CMatematica.ArredondaPot10IgualOuMaior(CMatematica.ArredondaMultiploNIgualOuMaior(10, iMaxE) / 10);
                 double dblIncrementoPrinc = dblMaxE / 5;
                 double dblIncrementoSecund = dblIncrementoPrinc / 25;

@@ -78,11 +78,11 @@ namespace MonteCarlo
 			{		// Mostra os gráficos na tela
 				// The table columns are energy, cumulative probability and probability, so X–Z
 				// gives the probability chart and X–Y the cumulative one.
-				CPointCollection dummy = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.X, EnumNomesDimensoesFantoma.Z);
+				CPointCollection dummy = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.Colunas, EnumNomesDimensoesFantoma.Fatias);
 				CSzs3D szs = new CSzs3D("Distribuição de Probabilidade\n" + strEspectroSelecionado, "Energia (MeV)", "Prob");
 				graficosWF.kitWF.fonteTitulos = new Font("Arial", 9, FontStyle.Regular);
 				graficosWF.IDesenhaGraficosDiscretos_DILOG(szs, new int[] { 2 }, new SeriesChartType[] { SeriesChartType.Stock }, new Color[] { Color.Red }, dummy, chartFDP, CChartWF.DesenhaDiscretos_LMD);
-				dummy = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.X, EnumNomesDimensoesFantoma.Y);
+				dummy = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.Colunas, EnumNomesDimensoesFantoma.Linhas);
 				szs = new CSzs3D("Distribuição de Probabilidade Acumulada\n" + strEspectroSelecionado, "Energia (MeV)", "Prob Acum");
 				graficosWF.IDesenhaGraficosDiscretos_DILOG(szs, new int[] { 2 }, new SeriesChartType[] { SeriesChartType.Stock }, new Color[] { Color.Red }, dummy, chartFDA, CChartWF.DesenhaDiscretos_LMD);
 				// Exibe os botões para imprimir os graficos

@@ -154,7 +154,7 @@ namespace MonteCarlo
             {
                 // The grid columns are E, FDA and FDP, so X holds energy, Y holds the FDA and Z
                 // holds the FDP.
-                CPointCollection nPointCollectionXY = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.X, EnumNomesDimensoesFantoma.Z);
+                CPointCollection nPointCollectionXY = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.Colunas, EnumNomesDimensoesFantoma.Fatias);
                 CSzs3D szsNG = new CSzs3D("Função Densidade de Probabilidade\n" + strEspectroSelecionado,
                         "Energia (MeV)", "FDP");
                 EnumTipoGrafico enumTipoGrafico = EnumTipoGrafico.Linhas_LMD;
@@ -164,7 +164,7 @@ namespace MonteCarlo
                 graficosWF.IDesenhaGraficos_LMD(enumTipoGrafico, szsNG, nPoint4D, new int[] { 2 }, new SeriesChartType[] { SeriesChartType.Spline },
                      new Color[] { Color.Red }, nPointCollectionXY, chartFDP, new fdToVoid_ChartWF(CChartWF.DesenhaCurvas));
 
-                nPointCollectionXY = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.X, EnumNomesDimensoesFantoma.Y);
+                nPointCollectionXY = colecaoPtr3dEnergiaFdaFdp.ToCPointCollection(EnumNomesDimensoesFantoma.Colunas, EnumNomesDimensoesFantoma.Linhas);
                 nPoint4D = nPointCollectionXY.Ptr4dIncrementosPrincipaisSecundarios(5, 4, 5, 2);
                 szsNG = new CSzs3D("Função de Distribuição Acumulada\n" + strEspectroSelecionado,
                         "Energia (MeV)", "FDA");

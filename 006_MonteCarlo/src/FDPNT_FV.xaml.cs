@@ -393,7 +393,7 @@ namespace MonteCarlo
             double somatorioDosErrosRelativos = 0;
             // Only points whose observed Y is at least 1% of the largest observed Y enter the
             // mean. With a maximum of 50, points below 0.5 are ignored.
-            double erroMinimoPercentual = vtptr3dXY1Y2.Maximo(EnumNomesDimensoesFantoma.Y) / 100;
+            double erroMinimoPercentual = vtptr3dXY1Y2.Maximo(EnumNomesDimensoesFantoma.Linhas) / 100;
             for (int i = 0; i < vtptr3dXY1Y2.Count; i++)
                 if (vtptr3dXY1Y2[i].Y >= erroMinimoPercentual)
                 {
@@ -423,11 +423,11 @@ namespace MonteCarlo
             textBoxErroRelativoFatias.Text = ErroRelativoMedio(colecaoPtr3dXYorYmcFatias).ToString("F3");
 
             // FDP Colunas
-            Point pontoXMax_XIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcColunas.Maximo(EnumNomesDimensoesFantoma.X), (double)linearAxisColunasX.Interval, new Point(3, 6));
+            Point pontoXMax_XIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcColunas.Maximo(EnumNomesDimensoesFantoma.Colunas), (double)linearAxisColunasX.Interval, new Point(3, 6));
             linearAxisColunasX.Maximum = pontoXMax_XIntervalo.X;
             linearAxisColunasX.Interval = pontoXMax_XIntervalo.Y;
 
-            Point pontoYMax_YIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcColunas.Maximo(EnumNomesDimensoesFantoma.Y), (double)linearAxisColunasY.Interval, new Point(3, 6));
+            Point pontoYMax_YIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcColunas.Maximo(EnumNomesDimensoesFantoma.Linhas), (double)linearAxisColunasY.Interval, new Point(3, 6));
             linearAxisColunasY.Maximum = pontoYMax_YIntervalo.X;
             linearAxisColunasY.Interval = pontoYMax_YIntervalo.Y;
 
@@ -444,11 +444,11 @@ namespace MonteCarlo
             dvcFDPColunasOR.ItemsSource = vtORColunas;
 
             // FDP Linhas
-            pontoXMax_XIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcLinhas.Maximo(EnumNomesDimensoesFantoma.X), (double)linearAxisLinhasX.Interval, new Point(3, 6));
+            pontoXMax_XIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcLinhas.Maximo(EnumNomesDimensoesFantoma.Colunas), (double)linearAxisLinhasX.Interval, new Point(3, 6));
             linearAxisLinhasX.Maximum = pontoXMax_XIntervalo.X;
             linearAxisLinhasX.Interval = pontoXMax_XIntervalo.Y;
 
-            pontoYMax_YIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcLinhas.Maximo(EnumNomesDimensoesFantoma.Y), (double)linearAxisLinhasY.Interval, new Point(3, 6));
+            pontoYMax_YIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcLinhas.Maximo(EnumNomesDimensoesFantoma.Linhas), (double)linearAxisLinhasY.Interval, new Point(3, 6));
             linearAxisLinhasY.Maximum = pontoYMax_YIntervalo.X;
             linearAxisLinhasY.Interval = pontoYMax_YIntervalo.Y;
 
@@ -463,11 +463,11 @@ namespace MonteCarlo
             dvcFDPLinhasMC.ItemsSource = vtMCLinhas;
 
             // FDP Fatias
-            pontoXMax_XIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcFatias.Maximo(EnumNomesDimensoesFantoma.X), (double)linearAxisFatiasX.Interval, new Point(3, 6));
+            pontoXMax_XIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcFatias.Maximo(EnumNomesDimensoesFantoma.Colunas), (double)linearAxisFatiasX.Interval, new Point(3, 6));
             linearAxisFatiasX.Maximum = pontoXMax_XIntervalo.X;
             linearAxisFatiasX.Interval = pontoXMax_XIntervalo.Y;
 
-            pontoYMax_YIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcFatias.Maximo(EnumNomesDimensoesFantoma.Y), (double)linearAxisFatiasY.Interval, new Point(3, 6));
+            pontoYMax_YIntervalo = CPointCollection.LimiteSuperiorIntervalo(colecaoPtr3dXYorYmcFatias.Maximo(EnumNomesDimensoesFantoma.Linhas), (double)linearAxisFatiasY.Interval, new Point(3, 6));
             linearAxisFatiasY.Maximum = pontoYMax_YIntervalo.X;
             linearAxisFatiasY.Interval = pontoYMax_YIntervalo.Y;
 

@@ -5,9 +5,6 @@ using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using static System.Math;
 using QualaLor;
-using static QualaLor.CBConsole;
-using static QualaLor.CBMath;
-using static QualaLor.CBString;
 using System.Windows.Forms.DataVisualization.Charting;
 using static QualaLor.CControlesWF;
 

@@ -1,0 +1,25 @@
+using System;
+
+namespace QualaLor
+{
+    public partial class CFantomaSGI : CFantomaBASE
+    {
+        #region Adições (menu Adições do DIP)
+        /// <summary>
+        /// Stacks two SGI stacks with the same cross-section: the slices of fanTopo first, then those of
+        /// fanBase. The output is named after fanTopo.
+        /// </summary>
+        public static CFantomaSGI Empilha(CFantomaSGI fanTopo, CFantomaSGI fanBase)
+        {
+            if (fanTopo.Colunas != fanBase.Colunas || fanTopo.Linhas != fanBase.Linhas)
+                throw new Exception("As duas pilhas SGI devem ter a mesma seção transversal (colunas e linhas)!");
+            CFantomaSGI fanSaida = new CFantomaSGI(fanTopo.Fatias + fanBase.Fatias, fanTopo.Linhas, fanTopo.Colunas);
+            int nVoxelsTopo = fanTopo.NVoxels;
+            for (int n = 0; n < nVoxelsTopo; n++) fanSaida[n] = fanTopo[n];
+            for (int n = 0; n < fanBase.NVoxels; n++) fanSaida[nVoxelsTopo + n] = fanBase[n];
+            fanSaida.Nome = fanTopo.Nome;
+            return fanSaida;
+        }
+        #endregion
+    }
+}

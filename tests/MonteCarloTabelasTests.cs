@@ -1,0 +1,180 @@
+using ArquivosDeDados;
+using MonteCarlo;
+using QualaLor;
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Threading;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// MonteCarlo's MainWindow parsers (LeitorTabelas, which MainWindow's static members call; MainWindow
+    /// itself is a WPF Window and does not load under Mono) on the tables shipped in ArquivosDeDados,
+    /// and the prostate dose-vs-histories and dose-vs-position extraction the CForms use. Expected
+    /// numbers are the sample values written in the shipped tables.
+    /// </summary>
+    public class MonteCarloTabelasTests
+    {
+        private static readonly string sep = CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator;
+
+        private static readonly List<string> orgaos = new List<string>
+        {
+            "LIVER;Fígado", "LUNGS;Pulmões", "THYROID;Tireoide",
+            "EFFECTIVE;Dose Efetiva", "RISK OF CANCER INCIDENCE;RIC", "RISK OF CANCER MORTALITY;RMC"
+        };
+
+        [Fact]
+        public void DoisMCEs_OrgaoDINAK_CVTempoEFracaoDosDoisFantomas()
+        {
+            SortedList<int, double[]> d = LeitorTabelas.ObterDados_DE_E_DoisMCEs(CArquivosDados.listStrArquivoDados_DA_E0417, sep,
+                "LIVER", "11", "MSTA04", "MSTA17", EnumGraficosDosimetria.eSvPorKermaNoArB93);
+            Assert.Equal(new[] { 30, 60, 100 }, d.Keys.ToArray());
+            double[] r = d[30];
+            Assert.Equal(8, r.Length);
+            Assert.Equal(0.33, r[0], 10);          // MSTA04 D/INAK
+            Assert.Equal(0.8, r[1], 10);           // CV (%)
+            Assert.Equal(50.0 / 60.0, r[2], 10);   // 23:10:17 -> 00:00:17
+            Assert.Equal(1.0, r[3], 10);           // FF
+            Assert.Equal(0.3399, r[4], 10);        // MSTA17 D/INAK
+            Assert.Equal(0.6, d[60][0], 10);
+            Assert.Equal(1.0, LeitorTabelas.MediaFracaoFluencia(d, 3), 10);
+        }
+
+        [Fact]
+        public void DoisMCEs_EfetivaERiscos()
+        {
+            IList<string> dados = CArquivosDados.listStrArquivoDados_DA_E0417;
+            SortedList<int, double[]> e = LeitorTabelas.ObterDados_DE_E_DoisMCEs(dados, sep, "EFFECTIVE", "11", "MSTA04", "MSTA17", EnumGraficosDosimetria.eHp10casosPor1E7PorKermaNoArB76);
+            Assert.Equal(0.3025, e[30][0], 10);
+            Assert.Equal(0.7, e[30][1], 10);
+            Assert.Equal(0.31158, e[30][4], 10);
+
+            SortedList<int, double[]> ric = LeitorTabelas.ObterDados_DE_E_DoisMCEs(dados, sep, "RISK OF CANCER INCIDENCE", "11", "MSTA04", "MSTA17", EnumGraficosDosimetria.eCasosPor1E5PorKermaNoArB76);
+            Assert.Equal(6, ric[60].Length);
+            Assert.Equal(0.041, ric[60][0], 10);
+            Assert.Equal(0.023227, ric[30][3], 10);
+
+            List<CLinha9> tabela9 = LeitorTabelas.PreencheTabelaDA9_DE_E_DoisMCEs(e, EnumGraficosDosimetria.EF);
+            Assert.Equal(4, tabela9.Count);
+            Assert.Equal("30", tabela9[1].Str1);
+            Assert.Equal(4, LeitorTabelas.PreencheTabelaDA7_DE_E_DoisMCEs(ric, EnumGraficosDosimetria.RIC).Count);
+        }
+
+        [Fact]
+        public void TabelaMSTA_UmValorPorNome()
+        {
+            List<string> ingles = LeitorTabelas.NomesIngles(orgaos, ';');
+            Assert.Equal("LIVER", ingles[0]);
+            Assert.Equal("Dose Efetiva", LeitorTabelas.NomesPortugues(orgaos, ';')[3]);
+            SortedList<int, double[]> t = LeitorTabelas.ObterDados_TAB_MSTA(CArquivosDados.listStrArquivoDados_DA_E0417, ingles, sep, "12", "MSTAFV17");
+            Assert.Equal(new[] { 30, 60, 100 }, t.Keys.ToArray());
+            Assert.Equal(orgaos.Count, t[30].Length);
+            Assert.True(t[30].All(v => !double.IsNaN(v)));
+            List<CLinha50> tabela = LeitorTabelas.PreencheTabelaDA29_MSTA0417FV17_ICRP103(t, LeitorTabelas.NomesPortugues(orgaos, ';'));
+            Assert.Equal(4, tabela.Count);
+            Assert.Equal("Energia (keV)", tabela[0].Str01);
+            Assert.Equal("Fígado", tabela[0].Str02);
+        }
+
+        [Fact]
+        public void DosimetriaInterna_FracaoAbsorvidaPorEnergia()
+        {
+            SortedList<double, double[]> di = LeitorTabelas.ObterDados_DI(CArquivosDados.listStrArquivoDados_DI, "OR", "LIVER", "LIVER", "MSTA", sep);
+            Assert.Equal(new[] { 30.0, 60.0, 100.0 }, di.Keys.ToArray());
+            Assert.Equal(0.45, di[30][1], 10);               // FA
+            Assert.Equal(0.45 * 0.030, di[30][0], 10);       // E depositada (MeV)
+            Assert.Equal(2.5e-4, di[30][2], 12);             // FAE
+            Assert.Equal(1.5, di[30][4], 10);                // CV
+            Assert.Equal(4, LeitorTabelas.PreencheTabela(di).Count);
+
+            SortedList<string, int> bsc = LeitorTabelas.ObterDadosBSC_DI(CArquivosDados.listStrArquivoDados_DI, orgaos, "_NT_", "BSC", "BSC THICKNESS", ';');
+            Assert.Equal(1333, bsc["Fígado"]);
+            Assert.Equal(1814, bsc["Tireoide"]);
+        }
+
+        [Fact]
+        public void TabelaDeUmMCE_DI_OrgaosETotais()
+        {
+            List<string> linhas = new List<string>
+            {
+                "Chave: MSTA_OR_LIVER.30",
+                "  9 LIVER 1333 1.040E+00 4.9500E-11 1.3500E-02 4.5000E-01 1.500 2.5000E-04",
+                " 10 LUNGS 1370 1.040E+00 1.2100E-12 3.3000E-04 1.1000E-02 1.364 6.1111E-06",
+                " 22 THYROID 1814 1.040E+00 6.6000E-13 1.8000E-04 6.0000E-03 2.500 3.3333E-06",
+                "    \"EFFECTIVE DOSE\" 1.2650E-11 mSv/MBq.s"
+            };
+            double e, cv, ric, rmc;
+            SortedList<int, double[]> t = LeitorTabelas.ObterDados_TAB_MCE_DI(linhas, LeitorTabelas.NomesIngles(orgaos, ';'), 7, sep, "LIVER", "THYROID", out e, out cv, out ric, out rmc);
+            Assert.Equal(new[] { 0, 1, 2 }, t.Keys.ToArray());
+            Assert.Equal(1370, t[1][0], 10);
+            Assert.Equal(1.2650E-11, e, 15);
+            List<string> colunas = new List<string> { "Nº", "ÓRGÃO", "V", "ρ", "D/AA", "D/P", "FA", "CV", "FAE" };
+            List<CLinha9> tabela = LeitorTabelas.PreencheTabelaDI9_MCE_DadosDose(colunas, t, LeitorTabelas.NomesPortugues(orgaos, ';'));
+            Assert.Equal("Pulmões", tabela[2].Str2);
+        }
+
+        [Fact]
+        public void SimulacoesRMAX_ChavesEnergiaR()
+        {
+            List<string> linhas = new List<string>
+            {
+                "Chave: MSTA_RMAX_DISK_10.30",
+                "  9 LIVER 1333 2.750E+00 1.7600E-10 3.3000E-01 3.3000E-01 0.800 0.800 1.000 0.000",
+                "Chave: MSTA_RMAX_DISK_20.30",
+                "  9 LIVER 1333 2.750E+00 1.7600E-10 4.4000E-01 4.4000E-01 0.900 0.800 1.000 0.000",
+                "Chave: MSTA_OR_DISK.30",
+                "  9 LIVER 1333 2.750E+00 1.7600E-10 9.9000E-01 9.9000E-01 0.900 0.800 1.000 0.000"
+            };
+            SortedList<string, double[]> r = LeitorTabelas.ObterDadosDaSimulacao("LIVER", new[] { "MSTA_RMAX_DISK" }, linhas, EnumGraficosDosimetria.EDNA);
+            Assert.Equal(2, r.Count);
+            Assert.Equal(new[] { 30.0 }, LeitorTabelas.ObtemListaDouble(r, '_', 0).ToArray());
+            Assert.Equal(new[] { 10.0, 20.0 }, LeitorTabelas.ObtemListaDouble(r, '_', 1).ToArray());
+            Assert.Equal(0.44, r[string.Format("{0}_{1}", 30.0, 20.0)][0], 10);
+        }
+
+        [Fact]
+        public void BSCPercSementes_PontosDoArquivoInfo()
+        {
+            List<string> info = new List<string> { "DADOS", "cab", "", "Nome do Arquivo: a.sgi", "percSementesVoxels: 2.5", "Nº de Voxels BSC: 1200",
+                                                   "Nome do Arquivo: b.sgi", "percSementesVoxels: 5", "Nº de Voxels BSC: 900" };
+            CPointCollection p = LeitorTabelas.ObterColecaoPtr2dBSCPercSementes("percSementesVoxels", "Nº de Voxels BSC", info, sep, ':');
+            Assert.Equal(2, p.Count);
+            Assert.Equal(2.5, p[0].X, 10);
+            Assert.Equal(900, p[1].Y, 10);
+        }
+
+        [Fact]
+        public void LeituraIndependeDaCultura()
+        {
+            CultureInfo anterior = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+                SortedList<int, double[]> d = LeitorTabelas.ObterDados_DE_E_DoisMCEs(CArquivosDados.listStrArquivoDados_DA_E0417, ",",
+                    "LUNGS", "13", "MSTA17", "MSTAFV17", EnumGraficosDosimetria.D);
+                Assert.Equal(0.37389, d[30][0], 10);
+            }
+            finally { Thread.CurrentThread.CurrentCulture = anterior; }
+        }
+
+        [Fact]
+        public void Prostata_DoseXNHistoriasEDoseXPosicao()
+        {
+            CListString regiao = new CListString { "EYES;Olhos", "PROSTATE;Próstata", "CARTILAGE, TEETH;Cartilagem e Dentes" };
+            CListString atv = CListString.ToCListString(CArquivosDados.listStrArquivoDados_ATV_Prostata).ObtemSubLista("Chave: MSUP", "CARTILAGE");
+            SortedList<int, List<CSzs2D>> n = atv.ObtemSubLista_NHistorias("EYES", "CARTILAGE", "NUMBER OF EMITTED PARTICLES:", ';', regiao);
+            Assert.Equal(new[] { 100000, 1000000, 10000000 }, n.Keys.ToArray());
+            CSzs2D prostata = n[100000].Single(c => c.STRColunas == "Próstata");
+            Assert.Equal(2.4096E-03, double.Parse(prostata.STRLinhas, CultureInfo.InvariantCulture), 12);
+            Assert.Contains(n[100000], c => c.STRColunas == "Cartilagem e Dentes");
+
+            CListString voi = CListString.ToCListString(CArquivosDados.listStrArquivoDados_VOI_Prostata).ObtemSubLista("X-IProstata", "CARTILAGE");
+            SortedList<double, List<CSzs2D>> pos = voi.ObtemSubLista_Posicao("EYES", "CARTILAGE", "COORDINATE", ';', regiao);
+            Assert.True(pos.Count >= 2);
+            Assert.Equal(3, pos.Values[0].Count);
+        }
+    }
+}
