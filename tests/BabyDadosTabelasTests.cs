@@ -142,13 +142,36 @@ namespace Tests
             Assert.Equal(new[] { 0.0, 100.0, 1.0 }, dr.Values.Single());
         });
 
-        [Fact]
-        public void DE_TabelaEntregueNaoTemSeriesRMAXouDeltaR()
+        [Theory, MemberData(nameof(Culturas))]
+        public void DE_TabelaEntregueTemSeriesRMAXeDeltaR(string cultura) => NaCultura(cultura, () =>
         {
             List<string> dados = CArquivosDados.ToListString(DadosTabelas.strChave, new[] { "_RMAX_", "_DR_" }, true);
-            Assert.Empty(DadosTabelas.ObtemChavesSimulacoes(dados, "_RMAX_"));
-            Assert.Empty(DadosTabelas.ObtemChavesSimulacoes(dados, "_DR_"));
-        }
+            List<string> chavesRMAX = DadosTabelas.ObtemChavesSimulacoes(dados, "_RMAX_");
+            List<string> chavesDR = DadosTabelas.ObtemChavesSimulacoes(dados, "_DR_");
+            Assert.Equal(new[] { "MSTA_FR_RMAX_" }, chavesRMAX);
+            Assert.Equal(new[] { "MSTA_FR_DR_" }, chavesDR);
+
+            // As the windows read them: rmax from its key's sections, Δr from the Δr keys' sections.
+            SortedList<string, double[]> r = DadosTabelas.ObterDadosDaSimulacao("LIVER", new[] { chavesRMAX[0] },
+                CArquivosDados.ToListString(DadosTabelas.strChave, chavesRMAX[0], true), EnumGraficosDosimetria.IDC2p);
+            SortedList<string, double[]> dr = DadosTabelas.ObterDadosDaSimulacao("LIVER", chavesDR.ToArray(),
+                CArquivosDados.ToListString(DadosTabelas.strChave, chavesDR.ToArray(), true), EnumGraficosDosimetria.IDC2p);
+            Assert.Equal(new[] { 30.0, 60.0, 100.0 }, DadosTabelas.ObtemListaDouble(r, '_', 0));
+            Assert.Equal(new[] { 3.0, 5.0 }, DadosTabelas.ObtemListaDouble(r, '_', 1));
+            Assert.Equal(new[] { 30.0, 60.0, 100.0 }, DadosTabelas.ObtemListaDouble(dr, '_', 0));
+            Assert.Equal(new[] { 2.5, 5.0 }, DadosTabelas.ObtemListaDouble(dr, '_', 1));
+            Assert.Equal(6, r.Count);
+            Assert.Equal(6, dr.Count);
+            Assert.All(r.Values.Concat(dr.Values), v => Assert.True(v[0] > 0 && v[1] > 0 && v[2] > 0));
+            Assert.Equal(new[] { 0.32698, 0.88, Math.Round(38 / 60.0, 5) }, r[string.Format("{0}_{1}", 30.0, 3.0)].Select(x => Math.Round(x, 5)));
+
+            SortedList<string, double[]> e = DadosTabelas.ObterDadosDaSimulacao("EFFECTIVE DOSE", chavesDR.ToArray(),
+                CArquivosDados.ToListString(DadosTabelas.strChave, chavesDR.ToArray(), true), EnumGraficosDosimetria.CACp);
+            Assert.Equal(6, e.Count);
+            SortedList<string, double[]> k = DadosTabelas.ObterDadosDaSimulacao("RISK OF CANCER MORTALITY", new[] { chavesRMAX[0] },
+                CArquivosDados.ToListString(DadosTabelas.strChave, chavesRMAX[0], true), EnumGraficosDosimetria.CMC);
+            Assert.Equal(6, k.Count);
+        });
 
         [Theory, MemberData(nameof(Culturas))]
         public void Info_PercSementesEBSC(string cultura) => NaCultura(cultura, () =>

@@ -27,9 +27,11 @@ namespace Tests
             try { Directory.Delete(strPasta, true); } catch (IOException) { }
         }
 
+        // CFantoma(double[,,]) is indexed [row, column, slice]; it is the size constructor that
+        // holds no WPF MessageBox, and it is invoked through Construtor.Novo (SidTests.cs).
         private static CFantoma Fantoma4x3x2()
         {
-            CFantoma fan = new CFantoma(new Szi3D(4, 3, 2));
+            CFantoma fan = Construtor.Novo<CFantoma>(new double[3, 4, 2]);
             for (int n = 0; n < 24; n++) fan[n] = (byte)(n < 8 ? 0 : 7 * n);
             return fan;
         }
@@ -45,7 +47,7 @@ namespace Tests
             Assert.Equal(12 + 24, bytes.Length);
             Assert.Equal(new byte[] { 4, 0, 0, 0, 3, 0, 0, 0, 2, 0, 0, 0 }, bytes.Take(12).ToArray());
 
-            CFantoma lido = new CFantoma(fan.Nome);
+            CFantoma lido = Construtor.Novo<CFantoma>(fan.Nome);
             Assert.Equal(4, (int)lido.Colunas);
             Assert.Equal(3, (int)lido.Linhas);
             Assert.Equal(2, (int)lido.Fatias);
@@ -64,8 +66,9 @@ namespace Tests
         [Fact]
         public void BinPacksOneBitPerVoxelLowestBitFirst()
         {
-            CFantomaBin fanBin = new CFantomaBin(new Szi3D(3, 3, 3));
-            for (int n = 0; n < 27; n++) fanBin[n] = n % 3 == 0;
+            CFantoma fan = Construtor.Novo<CFantoma>(new double[3, 3, 3]);
+            for (int n = 0; n < 27; n++) fan[n] = (byte)(n % 3 == 0 ? 1 : 0);
+            CFantomaBin fanBin = Construtor.Novo<CFantomaBin>(fan);
             fanBin.Nome = Path.Combine(strPasta, "d.bin");
             CIO.WriteBIN(fanBin);
 
@@ -74,7 +77,7 @@ namespace Tests
             // Voxels 0, 3 and 6 of the first eight: bits 0, 3 and 6.
             Assert.Equal(0x49, bytes[12]);
 
-            CFantomaBin lido = new CFantomaBin(fanBin.Nome);
+            CFantomaBin lido = Construtor.Novo<CFantomaBin>(fanBin.Nome);
             Assert.Equal(27, lido.NVoxels);
             for (int n = 0; n < 27; n++) Assert.Equal(fanBin[n], lido[n]);
         }
@@ -90,7 +93,7 @@ namespace Tests
             Assert.Equal("SID:2:3:4", linhas[0]);
             Assert.Equal("8", linhas[1]);
 
-            CFantoma lido = new CFantoma(new ArrayList(linhas));
+            CFantoma lido = Construtor.Novo<CFantoma>(new ArrayList(linhas));
             for (int n = 0; n < 24; n++) Assert.Equal(fan[n], lido[n]);
         }
 

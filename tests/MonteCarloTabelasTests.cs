@@ -176,5 +176,40 @@ namespace Tests
             Assert.True(pos.Count >= 2);
             Assert.Equal(3, pos.Values[0].Count);
         }
+
+        [Theory]
+        [InlineData("")]
+        [InlineData("pt-BR")]
+        public void FontePlanar_TabelaEntregueTemSeriesRMAXeDeltaR(string cultura)
+        {
+            CultureInfo anterior = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo(cultura);
+                // Keys as MainWindow builds them: the header text before the first '.' with its numeric last '_' field cut off.
+                List<string> chaves = LeitorTabelas.ChavesSimulacoes(CArquivosDados.ToListString(LeitorTabelas.strChave, new[] { LeitorTabelas.strChave }, true))
+                    .Where(c => double.TryParse(c.Split('_').Last(), NumberStyles.Float, CultureInfo.InvariantCulture, out _))
+                    .Select(c => c.Substring(0, c.LastIndexOf('_'))).Distinct().ToList();
+                Assert.Equal(new[] { "MSTA_FR_RMAX", "MSTA_FR_DR" }, chaves);
+
+                CListString rmax = CListString.ToCListString("Chave:", "MSTA_FR_RMAX", true);
+                CListString dr = CListString.ToCListString("Chave:", new[] { "MSTA_FR_DR" }, true);
+                SortedList<string, double[]> r = LeitorTabelas.ObterDadosDaSimulacao("LIVER", new[] { "MSTA_FR_RMAX" }, rmax, EnumGraficosDosimetria.EDNA);
+                SortedList<string, double[]> d = LeitorTabelas.ObterDadosDaSimulacao("LIVER", new[] { "MSTA_FR_DR" }, dr, EnumGraficosDosimetria.Rz_H_Total);
+                Assert.Equal(new[] { 30.0, 60.0, 100.0 }, LeitorTabelas.ObtemListaDouble(r, '_', 0).ToArray());
+                Assert.Equal(new[] { 3.0, 5.0 }, LeitorTabelas.ObtemListaDouble(r, '_', 1).ToArray());
+                Assert.Equal(new[] { 30.0, 60.0, 100.0 }, LeitorTabelas.ObtemListaDouble(d, '_', 0).ToArray());
+                Assert.Equal(new[] { 2.5, 5.0 }, LeitorTabelas.ObtemListaDouble(d, '_', 1).ToArray());
+                Assert.Equal(6, r.Count);
+                Assert.Equal(6, d.Count);
+                Assert.All(r.Values.Concat(d.Values), v => Assert.True(v[0] > 0 && v[1] > 0 && v[2] > 0));
+                Assert.Equal(0.32698, r[string.Format("{0}_{1}", 30.0, 3.0)][0], 10);
+                Assert.Equal(38 / 60.0, r[string.Format("{0}_{1}", 30.0, 3.0)][2], 10);
+
+                Assert.Equal(6, LeitorTabelas.ObterDadosDaSimulacao("EFFECTIVE", new[] { "MSTA_FR_DR" }, dr, EnumGraficosDosimetria.D_INAK).Count);
+                Assert.Equal(6, LeitorTabelas.ObterDadosDaSimulacao("RISK OF CANCER INCIDENCE", new[] { "MSTA_FR_RMAX" }, rmax, EnumGraficosDosimetria.K).Count);
+            }
+            finally { Thread.CurrentThread.CurrentCulture = anterior; }
+        }
     }
 }

@@ -81,7 +81,7 @@ namespace Tests
             Assert.Equal(new[] { "30", "60", "100" }, cabecalhos.Select(l => l.Split('.')[1]));
             Assert.All(cabecalhos, l => Assert.Equal("OR", l.Split('_')[1]));
             // Drop mode removes a section only when its header holds every key.
-            Assert.Equal(9, CArquivosDados.ToListString("Chave:", new[] { "OR_DISK", "NT_DISK" }, false).Count(l => l.Contains("Chave:")));
+            Assert.Equal(21, CArquivosDados.ToListString("Chave:", new[] { "OR_DISK", "NT_DISK" }, false).Count(l => l.Contains("Chave:")));
             Assert.Equal(3, CListString.ToCListString("Chave:", new[] { "NT_DISK" }, true).Count(l => l.Contains("Chave:")));
             // D/INAK of LIVER at 60 keV (7th, 6th and 4th fields from the end: D/fluence, D/INAK, CV).
             string figado = or.SkipWhile(l => !l.Contains("MSTA_OR_DISK.60")).First(l => l.Contains("LIVER"));

@@ -327,11 +327,6 @@ namespace BABY
             List<string> listStrDados = CDados.ToListString(DadosTabelas.strChave, new[] { "_RMAX_", "_DR_" }, true);
             List<string> listStrChavesRMAX = DadosTabelas.ObtemChavesSimulacoes(listStrDados, "_RMAX_");
             List<string> listStrChavesDeltaR = DadosTabelas.ObtemChavesSimulacoes(listStrDados, "_DR_");
-            if (listStrChavesRMAX.Count == 0 || listStrChavesDeltaR.Count == 0)
-            {
-                MessageBox.Show("O arquivo de dados de dosimetria externa não tem simulações com rmax (\"_RMAX_\") e Δr (\"_DR_\").", Title);
-                return;
-            }
             List<string> listStrOrgaos = ListaOrgaosInglesPortugues(listStrDados);
             if (bRMAX)
             {

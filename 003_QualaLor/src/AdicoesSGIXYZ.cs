@@ -10,7 +10,7 @@ namespace QualaLor
 	/// voxels and an id. After apply, colecaoPtr2d_XCLF_YIDs holds the six walls in that order,
 	/// with the thickness in X and the id in Y.
 	/// </summary>
-	public class AdicoesSGIXYZ : CForm
+	public class AdicoesSGIXYZ : CFormFerramenta
 	{
 		public CPointCollection colecaoPtr2d_XCLF_YIDs;
 
@@ -23,7 +23,6 @@ namespace QualaLor
 		private GroupBox groupBoxParedes;
 		private Label labelEspessura, labelId;
 		private Button buttonCalcular;
-		private System.ComponentModel.IContainer components = null;
 
 		public AdicoesSGIXYZ(Icon icone)
 		{
@@ -60,15 +59,6 @@ namespace QualaLor
 
 		#region Designer
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
 		private void InitializeComponent()
 		{
 			groupBoxParedes = new GroupBox() { Location = new Point(12, 12), Size = new Size(330, 230), Text = "Paredes Adicionadas à Pilha SGI", TabIndex = 0 };
@@ -81,28 +71,18 @@ namespace QualaLor
 			for (int i = 0; i < strsParedes.Length; i++)
 			{
 				int y = 42 + 30 * i;
-				groupBoxParedes.Controls.Add(new Label() { Location = new Point(10, y), Size = new Size(135, 20), Text = strsParedes[i], TextAlign = ContentAlignment.MiddleRight });
-				vtTextBoxEspessuras[i] = new TextBox() { Location = new Point(160, y), Size = new Size(60, 20), TabIndex = 2 * i, Text = "1", TextAlign = HorizontalAlignment.Center };
-				vtTextBoxIds[i] = new TextBox() { Location = new Point(250, y), Size = new Size(60, 20), TabIndex = 2 * i + 1, Text = "0", TextAlign = HorizontalAlignment.Center };
+				groupBoxParedes.Controls.Add(CriaRotulo(10, y, 135, strsParedes[i]));
+				vtTextBoxEspessuras[i] = CriaCaixaTexto(160, y, 60, 2 * i, "1");
+				vtTextBoxIds[i] = CriaCaixaTexto(250, y, 60, 2 * i + 1, "0");
 				groupBoxParedes.Controls.Add(vtTextBoxEspessuras[i]);
 				groupBoxParedes.Controls.Add(vtTextBoxIds[i]);
 			}
 			buttonCalcular = new Button() { Location = new Point(102, 252), Size = new Size(150, 30), Text = "&Calcular", TabIndex = 1 };
 			buttonCalcular.Click += new EventHandler(ButtonCalcular_Click);
-			this.SuspendLayout();
-			AcceptButton = buttonCalcular;
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(354, 294);
-			this.Controls.Add(groupBoxParedes);
-			this.Controls.Add(buttonCalcular);
+			MontaJanela("Adicionar Linhas, Colunas e/ou Fatias em uma Pilha SGI", new Size(354, 294), buttonCalcular, false, groupBoxParedes, buttonCalcular);
+			// A dialog: its own border, centred on the window that opens it.
 			FormBorderStyle = FormBorderStyle.FixedDialog;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			this.Name = "AdicoesSGIXYZ";
 			StartPosition = FormStartPosition.CenterParent;
-			this.Text = "Adicionar Linhas, Colunas e/ou Fatias em uma Pilha SGI";
-			this.ResumeLayout(false);
 		}
 
 		#endregion

@@ -39,7 +39,9 @@ namespace QualaLor
         /// Image printed by Imprimir, and the kit drawn by ImprimirPapel.
         /// </summary>
         public CBitmap cbmpSaidaImpressao;
-        public KitGraficos kitgrImpressao;
+        public KitGraficos kitgrImpressao { get { return kitgrImpressaoGuardado is KitGraficos kit ? kit : default(KitGraficos); } set { kitgrImpressaoGuardado = value; } }
+        // Kept boxed: a kitGraficos field would make CForm's layout need WPF's point collections.
+        private object kitgrImpressaoGuardado;
         #endregion Campos
     }
 }

@@ -477,7 +477,7 @@ namespace QualaLor
                     r.Matriz[j1,i].Real = (temp2.Vetor[j1].Real+temp2.Vetor[j].Real)/2.0+rows22*((temp2.Vetor[j1].Imag+temp2.Vetor[j].Imag)/2.0)-cols22*((temp2.Vetor[j1].Real-temp2.Vetor[j].Real)/2.0);
                     r.Matriz[j1,i].Imag = (temp2.Vetor[j1].Imag-temp2.Vetor[j].Imag)/2.0-cols22*((temp2.Vetor[j1].Imag+temp2.Vetor[j].Imag)/2.0)-rows22*((temp2.Vetor[j1].Real-temp2.Vetor[j].Real)/2.0);
                 }
-                r.Matriz[rows2,i].Real = 0.0; r.Matriz[rows2,i].Imag = temp2.Vetor[0].Real-temp2.Vetor[0].Imag;
+                r.Matriz[rows2,i].Real = temp2.Vetor[0].Real-temp2.Vetor[0].Imag; r.Matriz[rows2,i].Imag = 0.0;
             }
 
             VetorComplexo W2 = new VetorComplexo(cols2 - 1);

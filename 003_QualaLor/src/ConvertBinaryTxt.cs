@@ -11,7 +11,7 @@ namespace QualaLor
 	/// little-endian values of the chosen type and written NValoresPorLinha per line, separated by
 	/// tabs, with '.' as the decimal point.
 	/// </summary>
-	public class ConvertBinaryTxt : CForm
+	public class ConvertBinaryTxt : CFormFerramenta
 	{
 		private static readonly string[] strsTipos = new string[] { "Byte", "Int16", "UInt16", "Int32", "Single", "Double" };
 
@@ -20,7 +20,6 @@ namespace QualaLor
 		private ComboBox comboBoxTipo;
 		private TextBox textBoxCabecalho, textBoxValoresPorLinha;
 		private Button buttonConverter;
-		private System.ComponentModel.IContainer components = null;
 
 		public ConvertBinaryTxt(Icon icone)
 		{
@@ -94,42 +93,21 @@ namespace QualaLor
 
 		#region Designer
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
 		private void InitializeComponent()
 		{
 			groupBoxFormato = new GroupBox() { Location = new Point(12, 12), Size = new Size(330, 115), Text = "Formato do Arquivo Binário", TabIndex = 0 };
-			labelTipo = new Label() { Location = new Point(10, 22), Size = new Size(180, 20), Text = "Tipo dos valores:", TextAlign = ContentAlignment.MiddleRight };
-			labelCabecalho = new Label() { Location = new Point(10, 52), Size = new Size(180, 20), Text = "Bytes do cabeçalho ignorados:", TextAlign = ContentAlignment.MiddleRight };
-			labelValoresPorLinha = new Label() { Location = new Point(10, 82), Size = new Size(180, 20), Text = "Valores por linha:", TextAlign = ContentAlignment.MiddleRight };
+			labelTipo = CriaRotulo(10, 22, 180, "Tipo dos valores:");
+			labelCabecalho = CriaRotulo(10, 52, 180, "Bytes do cabeçalho ignorados:");
+			labelValoresPorLinha = CriaRotulo(10, 82, 180, "Valores por linha:");
 			comboBoxTipo = new ComboBox() { Location = new Point(200, 22), Size = new Size(110, 21), DropDownStyle = ComboBoxStyle.DropDownList, TabIndex = 0 };
 			comboBoxTipo.Items.AddRange(strsTipos);
 			comboBoxTipo.SelectedIndex = 0;
-			textBoxCabecalho = new TextBox() { Location = new Point(200, 52), Size = new Size(110, 20), TabIndex = 1, Text = "0", TextAlign = HorizontalAlignment.Center };
-			textBoxValoresPorLinha = new TextBox() { Location = new Point(200, 82), Size = new Size(110, 20), TabIndex = 2, Text = "1", TextAlign = HorizontalAlignment.Center };
+			textBoxCabecalho = CriaCaixaTexto(200, 52, 110, 1, "0");
+			textBoxValoresPorLinha = CriaCaixaTexto(200, 82, 110, 2, "1");
 			groupBoxFormato.Controls.AddRange(new Control[] { labelTipo, labelCabecalho, labelValoresPorLinha, comboBoxTipo, textBoxCabecalho, textBoxValoresPorLinha });
 			buttonConverter = new Button() { Location = new Point(72, 137), Size = new Size(210, 30), Text = "&Abrir, Converter e Salvar...", TabIndex = 1 };
 			buttonConverter.Click += new EventHandler(ButtonConverter_Click);
-			this.SuspendLayout();
-			AcceptButton = buttonConverter;
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(354, 179);
-			this.Controls.Add(groupBoxFormato);
-			this.Controls.Add(buttonConverter);
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			this.Name = "ConvertBinaryTxt";
-			this.Text = "Converter Arquivo Binário em Texto";
-			this.ResumeLayout(false);
+			MontaJanela("Converter Arquivo Binário em Texto", new Size(354, 179), buttonConverter, false, groupBoxFormato, buttonConverter);
 		}
 
 		#endregion

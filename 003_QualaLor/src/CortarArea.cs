@@ -8,7 +8,7 @@ namespace QualaLor
 	/// Cuts the same rectangle out of one or more images (CForm.CortaAreaSalva). The rectangle is
 	/// typed (X, Y, largura, altura) or, with bUsarMouse, dragged over the first image.
 	/// </summary>
-	public class CortarArea : CForm
+	public class CortarArea : CFormFerramenta
 	{
 		private bool bUsarMouse;
 		private string[] strsNomesCompletosArquivosEntradaBMP;
@@ -21,7 +21,6 @@ namespace QualaLor
 		private Label labelLocalizacao, labelDimensoes;
 		private TextBox textBoxX, textBoxY, textBoxLargura, textBoxAltura;
 		private Button buttonAbrir, buttonCortar;
-		private System.ComponentModel.IContainer components = null;
 
 		#region Construtores
 
@@ -150,35 +149,28 @@ namespace QualaLor
 
 		protected override void Dispose(bool disposing)
 		{
-			if (disposing)
-			{
-				if (components != null)
-					components.Dispose();
-				if (pictureBoxImagem != null && pictureBoxImagem.Image != null)
-					pictureBoxImagem.Image.Dispose();
-			}
+			if (disposing && pictureBoxImagem != null && pictureBoxImagem.Image != null)
+				pictureBoxImagem.Image.Dispose();
 			base.Dispose(disposing);
 		}
 
 		private TextBox CriaTextBox(int x, int y, int tabIndex)
 		{
-			TextBox textBox = new TextBox() { Location = new Point(x, y), Size = new Size(55, 20), TabIndex = tabIndex, TextAlign = HorizontalAlignment.Center, Text = "0" };
+			TextBox textBox = CriaCaixaTexto(x, y, 55, tabIndex, "0");
 			textBox.TextChanged += new EventHandler(TextBoxRetangulo_TextChanged);
 			return textBox;
 		}
 
 		private void InitializeComponent()
 		{
-			panelImagem = new Panel() { Location = new Point(12, 12), Size = new Size(520, 400), AutoScroll = true, BorderStyle = BorderStyle.Fixed3D };
-			pictureBoxImagem = new PictureBox() { Location = new Point(0, 0), Size = new Size(1, 1), SizeMode = PictureBoxSizeMode.Normal };
+			panelImagem = CriaPainelImagem(new Size(520, 400), out pictureBoxImagem);
 			pictureBoxImagem.MouseDown += new MouseEventHandler(PictureBoxImagem_MouseDown);
 			pictureBoxImagem.MouseMove += new MouseEventHandler(PictureBoxImagem_MouseMove);
 			pictureBoxImagem.MouseUp += new MouseEventHandler(PictureBoxImagem_MouseUp);
 			pictureBoxImagem.Paint += new PaintEventHandler(PictureBoxImagem_Paint);
-			panelImagem.Controls.Add(pictureBoxImagem);
 			groupBoxRetangulo = new GroupBox() { Location = new Point(12, 420), Size = new Size(330, 80), Text = "Retângulo de Corte (pixels)", TabIndex = 0 };
-			labelLocalizacao = new Label() { Location = new Point(10, 20), Size = new Size(120, 20), Text = "Localização (X, Y):", TextAlign = ContentAlignment.MiddleRight };
-			labelDimensoes = new Label() { Location = new Point(10, 48), Size = new Size(120, 20), Text = "Largura, Altura:", TextAlign = ContentAlignment.MiddleRight };
+			labelLocalizacao = CriaRotulo(10, 20, 120, "Localização (X, Y):");
+			labelDimensoes = CriaRotulo(10, 48, 120, "Largura, Altura:");
 			textBoxX = CriaTextBox(140, 20, 0);
 			textBoxY = CriaTextBox(205, 20, 1);
 			textBoxLargura = CriaTextBox(140, 48, 2);
@@ -188,16 +180,7 @@ namespace QualaLor
 			buttonAbrir.Click += new EventHandler(ButtonAbrir_Click);
 			buttonCortar = new Button() { Location = new Point(352, 466), Size = new Size(180, 30), Text = "&Cortar e Salvar", TabIndex = 2, Enabled = false };
 			buttonCortar.Click += new EventHandler(ButtonCortar_Click);
-			this.SuspendLayout();
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(544, 512);
-			this.Controls.AddRange(new Control[] { panelImagem, groupBoxRetangulo, buttonAbrir, buttonCortar });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			this.Name = "CortarArea";
-			this.Text = "Cortar Área das Imagens";
-			this.ResumeLayout(false);
+			MontaJanela("Cortar Área das Imagens", new Size(544, 512), null, true, panelImagem, groupBoxRetangulo, buttonAbrir, buttonCortar);
 		}
 
 		#endregion

@@ -11,7 +11,7 @@ namespace QualaLor
 	/// interior id (CFantomaSGI.AdicionaVoxelsContorno_Det_MC and SubtraiVoxelsContorno_Det_MC).
 	/// The adjusted stack replaces the open one, so several adjustments can follow before saving.
 	/// </summary>
-	public class EstudosCamadaVoxels : CForm
+	public class EstudosCamadaVoxels : CFormFerramenta
 	{
 		private CFantomaSGI fanAtual;
 
@@ -20,7 +20,6 @@ namespace QualaLor
 		private Label labelIdCamada, labelIdInterior, labelTotal;
 		private TextBox textBoxIdCamada, textBoxIdInterior, textBoxTotal;
 		private Button buttonAbrir, buttonContar, buttonAjustar, buttonSalvar;
-		private System.ComponentModel.IContainer components = null;
 
 		public EstudosCamadaVoxels(Icon icone)
 		{
@@ -107,8 +106,6 @@ namespace QualaLor
 		{
 			if (disposing)
 			{
-				if (components != null)
-					components.Dispose();
 				LiberaEAnula(fanAtual);
 			}
 			base.Dispose(disposing);
@@ -118,12 +115,12 @@ namespace QualaLor
 		{
 			labelArquivo = new Label() { Location = new Point(12, 9), Size = new Size(380, 20), Text = "Nenhuma pilha aberta", TextAlign = ContentAlignment.MiddleLeft };
 			groupBoxCamada = new GroupBox() { Location = new Point(12, 32), Size = new Size(380, 115), Text = "Camada de Voxels", TabIndex = 0 };
-			labelIdCamada = new Label() { Location = new Point(10, 22), Size = new Size(220, 20), Text = "Id da camada (contorno):", TextAlign = ContentAlignment.MiddleRight };
-			labelIdInterior = new Label() { Location = new Point(10, 52), Size = new Size(220, 20), Text = "Id do interior:", TextAlign = ContentAlignment.MiddleRight };
-			labelTotal = new Label() { Location = new Point(10, 82), Size = new Size(220, 20), Text = "Nº de voxels desejado na camada:", TextAlign = ContentAlignment.MiddleRight };
-			textBoxIdCamada = new TextBox() { Location = new Point(240, 22), Size = new Size(120, 20), TabIndex = 0, Text = "255", TextAlign = HorizontalAlignment.Center };
-			textBoxIdInterior = new TextBox() { Location = new Point(240, 52), Size = new Size(120, 20), TabIndex = 1, Text = "0", TextAlign = HorizontalAlignment.Center };
-			textBoxTotal = new TextBox() { Location = new Point(240, 82), Size = new Size(120, 20), TabIndex = 2, Text = "0", TextAlign = HorizontalAlignment.Center };
+			labelIdCamada = CriaRotulo(10, 22, 220, "Id da camada (contorno):");
+			labelIdInterior = CriaRotulo(10, 52, 220, "Id do interior:");
+			labelTotal = CriaRotulo(10, 82, 220, "Nº de voxels desejado na camada:");
+			textBoxIdCamada = CriaCaixaTexto(240, 22, 120, 0, "255");
+			textBoxIdInterior = CriaCaixaTexto(240, 52, 120, 1, "0");
+			textBoxTotal = CriaCaixaTexto(240, 82, 120, 2, "0");
 			groupBoxCamada.Controls.AddRange(new Control[] { labelIdCamada, labelIdInterior, labelTotal, textBoxIdCamada, textBoxIdInterior, textBoxTotal });
 			labelContagem = new Label() { Location = new Point(12, 152), Size = new Size(380, 20), TextAlign = ContentAlignment.MiddleLeft };
 			buttonAbrir = new Button() { Location = new Point(12, 180), Size = new Size(90, 30), Text = "&Abrir...", TabIndex = 1 };
@@ -134,17 +131,8 @@ namespace QualaLor
 			buttonAjustar.Click += new EventHandler(ButtonAjustar_Click);
 			buttonSalvar = new Button() { Location = new Point(300, 180), Size = new Size(92, 30), Text = "&Salvar...", TabIndex = 4, Enabled = false };
 			buttonSalvar.Click += new EventHandler(ButtonSalvar_Click);
-			this.SuspendLayout();
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(404, 222);
-			this.Controls.AddRange(new Control[] { labelArquivo, groupBoxCamada, labelContagem, buttonAbrir, buttonContar, buttonAjustar, buttonSalvar });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			this.Name = "EstudosCamadaVoxels";
-			this.Text = "Estudos da Camada de Voxels de uma Pilha SGI";
-			this.ResumeLayout(false);
+			MontaJanela("Estudos da Camada de Voxels de uma Pilha SGI", new Size(404, 222), null, false,
+				labelArquivo, groupBoxCamada, labelContagem, buttonAbrir, buttonContar, buttonAjustar, buttonSalvar);
 		}
 
 		#endregion

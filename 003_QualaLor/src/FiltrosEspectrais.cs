@@ -8,7 +8,7 @@ namespace QualaLor
 	/// Low-pass, high-pass, band-pass and band-reject filters (ideal, Butterworth and Gaussian) in
 	/// the frequency domain, with the transfer functions of CMatematica.FuncaoFiltro*.
 	/// </summary>
-	public class FiltrosEspectrais : CForm
+	public class FiltrosEspectrais : CFormFerramenta
 	{
 		private GroupBox groupBoxTipo, groupBoxFamilia, groupBoxParametros;
 		private RadioButton radioButtonPassaBaixa, radioButtonPassaAlta, radioButtonPassaBanda, radioButtonRejeitaBanda;
@@ -16,7 +16,6 @@ namespace QualaLor
 		private Label labelRaio, labelOrdem, labelLarguraBanda;
 		private TextBox textBoxRaio, textBoxOrdem, textBoxLarguraBanda;
 		private Button buttonAbrirFiltrar;
-		private System.ComponentModel.IContainer components = null;
 
 		public FiltrosEspectrais(Icon icone)
 		{
@@ -66,6 +65,22 @@ namespace QualaLor
 		}
 
 		/// <summary>
+		/// Asks for an image (strTituloAbrir), filters it with fH as FiltraNoEspacoDasFrequencias does,
+		/// under forma's wait cursor and legend strLegenda, and shows the result to be saved.
+		/// </summary>
+		public static void AbreFiltraEVisualiza(CForm forma, string strTituloAbrir, string strLegenda, Func<int, int, double> fH, bool bHomomorfico)
+		{
+			string strNomeEntrada = CBitmap.ObtemNomeCompletoArquivoBMP_Open(strTituloAbrir);
+			if (!CStringMistas.EStringNaoNulaENaoVazia(strNomeEntrada))
+				return;
+			CBitmap cbmpEntrada = forma.AtualizaJanelaFixaCursorEsperaECriaCBMP(strNomeEntrada, strLegenda);
+			MatrixR mtr2dFiltrada = FiltraNoEspacoDasFrequencias(cbmpEntrada, fH, bHomomorfico);
+			CBitmap cbmpSaida = CBitmap.ToCBitmap(mtr2dFiltrada);
+			forma.LiberaRestabelecePadrao(forma.strPadrao, cbmpEntrada);
+			CIO.SalvaVisualizaImagem(forma.Icon, cbmpSaida.Bmp, EnumVisualBMP.Monochromatic);
+		}
+
+		/// <summary>
 		/// Transfer function H(D) for the chosen type and family, D being the distance from F(0, 0).
 		/// </summary>
 		private Func<int, int, double> FuncaoTransferencia(float raio, float ordem, int larguraBanda)
@@ -107,14 +122,8 @@ namespace QualaLor
 				int larguraBanda = CConverteMistas.ToInt(textBoxLarguraBanda.Text);
 				if (raio <= 0f)
 					throw new Exception("O raio de corte deve ser maior que zero!");
-				string strNomeEntrada = CBitmap.ObtemNomeCompletoArquivoBMP_Open("Abrir Imagem para Filtragem no Espaço das Frequências...");
-				if (!CStringMistas.EStringNaoNulaENaoVazia(strNomeEntrada))
-					return;
-				CBitmap cbmpEntrada = AtualizaJanelaFixaCursorEsperaECriaCBMP(strNomeEntrada, "Filtrando a imagem no espaço das frequências...");
-				MatrixR mtr2dFiltrada = FiltraNoEspacoDasFrequencias(cbmpEntrada, FuncaoTransferencia(raio, ordem, larguraBanda), false);
-				CBitmap cbmpSaida = CBitmap.ToCBitmap(mtr2dFiltrada);
-				LiberaRestabelecePadrao(strPadrao, cbmpEntrada);
-				CIO.SalvaVisualizaImagem(Icon, cbmpSaida.Bmp, EnumVisualBMP.Monochromatic);
+				AbreFiltraEVisualiza(this, "Abrir Imagem para Filtragem no Espaço das Frequências...", "Filtrando a imagem no espaço das frequências...",
+					FuncaoTransferencia(raio, ordem, larguraBanda), false);
 			}
 			catch (Exception excp)
 			{
@@ -124,15 +133,6 @@ namespace QualaLor
 		}
 
 		#region Designer
-
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
 
 		private void InitializeComponent()
 		{
@@ -148,27 +148,17 @@ namespace QualaLor
 			radioButtonGaussiano = new RadioButton() { Location = new Point(10, 70), Size = new Size(140, 22), Text = "Gaussiano" };
 			groupBoxFamilia.Controls.AddRange(new Control[] { radioButtonIdeal, radioButtonButterworth, radioButtonGaussiano });
 			groupBoxParametros = new GroupBox() { Location = new Point(12, 145), Size = new Size(330, 110), Text = "Parâmetros", TabIndex = 2 };
-			labelRaio = new Label() { Location = new Point(10, 20), Size = new Size(220, 20), Text = "Raio de corte D0 (pixels):", TextAlign = ContentAlignment.MiddleRight };
-			labelOrdem = new Label() { Location = new Point(10, 48), Size = new Size(220, 20), Text = "Ordem n (Butterworth):", TextAlign = ContentAlignment.MiddleRight };
-			labelLarguraBanda = new Label() { Location = new Point(10, 76), Size = new Size(220, 20), Text = "Largura da banda W (pixels):", TextAlign = ContentAlignment.MiddleRight };
-			textBoxRaio = new TextBox() { Location = new Point(240, 20), Size = new Size(70, 20), TabIndex = 0, Text = "30", TextAlign = HorizontalAlignment.Center };
-			textBoxOrdem = new TextBox() { Location = new Point(240, 48), Size = new Size(70, 20), TabIndex = 1, Text = "2", TextAlign = HorizontalAlignment.Center };
-			textBoxLarguraBanda = new TextBox() { Location = new Point(240, 76), Size = new Size(70, 20), TabIndex = 2, Text = "10", TextAlign = HorizontalAlignment.Center };
+			labelRaio = CriaRotulo(10, 20, 220, "Raio de corte D0 (pixels):");
+			labelOrdem = CriaRotulo(10, 48, 220, "Ordem n (Butterworth):");
+			labelLarguraBanda = CriaRotulo(10, 76, 220, "Largura da banda W (pixels):");
+			textBoxRaio = CriaCaixaTexto(240, 20, 70, 0, "30");
+			textBoxOrdem = CriaCaixaTexto(240, 48, 70, 1, "2");
+			textBoxLarguraBanda = CriaCaixaTexto(240, 76, 70, 2, "10");
 			groupBoxParametros.Controls.AddRange(new Control[] { labelRaio, labelOrdem, labelLarguraBanda, textBoxRaio, textBoxOrdem, textBoxLarguraBanda });
 			buttonAbrirFiltrar = new Button() { Location = new Point(32, 265), Size = new Size(290, 32), Text = "Abrir &Arquivo e Filtrar", TabIndex = 3 };
 			buttonAbrirFiltrar.Click += new EventHandler(ButtonAbrirFiltrar_Click);
-			this.SuspendLayout();
-			AcceptButton = buttonAbrirFiltrar;
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(354, 309);
-			this.Controls.AddRange(new Control[] { groupBoxTipo, groupBoxFamilia, groupBoxParametros, buttonAbrirFiltrar });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			this.Name = "FiltrosEspectrais";
-			this.Text = "Filtros no Espaço das Frequências";
-			this.ResumeLayout(false);
+			MontaJanela("Filtros no Espaço das Frequências", new Size(354, 309), buttonAbrirFiltrar, false,
+				groupBoxTipo, groupBoxFamilia, groupBoxParametros, buttonAbrirFiltrar);
 		}
 
 		#endregion

@@ -9,7 +9,7 @@ namespace QualaLor
 	/// and value for the filter order, the contraharmonic mean of that order
 	/// (CBitmap.MediaContraHarmonica).
 	/// </summary>
-	public class FiltrosMedias : CForm
+	public class FiltrosMedias : CFormFerramenta
 	{
 		private EnumMedidasTendenciaCentral enumMTCSelecionada;
 		private bool bOrdemFiltro;
@@ -18,7 +18,6 @@ namespace QualaLor
 		private Label labelMascara, labelOrdem;
 		private TextBox textBoxLarguraMascara, textBoxAlturaMascara, textBoxOrdem;
 		private Button buttonAbrirFiltrar;
-		private System.ComponentModel.IContainer components = null;
 
 		#region Construtores
 
@@ -77,38 +76,18 @@ namespace QualaLor
 
 		#region Designer
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
 		private void InitializeComponent()
 		{
 			groupBoxParametros = new GroupBox() { Location = new Point(12, 12), Size = new Size(330, 85), Text = "Parâmetros do Filtro", TabIndex = 0 };
-			labelMascara = new Label() { Location = new Point(10, 22), Size = new Size(170, 20), Text = "Máscara (largura, altura):", TextAlign = ContentAlignment.MiddleRight };
-			textBoxLarguraMascara = new TextBox() { Location = new Point(190, 22), Size = new Size(55, 20), TabIndex = 0, Text = "3", TextAlign = HorizontalAlignment.Center };
-			textBoxAlturaMascara = new TextBox() { Location = new Point(255, 22), Size = new Size(55, 20), TabIndex = 1, Text = "3", TextAlign = HorizontalAlignment.Center };
+			labelMascara = CriaRotulo(10, 22, 170, "Máscara (largura, altura):");
+			textBoxLarguraMascara = CriaCaixaTexto(190, 22, 55, 0, "3");
+			textBoxAlturaMascara = CriaCaixaTexto(255, 22, 55, 1, "3");
 			labelOrdem = new Label() { Location = new Point(10, 52), Size = new Size(170, 20), Text = "Ordem do Filtro:", TextAlign = ContentAlignment.MiddleRight, Visible = false };
 			textBoxOrdem = new TextBox() { Location = new Point(190, 52), Size = new Size(55, 20), TabIndex = 2, Text = "0", TextAlign = HorizontalAlignment.Center, Visible = false };
 			groupBoxParametros.Controls.AddRange(new Control[] { labelMascara, textBoxLarguraMascara, textBoxAlturaMascara, labelOrdem, textBoxOrdem });
 			buttonAbrirFiltrar = new Button() { Location = new Point(32, 107), Size = new Size(290, 32), Text = "Abrir &Arquivo e Filtrar", TabIndex = 1 };
 			buttonAbrirFiltrar.Click += new EventHandler(ButtonAbrirFiltrar_Click);
-			this.SuspendLayout();
-			AcceptButton = buttonAbrirFiltrar;
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(354, 151);
-			this.Controls.AddRange(new Control[] { groupBoxParametros, buttonAbrirFiltrar });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			this.Name = "FiltrosMedias";
-			this.Text = "Filtros de Médias";
-			this.ResumeLayout(false);
+			MontaJanela("Filtros de Médias", new Size(354, 151), buttonAbrirFiltrar, false, groupBoxParametros, buttonAbrirFiltrar);
 		}
 
 		#endregion

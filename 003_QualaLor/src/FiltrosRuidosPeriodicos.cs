@@ -10,14 +10,13 @@ namespace QualaLor
 	/// distance from F(0, 0), and its symmetric (-u0, -v0) are rejected with a high-pass transfer
 	/// function (ideal, Butterworth or Gaussian, CMatematica.FuncaoFiltroPassaAlta*) of radius D0.
 	/// </summary>
-	public class FiltrosRuidosPeriodicos : CForm
+	public class FiltrosRuidosPeriodicos : CFormFerramenta
 	{
 		private GroupBox groupBoxFamilia, groupBoxParametros;
 		private RadioButton radioButtonIdeal, radioButtonButterworth, radioButtonGaussiano;
 		private Label labelCentros, labelRaio, labelOrdem;
 		private TextBox textBoxCentros, textBoxRaio, textBoxOrdem;
 		private Button buttonAbrirFiltrar;
-		private System.ComponentModel.IContainer components = null;
 
 		public FiltrosRuidosPeriodicos(Icon icone)
 		{
@@ -67,14 +66,7 @@ namespace QualaLor
 					}
 					return h;
 				};
-				string strNomeEntrada = CBitmap.ObtemNomeCompletoArquivoBMP_Open("Abrir Imagem para Remoção de Ruídos Periódicos...");
-				if (!CStringMistas.EStringNaoNulaENaoVazia(strNomeEntrada))
-					return;
-				CBitmap cbmpEntrada = AtualizaJanelaFixaCursorEsperaECriaCBMP(strNomeEntrada, "Removendo os ruídos periódicos da imagem...");
-				MatrixR mtr2dFiltrada = FiltrosEspectrais.FiltraNoEspacoDasFrequencias(cbmpEntrada, fH, false);
-				CBitmap cbmpSaida = CBitmap.ToCBitmap(mtr2dFiltrada);
-				LiberaRestabelecePadrao(strPadrao, cbmpEntrada);
-				CIO.SalvaVisualizaImagem(Icon, cbmpSaida.Bmp, EnumVisualBMP.Monochromatic);
+				FiltrosEspectrais.AbreFiltraEVisualiza(this, "Abrir Imagem para Remoção de Ruídos Periódicos...", "Removendo os ruídos periódicos da imagem...", fH, false);
 			}
 			catch (Exception excp)
 			{
@@ -85,15 +77,6 @@ namespace QualaLor
 
 		#region Designer
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
 		private void InitializeComponent()
 		{
 			groupBoxFamilia = new GroupBox() { Location = new Point(12, 12), Size = new Size(330, 50), Text = "Função de Transferência dos Entalhes", TabIndex = 0 };
@@ -102,27 +85,17 @@ namespace QualaLor
 			radioButtonGaussiano = new RadioButton() { Location = new Point(220, 20), Size = new Size(100, 22), Text = "Gaussiano" };
 			groupBoxFamilia.Controls.AddRange(new Control[] { radioButtonIdeal, radioButtonButterworth, radioButtonGaussiano });
 			groupBoxParametros = new GroupBox() { Location = new Point(12, 70), Size = new Size(330, 110), Text = "Entalhes", TabIndex = 1 };
-			labelCentros = new Label() { Location = new Point(10, 20), Size = new Size(120, 20), Text = "Centros (u, v; ...):", TextAlign = ContentAlignment.MiddleRight };
-			labelRaio = new Label() { Location = new Point(10, 48), Size = new Size(220, 20), Text = "Raio D0 (pixels):", TextAlign = ContentAlignment.MiddleRight };
-			labelOrdem = new Label() { Location = new Point(10, 76), Size = new Size(220, 20), Text = "Ordem n (Butterworth):", TextAlign = ContentAlignment.MiddleRight };
-			textBoxCentros = new TextBox() { Location = new Point(140, 20), Size = new Size(170, 20), TabIndex = 0, Text = "0, 32", TextAlign = HorizontalAlignment.Center };
-			textBoxRaio = new TextBox() { Location = new Point(240, 48), Size = new Size(70, 20), TabIndex = 1, Text = "5", TextAlign = HorizontalAlignment.Center };
-			textBoxOrdem = new TextBox() { Location = new Point(240, 76), Size = new Size(70, 20), TabIndex = 2, Text = "2", TextAlign = HorizontalAlignment.Center };
+			labelCentros = CriaRotulo(10, 20, 120, "Centros (u, v; ...):");
+			labelRaio = CriaRotulo(10, 48, 220, "Raio D0 (pixels):");
+			labelOrdem = CriaRotulo(10, 76, 220, "Ordem n (Butterworth):");
+			textBoxCentros = CriaCaixaTexto(140, 20, 170, 0, "0, 32");
+			textBoxRaio = CriaCaixaTexto(240, 48, 70, 1, "5");
+			textBoxOrdem = CriaCaixaTexto(240, 76, 70, 2, "2");
 			groupBoxParametros.Controls.AddRange(new Control[] { labelCentros, labelRaio, labelOrdem, textBoxCentros, textBoxRaio, textBoxOrdem });
 			buttonAbrirFiltrar = new Button() { Location = new Point(32, 190), Size = new Size(290, 32), Text = "Abrir &Arquivo e Filtrar", TabIndex = 2 };
 			buttonAbrirFiltrar.Click += new EventHandler(ButtonAbrirFiltrar_Click);
-			this.SuspendLayout();
-			AcceptButton = buttonAbrirFiltrar;
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(354, 234);
-			this.Controls.AddRange(new Control[] { groupBoxFamilia, groupBoxParametros, buttonAbrirFiltrar });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			this.Name = "FiltrosRuidosPeriodicos";
-			this.Text = "Filtros de Ruídos Periódicos (Rejeita-Entalhe)";
-			this.ResumeLayout(false);
+			MontaJanela("Filtros de Ruídos Periódicos (Rejeita-Entalhe)", new Size(354, 234), buttonAbrirFiltrar, false,
+				groupBoxFamilia, groupBoxParametros, buttonAbrirFiltrar);
 		}
 
 		#endregion

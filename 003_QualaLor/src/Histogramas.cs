@@ -11,13 +11,12 @@ namespace QualaLor
 	/// counts are divided by the number of pixels (relative frequencies). The constructor asks
 	/// for the image and shows the window itself; when no image is chosen nothing is shown.
 	/// </summary>
-	public class Histogramas : CForm
+	public class Histogramas : CFormFerramenta
 	{
 		private readonly bool bRetornarContagemNula, bUsarTabelaCoresSistema, bFrequenciaRelativa;
 
 		private Chart chartHistograma;
 		private Button buttonAbrir, buttonSalvarGrafico;
-		private System.ComponentModel.IContainer components = null;
 
 		public Histogramas(Icon icone, bool bRetornarContagemNula, bool bUsarTabelaCoresSistema, EnumMinhasJanelasWF enumMinhaJanelaWF)
 		{
@@ -95,15 +94,6 @@ namespace QualaLor
 
 		#region Designer
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
 		private void InitializeComponent()
 		{
 			chartHistograma = new Chart() { Location = new Point(12, 12), Size = new Size(600, 400) };
@@ -112,16 +102,7 @@ namespace QualaLor
 			buttonAbrir.Click += new EventHandler(ButtonAbrir_Click);
 			buttonSalvarGrafico = new Button() { Location = new Point(322, 422), Size = new Size(160, 32), Text = "&Salvar Gráfico...", TabIndex = 1 };
 			buttonSalvarGrafico.Click += new EventHandler(ButtonSalvarGrafico_Click);
-			this.SuspendLayout();
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(624, 466);
-			this.Controls.AddRange(new Control[] { chartHistograma, buttonAbrir, buttonSalvarGrafico });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			this.Name = "Histogramas";
-			this.Text = "Histograma";
-			this.ResumeLayout(false);
+			MontaJanela("Histograma", new Size(624, 466), null, true, chartHistograma, buttonAbrir, buttonSalvarGrafico);
 		}
 
 		#endregion

@@ -9,11 +9,10 @@ namespace QualaLor
 	/// CMatematica.FuncaoModuloSeno with the amplitude, frequency and phase of each component,
 	/// asked in a sheet (CPID.ImagemPseudocolorida_ModuloSeno).
 	/// </summary>
-	public class ImagemPseudocolorida_ModuloSeno : CForm
+	public class ImagemPseudocolorida_ModuloSeno : CFormFerramenta
 	{
 		private Label labelDescricao;
 		private Button buttonAbrirColorir;
-		private System.ComponentModel.IContainer components = null;
 
 		public ImagemPseudocolorida_ModuloSeno(Icon icone)
 		{
@@ -44,33 +43,13 @@ namespace QualaLor
 
 		#region Designer
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
 		private void InitializeComponent()
 		{
 			labelDescricao = new Label() { Location = new Point(12, 12), Size = new Size(330, 45), TextAlign = ContentAlignment.MiddleLeft,
 				Text = "Cada componente (R, G, B) é A·|sen(freq·r + fase)| do tom de cinza r; a amplitude, a frequência e a fase são pedidas numa planilha." };
 			buttonAbrirColorir = new Button() { Location = new Point(32, 65), Size = new Size(290, 32), Text = "Abrir &Imagem e Pseudocolorir", TabIndex = 0 };
 			buttonAbrirColorir.Click += new EventHandler(ButtonAbrirColorir_Click);
-			this.SuspendLayout();
-			AcceptButton = buttonAbrirColorir;
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(354, 109);
-			this.Controls.AddRange(new Control[] { labelDescricao, buttonAbrirColorir });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			this.Name = "ImagemPseudocolorida_ModuloSeno";
-			this.Text = "Imagem Pseudocolorida (Módulo do Seno)";
-			this.ResumeLayout(false);
+			MontaJanela("Imagem Pseudocolorida (Módulo do Seno)", new Size(354, 109), buttonAbrirColorir, false, labelDescricao, buttonAbrirColorir);
 		}
 
 		#endregion

@@ -8,7 +8,7 @@ namespace QualaLor
 	/// Arithmetic between two images, channel by channel (ExtBitmap_ImageArithmetic.ArithmeticBlend):
 	/// both images and the result are shown, and the result can be saved.
 	/// </summary>
-	public class MainForm_ImageArithmetic : CForm
+	public class MainForm_ImageArithmetic : CFormFerramenta
 	{
 		private Bitmap bmpEntrada1, bmpEntrada2, bmpResultado;
 
@@ -16,7 +16,6 @@ namespace QualaLor
 		private ComboBox comboBoxOperacao;
 		private Label labelOperacao;
 		private Button buttonAbrir1, buttonAbrir2, buttonCalcular, buttonSalvar;
-		private System.ComponentModel.IContainer components = null;
 
 		public MainForm_ImageArithmetic(Icon icone)
 		{
@@ -83,8 +82,6 @@ namespace QualaLor
 		{
 			if (disposing)
 			{
-				if (components != null)
-					components.Dispose();
 				bmpEntrada1?.Dispose();
 				bmpEntrada2?.Dispose();
 				bmpResultado?.Dispose();
@@ -116,16 +113,8 @@ namespace QualaLor
 			buttonCalcular.Click += new EventHandler(ButtonCalcular_Click);
 			buttonSalvar = new Button() { Location = new Point(787, 352), Size = new Size(145, 30), Text = "&Salvar...", TabIndex = 4, Enabled = false };
 			buttonSalvar.Click += new EventHandler(ButtonSalvar_Click);
-			this.SuspendLayout();
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(944, 394);
-			this.Controls.AddRange(new Control[] { pictureBoxImagem1, pictureBoxImagem2, pictureBoxResultado, buttonAbrir1, buttonAbrir2, labelOperacao, comboBoxOperacao, buttonCalcular, buttonSalvar });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			this.Name = "MainForm_ImageArithmetic";
-			this.Text = "Aritmética de Imagens";
-			this.ResumeLayout(false);
+			MontaJanela("Aritmética de Imagens", new Size(944, 394), null, true,
+				pictureBoxImagem1, pictureBoxImagem2, pictureBoxResultado, buttonAbrir1, buttonAbrir2, labelOperacao, comboBoxOperacao, buttonCalcular, buttonSalvar);
 		}
 
 		#endregion

@@ -9,7 +9,7 @@ namespace QualaLor
 	/// algorithm is chosen among EnumDeteccaoFronteirasImagensColoridas, and the result is shown
 	/// beside the image and can be saved.
 	/// </summary>
-	public class MainForm_ImageEdgeDetection : CForm
+	public class MainForm_ImageEdgeDetection : CFormFerramenta
 	{
 		private CBitmap cbmpEntrada;
 		private Bitmap bmpResultado;
@@ -18,7 +18,6 @@ namespace QualaLor
 		private ComboBox comboBoxAlgoritmo;
 		private CheckBox checkBoxMonocromatica;
 		private Button buttonAbrir, buttonCalcular, buttonSalvar;
-		private System.ComponentModel.IContainer components = null;
 
 		public MainForm_ImageEdgeDetection(Icon icone)
 		{
@@ -85,8 +84,6 @@ namespace QualaLor
 		{
 			if (disposing)
 			{
-				if (components != null)
-					components.Dispose();
 				LiberaEAnula(cbmpEntrada);
 				bmpResultado?.Dispose();
 			}
@@ -110,16 +107,8 @@ namespace QualaLor
 			buttonCalcular.Click += new EventHandler(ButtonCalcular_Click);
 			buttonSalvar = new Button() { Location = new Point(698, 418), Size = new Size(124, 30), Text = "&Salvar...", TabIndex = 4, Enabled = false };
 			buttonSalvar.Click += new EventHandler(ButtonSalvar_Click);
-			this.SuspendLayout();
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(834, 460);
-			this.Controls.AddRange(new Control[] { pictureBoxEntrada, pictureBoxResultado, comboBoxAlgoritmo, checkBoxMonocromatica, buttonAbrir, buttonCalcular, buttonSalvar });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			this.Name = "MainForm_ImageEdgeDetection";
-			this.Text = "Detecção de Bordas";
-			this.ResumeLayout(false);
+			MontaJanela("Detecção de Bordas", new Size(834, 460), null, true,
+				pictureBoxEntrada, pictureBoxResultado, comboBoxAlgoritmo, checkBoxMonocromatica, buttonAbrir, buttonCalcular, buttonSalvar);
 		}
 
 		#endregion

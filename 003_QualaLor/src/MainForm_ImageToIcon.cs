@@ -8,7 +8,7 @@ namespace QualaLor
 	/// <summary>
 	/// Turns an image into an icon of the chosen size (CBitmap.ToIconWF) and saves it as .ico.
 	/// </summary>
-	public class MainForm_ImageToIcon : CForm
+	public class MainForm_ImageToIcon : CFormFerramenta
 	{
 		private static readonly int[] vtiTamanhos = new int[] { 16, 24, 32, 48, 64, 128 };
 		private Bitmap bmpEntrada;
@@ -17,7 +17,6 @@ namespace QualaLor
 		private Label labelTamanho;
 		private ComboBox comboBoxTamanho;
 		private Button buttonAbrir, buttonSalvar;
-		private System.ComponentModel.IContainer components = null;
 
 		public MainForm_ImageToIcon(Icon icone)
 		{
@@ -78,8 +77,6 @@ namespace QualaLor
 		{
 			if (disposing)
 			{
-				if (components != null)
-					components.Dispose();
 				bmpEntrada?.Dispose();
 				pictureBoxIcone?.Image?.Dispose();
 			}
@@ -100,17 +97,8 @@ namespace QualaLor
 			buttonAbrir.Click += new EventHandler(ButtonAbrir_Click);
 			buttonSalvar = new Button() { Location = new Point(278, 240), Size = new Size(140, 28), Text = "&Salvar Ícone...", TabIndex = 2, Enabled = false };
 			buttonSalvar.Click += new EventHandler(ButtonSalvar_Click);
-			this.SuspendLayout();
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(430, 280);
-			this.Controls.AddRange(new Control[] { pictureBoxImagem, pictureBoxIcone, labelTamanho, comboBoxTamanho, buttonAbrir, buttonSalvar });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			this.Name = "MainForm_ImageToIcon";
-			this.Text = "Imagem para Ícone";
-			this.ResumeLayout(false);
+			MontaJanela("Imagem para Ícone", new Size(430, 280), null, false,
+				pictureBoxImagem, pictureBoxIcone, labelTamanho, comboBoxTamanho, buttonAbrir, buttonSalvar);
 		}
 
 		#endregion

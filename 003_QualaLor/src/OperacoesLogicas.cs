@@ -8,13 +8,12 @@ namespace QualaLor
 	/// Logical operations on the grey levels of images: NOT of one image (CPID.OperacaoLogicaNOT),
 	/// or AND / OR, bit by bit, of two images of the same size.
 	/// </summary>
-	public class OperacoesLogicas : CForm
+	public class OperacoesLogicas : CFormFerramenta
 	{
 		private EnumOperacoesLogicas enumOpLogica;
 
 		private Label labelDescricao;
 		private Button buttonAbrirOperar;
-		private System.ComponentModel.IContainer components = null;
 
 		public OperacoesLogicas(Icon icone, EnumOperacoesLogicas enumOpLogica)
 		{
@@ -80,32 +79,12 @@ namespace QualaLor
 
 		#region Designer
 
-		protected override void Dispose(bool disposing)
-		{
-			if (disposing && components != null)
-			{
-				components.Dispose();
-			}
-			base.Dispose(disposing);
-		}
-
 		private void InitializeComponent()
 		{
 			labelDescricao = new Label() { Location = new Point(12, 12), Size = new Size(330, 40), TextAlign = ContentAlignment.MiddleLeft };
 			buttonAbrirOperar = new Button() { Location = new Point(32, 60), Size = new Size(290, 32), Text = "Abrir &Imagens e Operar", TabIndex = 0 };
 			buttonAbrirOperar.Click += new EventHandler(ButtonAbrirOperar_Click);
-			this.SuspendLayout();
-			AcceptButton = buttonAbrirOperar;
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(354, 104);
-			this.Controls.AddRange(new Control[] { labelDescricao, buttonAbrirOperar });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			MinimizeBox = false;
-			this.Name = "OperacoesLogicas";
-			this.Text = "Operações Lógicas entre Imagens";
-			this.ResumeLayout(false);
+			MontaJanela("Operações Lógicas entre Imagens", new Size(354, 104), buttonAbrirOperar, false, labelDescricao, buttonAbrirOperar);
 		}
 
 		#endregion

@@ -9,7 +9,7 @@ namespace QualaLor
 	/// Grey-level profile of an image along one row or one column, drawn as a curve of the grey
 	/// level against the position. PerfilTonsCinzaRGB draws the R, G and B components instead.
 	/// </summary>
-	public class PerfilTonsCinza : CForm
+	public class PerfilTonsCinza : CFormFerramenta
 	{
 		private readonly bool bComponentesRGB;
 		private CBitmap cbmpEntrada;
@@ -22,7 +22,6 @@ namespace QualaLor
 		private TextBox textBoxIndice;
 		private Button buttonAbrir, buttonCalcular, buttonSalvarGrafico;
 		private Chart chartPerfil;
-		private System.ComponentModel.IContainer components = null;
 
 		public PerfilTonsCinza(Icon icone) : this(icone, false) { }
 		protected PerfilTonsCinza(Icon icone, bool bComponentesRGB)
@@ -156,8 +155,6 @@ namespace QualaLor
 		{
 			if (disposing)
 			{
-				if (components != null)
-					components.Dispose();
 				LiberaEAnula(cbmpEntrada);
 				if (pictureBoxImagem != null && pictureBoxImagem.Image != null)
 					pictureBoxImagem.Image.Dispose();
@@ -167,10 +164,8 @@ namespace QualaLor
 
 		private void InitializeComponent()
 		{
-			panelImagem = new Panel() { Location = new Point(12, 12), Size = new Size(400, 400), AutoScroll = true, BorderStyle = BorderStyle.Fixed3D };
-			pictureBoxImagem = new PictureBox() { Location = new Point(0, 0), Size = new Size(1, 1), SizeMode = PictureBoxSizeMode.Normal };
+			panelImagem = CriaPainelImagem(new Size(400, 400), out pictureBoxImagem);
 			pictureBoxImagem.Paint += new PaintEventHandler(PictureBoxImagem_Paint);
-			panelImagem.Controls.Add(pictureBoxImagem);
 			chartPerfil = new Chart() { Location = new Point(422, 12), Size = new Size(500, 400) };
 			chartPerfil.ChartAreas.Add(new ChartArea("Perfil"));
 			chartPerfil.Legends.Add(new System.Windows.Forms.DataVisualization.Charting.Legend("Legenda"));
@@ -179,7 +174,7 @@ namespace QualaLor
 			radioButtonColuna = new RadioButton() { Location = new Point(85, 20), Size = new Size(75, 22), Text = "Coluna" };
 			radioButtonLinha.CheckedChanged += new EventHandler(RadioButton_CheckedChanged);
 			radioButtonColuna.CheckedChanged += new EventHandler(RadioButton_CheckedChanged);
-			labelIndice = new Label() { Location = new Point(170, 20), Size = new Size(110, 20), Text = "Nº (com base 0):", TextAlign = ContentAlignment.MiddleRight };
+			labelIndice = CriaRotulo(170, 20, 110, "Nº (com base 0):");
 			textBoxIndice = new TextBox() { Location = new Point(290, 20), Size = new Size(60, 20), Text = "0", TextAlign = HorizontalAlignment.Center };
 			groupBoxPerfil.Controls.AddRange(new Control[] { radioButtonLinha, radioButtonColuna, labelIndice, textBoxIndice });
 			buttonAbrir = new Button() { Location = new Point(422, 430), Size = new Size(160, 32), Text = "&Abrir Imagem...", TabIndex = 1 };
@@ -188,17 +183,8 @@ namespace QualaLor
 			buttonCalcular.Click += new EventHandler(ButtonCalcular_Click);
 			buttonSalvarGrafico = new Button() { Location = new Point(762, 430), Size = new Size(160, 32), Text = "&Salvar Gráfico...", TabIndex = 3, Enabled = false };
 			buttonSalvarGrafico.Click += new EventHandler(ButtonSalvarGrafico_Click);
-			this.SuspendLayout();
-			AcceptButton = buttonCalcular;
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(934, 482);
-			this.Controls.AddRange(new Control[] { panelImagem, chartPerfil, groupBoxPerfil, buttonAbrir, buttonCalcular, buttonSalvarGrafico });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			this.Name = "PerfilTonsCinza";
-			this.Text = "Perfil dos Tons de Cinza";
-			this.ResumeLayout(false);
+			MontaJanela("Perfil dos Tons de Cinza", new Size(934, 482), buttonCalcular, true,
+				panelImagem, chartPerfil, groupBoxPerfil, buttonAbrir, buttonCalcular, buttonSalvarGrafico);
 		}
 
 		#endregion

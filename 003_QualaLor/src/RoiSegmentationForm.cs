@@ -14,7 +14,7 @@ namespace QualaLor
 	/// window works on an RGB stack: the ROIs are drawn on the chosen slice and every slice is
 	/// segmented.
 	/// </summary>
-	public class RoiSegmentationForm : CForm
+	public class RoiSegmentationForm : CFormFerramenta
 	{
 		private readonly EnumSegmentacaoImagensColoridas enumTipoSegmentacaoColorida;
 		private readonly bool bPilhaRGB;
@@ -31,7 +31,6 @@ namespace QualaLor
 		private Label labelParametro, labelIdFundo, labelFatia;
 		private TextBox textBoxParametro, textBoxIdFundo, textBoxFatia;
 		private Button buttonAbrir, buttonLimparROIs, buttonSegmentar;
-		private System.ComponentModel.IContainer components = null;
 
 		#region Construtores
 
@@ -261,8 +260,6 @@ namespace QualaLor
 		{
 			if (disposing)
 			{
-				if (components != null)
-					components.Dispose();
 				LiberaEAnula(cbmpAmostra);
 				LiberaEAnula(fanrgbEntrada);
 				if (pictureBoxImagem != null && pictureBoxImagem.Image != null)
@@ -273,18 +270,16 @@ namespace QualaLor
 
 		private void InitializeComponent()
 		{
-			panelImagem = new Panel() { Location = new Point(12, 12), Size = new Size(560, 420), AutoScroll = true, BorderStyle = BorderStyle.Fixed3D };
-			pictureBoxImagem = new PictureBox() { Location = new Point(0, 0), Size = new Size(1, 1), SizeMode = PictureBoxSizeMode.Normal };
+			panelImagem = CriaPainelImagem(new Size(560, 420), out pictureBoxImagem);
 			pictureBoxImagem.MouseDown += new MouseEventHandler(PictureBoxImagem_MouseDown);
 			pictureBoxImagem.MouseMove += new MouseEventHandler(PictureBoxImagem_MouseMove);
 			pictureBoxImagem.MouseUp += new MouseEventHandler(PictureBoxImagem_MouseUp);
 			pictureBoxImagem.Paint += new PaintEventHandler(PictureBoxImagem_Paint);
-			panelImagem.Controls.Add(pictureBoxImagem);
 			groupBoxParametros = new GroupBox() { Location = new Point(12, 440), Size = new Size(560, 105), Text = "Parâmetros (arraste o mouse sobre a imagem para marcar a ROI)", TabIndex = 0 };
-			labelParametro = new Label() { Location = new Point(10, 20), Size = new Size(230, 20), Text = "Nº de desvios padrões (caixa):", TextAlign = ContentAlignment.MiddleRight };
-			textBoxParametro = new TextBox() { Location = new Point(250, 20), Size = new Size(70, 20), TabIndex = 0, Text = "1", TextAlign = HorizontalAlignment.Center };
-			labelIdFundo = new Label() { Location = new Point(10, 46), Size = new Size(230, 20), Text = "Tom de cinza do fundo:", TextAlign = ContentAlignment.MiddleRight };
-			textBoxIdFundo = new TextBox() { Location = new Point(250, 46), Size = new Size(70, 20), TabIndex = 1, Text = "0", TextAlign = HorizontalAlignment.Center };
+			labelParametro = CriaRotulo(10, 20, 230, "Nº de desvios padrões (caixa):");
+			textBoxParametro = CriaCaixaTexto(250, 20, 70, 0, "1");
+			labelIdFundo = CriaRotulo(10, 46, 230, "Tom de cinza do fundo:");
+			textBoxIdFundo = CriaCaixaTexto(250, 46, 70, 1, "0");
 			labelFatia = new Label() { Location = new Point(10, 72), Size = new Size(230, 20), Text = "Fatia:", TextAlign = ContentAlignment.MiddleRight, Visible = false };
 			textBoxFatia = new TextBox() { Location = new Point(250, 72), Size = new Size(70, 20), TabIndex = 2, Text = "0", TextAlign = HorizontalAlignment.Center, Visible = false };
 			groupBoxParametros.Controls.AddRange(new Control[] { labelParametro, textBoxParametro, labelIdFundo, textBoxIdFundo, labelFatia, textBoxFatia });
@@ -294,16 +289,8 @@ namespace QualaLor
 			buttonLimparROIs.Click += new EventHandler(ButtonLimparROIs_Click);
 			buttonSegmentar = new Button() { Location = new Point(392, 553), Size = new Size(180, 32), Text = "&Segmentar e Salvar...", TabIndex = 3, Enabled = false };
 			buttonSegmentar.Click += new EventHandler(ButtonSegmentar_Click);
-			this.SuspendLayout();
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(584, 597);
-			this.Controls.AddRange(new Control[] { panelImagem, groupBoxParametros, buttonAbrir, buttonLimparROIs, buttonSegmentar });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			this.Name = "RoiSegmentationForm";
-			this.Text = "Segmentação de Cores por ROI";
-			this.ResumeLayout(false);
+			MontaJanela("Segmentação de Cores por ROI", new Size(584, 597), null, true,
+				panelImagem, groupBoxParametros, buttonAbrir, buttonLimparROIs, buttonSegmentar);
 		}
 
 		#endregion

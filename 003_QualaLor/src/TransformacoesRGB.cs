@@ -13,13 +13,12 @@ namespace QualaLor
 	/// CriaImagemComplementarHSI). The results are shown and saved after the chosen base name with
 	/// the suffix of each component.
 	/// </summary>
-	public class TransformacoesRGB : CForm
+	public class TransformacoesRGB : CFormFerramenta
 	{
 		private GroupBox groupBoxTransformacao;
 		private RadioButton radioButtonRGB, radioButtonHSI, radioButtonCMYK, radioButtonComplementoHSI;
 		private FlowLayoutPanel flowLayoutPanelImagens;
 		private Button buttonAbrirTransformar;
-		private System.ComponentModel.IContainer components = null;
 
 		public TransformacoesRGB(Icon icone)
 		{
@@ -97,8 +96,6 @@ namespace QualaLor
 		{
 			if (disposing)
 			{
-				if (components != null)
-					components.Dispose();
 				if (flowLayoutPanelImagens != null)
 					LimpaImagens();
 			}
@@ -116,17 +113,8 @@ namespace QualaLor
 			buttonAbrirTransformar = new Button() { Location = new Point(12, 147), Size = new Size(200, 32), Text = "Abrir, &Transformar e Salvar...", TabIndex = 1 };
 			buttonAbrirTransformar.Click += new EventHandler(ButtonAbrirTransformar_Click);
 			flowLayoutPanelImagens = new FlowLayoutPanel() { Location = new Point(222, 12), Size = new Size(630, 420), AutoScroll = true, BorderStyle = BorderStyle.Fixed3D };
-			this.SuspendLayout();
-			AcceptButton = buttonAbrirTransformar;
-			this.AutoScaleDimensions = new SizeF(6F, 13F);
-			this.AutoScaleMode = AutoScaleMode.Font;
-			ClientSize = new Size(864, 444);
-			this.Controls.AddRange(new Control[] { groupBoxTransformacao, buttonAbrirTransformar, flowLayoutPanelImagens });
-			FormBorderStyle = FormBorderStyle.Fixed3D;
-			MaximizeBox = false;
-			this.Name = "TransformacoesRGB";
-			this.Text = "Transformações de Imagens RGB";
-			this.ResumeLayout(false);
+			MontaJanela("Transformações de Imagens RGB", new Size(864, 444), buttonAbrirTransformar, true,
+				groupBoxTransformacao, buttonAbrirTransformar, flowLayoutPanelImagens);
 		}
 
 		#endregion

@@ -157,9 +157,9 @@ namespace MonteCarlo
         #region Dosimetria externa: fonte planar (rmax e ΔR)
         /// <summary>
         /// Simulações de fonte planar variando rmax ou ΔR. Cabeçalho "Chave: &lt;chave&gt;_&lt;R&gt;.&lt;E&gt;":
-        /// R (cm) é o último campo '_' antes do '.', E (keV) o texto depois do '.'; seções sem R
-        /// ou E numéricos são puladas. Chave do resultado "E_R". Valores: D/INAK e E/INAK →
-        /// [valor, CV(%), t(h)]; riscos → [valor, t(h)].
+        /// E (keV) é o texto depois do último '.', R (cm) o último campo '_' antes dele (pode ter
+        /// '.', e.g. "MSTA_FR_DR_2.5.60"); seções sem R ou E numéricos são puladas. Chave do
+        /// resultado "E_R". Valores: D/INAK e E/INAK → [valor, CV(%), t(h)]; riscos → [valor, t(h)].
         /// </summary>
         public static SortedList<string, double[]> ObterDadosDaSimulacao(string strOrgaoIngles, IList<string> strsChavesSimulacao, IList<string> listStrDados, EnumGraficosDosimetria enumDosimetria)
         {
@@ -170,11 +170,11 @@ namespace MonteCarlo
             {
                 string strNome = NomeSimulacao(listStrDados[secao[0]]);
                 if (!strsChavesSimulacao.Any(strNome.Contains)) continue;
-                string[] strsNomeEnergia = strNome.Split('.');
-                if (strsNomeEnergia.Length < 2) continue;
-                string strR = strsNomeEnergia[0].Split('_').Last().Replace(",", strSep);
+                int iPonto = strNome.LastIndexOf('.');
+                if (iPonto < 0) continue;
+                string strR = strNome.Substring(0, iPonto).Split('_').Last().Replace(".", strSep);
                 double dE, dR;
-                if (!EhNumero(strsNomeEnergia[1].Trim().Replace(",", strSep), out dE) || !EhNumero(strR, out dR)) continue;
+                if (!EhNumero(strNome.Substring(iPonto + 1).Trim(), out dE) || !EhNumero(strR, out dR)) continue;
                 int iLinha = Linha(listStrDados, secao[0], secao[1], strOrgaoIngles);
                 if (iLinha < 0) continue;
                 string[] strs = Campos(listStrDados[iLinha], strSep);

@@ -135,17 +135,13 @@ namespace MonteCarlo
             menuItemISO2Pi.IsEnabled = strsChavesISO2Pi.Length > 1;
 
             List<string> chavesDE = LeitorTabelas.ChavesSimulacoes(CArquivosDados.ToListString(LeitorTabelas.strChave, new[] { LeitorTabelas.strChave }, true));
-            foreach (string chave in chavesDE.Select(c => c.Substring(c.IndexOf('_') + 1)).Distinct().Where(c => !c.StartsWith("OR_")))
-                AdicionaItem(menuItemFontePlanar, chave + " x OR", MenuItemFontePlanar_Click, chave);
             // Simulações com rmax ou ΔR: o último campo '_' do nome é numérico (o valor, em cm).
-            double d;
-            List<string> chavesR = chavesDE.Where(c => double.TryParse(c.Split('_').Last(), NumberStyles.Float, CultureInfo.InvariantCulture, out d))
-                                           .Select(c => c.Substring(0, c.LastIndexOf('_'))).Distinct().ToList();
+            bool ComValorR(string c) => double.TryParse(c.Split('_').Last(), NumberStyles.Float, CultureInfo.InvariantCulture, out _);
+            foreach (string chave in chavesDE.Where(c => !ComValorR(c)).Select(c => c.Substring(c.IndexOf('_') + 1)).Distinct().Where(c => !c.StartsWith("OR_")))
+                AdicionaItem(menuItemFontePlanar, chave + " x OR", MenuItemFontePlanar_Click, chave);
+            List<string> chavesR = chavesDE.Where(ComValorR).Select(c => c.Substring(0, c.LastIndexOf('_'))).Distinct().ToList();
             strsChavesRMAX = chavesR.Where(c => c.ToUpperInvariant().Contains("RMAX")).ToArray();
             strsChavesDeltaR = chavesR.Where(c => !c.ToUpperInvariant().Contains("RMAX")).ToArray();
-            menuItemRMAX.IsEnabled = menuItemDeltaR.IsEnabled = strsChavesRMAX.Length > 0 && strsChavesDeltaR.Length > 0;
-            if (!menuItemRMAX.IsEnabled)
-                menuItemRMAX.ToolTip = menuItemDeltaR.ToolTip = "ArquivoDados_DE não traz simulações com rmax e ΔR.";
 
             // Dosimetria interna: MCE_variante_fonte.
             List<string> chavesDI = LeitorTabelas.ChavesSimulacoes(CArquivosDados.listStrArquivoDados_DI);

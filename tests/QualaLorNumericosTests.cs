@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using QualaLor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Issue 5: the arithmetic of MatrixR, VectorR, LinearSystem, NumeroComplexo, MatrizComplexa
+    /// and CPointCollection, through the first commit's CFourier, FiltrosDeEncaixe and
+    /// CRegressaoLinear.
+    /// </summary>
+    public class QualaLorNumericosTests
+    {
+        [Fact]
+        public void NotchFilterOfFiltrosDeEncaixeSetsTheMeanAndKeepsTheVariations()
+        {
+            // The window's path: FFT2DReal, FiltroDeEncaixe(nct), IFFT2D on a power-of-two square.
+            MatrixR m = new MatrixR(8, 8);
+            for (int i = 0; i < 8; i++)
+                for (int j = 0; j < 8; j++)
+                    m[i, j] = (i * 8 + j) % 7 + i;
+            double media = m.ToArray1DR().Average();
+            MatrixR volta = CFourier.IFFT2D(CFourier.FFT2DReal(m).FiltroDeEncaixe(100));
+            for (int i = 0; i < 8; i++)
+                for (int j = 0; j < 8; j++)
+                    Assert.Equal(m[i, j] - media + 100, volta[i, j], 9);
+        }
+
+        [Fact]
+        public void ComplexFFT2DPutsTheSumAtTheCentreAndIFFT2DGivesTheImageBack()
+        {
+            MatrixR m = new MatrixR(4, 8);
+            for (int i = 0; i < 4; i++)
+                for (int j = 0; j < 8; j++)
+                    m[i, j] = (i * 8 + j) % 5;
+            MatrizComplexa espectro = CFourier.FFT2D(m);
+            Assert.Equal(m.ToArray1DR().Sum(), espectro.Matriz[2, 4].Real, 9);
+            MatrixR volta = CFourier.IFFT2D(espectro);
+            for (int i = 0; i < 4; i++)
+                for (int j = 0; j < 8; j++)
+                    Assert.Equal(m[i, j], volta[i, j], 9);
+        }
+
+        [Fact]
+        public void PolynomialFitSolvesTheNormalEquations()
+        {
+            // y = 1 - 2x + 3x^2: a 3x3 system through LinearSystem.GaussJordan.
+            double[] x = { -1, 0, 1, 2, 3 };
+            double[] y = x.Select(v => 1 - 2 * v + 3 * v * v).ToArray();
+            VectorR c = CRegressaoLinear.AjustePolinomial(x, y, 2, out double erm);
+            Assert.Equal(new[] { 1.0, -2.0, 3.0 }, new[] { c[0], c[1], c[2] }.Select(v => Math.Round(v, 9)).ToArray());
+            Assert.Equal(0.0, erm, 9);
+        }
+
+        [Fact]
+        public void SlopeInterceptAndCorrelationAreFittedInTheChartScale()
+        {
+            // y = 2 x^3 is a straight line on log-log axes; the point with y = 0 has no logarithm
+            // and is left out there, while the linear scale keeps it.
+            CPointCollection pc = CPointCollection.ToCPointCollection(new double[] { 1, 2, 4, 3 }, new double[] { 2, 16, 128, 0 });
+            Assert.Equal(3.0, CRegressaoLinear.Inclinacao(EnumTipoGrafico.Dilog, pc), 9);
+            Assert.Equal(Math.Log(2), CRegressaoLinear.Intercepcao(EnumTipoGrafico.Dilog, pc), 9);
+            Assert.Equal(1.0, CRegressaoLinear.Correlacao(EnumTipoGrafico.Dilog, pc), 9);
+            Assert.True(CRegressaoLinear.Correlacao(EnumTipoGrafico.Linear, pc) < 0.9);
+        }
+    }
+}
