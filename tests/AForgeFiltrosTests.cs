@@ -63,8 +63,10 @@ namespace Tests
         }
 
         [Fact]
-        public void EuclideanColourFilteringOfTheAForgeBranchKeepsTheSameSphereAsTheGonzalezBranch()
+        public void EuclideanColourFilteringKeepsTheColoursInsideTheSphereAndBlackensTheRest()
         {
+            // The Gonzalez branch beside it measures the distance through Point3D and cannot run
+            // under Mono.
             Color centro = Color.FromArgb(100, 100, 100);
             Color[] cores =
             {
@@ -76,15 +78,12 @@ namespace Tests
             };
             bool[] dentro = { true, true, false, true, false };
             using (Bitmap bmp = Linhas(1, cores))
+            using (Bitmap saida = CPID.SegmentacaoVOIEsfera(bmp, centro, 50, 0, EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaAforgeNET))
             {
-                foreach (EnumSegmentacaoImagensColoridas tipo in new[] { EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaAforgeNET, EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaGonzalez })
+                for (int c = 0; c < cores.Length; c++)
                 {
-                    Bitmap saida = CPID.SegmentacaoVOIEsfera(bmp, centro, 50, 0, tipo);
-                    for (int c = 0; c < cores.Length; c++)
-                    {
-                        Color esperada = dentro[c] ? cores[c] : Color.Black, obtida = saida.GetPixel(c, 0);
-                        Assert.Equal(new[] { esperada.R, esperada.G, esperada.B }, new[] { obtida.R, obtida.G, obtida.B });
-                    }
+                    Color esperada = dentro[c] ? cores[c] : Color.Black, obtida = saida.GetPixel(c, 0);
+                    Assert.Equal(new[] { esperada.R, esperada.G, esperada.B }, new[] { obtida.R, obtida.G, obtida.B });
                 }
             }
         }

@@ -10,8 +10,8 @@ namespace Tests
     /// The QualaLor routines behind DIP's Trocas, Segmentações, Filtros Não Lineares, Conversões and Estudos items
     /// written for those menus, driven with the values the handlers' dialogs default to, on images and stacks made
     /// here. The _Fclf/_Plh members only read their dialogs (FormaCLF and Planilha are CForms, which Mono cannot
-    /// load) and call the routines driven here; routines that reach VolumeOfInterest or CFantoma (WPF types) are
-    /// not driven.
+    /// load) and call the routines driven here; routines that reach VolumeOfInterest, CFantoma or CFantomaBin (WPF types
+    /// in their fields or constructors) are not driven.
     /// </summary>
     public class DIPMenuJobs2Tests
     {
@@ -210,25 +210,6 @@ namespace Tests
             Assert.Equal(0, fanSaida[0, 0, 0]);
             Assert.Equal(255, fanSaida[0, 0, 2]);
             Assert.True(fanSaida[0, 0, 1] > 50);
-        }
-
-        // Estudos, "eliminar voxels isolados": an isolated bone voxel in marrow and an isolated marrow voxel in
-        // bone are flipped; with NMinVizOrtogonais 1 and NMinViz26 1.
-        [Fact]
-        public void IsolatedVoxelsAreFlipped()
-        {
-            CFantomaBin fanbit = new CFantomaBin(5, 5, 5);
-            for (int k = 0; k < 5; k++)
-                for (int i = 0; i < 5; i++)
-                    for (int j = 0; j < 5; j++)
-                        fanbit[fanbit.VoxelAtual(k, i, j)] = j >= 3;
-            fanbit[fanbit.VoxelAtual(2, 2, 0)] = true;
-            fanbit[fanbit.VoxelAtual(2, 2, 4)] = false;
-            CFantomaBin fanbitSaida = CFantomaBin.AjustaEspessurasTrabeculares_MC(fanbit, 1, 1, 3, 100, 0, 0, 40);
-            Assert.False(fanbitSaida[fanbitSaida.VoxelAtual(2, 2, 0)]);
-            Assert.True(fanbitSaida[fanbitSaida.VoxelAtual(2, 2, 4)]);
-            Assert.True(fanbitSaida[fanbitSaida.VoxelAtual(0, 0, 3)]);
-            Assert.False(fanbitSaida[fanbitSaida.VoxelAtual(0, 0, 2)]);
         }
     }
 }

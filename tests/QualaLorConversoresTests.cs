@@ -6,6 +6,10 @@ using System.Threading;
 using QualaLor;
 using Xunit;
 
+// WinForms under Mono sets up its X connection on the first thread that makes a form; forms made
+// by test classes running side by side crash the test host, so the classes run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace Tests
 {
     /// <summary>

@@ -61,13 +61,72 @@ namespace Tests
             Assert.Equal(new[] { "1\t2", "3\t4", "5" }, File.ReadAllLines(strTxt));
         }
 
+        // FiltrosEspectrais, ideal low pass: the window's transfer function with radius 0.5 keeps
+        // only F(0, 0), so every pixel of the 3x4 image framed in a 4x4 square takes the sum / 16.
         [Fact]
-        public void AllPassFrequencyFilterGivesBackTheImage()
+        public void IdealLowPassAroundTheCentredZeroFrequencyLeavesTheMeanOfTheFramedImage()
+        {
+            var cbmp = new CBitmap(4, 3);
+            for (int l = 0; l < 3; l++) for (int c = 0; c < 4; c++) cbmp[c, l] = Color.FromArgb(10 * (l + c), 10 * (l + c), 10 * (l + c));
+            MatrixR mtr = FiltrosEspectrais.FiltraNoEspacoDasFrequencias(cbmp,
+                (du, dv) => CMatematica.FuncaoFiltroPassaBaixaIdeal((float)System.Math.Sqrt(du * du + dv * dv), 0.5f), false);
+            Assert.Equal(3, mtr.Rows);
+            Assert.Equal(4, mtr.Cols);
+            foreach (double v in mtr.ToArray1DR()) Assert.Equal(300d / 16d, v, 6);
+        }
+
+        // FiltrosHomomorficos with its proposed values (D0 30, γL 0.5, γH 2, c 1): a uniform image
+        // has only F(0, 0), where H = γL, so 99 becomes exp(0.5 ln 100) - 1 = 9.
+        [Fact]
+        public void HomomorphicFilterScalesTheLogarithmAtTheZeroFrequencyByGammaL()
         {
             var cbmp = new CBitmap(4, 4);
-            for (int l = 0; l < 4; l++) for (int c = 0; c < 4; c++) cbmp[c, l] = Color.FromArgb(10 * (l + c), 10 * (l + c), 10 * (l + c));
-            MatrixR mtr = FiltrosEspectrais.FiltraNoEspacoDasFrequencias(cbmp, (du, dv) => 1d, false);
-            Assert.Equal(30d, mtr[1, 2], 6);
+            for (int l = 0; l < 4; l++) for (int c = 0; c < 4; c++) cbmp[c, l] = Color.FromArgb(99, 99, 99);
+            MatrixR mtr = FiltrosEspectrais.FiltraNoEspacoDasFrequencias(cbmp,
+                (du, dv) => CMatematica.FuncaoFiltroHomomorficoGaussiano((float)System.Math.Sqrt(du * du + dv * dv), 30f, 0.5f, 2f, 1f), true);
+            foreach (double v in mtr.ToArray1DR()) Assert.Equal(9d, v, 4);
+        }
+
+        private static T Campo<T>(object obj, string strNome) =>
+            (T)obj.GetType().GetField(strNome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
+
+        // DIP's Adições item (Form1.11.cs): the six walls typed in AdicoesSGIXYZ, then
+        // AbreECriaSGI(..).ColocaFantomaNumaCaixa_Axyz. The outermost voxel ring stays 0.
+        [Fact]
+        public void WallsTypedInAdicoesSGIXYZSurroundTheStack()
+        {
+            var adicoes = new AdicoesSGIXYZ(null);
+            TextBox[] espessuras = Campo<TextBox[]>(adicoes, "vtTextBoxEspessuras"), ids = Campo<TextBox[]>(adicoes, "vtTextBoxIds");
+            string[] strsEspessuras = { "2", "2", "2", "2", "0", "0" }, strsIds = { "1", "2", "3", "4", "5", "6" };
+            for (int i = 0; i < 6; i++) { espessuras[i].Text = strsEspessuras[i]; ids[i].Text = strsIds[i]; }
+            typeof(AdicoesSGIXYZ).GetMethod("ButtonCalcular_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(adicoes, new object[] { null, System.EventArgs.Empty });
+            Assert.True(adicoes.bCalcular);
+
+            var sgi = new CFantomaSGI(1, 2, 2);
+            for (int n = 0; n < 4; n++) sgi[0, n / 2, n % 2] = 9;
+            CFantomaSGI saida = sgi.ColocaFantomaNumaCaixa_Axyz(adicoes);
+            Assert.Equal(new[] { 1, 6, 6 }, new[] { saida.Fatias, saida.Linhas, saida.Colunas });
+            int[] Linha(int y) => Enumerable.Range(0, 6).Select(x => (int)saida[0, y, x]).ToArray();
+            Assert.Equal(new[] { 0, 3, 3, 3, 3, 0 }, Linha(1));
+            Assert.Equal(new[] { 0, 1, 9, 9, 2, 0 }, Linha(2));
+            Assert.Equal(new[] { 0, 4, 4, 4, 4, 0 }, Linha(4));
+        }
+
+        // TransformacoesRGB with "Componentes C, M, Y, K" checked: K = 255 - max and C, M, Y the
+        // share of max each component lacks.
+        [Fact]
+        public void CmykComponentsOfTransformacoesRGB()
+        {
+            var janela = new TransformacoesRGB(null);
+            Campo<RadioButton>(janela, "radioButtonCMYK").Checked = true;
+            var cbmp = new CBitmap(2, 1);
+            cbmp[0, 0] = Color.FromArgb(200, 150, 50);
+            cbmp[1, 0] = Color.Black;
+            object[] args = { cbmp, null };
+            var componentes = (CBitmap[])typeof(TransformacoesRGB).GetMethod("Transforma", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(janela, args);
+            Assert.Equal(new[] { "_C", "_M", "_Y", "_K" }, (string[])args[1]);
+            Assert.Equal(new[] { 0, 64, 191, 55 }, componentes.Select(c => (int)c[0, 0].R).ToArray());
+            Assert.Equal(new[] { 0, 0, 0, 255 }, componentes.Select(c => (int)c[1, 0].R).ToArray());
         }
 
         [Fact]

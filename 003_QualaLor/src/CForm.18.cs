@@ -34,7 +34,7 @@ namespace QualaLor
         /// <summary>
         /// Font of the PDF reports (header, table and constants).
         /// </summary>
-        public static iTextSharp.text.Font fontePDF = new iTextSharp.text.Font(iTextSharp.text.Font.TIMES_ROMAN, 11, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black);
+        public static iTextSharp.text.Font fontePDF => new iTextSharp.text.Font(iTextSharp.text.Font.TIMES_ROMAN, 11, iTextSharp.text.Font.NORMAL, iTextSharp.text.BaseColor.Black);
         /// <summary>
         /// Image printed by Imprimir, and the kit drawn by ImprimirPapel.
         /// </summary>

@@ -110,9 +110,9 @@ namespace QualaLor
 
         /// <summary>
         /// OBJ into the TXT read by the meta-phantom voxelisers. Table rows: model, vertex and face keys, old (cell
-        /// 1) and new (cell 2). Lines starting with an old key get the new one; the other lines are copied. Each
-        /// model line is numbered, and ListaRotulosNomesOrgaos.txt, beside the output, lists "número nome" of every
-        /// model. The TXT takes the OBJ's name with the .txt extension.
+        /// 1) and new (cell 2). Lines starting with an old key get the new one; the other lines are copied (blanks
+        /// collapsed). ListaRotulosNomesOrgaos.txt, beside the output, lists "rótulo nome" of every model, the
+        /// rótulo being its order in the file, as the voxelisers count the organs. The TXT takes the OBJ's name with the .txt extension.
         /// </summary>
         public void CriaProcessaOBJESalvaTXT(Planilha plh, string strNomeCompletoArquivoEntradaOBJ)
         {
@@ -132,12 +132,8 @@ namespace QualaLor
                 string strChave = iEspaco < 0 ? strLinha : strLinha.Substring(0, iEspaco), strResto = iEspaco < 0 ? string.Empty : strLinha.Substring(iEspaco + 1);
                 int k = Array.IndexOf(strsChavesVelhas, strChave);
                 if (k < 0) { listaTXT.Add(strLinha); continue; }
-                if (k == 0)
-                {
-                    listaRotulos.Add(string.Format("{0} {1}", listaRotulos.Count + 1, strResto));
-                    listaTXT.Add(string.Format("{0} {1} {2}", strsChavesNovas[k], listaRotulos.Count, strResto).TrimEnd());
-                }
-                else listaTXT.Add(string.Format("{0} {1}", strsChavesNovas[k], strResto).TrimEnd());
+                if (k == 0) listaRotulos.Add(string.Format("{0} {1}", listaRotulos.Count + 1, strResto));
+                listaTXT.Add(string.Format("{0} {1}", strsChavesNovas[k], strResto).TrimEnd());
             }
             File.WriteAllLines(Path.ChangeExtension(strNomeCompletoArquivoEntradaOBJ, ".txt"), listaTXT);
             File.WriteAllLines(Path.Combine(Path.GetDirectoryName(Path.GetFullPath(strNomeCompletoArquivoEntradaOBJ)), "ListaRotulosNomesOrgaos.txt"), listaRotulos);
