@@ -87,6 +87,17 @@ namespace Tests
             foreach (double v in mtr.ToArray1DR()) Assert.Equal(9d, v, 4);
         }
 
+        // PerfilTonsCinzaRGB: one curve for each of R, G and B along a column.
+        [Fact]
+        public void RgbProfileAlongAColumnGivesOneCurvePerComponent()
+        {
+            var cbmp = new CBitmap(2, 2);
+            cbmp[1, 0] = Color.FromArgb(10, 20, 30);
+            cbmp[1, 1] = Color.FromArgb(40, 50, 60);
+            CPointCollection[] perfis = PerfilTonsCinza.ObtemPerfis(cbmp, false, 1, true);
+            Assert.Equal(new[] { 10.0, 40.0, 20.0, 50.0, 30.0, 60.0 }, perfis.SelectMany(p => new[] { p[0].Y, p[1].Y }).ToArray());
+        }
+
         private static T Campo<T>(object obj, string strNome) =>
             (T)obj.GetType().GetField(strNome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
 
@@ -110,6 +121,43 @@ namespace Tests
             Assert.Equal(new[] { 0, 3, 3, 3, 3, 0 }, Linha(1));
             Assert.Equal(new[] { 0, 1, 9, 9, 2, 0 }, Linha(2));
             Assert.Equal(new[] { 0, 4, 4, 4, 4, 0 }, Linha(4));
+        }
+
+        // CortarArea opened for the mouse: the drag from (5, 1) to (1, 3) over a 4x4 image gives
+        // the rectangle clipped to the image, which its Cortar button hands to CForm.CortaAreaSalva.
+        [Fact]
+        public void RectangleDraggedInCortarAreaIsCutFromEachImage()
+        {
+            string strPasta = Path.Combine(Path.GetTempPath(), "CortarArea_" + System.Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(strPasta);
+            try
+            {
+                string strEntrada = Path.Combine(strPasta, "a.png");
+                using (var bmp = new Bitmap(4, 4))
+                {
+                    for (int l = 0; l < 4; l++) for (int c = 0; c < 4; c++) bmp.SetPixel(c, l, Color.FromArgb(10 * c + l, 0, 0));
+                    bmp.Save(strEntrada, System.Drawing.Imaging.ImageFormat.Png);
+                    var janela = new CortarArea(true, null);
+                    Campo<PictureBox>(janela, "pictureBoxImagem").Image = new Bitmap(bmp);
+                    foreach (var evento in new[] { ("PictureBoxImagem_MouseDown", 5, 1), ("PictureBoxImagem_MouseMove", 2, 2), ("PictureBoxImagem_MouseUp", 1, 3) })
+                        typeof(CortarArea).GetMethod(evento.Item1, BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(janela, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, evento.Item2, evento.Item3, 0) });
+                    var ret = (Rectangle)typeof(CortarArea).GetProperty("RetanguloCorte", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(janela);
+                    Assert.Equal(new Rectangle(1, 1, 3, 2), ret);
+
+                    janela.CortaAreaSalva(ret, new[] { strEntrada });
+                }
+                using (var cortada = new Bitmap(Directory.GetFiles(strPasta, "ImagemCortada_*").Single()))
+                {
+                    Assert.Equal(new Size(3, 2), cortada.Size);
+                    Assert.Equal(10 * 1 + 1, cortada.GetPixel(0, 0).R);
+                    Assert.Equal(10 * 3 + 2, cortada.GetPixel(2, 1).R);
+                }
+            }
+            finally
+            {
+                Directory.Delete(strPasta, true);
+            }
         }
 
         // TransformacoesRGB with "Componentes C, M, Y, K" checked: K = 255 - max and C, M, Y the

@@ -294,11 +294,9 @@ namespace QualaLor
         /// </summary>
         public CBitmap Trans3FLinear(double[,] mtr2dPontos)
         {
-            double r1 = mtr2dPontos[0, 0], s1 = mtr2dPontos[0, 1], r2 = mtr2dPontos[1, 0], s2 = mtr2dPontos[1, 1];
-            return TransformaTons(r =>
-                r < r1 ? (r1 == 0 ? s1 : s1 * r / r1) :
-                r < r2 ? s1 + (s2 - s1) * (r - r1) / (r2 - r1) :
-                (r2 == 255 ? s2 : s2 + (255 - s2) * (r - r2) / (255 - r2)));
+            System.Windows.Point ptrInicial = new System.Windows.Point(mtr2dPontos[0, 0], mtr2dPontos[0, 1]);
+            System.Windows.Point ptrFinal = new System.Windows.Point(mtr2dPontos[1, 0], mtr2dPontos[1, 1]);
+            return TransformaTons(r => CConverteWPF.ToByte_3FuncoesLineares(ptrInicial, ptrFinal, r));
         }
         /// <summary>
         /// "Destacando Intervalo de Tons de Cinza": tones from ptrA.X to ptrB.X become sTopo; the others become

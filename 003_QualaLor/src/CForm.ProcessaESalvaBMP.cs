@@ -472,8 +472,7 @@ namespace QualaLor
 
 			string strNomeCompletoArquivoAbrir = CBitmap.ObtemNomeCompletoArquivoBMP_Open(
 				vtszs3_Dlg1Abrir1Salvar0_JanExecucaoPadraoFim_FclfLegLabelValor[0].STRColunas );
-			// A null open name ends the method. The open name only gates the flow, while fd
-			// receives the save name.
+			// A null open name ends the method; fd receives the open name.
 			if ( strNomeCompletoArquivoAbrir != null )
 			{
 				string strNomeCompletoArquivoSalva =
@@ -483,7 +482,7 @@ namespace QualaLor
 				fclf.ShowDialog();
 				if ( fclf.bCalcular )
 				{
-					var bmp = fd( fclf, strNomeCompletoArquivoSalva );
+					var bmp = fd( fclf, strNomeCompletoArquivoAbrir );
 					bmp.RestabeleceSalvaVisualizaImagemTrueColor(
 						this, FormStartPosition.CenterScreen, EnumImageFormat.png, strPadrao, strFim );
 				}

@@ -83,7 +83,7 @@ namespace QualaLor
 					}
 					nValores++;
 					sw.Write(strValor);
-					sw.Write(nValores % nValoresPorLinha == 0 ? Environment.NewLine : "\t");
+					sw.Write(nValores % nValoresPorLinha == 0 ? Environment.NewLine : br.BaseStream.Length - br.BaseStream.Position >= tamanho ? "\t" : string.Empty);
 				}
 				if (nValores % nValoresPorLinha != 0)
 					sw.WriteLine();
