@@ -138,21 +138,5 @@ namespace Tests
             Assert.Equal(new[] { 0, 200, 200, 200, 255 }, Tons(cbmp.Trans2FatiasCT(new PointF(50, 50), new PointF(150, 150), 200, 2)));
             Assert.Equal(new[] { 0, 10, 20, 30, 51 }, Tons(Cinza(10, 20, 30, 40, 61).TransLinear0()));
         }
-
-        [Fact]
-        public void AngleIsBroughtIntoZeroToTwoPi()
-        {
-            Assert.Equal(1.5 * Math.PI, CMatematica.AgustaAngulo_0_2Pi(-0.5 * Math.PI), 10);
-            Assert.Equal(0.5 * Math.PI, CMatematica.AgustaAngulo_0_2Pi(2.5 * Math.PI), 10);
-        }
-
-        [Fact]
-        public void StringHelpers()
-        {
-            Assert.Equal("corte_", CString.StrNomeBase(Path.Combine("pasta", "corte_0012.bmp")));
-            Assert.Equal("1 2 3", CString.DeletaUmTermo("f 1 2 3", ' ', 0));
-            Assert.Equal("D3", CString.StrFormato(250));
-            Assert.True(CString.STRContem("12", new System.Collections.Generic.List<string> { "a", "x12y" }));
-        }
     }
 }

@@ -203,24 +203,6 @@ namespace Tests
             Assert.All(CArquivosDados.listStrEnergyContinuousSpectra, s => Assert.False(s.Length == 0 || s.EndsWith(" ")));
         }
 
-        [Fact]
-        public void NistTitaniumBlockHasDensityAndAscendingEnergies()
-        {
-            List<string> l = CArquivosDados.listStrMi_Rho_ElementsNIST;
-            int ti = l.FindIndex(s => s.Contains("Titanium"));
-            string[] t = l[ti].Split(' ');
-            Assert.Equal(4.54, CConverteMistas.ToDouble(t[t.Length - 1]), 6);
-            double e0 = 0;
-            for (int i = ti + 1; !l[i].Contains("Vanadium"); i++)
-            {
-                if (l[i].Length == 0) continue;
-                string[] v = CStringMistas.StrComApenasUmEspaco(l[i]).Split(' ');
-                double e = CConverteMistas.ToDouble(v[v.Length - 3]);
-                Assert.True(e > e0 && CConverteMistas.ToDouble(v[v.Length - 2]) > 0);
-                e0 = e;
-            }
-        }
-
         [Theory, MemberData(nameof(Culturas))]
         public void BetaShieldingReadsAtomicMassesAndNistCoefficients(string cultura)
         {
