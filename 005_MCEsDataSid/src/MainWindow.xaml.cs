@@ -793,7 +793,7 @@ namespace MCEsDataSid
             string strProjecao = astrSeparados[posicaoProjecao0];
             string strTipoEProjecao = string.Empty;
             for (int i = 0; i < this.listaCSz2DFonteTipos.Count; i++)
-                if (listaCSz2DFonteTipos[i].STRColunas.Equals(strTipo))
+                if (listaCSz2DFonteTipos[i].STRColunas.Split(cSeparador)[0].Equals(strTipo))
                     {
                     strTipoEProjecao = strTipoEProjecao + listaCSz2DFonteTipos[i].STRLinhas;
                     break;
