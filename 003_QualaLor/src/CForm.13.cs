@@ -339,6 +339,7 @@ namespace QualaLor
         public CFantomaSGI OperacaoMascara3D_Crb(ColecaoRadioButton crb, CFantomaSGI fanEntrada, CFantomaSGI fanMascara)
         {
             string strCRBSelecionada = crb.strLegendaRadioButton;
+            sortedOperacaoMascara3D.Clear();
             sortedOperacaoMascara3D.Add(strsNomesOperacoesMascara3D[0], Mascara3D_Apaga);
             sortedOperacaoMascara3D.Add(strsNomesOperacoesMascara3D[1], Mascara3D_Contorno);
             sortedOperacaoMascara3D.Add(strsNomesOperacoesMascara3D[2], Mascara3D_AdicionaIdNovo);
