@@ -132,7 +132,7 @@ namespace Tests
         #endregion
 
         [Fact]
-        public void ExplicitLittleEndianFileWithPreambleIsDecoded()
+        public void ExplicitLittleEndianFileWithPreambleIsDecodedAndReadBackThroughCBitmapAsDIPDoes()
         {
             string strArquivo = CriaDicom16Bits("img01.dcm", pixels16);
 
@@ -148,12 +148,7 @@ namespace Tests
             List<ushort> lista = new List<ushort>();
             dd.GetPixels16(ref lista);
             Assert.Equal(pixels16, lista.ToArray());
-        }
 
-        [Fact]
-        public void ExplicitLittleEndianFileIsReadBackThroughCBitmapAsDIPDoes()
-        {
-            string strArquivo = CriaDicom16Bits("img01.dcm", pixels16);
             // DIP's path (J009, J018): the window stretches 0..200 onto 0..255.
             using (Bitmap bmp = CBitmap.ReadDicomFileAndCreateBmp(strArquivo))
             {
@@ -206,7 +201,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ImplicitOldTypeFileWithoutPreambleGives8BitPixels()
+        public void ImplicitOldTypeFileWithoutPreambleGives8BitPixelsAndAStretchedBitmap()
         {
             byte[] pixels = { 10, 20, 30, 40, 50, 60 };
             EscritorDicom esc = ModuloImagem(new EscritorDicom(false), 2, 3, 1, 8, false, "MONOCHROME2");
@@ -222,15 +217,7 @@ namespace Tests
             List<byte> lista = new List<byte>();
             dd.GetPixels8(ref lista);
             Assert.Equal(pixels, lista.ToArray());
-        }
 
-        [Fact]
-        public void Implicit8BitFileIsReadBackThroughCBitmap()
-        {
-            EscritorDicom esc = ModuloImagem(new EscritorDicom(false), 2, 3, 1, 8, false, "MONOCHROME2");
-            esc.Bytes_(0x7FE0, 0x0010, "OW", new byte[] { 10, 20, 30, 40, 50, 60 });
-            string strArquivo = Path.Combine(strPasta, "velho.dcm");
-            File.WriteAllBytes(strArquivo, esc.Bytes);
             // No window in the header: the callers use the pixel range 10..60.
             using (Bitmap bmp = CBitmap.ReadDicomFileAndCreateBmp(strArquivo))
             {
@@ -276,18 +263,11 @@ namespace Tests
         }
 
         [Fact]
-        public void FileThatIsNotDicomIsReportedSo()
+        public void FileThatIsNotDicomIsReportedSoAndGivesNoBitmap()
         {
             string strArquivo = Path.Combine(strPasta, "texto.dcm");
             File.WriteAllText(strArquivo, "isto não é um arquivo DICOM, apenas texto comum para o teste");
             Assert.Equal(TypeOfDicomFile.NotDicom, new DicomDecoder { DicomFileName = strArquivo }.typeofDicomFile);
-        }
-
-        [Fact]
-        public void FileThatIsNotDicomGivesNoBitmapThroughCBitmap()
-        {
-            string strArquivo = Path.Combine(strPasta, "texto.dcm");
-            File.WriteAllText(strArquivo, "isto não é um arquivo DICOM, apenas texto comum para o teste");
             Assert.Null(CBitmap.ReadDicomFileAndCreateBmp(strArquivo));
         }
 

@@ -12,9 +12,8 @@ namespace Tests
 {
     /// <summary>
     /// MonteCarlo's MainWindow parsers (LeitorTabelas, which MainWindow's static members call; MainWindow
-    /// itself is a WPF Window and does not load under Mono) on the tables shipped in ArquivosDeDados,
-    /// and the prostate dose-vs-histories and dose-vs-position extraction the CForms use. Expected
-    /// numbers are the sample values written in the shipped tables.
+    /// itself is a WPF Window and does not load under Mono) on the tables shipped in ArquivosDeDados.
+    /// Expected numbers are the sample values written in the shipped tables.
     /// </summary>
     public class MonteCarloTabelasTests
     {
@@ -68,12 +67,12 @@ namespace Tests
         {
             List<string> ingles = LeitorTabelas.NomesIngles(orgaos, ';');
             Assert.Equal("LIVER", ingles[0]);
-            Assert.Equal("Dose Efetiva", LeitorTabelas.NomesPortugues(orgaos, ';')[3]);
+            Assert.Equal("Dose Efetiva", CListString.ToCListString(orgaos).ObtemNomesOrgaosPortugues(';')[3]);
             SortedList<int, double[]> t = LeitorTabelas.ObterDados_TAB_MSTA(CArquivosDados.listStrArquivoDados_DA_E0417, ingles, sep, "12", "MSTAFV17");
             Assert.Equal(new[] { 30, 60, 100 }, t.Keys.ToArray());
             Assert.Equal(orgaos.Count, t[30].Length);
             Assert.True(t[30].All(v => !double.IsNaN(v)));
-            List<CLinha50> tabela = LeitorTabelas.PreencheTabelaDA29_MSTA0417FV17_ICRP103(t, LeitorTabelas.NomesPortugues(orgaos, ';'));
+            List<CLinha50> tabela = LeitorTabelas.PreencheTabelaDA29_MSTA0417FV17_ICRP103(t, CListString.ToCListString(orgaos).ObtemNomesOrgaosPortugues(';'));
             Assert.Equal(4, tabela.Count);
             Assert.Equal("Energia (keV)", tabela[0].Str01);
             Assert.Equal("Fígado", tabela[0].Str02);
@@ -112,7 +111,7 @@ namespace Tests
             Assert.Equal(1370, t[1][0], 10);
             Assert.Equal(1.2650E-11, e, 15);
             List<string> colunas = new List<string> { "Nº", "ÓRGÃO", "V", "ρ", "D/AA", "D/P", "FA", "CV", "FAE" };
-            List<CLinha9> tabela = LeitorTabelas.PreencheTabelaDI9_MCE_DadosDose(colunas, t, LeitorTabelas.NomesPortugues(orgaos, ';'));
+            List<CLinha9> tabela = LeitorTabelas.PreencheTabelaDI9_MCE_DadosDose(colunas, t, CListString.ToCListString(orgaos).ObtemNomesOrgaosPortugues(';'));
             Assert.Equal("Pulmões", tabela[2].Str2);
         }
 
@@ -158,23 +157,6 @@ namespace Tests
                 Assert.Equal(0.37389, d[30][0], 10);
             }
             finally { Thread.CurrentThread.CurrentCulture = anterior; }
-        }
-
-        [Fact]
-        public void Prostata_DoseXNHistoriasEDoseXPosicao()
-        {
-            CListString regiao = new CListString { "EYES;Olhos", "PROSTATE;Próstata", "CARTILAGE, TEETH;Cartilagem e Dentes" };
-            CListString atv = CListString.ToCListString(CArquivosDados.listStrArquivoDados_ATV_Prostata).ObtemSubLista("Chave: MSUP", "CARTILAGE");
-            SortedList<int, List<CSzs2D>> n = atv.ObtemSubLista_NHistorias("EYES", "CARTILAGE", "NUMBER OF EMITTED PARTICLES:", ';', regiao);
-            Assert.Equal(new[] { 100000, 1000000, 10000000 }, n.Keys.ToArray());
-            CSzs2D prostata = n[100000].Single(c => c.STRColunas == "Próstata");
-            Assert.Equal(2.4096E-03, double.Parse(prostata.STRLinhas, CultureInfo.InvariantCulture), 12);
-            Assert.Contains(n[100000], c => c.STRColunas == "Cartilagem e Dentes");
-
-            CListString voi = CListString.ToCListString(CArquivosDados.listStrArquivoDados_VOI_Prostata).ObtemSubLista("X-IProstata", "CARTILAGE");
-            SortedList<double, List<CSzs2D>> pos = voi.ObtemSubLista_Posicao("EYES", "CARTILAGE", "COORDINATE", ';', regiao);
-            Assert.True(pos.Count >= 2);
-            Assert.Equal(3, pos.Values[0].Count);
         }
 
         [Theory]

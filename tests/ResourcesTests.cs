@@ -117,12 +117,13 @@ namespace Tests
         [Fact]
         public void ProstateTablesReadByHistoriesAndByPosition()
         {
-            var orgaos = new CListString { "PROSTATE;Próstata", "BLADDER WALL;Parede da Bexiga" };
+            // The end key's own row (CARTILAGE) is read too.
+            var orgaos = new CListString { "PROSTATE;Próstata", "BLADDER WALL;Parede da Bexiga", "CARTILAGE, TEETH;Cartilagem e Dentes" };
             QualaLor.CDados cdados = new QualaLor.CDados();
             SortedList<int, List<CSzs2D>> porN = cdados.listStrCDados_ATV_Prostata.ObtemSubLista("Chave: MSUP", "CARTILAGE")
                 .ObtemSubLista_NHistorias("EYES", "CARTILAGE", "NUMBER OF EMITTED PARTICLES:", ';', orgaos);
             Assert.Equal(new[] { 100000, 1000000, 10000000 }, porN.Keys);
-            Assert.Equal(new[] { "Parede da Bexiga", "Próstata" }, porN.Values[0].Select(c => c.STRColunas));
+            Assert.Equal(new[] { "Parede da Bexiga", "Próstata", "Cartilagem e Dentes" }, porN.Values[0].Select(c => c.STRColunas));
             Assert.Equal(2.4096e-3, CConverteMistas.ToDouble(porN.Values[0][1].STRLinhas), 9);
 
             SortedList<double, List<CSzs2D>> porPosicao = cdados.listStrCDados_VOI_Prostata.ObtemSubLista("X-IProstata", "CARTILAGE")

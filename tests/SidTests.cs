@@ -96,18 +96,6 @@ namespace Tests
         }
 
         [Fact]
-        public void FourFieldSidGivesTheSizeForCFantoma()
-        {
-            string strArquivo = Path.Combine(strPasta, "runs.sid");
-            File.WriteAllLines(strArquivo, new[] { "SID:2:3:4", "5", "3 9", "16" });
-            CFantomaSID sid = new CFantomaSID(strArquivo);
-            Assert.Equal(2, sid.Fatias);
-            Assert.Equal(3, sid.Linhas);
-            Assert.Equal(4, sid.Colunas);
-            Assert.Equal(new[] { "5", "3 9", "16" }, sid.ListStrDados.ToArray());
-        }
-
-        [Fact]
         public void FourFieldSidIsReadIntoCFantomaAndWrittenBackByCIO()
         {
             // The layout of CIO.WriteSID, read by CIO.Cria_E_SalvaSGI's path: 5 voxels of id 0, 3 of
@@ -116,7 +104,12 @@ namespace Tests
             string[] linhas = { "SID:2:3:4", "5", "3 9", "16" };
             File.WriteAllLines(strArquivo, linhas);
 
-            CFantoma fan = Construtor.Novo<CFantoma>(new CFantomaSID(strArquivo));
+            CFantomaSID sid = new CFantomaSID(strArquivo);
+            Assert.Equal(2, sid.Fatias);
+            Assert.Equal(3, sid.Linhas);
+            Assert.Equal(4, sid.Colunas);
+            Assert.Equal(new[] { "5", "3 9", "16" }, sid.ListStrDados.ToArray());
+            CFantoma fan = Construtor.Novo<CFantoma>(sid);
             Assert.Equal(24u, fan.NVoxels);
             for (int n = 0; n < 24; n++) Assert.Equal(n >= 5 && n < 8 ? 9 : 0, fan[n]);
 

@@ -47,9 +47,9 @@ namespace BABY
 
                 string strNome = strCabecalho.Substring(strCabecalho.IndexOf(strChave) + strChave.Length).Trim();
                 int iPonto = strNome.LastIndexOf('.');
-                double dEnergia = ToDouble(strNome.Substring(iPonto + 1));
+                double dEnergia = CConverteMistas.ToDouble(strNome.Substring(iPonto + 1));
                 string strNomeSemEnergia = strNome.Substring(0, iPonto);
-                double dValor = ToDouble(strNomeSemEnergia.Substring(strNomeSemEnergia.LastIndexOf('_') + 1));
+                double dValor = CConverteMistas.ToDouble(strNomeSemEnergia.Substring(strNomeSemEnergia.LastIndexOf('_') + 1));
 
                 double dTempo = double.NaN;
                 double[] vtrDados = null;
@@ -64,12 +64,12 @@ namespace BABY
                         if (enumGrandeza == EnumGraficosDosimetria.D || enumGrandeza == EnumGraficosDosimetria.D_INAK)
                         {
                             int iMedia = enumGrandeza == EnumGraficosDosimetria.D ? n - 6 : n - 5;
-                            double dMedia = ToDouble(strsCampos[iMedia]);
-                            double dCV = dMedia == 0 ? 100 : ToDouble(strsCampos[iMedia + 2]);
+                            double dMedia = CConverteMistas.ToDouble(strsCampos[iMedia]);
+                            double dCV = dMedia == 0 ? 100 : CConverteMistas.ToDouble(strsCampos[iMedia + 2]);
                             vtrDados = new double[] { dMedia, dCV, 0 };
                         }
                         else if (enumGrandeza == EnumGraficosDosimetria.K || enumGrandeza == EnumGraficosDosimetria.X)
-                            vtrDados = new double[] { ToDouble(strsCampos[n - 7]), 0 };
+                            vtrDados = new double[] { CConverteMistas.ToDouble(strsCampos[n - 7]), 0 };
                         else return null;
                     }
                 }
@@ -327,12 +327,6 @@ namespace BABY
         static bool EhNumero(string str)
             => double.TryParse(str, NumberStyles.Float, CultureInfo.InvariantCulture, out _);
 
-        /// <summary>
-        /// A table number ('.' as decimal point) in the current culture.
-        /// </summary>
-        static double ToDouble(string str)
-            => ToDouble(str, CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
-
         static double ToDouble(string str, string strSeparadorDecimal)
             => Convert.ToDouble(str.Replace(".", strSeparadorDecimal));
 
@@ -340,15 +334,8 @@ namespace BABY
         /// Hours between two lines "Data: dd-mm-aaaa às hh:mm:ss." (the final '.' dropped).
         /// </summary>
         static double DuracaoHoras(string strInicio, string strFim)
-            => (DataHora(strFim) - DataHora(strInicio)).TotalHours;
-
-        static DateTime DataHora(string strLinha)
-        {
-            string[] strsCampos = Campos(strLinha.Trim().TrimEnd('.'));
-            int[] vtiData = strsCampos[1].Split('-').Select(s => Convert.ToInt32(s)).ToArray();
-            int[] vtiHora = strsCampos[3].Split(':').Select(s => Convert.ToInt32(s)).ToArray();
-            return new DateTime(vtiData[2], vtiData[1], vtiData[0], vtiHora[0], vtiHora[1], vtiHora[2]);
-        }
+            => CControlesWF.DuracaoSimulacaoEGSnrcHoras(string.Join(" ", Campos(strInicio.Trim().TrimEnd('.'))),
+                                                       string.Join(" ", Campos(strFim.Trim().TrimEnd('.'))), ' ', '-', ':');
 
         #endregion
     }

@@ -182,14 +182,7 @@ namespace QualaLor
         /// <summary>
         /// A new image nDelta pixels larger on each side, the border filled with the grey tone idFundo.
         /// </summary>
-        public CBitmap AdicionaContorno(int nDelta, byte idFundo)
-        {
-            CBitmap cbmpSaida = new CBitmap(idFundo, new Size(Width + 2 * nDelta, Height + 2 * nDelta));
-            for (int i = 0; i < Height; i++)
-                for (int j = 0; j < Width; j++)
-                    cbmpSaida[j + nDelta, i + nDelta] = this[j, i];
-            return cbmpSaida;
-        }
+        public CBitmap AdicionaContorno(int nDelta, byte idFundo) => AdicionaMoldura(nDelta, nDelta, nDelta, nDelta, idFundo);
         /// <summary>
         /// Fills the whole image (in place) with the grey tone idCor.
         /// </summary>

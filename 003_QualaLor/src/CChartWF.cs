@@ -212,12 +212,7 @@ namespace QualaLor
             kitWF.vtTiposSerie = vtTipos;
             kitWF.vtCoresSeries = vtCores;
             kitWF.Legenda = legenda;
-            kitWF.vtColecoesPtr2dSeries = new PointCollection[vtColecoesPtr2d.Length];
-            for (int i = 0; i < vtColecoesPtr2d.Length; i++)
-            {
-                kitWF.vtColecoesPtr2dSeries[i] = new PointCollection();
-                for (int j = 0; j < vtColecoesPtr2d[i].Count; j++) kitWF.vtColecoesPtr2dSeries[i].Add(vtColecoesPtr2d[i][j]);
-            }
+            kitWF.vtColecoesPtr2dSeries = Array.ConvertAll(vtColecoesPtr2d, c => new PointCollection(c));
             kitWF.colecaoPtr2dSerie = kitWF.vtColecoesPtr2dSeries[0];
             kitWF.sizerIncrementos = new System.Windows.Size(ptr4dIncrementos.X, ptr4dIncrementos.Y);
             kitWF.sizerIncrementosSecundarios = new System.Windows.Size(ptr4dIncrementos.Z, ptr4dIncrementos.W);

@@ -41,7 +41,6 @@ namespace QualaLor
 		}
 
 		public static int ToInt(string str) => CConverteMistas.ToInt(str);
-		public static int ToInt(WFTextBox textBox) => CConverteWF.ToInt(textBox);
 		public static int ToInt(WPFTextBox textBox) => (int)CConverteWPF.ToDouble(textBox);
 
 		public static byte ToByte(string str) => CConverteMistas.ToByte(str);
@@ -74,13 +73,7 @@ namespace QualaLor
 		/// <summary>
 		/// Every voxel of the phantom, in storage order.
 		/// </summary>
-		public static byte[] ToArray1DByte(CFantoma fan)
-		{
-			byte[] vtb = new byte[fan.NVoxels];
-			for (int n = 0; n < vtb.Length; n++)
-				vtb[n] = fan[n];
-			return vtb;
-		}
+		public static byte[] ToArray1DByte(CFantoma fan) => (byte[])fan.Buf1D.Clone();
 
 		/// <summary>
 		/// The X of every point when bX is true, otherwise the Y, with the fraction dropped.
@@ -204,11 +197,7 @@ namespace QualaLor
 		/// fd applied over the X of every point of every series, and over the Y: with Math.Max the
 		/// upper-right corner of all series, with Math.Min the lower-left one.
 		/// </summary>
-		public static PointWPF ToPointWPF(PointCollection[] vtColecoesPtr2d, Func<double, double, double> fd)
-		{
-			IEnumerable<PointWPF> pontos = vtColecoesPtr2d.SelectMany(c => c);
-			return new PointWPF(pontos.Select(p => p.X).Aggregate(fd), pontos.Select(p => p.Y).Aggregate(fd));
-		}
+		public static PointWPF ToPointWPF(PointCollection[] vtColecoesPtr2d, Func<double, double, double> fd) => CEstatistica.ParametroPosicao(vtColecoesPtr2d, fd);
 
 		public static PointF ToPointF(PointWPF ptr2d) => new PointF((float)ptr2d.X, (float)ptr2d.Y);
 		public static PointF[] ToArrayPointF(PointCollection colecaoPtr2d) => colecaoPtr2d.Select(p => ToPointF(p)).ToArray();

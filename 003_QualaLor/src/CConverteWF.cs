@@ -140,26 +140,11 @@ namespace QualaLor
 		/// <summary>
 		/// Row by row: element [i, j] goes to position i * columns + j.
 		/// </summary>
-		public static double[] ToArray1DR(double[,] mt)
-		{
-			int NLinhas = mt.GetLength(0), NColunas = mt.GetLength(1);
-			double[] vtr = new double[NLinhas * NColunas];
-			for (int i = 0; i < NLinhas; i++)
-				for (int j = 0; j < NColunas; j++)
-					vtr[i * NColunas + j] = mt[i, j];
-			return vtr;
-		}
+		public static double[] ToArray1DR(double[,] mt) => Achata<double>(mt);
 		/// <summary>
 		/// Slice by slice, then row by row.
 		/// </summary>
-		public static double[] ToArray1DR(double[,,] buf)
-		{
-			double[] vtr = new double[buf.Length];
-			int n = 0;
-			foreach (double valor in buf)
-				vtr[n++] = valor;
-			return vtr;
-		}
+		public static double[] ToArray1DR(double[,,] buf) => Achata<double>(buf);
 		public static double[] ToArray1DR(int[] vti)
 		{
 			double[] vtr = new double[vti.Length];
@@ -248,22 +233,8 @@ namespace QualaLor
 		/// <summary>
 		/// Row by row, as ToArray1DR(double[,]).
 		/// </summary>
-		public static float[] ToArray1DFloat(float[,] mt)
-		{
-			float[] vtf = new float[mt.Length];
-			int n = 0;
-			foreach (float valor in mt)
-				vtf[n++] = valor;
-			return vtf;
-		}
-		public static object[] ToArray1DObj(object[,] mt)
-		{
-			object[] vtobj = new object[mt.Length];
-			int n = 0;
-			foreach (object valor in mt)
-				vtobj[n++] = valor;
-			return vtobj;
-		}
+		public static float[] ToArray1DFloat(float[,] mt) => Achata<float>(mt);
+		public static object[] ToArray1DObj(object[,] mt) => mt.Cast<object>().ToArray();
 
 		public static List<double> ToListR(double[] vtr)
 		{
@@ -317,22 +288,8 @@ namespace QualaLor
 
 		#region Arrays de byte, int e bool
 
-		public static byte[] ToArray1DByte(byte[,] mtb)
-		{
-			byte[] vtb = new byte[mtb.Length];
-			int n = 0;
-			foreach (byte valor in mtb)
-				vtb[n++] = valor;
-			return vtb;
-		}
-		public static byte[] ToArray1DByte(byte[,,] mtb3d)
-		{
-			byte[] vtb = new byte[mtb3d.Length];
-			int n = 0;
-			foreach (byte valor in mtb3d)
-				vtb[n++] = valor;
-			return vtb;
-		}
+		public static byte[] ToArray1DByte(byte[,] mtb) => Achata<byte>(mtb);
+		public static byte[] ToArray1DByte(byte[,,] mtb3d) => Achata<byte>(mtb3d);
 		public static byte[] ToArray1DByte(IList<byte> ilistByte)
 		{
 			return ilistByte.ToArray();
@@ -474,14 +431,7 @@ namespace QualaLor
 			return new List<byte>(vtb);
 		}
 
-		public static bool[] ToArray1DBool(bool[,,] buf)
-		{
-			bool[] vtb = new bool[buf.Length];
-			int n = 0;
-			foreach (bool valor in buf)
-				vtb[n++] = valor;
-			return vtb;
-		}
+		public static bool[] ToArray1DBool(bool[,,] buf) => Achata<bool>(buf);
 		/// <summary>
 		/// x0 first, then the elements of vtb: one element longer than vtb.
 		/// </summary>
@@ -497,7 +447,7 @@ namespace QualaLor
 		/// </summary>
 		public static BitArray ToBitArray(bool[,] mtbit2d)
 		{
-			return new BitArray(ToArray1DBoolMt(mtbit2d));
+			return new BitArray(Achata<bool>(mtbit2d));
 		}
 		/// <summary>
 		/// Slice by slice, then row by row.
@@ -652,13 +602,14 @@ namespace QualaLor
 			return pts;
 		}
 
-		private static bool[] ToArray1DBoolMt(bool[,] mt)
+		/// <summary>
+		/// The elements of an array of numbers or bools, in storage order: slice by slice, then row by row.
+		/// </summary>
+		private static T[] Achata<T>(Array mt) where T : struct
 		{
-			bool[] vtb = new bool[mt.Length];
-			int n = 0;
-			foreach (bool valor in mt)
-				vtb[n++] = valor;
-			return vtb;
+			T[] vt = new T[mt.Length];
+			Buffer.BlockCopy(mt, 0, vt, 0, Buffer.ByteLength(mt));
+			return vt;
 		}
 
 		/// <summary>

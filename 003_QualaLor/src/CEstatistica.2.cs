@@ -55,17 +55,7 @@ namespace QualaLor
         /// <summary>
         /// Rectangle holding every pixel of grey level id; empty when there is none.
         /// </summary>
-        public static Rectangle ptMinMaxID(Bitmap bmp, int id)
-        {
-            int xMin = int.MaxValue, yMin = int.MaxValue, xMax = -1, yMax = -1;
-            for (int i = 0; i < bmp.Height; i++)
-                for (int j = 0; j < bmp.Width; j++)
-                    if (CConverteWF.ToByte(bmp.GetPixel(j, i)) == id)
-                    {
-                        xMin = Math.Min(xMin, j); yMin = Math.Min(yMin, i); xMax = Math.Max(xMax, j); yMax = Math.Max(yMax, i);
-                    }
-            return xMax < 0 ? Rectangle.Empty : new Rectangle(xMin, yMin, xMax - xMin + 1, yMax - yMin + 1);
-        }
+        public static Rectangle ptMinMaxID(Bitmap bmp, int id) => CaixaEnvolvente(cor => CConverteWF.ToByte(cor) == id, bmp);
         /// <summary>
         /// Rectangle holding every pixel that differs from the background (grey level idFundo or colour
         /// corFundo); the whole image when every pixel is background.
@@ -74,6 +64,14 @@ namespace QualaLor
         public static Rectangle ptMinSize2D(System.Drawing.Color corFundo, Bitmap bmp) => ptMinSize2D(cor => cor.ToArgb() != corFundo.ToArgb(), bmp);
         private static Rectangle ptMinSize2D(Func<System.Drawing.Color, bool> fEObjeto, Bitmap bmp)
         {
+            Rectangle ret = CaixaEnvolvente(fEObjeto, bmp);
+            return ret.IsEmpty ? new Rectangle(0, 0, bmp.Width, bmp.Height) : ret;
+        }
+        /// <summary>
+        /// Rectangle holding every pixel accepted by fEObjeto; empty when there is none.
+        /// </summary>
+        private static Rectangle CaixaEnvolvente(Func<System.Drawing.Color, bool> fEObjeto, Bitmap bmp)
+        {
             int xMin = int.MaxValue, yMin = int.MaxValue, xMax = -1, yMax = -1;
             for (int i = 0; i < bmp.Height; i++)
                 for (int j = 0; j < bmp.Width; j++)
@@ -81,7 +79,7 @@ namespace QualaLor
                     {
                         xMin = Math.Min(xMin, j); yMin = Math.Min(yMin, i); xMax = Math.Max(xMax, j); yMax = Math.Max(yMax, i);
                     }
-            return xMax < 0 ? new Rectangle(0, 0, bmp.Width, bmp.Height) : new Rectangle(xMin, yMin, xMax - xMin + 1, yMax - yMin + 1);
+            return xMax < 0 ? Rectangle.Empty : new Rectangle(xMin, yMin, xMax - xMin + 1, yMax - yMin + 1);
         }
         /// <summary>
         /// [0] = smallest and [1] = largest X, Y, Z of the lines that start (after blanks) with strChave, the

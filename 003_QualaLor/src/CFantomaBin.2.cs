@@ -99,7 +99,6 @@ namespace QualaLor
 
         #region Geometria
         public CFantomaBin ReamostragemXYZ(Point3D ptr3dSaida) => ReamostragemXYZ(ptr3dSaida, this);
-        public CFantomaBin CortaVolumeBIN(paralelepipedo volume) => CortaVolume(volume, this);
         public CFantomaBin CortaVolumeBIN(VolumeOfInterest voi) => CortaVolume(new paralelepipedo(voi.PTR3DLocalizacao, voi.VoiDimensions), this);
         /// <summary>
         /// This stack centred in a new false box of columns × rows × slices = ptr3dCaixa (X, Y, Z); what does not

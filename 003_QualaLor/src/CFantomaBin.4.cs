@@ -33,13 +33,9 @@ namespace QualaLor
         /// <summary>Diálogo para salvar as pilhas de imagens BIN.</summary>
         public static SaveFileDialog CriaSaveFileDialogBIN(string strTituloDlg)
         {
-            return new SaveFileDialog
-            {
-                Title = strTituloDlg,
-                Filter = "Arquivos BIN (*.bin)|*.bin",
-                DefaultExt = "bin",
-                AddExtension = true
-            };
+            SaveFileDialog dlgSave = CIO.CriaSaveFileDialogBIN();
+            dlgSave.Title = strTituloDlg;
+            return dlgSave;
         }
         #endregion
     }

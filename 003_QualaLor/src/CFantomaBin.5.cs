@@ -19,7 +19,11 @@ namespace QualaLor
             OssoTrabecular janelaOssos = new OssoTrabecular();
             janelaOssos.ShowDialog();
             enumIdOssoTrabecular = (EnumIdOssoTrabecular)janelaOssos.IdOssoTrabecular;
-            return new CSzs3D("1 6 10 0,1", "0 0", "15,24");
+            // Bone % of DIP's five trabecular blocks, in the order of EnumIdOssoTrabecular's five bones.
+            string[] strsPercOsso = { "11,25", "11,44", "15,24", "21,15", "51,56" };
+            int nOsso = Array.IndexOf(new[] { EnumIdOssoTrabecular.Esterno, EnumIdOssoTrabecular.Espinha, EnumIdOssoTrabecular.Femur,
+                EnumIdOssoTrabecular.Pelve, EnumIdOssoTrabecular.Cranio }, enumIdOssoTrabecular);
+            return new CSzs3D("1 6 10 0,1", "0 0", strsPercOsso[nOsso < 0 ? 2 : nOsso]);
         }
 
         /// <summary>

@@ -128,7 +128,6 @@ namespace QualaLor
             byte byIDVelho = (byte)ptr2dIDVelhoIDNovo.X, byIDNovo = (byte)ptr2dIDVelhoIDNovo.Y;
             CFantomaSGI fanSaida = Clone();
             if (byIDVelho == byIDNovo) return fanSaida;
-            int[,] vizinhos = { { 0, 0, -1 }, { 0, 0, 1 }, { 0, -1, 0 }, { 0, 1, 0 }, { -1, 0, 0 }, { 1, 0, 0 } };
             int nVizinhos = bRegiao3D ? 6 : 4;
             Queue<int[]> fila = new Queue<int[]>();
             foreach (Point3D ptr in colecaoPtr3dSementes)
@@ -145,7 +144,7 @@ namespace QualaLor
                 int[] v = fila.Dequeue();
                 for (int n = 0; n < nVizinhos; n++)
                 {
-                    int f = v[0] + vizinhos[n, 0], l = v[1] + vizinhos[n, 1], c = v[2] + vizinhos[n, 2];
+                    int f = v[0] + vizinhos6[n, 0], l = v[1] + vizinhos6[n, 1], c = v[2] + vizinhos6[n, 2];
                     if (c >= 0 && c < Colunas && l >= 0 && l < Linhas && f >= 0 && f < Fatias && fanSaida[f, l, c] == byIDVelho)
                     {
                         fanSaida[f, l, c] = byIDNovo;

@@ -13,10 +13,7 @@ namespace QualaLor
         {
             if (fanTopo.Colunas != fanBase.Colunas || fanTopo.Linhas != fanBase.Linhas)
                 throw new Exception("As duas pilhas SGI devem ter a mesma seção transversal (colunas e linhas)!");
-            CFantomaSGI fanSaida = new CFantomaSGI(fanTopo.Fatias + fanBase.Fatias, fanTopo.Linhas, fanTopo.Colunas);
-            int nVoxelsTopo = fanTopo.NVoxels;
-            for (int n = 0; n < nVoxelsTopo; n++) fanSaida[n] = fanTopo[n];
-            for (int n = 0; n < fanBase.NVoxels; n++) fanSaida[nVoxelsTopo + n] = fanBase[n];
+            CFantomaSGI fanSaida = AdicaoAxial(fanTopo, fanBase);
             fanSaida.Nome = fanTopo.Nome;
             return fanSaida;
         }

@@ -136,12 +136,7 @@ namespace QualaLor
         /// </summary>
         public CFantomaSGI TrocaColecaoIds_Plh(Planilha plh)
         {
-            byte[] vtbVelhos = new byte[plh.listaSaida.Count], vtbNovos = new byte[plh.listaSaida.Count];
-            for (int n = 0; n < vtbVelhos.Length; n++)
-            {
-                vtbVelhos[n] = CConverteWF.ToByte(plh, n, 0);
-                vtbNovos[n] = CConverteWF.ToByte(plh, n, 1);
-            }
+            CConverteWF.ToArray1DByte(plh, 0, out byte[] vtbVelhos, 1, out byte[] vtbNovos);
             return TrocaArrayIdsPorArrayIds(vtbVelhos, vtbNovos);
         }
 
@@ -325,7 +320,7 @@ namespace QualaLor
                     int k = n / NPorFatia, i = n % NPorFatia / Colunas, j = n % Colunas;
                     for (int v = 0; v < 6; v++)
                     {
-                        int kv = k + (v == 0 ? -1 : v == 1 ? 1 : 0), iv = i + (v == 2 ? -1 : v == 3 ? 1 : 0), jv = j + (v == 4 ? -1 : v == 5 ? 1 : 0);
+                        int kv = k + vizinhos6[v, 0], iv = i + vizinhos6[v, 1], jv = j + vizinhos6[v, 2];
                         if (kv < 0 || kv >= Fatias || iv < 0 || iv >= Linhas || jv < 0 || jv >= Colunas) continue;
                         int nv = VoxelAtual(kv, iv, jv);
                         if (vtiRotulos[nv] == 0 && Math.Abs(this[nv] - this[n]) <= nctLimiar)

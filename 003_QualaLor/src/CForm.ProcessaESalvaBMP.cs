@@ -475,9 +475,6 @@ namespace QualaLor
 			// A null open name ends the method; fd receives the open name.
 			if ( strNomeCompletoArquivoAbrir != null )
 			{
-				string strNomeCompletoArquivoSalva =
-					CBitmap.ObtemNomeCompletoArquivoBMP_Save( vtszs3_Dlg1Abrir1Salvar0_JanExecucaoPadraoFim_FclfLegLabelValor[0].STRLinhas );
-
 				FormaCLF fclf = new FormaCLF( Icon, vtszs3_Dlg1Abrir1Salvar0_JanExecucaoPadraoFim_FclfLegLabelValor[2] );
 				fclf.ShowDialog();
 				if ( fclf.bCalcular )

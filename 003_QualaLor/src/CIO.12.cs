@@ -65,14 +65,11 @@ namespace QualaLor
         /// </summary>
         public static void WriteBIN(CFantomaBin fanBin)
         {
-            byte[] bytes = new byte[(fanBin.NVoxels + 7) / 8];
-            for (int n = 0; n < fanBin.NVoxels; n++)
-                if (fanBin.BitArray1D[n]) bytes[n / 8] |= (byte)(1 << (n % 8));
             BinaryWriter bw = CListString.CriaEscritorArquivoBinario(fanBin.Nome);
             bw.Write(fanBin.Colunas);
             bw.Write(fanBin.Linhas);
             bw.Write(fanBin.Fatias);
-            bw.Write(bytes);
+            bw.Write(CConverteWF.ToArray1DByte_ByteAByte(fanBin.BitArray1D));
             bw.Flush(); bw.Close();
         }
         /// <summary>
@@ -189,11 +186,7 @@ namespace QualaLor
         /// Converts the binary stack to SGI (true = 255, false = 0) and saves it through the dialog.
         /// </summary>
         public static void SalvaImagemSGI_BIT(bool bContarVoxelsPorOrgaos, CFantomaBin fanBin)
-        {
-            CFantoma fan = new CFantoma(new Szi3D(fanBin.Colunas, fanBin.Linhas, fanBin.Fatias));
-            for (int n = 0; n < fanBin.NVoxels; n++) fan[n] = fanBin[n] ? byte.MaxValue : (byte)0;
-            SalvaImagemSGI(bContarVoxelsPorOrgaos, fan);
-        }
+            => SalvaImagemSGI(bContarVoxelsPorOrgaos, CFantoma.ToCFantoma(byte.MaxValue, 0, fanBin));
         /// <summary>
         /// Saves each stack of vtfan (the R, G and B components) as "&lt;name&gt;_R.sgi", "_G.sgi", "_B.sgi"
         /// after the question strMensagem and one save dialog for the base name.
@@ -227,8 +220,7 @@ namespace QualaLor
                 WriteBIN(fanBin);
                 if (bContarVoxels)
                 {
-                    int nTrue = 0;
-                    for (int n = 0; n < fanBin.NVoxels; n++) if (fanBin[n]) nTrue++;
+                    int nTrue = fanBin.ContaVoxels(true);
                     MessageBox.Show(string.Format("Voxels com valor 1: {0}\nVoxels com valor 0: {1}", nTrue, fanBin.NVoxels - nTrue),
                         CControles.strMensagemBoxFim);
                 }

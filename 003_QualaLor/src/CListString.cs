@@ -559,15 +559,14 @@ namespace QualaLor
         }
 
         /// <summary>
-        /// Searches forward from rotuloLinhaEntrada0 and hands the found index back through it. The
-        /// key must be present: the loop has no other exit, so a missing key ends in an
-        /// out-of-range exception from the indexer.
+        /// Searches forward from rotuloLinhaEntrada0 and hands the found index back through it. A
+        /// missing key gives null and leaves rotuloLinhaEntrada0 as it was.
         /// </summary>
         public string ObtemLinhaComChave(char cSeparador, string strChave, int posicaoChaveNaLinha0, ref int rotuloLinhaEntrada0)
         {
             int i = rotuloLinhaEntrada0;
             string strLinhaAtual;
-            while (true)
+            while (i < Count)
             {
                 strLinhaAtual = this[i];
 
@@ -579,12 +578,12 @@ namespace QualaLor
                     if (strsAtual[posicaoChaveNaLinha0].Contains(strChave))
                     {
                         rotuloLinhaEntrada0 = i;
-                        break;
+                        return strLinhaAtual;
                     }
                 }
                 i++;
             }
-            return strLinhaAtual;
+            return null;
         }
 
         /// <summary>

@@ -21,12 +21,7 @@ namespace QualaLor
 		/// <summary>
 		/// True when some element of listStr contains strProcurada (as CListString.STRContem).
 		/// </summary>
-		public static bool STRContem(string strProcurada, List<string> listStr)
-		{
-			for (int i = 0; i < listStr.Count; i++)
-				if (listStr[i].Contains(strProcurada)) return true;
-			return false;
-		}
+		public static bool STRContem(string strProcurada, List<string> listStr) => listStr.Exists(s => s.Contains(strProcurada));
 		/// <summary>
 		/// File name without folder, extension and trailing digits: "C:\img\corte_0012.bmp" gives "corte_".
 		/// A name made only of digits is kept whole.

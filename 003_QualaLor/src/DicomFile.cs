@@ -134,7 +134,6 @@ namespace QualaLor
             else
             {
                 strVR = PublicDICOMDictionary.GetVR(strTag);
-                if (strVR == "NONE") strVR = "UN";
                 comprimento = U32(pos); pos += 4;
             }
             bool bIndefinido = comprimento == uiComprimentoIndefinido;

@@ -11,9 +11,6 @@ namespace QualaLor
 	/// </summary>
 	public static class ExtBitmap_ImageEdgeDetection
 	{
-		private static readonly int[,] mtSobelX = new int[,] { { -1, 0, 1 }, { -2, 0, 2 }, { -1, 0, 1 } };
-		private static readonly int[,] mtSobelY = new int[,] { { 1, 2, 1 }, { 0, 0, 0 }, { -1, -2, -1 } };
-
 		/// <summary>
 		/// With bGrayscale the image is first turned into grey (0.3 R + 0.59 G + 0.11 B), so the
 		/// result is a grey edge map.
@@ -22,6 +19,7 @@ namespace QualaLor
 		{
 			int largura = bmpEntrada.Width, altura = bmpEntrada.Height;
 			byte[] buffer = ExtBitmap_ImageArithmetic.LeBytesArgb(bmpEntrada, largura, altura);
+			double[,] mtSobelX = Matrix_DE.Sobel3x3Horizontal, mtSobelY = Matrix_DE.Sobel3x3Vertical;
 			if (bGrayscale)
 				for (int k = 0; k < buffer.Length; k += 4)
 				{

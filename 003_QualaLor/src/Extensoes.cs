@@ -53,12 +53,6 @@ namespace QualaLor
 		/// Applies fd (for example CMatematica.Soma or CEstatistica.Maximo) to the X values when
 		/// bX is true, otherwise to the Y values.
 		/// </summary>
-		public static double ToDouble(this PointCollection colecao, bool bX, fdToR_Array1DR fd)
-		{
-			double[] vtr = new double[colecao.Count];
-			for (int n = 0; n < vtr.Length; n++)
-				vtr[n] = bX ? colecao[n].X : colecao[n].Y;
-			return fd(vtr);
-		}
+		public static double ToDouble(this PointCollection colecao, bool bX, fdToR_Array1DR fd) => fd(CConverte.ToArray1DR(colecao, bX));
 	}
 }

@@ -129,9 +129,6 @@ namespace QualaLor
 
 		private void SizeColunaLinhaFatia_Load(object sender, EventArgs e)
 		{
-			// This runs at Load, after every constructor, so a separator passed to a constructor
-			// is kept and only the cZero default becomes a space.
-			if (cSeparador == CStringMistas.cZero) cSeparador = CStringMistas.cEspacoBranco;
 			ContextMenuStrip = CControlesWF.AdicionaMenuDeContexto_Pt(new bool[] { false, false, true, true, true, true }, MenuContextoToolStripMenuItem_Click);
 		}
 		private void MenuContextoToolStripMenuItem_Click(object sender, EventArgs e) => SalvarImagemJanelaOuFechar(new Point(Width, 0), sender);

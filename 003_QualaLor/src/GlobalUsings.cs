@@ -20,3 +20,4 @@ global using Size3D = QualaLor.Szi3D;
 global using DataSeriesUserControlXuGrafico2D = QualaLor.DataSeries;
 global using EnumFacesParalelepipedo = QualaLor.EnumFacesVoi;
 global using IOD = QualaLor.DicomFile;
+global using BibliotecaGlobalCGNA = QualaLor;

@@ -72,11 +72,7 @@ namespace QualaLor
         /// <summary>
         /// X is the smallest and Y the largest element.
         /// </summary>
-        public Point Ptr2dMinMax()
-        {
-            double[] vt = ToArray1DR();
-            return new Point(vt.Min(), vt.Max());
-        }
+        public Point Ptr2dMinMax() => CEstatistica.Ptr2dMinMax(this);
 
         private static void VerificaDimensoes(MatrixR m1, MatrixR m2)
         {

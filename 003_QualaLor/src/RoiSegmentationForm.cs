@@ -39,7 +39,7 @@ namespace QualaLor
 			this.enumTipoSegmentacaoColorida = enumTipoSegmentacaoColorida;
 			InitializeComponent();
 			Icon = icone;
-			if (EEsfera)
+			if (EEsfera(enumTipoSegmentacaoColorida))
 			{
 				labelParametro.Text = "Raio da esfera (RGB):";
 				textBoxParametro.Text = "50";
@@ -71,9 +71,9 @@ namespace QualaLor
 
 		#endregion
 
-		private bool EEsfera => enumTipoSegmentacaoColorida == EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaGonzalez ||
-								enumTipoSegmentacaoColorida == EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaAforgeNET ||
-								enumTipoSegmentacaoColorida == EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaGonzalezNROIs;
+		private static bool EEsfera(EnumSegmentacaoImagensColoridas enumTipo) => enumTipo == EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaGonzalez ||
+								enumTipo == EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaAforgeNET ||
+								enumTipo == EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaGonzalezNROIs;
 
 		/// <summary>
 		/// Segments one image with the ROIs (all drawn on the sample image): one sphere or box per
@@ -82,9 +82,7 @@ namespace QualaLor
 		public static Bitmap Segmenta(Bitmap bmpEntrada, CBitmap cbmpAmostra, IList<Rectangle> listaROIs, double parametro, byte idFundo,
 			EnumSegmentacaoImagensColoridas enumTipo)
 		{
-			bool bEsfera = enumTipo == EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaGonzalez ||
-						   enumTipo == EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaAforgeNET ||
-						   enumTipo == EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaGonzalezNROIs;
+			bool bEsfera = EEsfera(enumTipo);
 			EnumSegmentacaoImagensColoridas enumTipoUmaROI = enumTipo == EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaGonzalezNROIs
 				? EnumSegmentacaoImagensColoridas.EsferaDistanciaEuclidianaGonzalez : enumTipo;
 			Bitmap bmpSaida = null;

@@ -641,7 +641,7 @@ namespace MCEsDataSid
             listaLinha4.Add(new CLinha4($"Nº de {szrE0Part.STRLinhas}s de Fluência", strTipoProjecaoData, strTipoProjecaoSid, szrErroRelativo));
 
             strKey = "PROSTATE";
-            strLinha = listaStrData.FindIndex(nLinhaAtual, s => s.Contains(strKey)) < 0 ? null : listaStrData.ObtemLinhaComChave(CStringMistas.cEspacoBranco, strKey, 1, ref nLinhaAtual);
+            strLinha = listaStrData.ObtemLinhaComChave(CStringMistas.cEspacoBranco, strKey, 1, ref nLinhaAtual);
             // The result of the PROSTATE search picks the label for the effective-dose row. A
             // non-empty line gives the male label; otherwise the female label is used.
             string strTexto = CStringMistas.EStringNaoNulaENaoVazia(strLinha) ? "E Masculina (Sv/Gy)" : "E Feminina (Sv/Gy)";

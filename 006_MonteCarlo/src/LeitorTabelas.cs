@@ -95,7 +95,7 @@ namespace MonteCarlo
                 {
                     string str1 = Regex.Replace(listStrDados[i + 1].Trim(), " +", " ");
                     string str2 = Regex.Replace(listStrDados[i + 3].Trim(), " +", " ");
-                    return CControlesWF.DuracaoSimulacaoEGSnrcMinutos(str1.Remove(str1.Length - 1), str2.Remove(str2.Length - 1), ' ', '-', ':') / 60.0;
+                    return CControlesWF.DuracaoSimulacaoEGSnrcHoras(str1.Remove(str1.Length - 1), str2.Remove(str2.Length - 1), ' ', '-', ':');
                 }
             return 0;
         }
@@ -138,18 +138,6 @@ namespace MonteCarlo
         {
             CListString saida = new CListString();
             foreach (string str in listStrNomes) saida.Add(str.Split(cSeparador)[0]);
-            return saida;
-        }
-
-        /// <summary>Último campo (português) de cada entrada "Inglês;Português".</summary>
-        public static CListString NomesPortugues(IList<string> listStrNomes, char cSeparador)
-        {
-            CListString saida = new CListString();
-            foreach (string str in listStrNomes)
-            {
-                string[] strs = str.Split(cSeparador);
-                saida.Add(strs[strs.Length - 1]);
-            }
             return saida;
         }
         #endregion

@@ -338,7 +338,7 @@ namespace MonteCarlo
 
         public static CListString ObtemListStrNomesIngles(CListString listStrNomes, char cSeparador) => LeitorTabelas.NomesIngles(listStrNomes, cSeparador);
 
-        public static CListString ObtemListStrNomesPortugues(CListString listStrNomes, char cSeparador) => LeitorTabelas.NomesPortugues(listStrNomes, cSeparador);
+        public static CListString ObtemListStrNomesPortugues(CListString listStrNomes, char cSeparador) => listStrNomes.ObtemNomesOrgaosPortugues(cSeparador);
 
         public static SortedList<int, double[]> ObterDados_TAB_MSTA(CListString listStrDados, CListString listStrNomesIngles, string strSeparador, string strChaveFonte, string strChaveMSTA) =>
             LeitorTabelas.ObterDados_TAB_MSTA(listStrDados, listStrNomesIngles, strSeparador, strChaveFonte, strChaveMSTA);

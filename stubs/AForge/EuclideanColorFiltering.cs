@@ -9,7 +9,6 @@ namespace AForge.Imaging.Filters
     {
         private readonly RGB center;
         private readonly short radius;
-        private readonly RGB fillColor = new RGB(Color.Black);
 
         public EuclideanColorFiltering(RGB center, short radius)
         {
@@ -19,29 +18,9 @@ namespace AForge.Imaging.Filters
 
         public Bitmap Apply(Bitmap image)
         {
-            Bitmap fonte = PixelBuffer.AsColour(image);
-            PixelBuffer buf = PixelBuffer.Read(fonte);
             int r2 = radius * radius;
-            for (int y = 0; y < buf.Height; y++)
-            {
-                int i = y * buf.Stride;
-                for (int x = 0; x < buf.Width; x++, i += buf.BytesPerPixel)
-                {
-                    int dr = buf.Data[i + 2] - center.Red;
-                    int dg = buf.Data[i + 1] - center.Green;
-                    int db = buf.Data[i] - center.Blue;
-                    bool dentro = dr * dr + dg * dg + db * db <= r2;
-                    if (!dentro)
-                    {
-                        buf.Data[i + 2] = fillColor.Red;
-                        buf.Data[i + 1] = fillColor.Green;
-                        buf.Data[i] = fillColor.Blue;
-                    }
-                }
-            }
-            Bitmap saida = buf.ToBitmap(image);
-            if (!ReferenceEquals(fonte, image)) fonte.Dispose();
-            return saida;
+            return PixelBuffer.BlackensOutside(image, (r, g, b) =>
+                (r - center.Red) * (r - center.Red) + (g - center.Green) * (g - center.Green) + (b - center.Blue) * (b - center.Blue) <= r2);
         }
     }
 }

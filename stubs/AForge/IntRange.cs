@@ -3,15 +3,14 @@ namespace AForge
 {
     public struct IntRange
     {
-        public int Min { get; set; }
-        public int Max { get; set; }
+        private readonly int min, max;
 
         public IntRange(int min, int max)
         {
-            Min = min;
-            Max = max;
+            this.min = min;
+            this.max = max;
         }
 
-        public bool IsInside(int x) => x >= Min && x <= Max;
+        public bool IsInside(int x) => x >= min && x <= max;
     }
 }

@@ -27,6 +27,22 @@ namespace AForge.Imaging
         public static Bitmap AsColour(Bitmap bmp) =>
             IsColour(bmp) ? bmp : Image.Clone(bmp, PixelFormat.Format24bppRgb);
 
+        /// <summary>
+        /// The colour filters: a new image where the pixels whose (R, G, B) dentro refuses are black.
+        /// </summary>
+        public static Bitmap BlackensOutside(Bitmap image, System.Func<byte, byte, byte, bool> dentro)
+        {
+            Bitmap fonte = AsColour(image);
+            PixelBuffer buf = Read(fonte);
+            for (int y = 0; y < buf.Height; y++)
+                for (int x = 0, i = y * buf.Stride; x < buf.Width; x++, i += buf.BytesPerPixel)
+                    if (!dentro(buf.Data[i + 2], buf.Data[i + 1], buf.Data[i]))
+                        buf.Data[i + 2] = buf.Data[i + 1] = buf.Data[i] = 0;
+            Bitmap saida = buf.ToBitmap(image);
+            if (!ReferenceEquals(fonte, image)) fonte.Dispose();
+            return saida;
+        }
+
         public static PixelBuffer Read(Bitmap bmp)
         {
             PixelBuffer p = new PixelBuffer

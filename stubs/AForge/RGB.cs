@@ -1,4 +1,4 @@
-// Stand-in for AForge.Imaging.RGB (AForge.NET): a colour's red, green, blue and alpha components.
+// Stand-in for AForge.Imaging.RGB (AForge.NET): a colour's red, green and blue components.
 using System.Drawing;
 
 namespace AForge.Imaging
@@ -8,14 +8,12 @@ namespace AForge.Imaging
         public byte Red;
         public byte Green;
         public byte Blue;
-        public byte Alpha;
 
         public RGB(Color color)
         {
             Red = color.R;
             Green = color.G;
             Blue = color.B;
-            Alpha = color.A;
         }
     }
 }
