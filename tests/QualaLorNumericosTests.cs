@@ -60,9 +60,21 @@ namespace Tests
             // and is left out there, while the linear scale keeps it.
             CPointCollection pc = CPointCollection.ToCPointCollection(new double[] { 1, 2, 4, 3 }, new double[] { 2, 16, 128, 0 });
             Assert.Equal(3.0, CRegressaoLinear.Inclinacao(EnumTipoGrafico.Dilog, pc), 9);
-            Assert.Equal(Math.Log(2), CRegressaoLinear.Intercepcao(EnumTipoGrafico.Dilog, pc), 9);
+            Assert.Equal(2.0, CRegressaoLinear.Intercepcao(EnumTipoGrafico.Dilog, pc), 9);
             Assert.Equal(1.0, CRegressaoLinear.Correlacao(EnumTipoGrafico.Dilog, pc), 9);
             Assert.True(CRegressaoLinear.Correlacao(EnumTipoGrafico.Linear, pc) < 0.9);
+        }
+
+        [Fact]
+        public void PrimaryXRayBarrierThicknessInvertsTheFittedAttenuationCurve()
+        {
+            // RaiosXPrimarios' defaults (controlled area, 250 kV): K = P d² / (W U T) = 6.25e-5. The
+            // least-squares line of ln K on the 250 kV row of Tabela 39.34 gives x = 15.148 in,
+            // 38.47 cm; with ln a read as a the thickness was 31.47 cm.
+            double K = CBlindagemRaiosX.FatorDeAtenuacaoRaiosX_1M(0.1, 20000, 0.5, 1, 2.5);
+            double[] vtrXRBA = CBlindagemRaiosX.EspessuraBlindagemRaiosX_Vetor(EnumBarreirasRaiosX.Concreto, 250, K);
+            Assert.Equal(38.47, vtrXRBA[0], 2);
+            Assert.Equal(K, vtrXRBA[2] * Math.Exp(vtrXRBA[3] * vtrXRBA[0] / ConstantesRENVOTRA.convertePolegadaparaCentimetro), 12);
         }
     }
 }

@@ -463,9 +463,14 @@ namespace QualaLor
         public double Inclinacao(EnumTipoGrafico enumTipoGrafico) => NaEscala(enumTipoGrafico).InclinacaoLinear();
 
         /// <summary>
-        /// Intercept of the straight line fitted in the scale of the chart type (see NaEscala).
+        /// Intercept of the straight line fitted in the scale of the chart type (see NaEscala); for
+        /// MonologY and Dilog e to that intercept, the prefactor a of y = a·e^(bx) or y = a·x^b.
         /// </summary>
-        public double Intercepcao(EnumTipoGrafico enumTipoGrafico) => NaEscala(enumTipoGrafico).IntercepcaoLinear();
+        public double Intercepcao(EnumTipoGrafico enumTipoGrafico)
+        {
+            double intercepcao = NaEscala(enumTipoGrafico).IntercepcaoLinear();
+            return enumTipoGrafico == EnumTipoGrafico.MonologY || enumTipoGrafico == EnumTipoGrafico.Dilog ? Math.Exp(intercepcao) : intercepcao;
+        }
 
         /// <summary>
         /// Linear correlation in the scale of the chart type (see NaEscala).
