@@ -48,7 +48,7 @@ namespace QualaLor
                 switch (strsPartes[0])
                 {
                     case "v":
-                        vertices.Add(new Point3D(LeReal(strsPartes[1]), LeReal(strsPartes[2]), LeReal(strsPartes[3])));
+                        vertices.Add(new Point3D(CConverteMistas.ToDouble(strsPartes[1]), CConverteMistas.ToDouble(strsPartes[2]), CConverteMistas.ToDouble(strsPartes[3])));
                         break;
                     case "o":
                     case "g":
@@ -104,7 +104,5 @@ namespace QualaLor
                 return;
             grupo.Children.Add(new GeometryModel3D(malha, material) { BackMaterial = material });
         }
-
-        private static double LeReal(string str) => double.Parse(str, NumberStyles.Float, CultureInfo.InvariantCulture);
     }
 }

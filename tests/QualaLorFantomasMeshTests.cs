@@ -1,0 +1,40 @@
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Windows.Media;
+using System.Windows.Media.Media3D;
+using QualaLor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// Issue 21: ImportadorDeFantomaMESH reads the OBJ that CFantomaSGI.CriaListOBJ writes in the
+    /// current culture. Both take WPF types (Point3D, Color), so the test runs where WPF is (it is
+    /// skipped under Mono).
+    /// </summary>
+    public class QualaLorFantomasMeshTests
+    {
+        [WpfFact]
+        public void MeshImporterReadsTheObjWrittenInACommaCulture()
+        {
+            // One voxel of a 2 x 2 x 2 phantom over the unit cube: vertices 0 and 0,500000 ("F6").
+            CultureInfo anterior = Thread.CurrentThread.CurrentCulture;
+            string strArquivo = Path.Combine(Path.GetTempPath(), "QualaLorFantomasMeshTests.obj");
+            Thread.CurrentThread.CurrentCulture = new CultureInfo("pt-BR");
+            try
+            {
+                CFantomaSGI sgi = new CFantomaSGI(2, 2, 2);
+                sgi[0, 0, 0] = 1;
+                File.WriteAllLines(strArquivo, sgi.CriaListOBJ("fantoma.obj", new Point3D(0, 0, 0), new Point3D(1, 1, 1)));
+                Model3D modelo = new ImportadorDeFantomaMESH(Colors.Gray).Load(strArquivo, null, false);
+                Assert.Equal(new Rect3D(0, 0, 0, 0.5, 0.5, 0.5), modelo.Bounds);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = anterior;
+                File.Delete(strArquivo);
+            }
+        }
+    }
+}
