@@ -101,26 +101,27 @@ namespace Tests
         private static T Campo<T>(object obj, string strNome) =>
             (T)obj.GetType().GetField(strNome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
 
-        // DIP's Adições item (Form1.11.cs): the six walls typed in AdicoesSGIXYZ, then
-        // AbreECriaSGI(..).ColocaFantomaNumaCaixa_Axyz. The outermost voxel ring stays 0.
+        // DIP's Adições item (Form1.11.cs): the six walls typed in AdicoesSGIXYZ (the dialog's
+        // thickness 1 kept), then AbreECriaSGI(..).ColocaFantomaNumaCaixa_Axyz.
         [Fact]
         public void WallsTypedInAdicoesSGIXYZSurroundTheStack()
         {
             var adicoes = new AdicoesSGIXYZ(null);
-            TextBox[] espessuras = Campo<TextBox[]>(adicoes, "vtTextBoxEspessuras"), ids = Campo<TextBox[]>(adicoes, "vtTextBoxIds");
-            string[] strsEspessuras = { "2", "2", "2", "2", "0", "0" }, strsIds = { "1", "2", "3", "4", "5", "6" };
-            for (int i = 0; i < 6; i++) { espessuras[i].Text = strsEspessuras[i]; ids[i].Text = strsIds[i]; }
+            TextBox[] ids = Campo<TextBox[]>(adicoes, "vtTextBoxIds");
+            for (int i = 0; i < 6; i++) ids[i].Text = (i + 1).ToString();
             typeof(AdicoesSGIXYZ).GetMethod("ButtonCalcular_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(adicoes, new object[] { null, System.EventArgs.Empty });
             Assert.True(adicoes.bCalcular);
 
             var sgi = new CFantomaSGI(1, 2, 2);
             for (int n = 0; n < 4; n++) sgi[0, n / 2, n % 2] = 9;
             CFantomaSGI saida = sgi.ColocaFantomaNumaCaixa_Axyz(adicoes);
-            Assert.Equal(new[] { 1, 6, 6 }, new[] { saida.Fatias, saida.Linhas, saida.Colunas });
-            int[] Linha(int y) => Enumerable.Range(0, 6).Select(x => (int)saida[0, y, x]).ToArray();
-            Assert.Equal(new[] { 0, 3, 3, 3, 3, 0 }, Linha(1));
-            Assert.Equal(new[] { 0, 1, 9, 9, 2, 0 }, Linha(2));
-            Assert.Equal(new[] { 0, 4, 4, 4, 4, 0 }, Linha(4));
+            Assert.Equal(new[] { 3, 4, 4 }, new[] { saida.Fatias, saida.Linhas, saida.Colunas });
+            int[] Linha(int z, int y) => Enumerable.Range(0, 4).Select(x => (int)saida[z, y, x]).ToArray();
+            Assert.Equal(new[] { 3, 3, 3, 3 }, Linha(1, 0));
+            Assert.Equal(new[] { 1, 9, 9, 2 }, Linha(1, 1));
+            Assert.Equal(new[] { 4, 4, 4, 4 }, Linha(1, 3));
+            Assert.Equal(new[] { 5, 5, 5, 5 }, Linha(0, 0));
+            Assert.Equal(new[] { 6, 6, 6, 6 }, Linha(2, 0));
         }
 
         // CortarArea opened for the mouse: the drag from (5, 1) to (1, 3) over a 4x4 image gives

@@ -81,10 +81,10 @@ namespace QualaLor
 
         /// <summary>
         /// Grows a region of idNovo from the seed over idVelho voxels, as CFantoma.TrocaRegiaoAPartirDePercentual and
-        /// CFantoma.TrocaParalelepipedo: the seed takes idNovo, then voxels of the box are drawn at random and,
-        /// when a drawn voxel holds idNovo, the idVelho voxels of its (2·nDistancia + 1)³ neighbourhood take idNovo,
-        /// until percentual % of the idVelho voxels of the stack have been swapped or 2 × NVoxels draws in a row
-        /// swapped nothing.
+        /// CFantoma.TrocaParalelepipedo: the seed, when it holds idVelho, takes idNovo, then the seed and the swapped
+        /// voxels of the box are drawn at random and the idVelho voxels of the drawn voxel's (2·nDistancia + 1)³
+        /// neighbourhood take idNovo, until percentual % of the idVelho voxels of the stack have been swapped or no
+        /// drawable swapped voxel has an idVelho neighbour left.
         /// </summary>
         public CFantomaSGI TrocaRegiaoAPartirDePercentual(byte idVelho, byte idNovo, double percentual,
             int cSemente, int lSemente, int fSemente, int c0, int l0, int f0, int dc, int dl, int df, int nDistancia, Random rand)
@@ -92,15 +92,16 @@ namespace QualaLor
             CFantomaSGI f = Clone();
             int cf = Math.Min(Colunas, c0 + dc), lf = Math.Min(Linhas, l0 + dl), ff = Math.Min(Fatias, f0 + df);
             c0 = Math.Max(0, c0); l0 = Math.Max(0, l0); f0 = Math.Max(0, f0);
-            if (c0 >= cf || l0 >= lf || f0 >= ff) return f;
+            if (c0 >= cf || l0 >= lf || f0 >= ff || f[fSemente, lSemente, cSemente] != idVelho) return f;
             int NTrocas = (int)(ContaVoxels(idVelho) * percentual / 100.0);
             f[fSemente, lSemente, cSemente] = idNovo;
-            int NFeitas = 0, NSemTroca = 0, NLimite = 2 * NVoxels;
-            while (NFeitas < NTrocas && NSemTroca < NLimite)
+            int NFeitas = 0;
+            List<int[]> lista = new List<int[]> { new[] { fSemente, lSemente, cSemente } };
+            while (NFeitas < NTrocas && lista.Count > 0)
             {
-                int k = rand.Next(f0, ff), i = rand.Next(l0, lf), j = rand.Next(c0, cf);
-                NSemTroca++;
-                if (f[k, i, j] != idNovo) continue;
+                int n = rand.Next(lista.Count), k = lista[n][0], i = lista[n][1], j = lista[n][2];
+                lista[n] = lista[lista.Count - 1];
+                lista.RemoveAt(lista.Count - 1);
                 for (int kv = Math.Max(0, k - nDistancia); kv <= Math.Min(Fatias - 1, k + nDistancia) && NFeitas < NTrocas; kv++)
                     for (int iv = Math.Max(0, i - nDistancia); iv <= Math.Min(Linhas - 1, i + nDistancia) && NFeitas < NTrocas; iv++)
                         for (int jv = Math.Max(0, j - nDistancia); jv <= Math.Min(Colunas - 1, j + nDistancia) && NFeitas < NTrocas; jv++)
@@ -108,7 +109,7 @@ namespace QualaLor
                             {
                                 f[kv, iv, jv] = idNovo;
                                 NFeitas++;
-                                NSemTroca = 0;
+                                if (kv >= f0 && kv < ff && iv >= l0 && iv < lf && jv >= c0 && jv < cf) lista.Add(new[] { kv, iv, jv });
                             }
             }
             return f;
@@ -257,7 +258,7 @@ namespace QualaLor
         /// <summary>
         /// Each slice thresholded at its mean, median or mode (CFantoma.SegmentacaoLimiar).
         /// </summary>
-        public CFantomaSGI SegmentacaoLimiar_Enum(EnumMedidasTendencia enumMT) => ToCFantomaSGI(CFantoma.SegmentacaoLimiar(enumMT, ToCFantoma()));
+        public CFantomaSGI SegmentacaoLimiar_Enum(CForm forma, EnumMedidasTendencia enumMT) => ToCFantomaSGI(CFantoma.SegmentacaoLimiar(enumMT, ToCFantoma()));
 
         /// <summary>
         /// Text box: the upper thresholds, separated by spaces (CFantoma.SegmentacaoLimiar).

@@ -228,11 +228,9 @@ namespace QualaLor
             byte voxel = 0;
             for (int z = 0; z < fanSaida.Fatias; z++)
             {
-                // Rows and columns start at 1 and stop one short of the edge. Row 0, the last row,
-                // column 0 and the last column are never written by this loop.
-                for (int y = 1; y < fanSaida.Linhas - 1; y++)
+                for (int y = 0; y < fanSaida.Linhas; y++)
                 {
-                    for (int x = 1; x < fanSaida.Colunas - 1; x++)
+                    for (int x = 0; x < fanSaida.Colunas; x++)
                     {
                         // In the front slab columns are not tested. Rows from lnsCima + Linhas
                         // onward get the bottom id l_4, and all other rows get the front id l_5.
@@ -253,7 +251,7 @@ namespace QualaLor
                                 else if(x < colsEsq + Colunas) voxel = this[z - fatsFrente, y - lnsCima, x - colsEsq];
                                 else voxel = l_2;
                             }
-                            else if(y < fanSaida.Linhas - 1) voxel = l_4;
+                            else voxel = l_4;
                         }
                         else
                         {

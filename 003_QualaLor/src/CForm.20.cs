@@ -173,21 +173,6 @@ namespace QualaLor
 
         #region ProcessaESalva
         /// <summary>
-        /// No parameter dialog: once the save name is chosen, fd builds the stack for the tendency measure.
-        /// </summary>
-        public void ProcessaESalvaSGI(EnumMedidasTendencia enumMT, AxisLabels3D szs3_JanExecucaoPadraoFim, fdToSgi_EnumMT fd)
-        {
-            CriaLegsJan(szs3_JanExecucaoPadraoFim);
-            string strNomeCompletoArquivoSGI = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
-            if (CStringMistas.EStringNaoNulaENaoVazia(strNomeCompletoArquivoSGI))
-            {
-                this.AtualizaJanelaEFixaCursorEspera(strExecucao);
-                CFantomaSGI sgi = fd(enumMT);
-                if (sgi != null) sgi.RestabeleceSalvaSGI(this, this.strPadrao, strNomeCompletoArquivoSGI, this.strFim);
-            }
-        }
-
-        /// <summary>
         /// As the overload with a number table, for tables given as text (e.g. Matriz_RENVOTRA's masks).
         /// </summary>
         public void ProcessaESalvaRGB(AxisLabels3D[] vtszs3_JanExecucaoPadraoFim_PlhLegJanTab0, string[,] mts2dListaEntrada, string[] strsNomesColunas, fdToRGB_Plh fd)

@@ -221,9 +221,8 @@ namespace DIP
                else if (iID == 106)//"Obter Informações de Destaques de Componentes em Cada Pixel (SOMENTE PARA IMAGEM RGB)"
                {
                   strDlgLeg = "Abrir uma imagem RGB para obter informações...";
-                  // Only two strings are given here. The message contains three placeholders, one
-                  // per R, G and B value.
-                  szs3_JanExecucaoPadraoFim = new CSzs3D("Obtendo as informações na imagem RGB...", "Componentes RGB obtidas:({0}, {1}, {2})\nDeseja FECHAR O PROGRAMA?");
+                  // The closing message has three placeholders, one per R, G and B value.
+                  szs3_JanExecucaoPadraoFim = new CSzs3D("Obtendo as informações na imagem RGB...", Text, "Componentes RGB obtidas:({0}, {1}, {2})\nDeseja FECHAR O PROGRAMA?");
                   szs3_CrbLeg00 = new CSzs3D("Escolha uma Componente RGB");
                   szs3_FclfLegLabelValor = new CSzs3D(Text, "Valor Limiar da Componente Dominante:", "128");
                   ProcessaESalvaINFO(Vtszs3_JanExecucaoPadraoFim_FclfLegLabelValor_CrbLeg00(), CRGB.strsNomesComponentesRGB, AbreECriaBMP(strDlgLeg).ObtemPixelComponenteMaximaRGB_FclfCrb);

@@ -1,0 +1,41 @@
+using System;
+using System.Drawing;
+using QualaLor;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// DIP's Trocas by Monte Carlo growth and its HSI colour jobs, through the QualaLor routines their handlers
+    /// call, with the values their dialogs default to.
+    /// </summary>
+    public class DIPFantomasCoresTests
+    {
+        // Trocas, tag 2 (0 → 255, at most 1000 pixels, 128 × 128 rectangle at (0, 0), seed (50, 50)) and
+        // tag 55 (0 → 100, 45,5 %, seed (0, 0, 0), whole stack): the growth never stops short of the count,
+        // whatever the draws; a seed that does not hold the old id starts nothing.
+        [Fact]
+        public void MonteCarloGrowthReachesTheCountOnEveryRun()
+        {
+            CBitmap cbmp = new CBitmap(128, 128);
+            for (int i = 0; i < 128; i++)
+                for (int j = 0; j < 128; j++)
+                    cbmp[j, i] = Color.FromArgb(0, 0, 0);
+            CFantomaSGI fan = new CFantomaSGI(2, 10, 10);
+            for (int n = 0; n < 40; n++)
+            {
+                CBitmap cbmpSaida = cbmp.TrocaConteudoCriandoBuracoMC(0, 255, 1000, new Rectangle(0, 0, 128, 128), new Point(50, 50), new Random(n));
+                int NTrocados = 0;
+                for (int i = 0; i < 128; i++)
+                    for (int j = 0; j < 128; j++)
+                        if (cbmpSaida.ToByte(j, i) == 255) NTrocados++;
+                Assert.Equal(1000, NTrocados);
+                Assert.Equal(91 + 1, fan.TrocaRegiaoAPartirDePercentual(0, 100, 45.5, 0, 0, 0, 0, 0, 0, 10, 10, 2, 1, new Random(n)).ContaVoxels((byte)100));
+            }
+            fan[0, 0, 0] = 7;
+            CFantomaSGI fanSaida = fan.TrocaRegiaoAPartirDePercentual(0, 100, 45.5, 0, 0, 0, 0, 0, 0, 10, 10, 2, 1, new Random(0));
+            Assert.Equal(0, fanSaida.ContaVoxels((byte)100));
+            Assert.Equal(7, fanSaida[0, 0, 0]);
+        }
+    }
+}
