@@ -37,5 +37,22 @@ namespace Tests
             Assert.Equal(0, fanSaida.ContaVoxels((byte)100));
             Assert.Equal(7, fanSaida[0, 0, 0]);
         }
+
+        // Processamento de Imagens Coloridas, tag 10 (CBitmap.CriaImagensComponentesHSI) then tag 11
+        // (CBitmap.ToCBitmap_HSI) on its three images: the colours come back within rounding.
+        [Fact]
+        public void HsiComponentsJoinBackIntoTheSplitImage()
+        {
+            Color[] cores = { Color.FromArgb(200, 100, 50), Color.FromArgb(30, 200, 90), Color.FromArgb(255, 255, 255), Color.FromArgb(128, 128, 128), Color.FromArgb(0, 0, 0), Color.FromArgb(0, 0, 255) };
+            CBitmap cbmp = new CBitmap(cores.Length, 1);
+            for (int j = 0; j < cores.Length; j++) cbmp[j, 0] = cores[j];
+            CBitmap[] hsi = CBitmap.CriaImagensComponentesHSI(cbmp);
+            CBitmap cbmpSaida = CBitmap.ToCBitmap_HSI(hsi[0], hsi[1], hsi[2]);
+            for (int j = 0; j < cores.Length; j++)
+            {
+                Color cor = cbmpSaida[j, 0];
+                Assert.True(Math.Abs(cor.R - cores[j].R) <= 1 && Math.Abs(cor.G - cores[j].G) <= 1 && Math.Abs(cor.B - cores[j].B) <= 1, cores[j] + " -> " + cor);
+            }
+        }
     }
 }

@@ -10,9 +10,10 @@ namespace QualaLor
     /// Colour of a voxel of an RGB volume (CFantomaRGB), one byte per component, with the
     /// conversions to and from HSI, CMYK and System.Drawing.Color and the colour tables used to
     /// paint identities.
-    /// HSI follows Gonzalez &amp; Woods: I is the mean of R, G and B, S = 1 − min/I and H is the
-    /// angle in degrees (0..360). Stored as bytes, H = 0..255 stands for 0°..360° and S and I for
-    /// 0..1.
+    /// HSI is the model of CBitmap.CriaImagensComponentesHSI, System.Drawing's GetHue,
+    /// GetSaturation and GetBrightness (HSL): I = (max + min)/2 of R, G and B, S = (max − min)/(1 −
+    /// |2I − 1|) and H is the angle in degrees (0..360). Stored as bytes (truncated), H = 0..255
+    /// stands for 0°..360° and S and I for 0..1.
     /// </summary>
     public class RgbColor
     {
@@ -54,38 +55,20 @@ namespace QualaLor
         public static double ObtemSaturacaoOuIntensidade(byte bSaturacaoOuIntensidade) => bSaturacaoOuIntensidade / 255.0;
 
         /// <summary>
-        /// Colour from hue (degrees), saturation and intensity (0..1), by the three sectors of
-        /// Gonzalez &amp; Woods. Components are rounded and limited to 0..255.
+        /// Colour from hue (degrees), saturation and intensity (0..1) of the HSL model, the inverse
+        /// of ToArray1DByte_HSI. Components are rounded and limited to 0..255.
         /// </summary>
         public static RgbColor ToCRGB(double matizacao, double saturacao, double intensidade)
         {
-            double h = matizacao % 360.0;
-            if (h < 0) h += 360.0;
-            double r, g, b;
-            if (h < 120.0)
+            double a = saturacao * Math.Min(intensidade, 1.0 - intensidade);
+            // n = 0, 8 and 4 give R, G and B: each rises and falls over the hue in 30° steps.
+            double Componente(double n)
             {
-                b = intensidade * (1.0 - saturacao);
-                r = intensidade * (1.0 + saturacao * Math.Cos(ToRadianos(h)) / Math.Cos(ToRadianos(60.0 - h)));
-                g = 3.0 * intensidade - (r + b);
+                double k = ((n + matizacao / 30.0) % 12.0 + 12.0) % 12.0;
+                return intensidade - a * Math.Max(-1.0, Math.Min(1.0, Math.Min(k - 3.0, 9.0 - k)));
             }
-            else if (h < 240.0)
-            {
-                h -= 120.0;
-                r = intensidade * (1.0 - saturacao);
-                g = intensidade * (1.0 + saturacao * Math.Cos(ToRadianos(h)) / Math.Cos(ToRadianos(60.0 - h)));
-                b = 3.0 * intensidade - (r + g);
-            }
-            else
-            {
-                h -= 240.0;
-                g = intensidade * (1.0 - saturacao);
-                b = intensidade * (1.0 + saturacao * Math.Cos(ToRadianos(h)) / Math.Cos(ToRadianos(60.0 - h)));
-                r = 3.0 * intensidade - (g + b);
-            }
-            return new RgbColor(ToByte01(r), ToByte01(g), ToByte01(b));
+            return new RgbColor(ToByte01(Componente(0)), ToByte01(Componente(8)), ToByte01(Componente(4)));
         }
-
-        private static double ToRadianos(double graus) => graus * Math.PI / 180.0;
 
         private static byte ToByte01(double valor01) => (byte)Math.Max(0, Math.Min(255, Math.Round(valor01 * 255.0)));
 
@@ -101,24 +84,9 @@ namespace QualaLor
 
         private static byte[] ToArray1DByte_HSI(byte bR, byte bG, byte bB)
         {
-            double r = bR / 255.0, g = bG / 255.0, b = bB / 255.0;
-            double soma = r + g + b;
-            double intensidade = soma / 3.0;
-            double saturacao = soma == 0.0 ? 0.0 : 1.0 - 3.0 * Math.Min(r, Math.Min(g, b)) / soma;
-            double matizacao = 0.0;
-            double denominador = Math.Sqrt((r - g) * (r - g) + (r - b) * (g - b));
-            if (denominador > 0.0)
-            {
-                double cosTheta = Math.Max(-1.0, Math.Min(1.0, 0.5 * ((r - g) + (r - b)) / denominador));
-                double theta = Math.Acos(cosTheta) * 180.0 / Math.PI;
-                matizacao = b <= g ? theta : 360.0 - theta;
-            }
-            return new byte[]
-            {
-                (byte)Math.Max(0, Math.Min(255, Math.Round(matizacao * 255.0 / 360.0))),
-                ToByte01(saturacao),
-                ToByte01(intensidade)
-            };
+            // As CBitmap.CriaImagensComponentesHSI writes its three images.
+            Color cor = Color.FromArgb(bR, bG, bB);
+            return new byte[] { (byte)(cor.GetHue() * 255 / 360), (byte)(cor.GetSaturation() * 255), (byte)(cor.GetBrightness() * 255) };
         }
         #endregion
 
