@@ -70,8 +70,13 @@ namespace Tests
         [Fact]
         public void DI_BSC_ContaVoxelsPorVariante()
         {
-            // The shipped DI table has no bone-surface rows, so its BSC table is empty.
-            Assert.Empty(DadosTabelas.ObterDadosBSC_DI(CArquivosDados.listStrArquivoDados_DI, new List<string>(), "_OR_", "BSC", "BSC THICKNESS", ';'));
+            // The shipped DI table: the same bone-surface tissues in its OR and NT sections, as "Tabela BSC" pairs them.
+            SortedList<string, int> orDI = DadosTabelas.ObterDadosBSC_DI(CArquivosDados.listStrArquivoDados_DI, new List<string>(), "_OR_", "BSC", "BSC THICKNESS", ';');
+            SortedList<string, int> ntDI = DadosTabelas.ObterDadosBSC_DI(CArquivosDados.listStrArquivoDados_DI, new List<string>(), "_NT_", "BSC", "BSC THICKNESS", ';');
+            Assert.Equal(new[] { "CRANIUM BSC", "PELVIS BSC", "RIBS BSC" }, orDI.Keys.ToArray());
+            Assert.Equal(orDI.Keys, ntDI.Keys);
+            Assert.Equal(new[] { 1250, 2100, 1480 }, orDI.Values.ToArray());
+            Assert.Equal(new[] { 1262, 2205, 1451 }, ntDI.Values.ToArray());
 
             List<string> dados = new List<string>
             {
