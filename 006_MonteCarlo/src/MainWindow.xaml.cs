@@ -222,7 +222,11 @@ namespace MonteCarlo
 
         private void MenuItemEspectrosBeta_Click(object sender, RoutedEventArgs e) => new EspectrosEmissoresBeta_FuncProb(icone).Show();
 
-        private void MenuItemFontePlanarFDPXHist_Click(object sender, RoutedEventArgs e) => new FontePlanar_FDPXHist(icone).Show();
+        private void MenuItemFontePlanarFDPXHist_Click(object sender, RoutedEventArgs e)
+        {
+            FontePlanar_FDPXHist forma = new FontePlanar_FDPXHist(icone);
+            if (forma.bCarregarJanela) forma.Show();
+        }
 
         private static System.Windows.Forms.OpenFileDialog DialogoFantomaSGI(string strTitulo, bool bVarios)
         {
