@@ -407,8 +407,10 @@ namespace BABY
             foreach (Point p in fdpnt_fv.colecaoPtr2dCLFMinMaxX) { listStrDadosOsso.Add(p.X.ToString()); listStrDadosOsso.Add(p.Y.ToString()); }
             Point3D ptr3d = fdpnt_fv.ptr3dCLF_MC;
             listStrDadosOsso.AddRange(new[] { ptr3d.X.ToString(), ptr3d.Y.ToString(), ptr3d.Z.ToString() });
+            // The fit's thresholds are cumulative (X, X+Y, 1 over the sum of the weights) and the
+            // generator accumulates its boxes again, so they get the differences: the weights.
             ptr3d = fdpnt_fv.ptr3dProbAcumuladaCLF;
-            listStrDadosOsso.AddRange(new[] { ptr3d.X.ToString(), ptr3d.Y.ToString(), ptr3d.Z.ToString() });
+            listStrDadosOsso.AddRange(new[] { ptr3d.X.ToString(), (ptr3d.Y - ptr3d.X).ToString(), (ptr3d.Z - ptr3d.Y).ToString() });
             listStrDadosOsso.AddRange(new[]
             {
                 fdpnt_fv.percAmostraVoxels.ToString(), fdpnt_fv.percAmostraVoxels.ToString(), fdpnt_fv.percSementesVoxels.ToString(), "",
