@@ -179,6 +179,23 @@ namespace Tests
         });
 
         [Theory, MemberData(nameof(Culturas))]
+        public void DE_NHistoriasFontePlanar_EnsaiosEXPeNT(string cultura) => NaCultura(cultura, () =>
+        {
+            // As the planar-source window reads them: its list, Tag 0 on the combo's first position, Tag 2 on the risk row.
+            List<string> dados = ArquivosDeDados.CDados.ToListString("Chave:", new string[] { "OR_DISK", "NT_DISK" }, false);
+            SortedList<int, double[]> exp = DadosTabelas.ObterDadosNHistorias(dados, "OR_DISK", "PRÓPRIO ÓRGÃO", EnumGraficosDosimetria.D);
+            SortedList<int, double[]> nt = DadosTabelas.ObterDadosNHistorias(dados, "NT_DISK", "PRÓPRIO ÓRGÃO", EnumGraficosDosimetria.D);
+            Assert.Equal(new[] { 100000, 1000000, 10000000 }, exp.Keys.ToArray());
+            Assert.Equal(exp.Keys, nt.Keys);
+            // D/INAK, CV (%), t (h) and FQ = t·CV² over the longest t (10 h).
+            Assert.Equal(new[] { 0.6072, 8.0, 0.1, 0.64 }, exp[100000].Select(x => Math.Round(x, 6)));
+            Assert.Equal(11.0, nt[10000000][2], 9);
+            SortedList<int, double[]> cic = DadosTabelas.ObterDadosNHistorias(dados, "NT_DISK", "RISK OF CANCER INCIDENCE", EnumGraficosDosimetria.CIC);
+            Assert.Equal(new[] { 0.03977, 11.0 }, cic[10000000].Select(x => Math.Round(x, 6)));
+            Assert.Equal(4, DadosTabelas.PreencheTabelaNHistorias(exp, "D/INAK").Count);
+        });
+
+        [Theory, MemberData(nameof(Culturas))]
         public void Info_PercSementesEBSC(string cultura) => NaCultura(cultura, () =>
         {
             List<string> info = new List<string>

@@ -116,6 +116,23 @@ namespace Tests
         }
 
         [Fact]
+        public void FontePlanar_NHistoriasEXPeNT()
+        {
+            // As DE_NHistorias_FontePlanar reads them: its list, Tag 0 on the combo's first position, Tag 1 on the effective dose.
+            CListString dados = CListString.ToCListString("Chave:", new string[] { "OR_DISK", "NT_DISK" }, false);
+            SortedList<int, double[]> exp = LeitorTabelas.ObterDadosNHistorias(dados, sep, "PRÓPRIO ÓRGÃO", "OR_DISK", EnumGraficosDosimetria.D);
+            SortedList<int, double[]> nt = LeitorTabelas.ObterDadosNHistorias(dados, sep, "PRÓPRIO ÓRGÃO", "NT_DISK", EnumGraficosDosimetria.D);
+            Assert.Equal(new[] { 100000, 1000000, 10000000 }, exp.Keys.ToArray());
+            Assert.Equal(exp.Keys, nt.Keys);
+            // D/INAK, CV (%), t (h) and FQ = t·CV² over the longest t (10 h).
+            Assert.Equal(new[] { 0.6072, 8.0, 0.1, 0.64 }, exp[100000].Select(x => Math.Round(x, 6)));
+            Assert.Equal(11.0, nt[10000000][2], 9);
+            SortedList<int, double[]> e = LeitorTabelas.ObterDadosNHistorias(dados, sep, "EFFECTIVE", "OR_DISK", EnumGraficosDosimetria.D_INAK);
+            Assert.Equal(new[] { 0.5478, 2.214, 1.0 }, e[1000000].Take(3).Select(x => Math.Round(x, 6)));
+            Assert.Equal(4, LeitorTabelas.PreencheTabelaNHistorias(e, "E/INAK").Count);
+        }
+
+        [Fact]
         public void SimulacoesRMAX_ChavesEnergiaR()
         {
             List<string> linhas = new List<string>

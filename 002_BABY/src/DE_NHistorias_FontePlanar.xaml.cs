@@ -133,25 +133,79 @@ namespace BABY
 
         private void radioButtonTipoGraficoCC_Checked(object sender, RoutedEventArgs e)
         {
+            iTipoGraficoCC = Convert.ToInt32((sender as RadioButton).Tag);
+            if (bDesenhar) CriaTabelasEGraficos(iTipoGraficoCC, iTipoGraficoCV, iTipoDosimetria);
         }
 
         private void radioButtonTipoGraficoCV_Checked(object sender, RoutedEventArgs e)
         {
+            iTipoGraficoCV = Convert.ToInt32((sender as RadioButton).Tag);
+            if (bDesenhar) CriaTabelasEGraficos(iTipoGraficoCC, iTipoGraficoCV, iTipoDosimetria);
         }
 
         private void stackPanelGraficosCCeCV_SizeChanged(object sender, SizeChangedEventArgs e)
         {
+            if (bDesenhar) CriaTabelasEGraficos(iTipoGraficoCC, iTipoGraficoCV, iTipoDosimetria);
         }
 
         private void stackPanelGraficosTQ_SizeChanged(object sender, SizeChangedEventArgs e)
         {
+            if (bDesenhar) CriaTabelasEGraficos(iTipoGraficoCC, iTipoGraficoCV, iTipoDosimetria);
         }
 
         #endregion
 
         #region Relacionados a chamada dos métodos para montar os gráficos
+        /// <summary>
+        /// As MonteCarlo's DE_NHistorias17 does, against the number of histories: the OR (EXP) and
+        /// NT runs of the planar source (DadosTabelas.ObterDadosNHistorias) in one table each, CC and
+        /// CV charts, t in border T and FQ in border Q (CV and FQ only for Tags 0 and 1). Tag 0 reads
+        /// the row of the position chosen in the combo box; Tags 1 to 3 the effective-dose and risk
+        /// rows. The chart-type Tags 1 to 4 are the buttons' positions 0 to 3 in their grids.
+        /// </summary>
         private void CriaTabelasEGraficos(int iTipoGrafCC, int iTipoGrafCV, int iDosimetria)
         {
+            string strPosicao = (comboBoxOrgaos.SelectedItem as ComboBoxItem).Content as string;
+            string[] strsOrgao = iDosimetria == 0 ? new[] { strPosicao, strPosicao }
+                                                  : MainWindow.strsGrandezasNaoOrgaos[iDosimetria - 1].Split(CString.cPontoEVirgula);
+            EnumGraficosDosimetria enumDosimetria = MainWindow.sortedListRotuloBotao_EnumDosimetriaExterna.Values[iDosimetria];
+            string strGrandeza = MainWindow.sortedListRotuloBotao_EnumDosimetriaExterna.Keys[iDosimetria].Substring(4);
+            SortedList<int, double[]> dadosEXP = DadosTabelas.ObterDadosNHistorias(listStrArquivoEntrada_DE, "OR_DISK", strsOrgao[0], enumDosimetria);
+            SortedList<int, double[]> dadosNT = DadosTabelas.ObterDadosNHistorias(listStrArquivoEntrada_DE, "NT_DISK", strsOrgao[0], enumDosimetria);
+
+            textBlockTabelaEXP.Text = string.Format("MSTA_EXP: {0} - {1}", strsOrgao[1], strGrandeza);
+            dataGridSaida4EXP.ItemsSource = DadosTabelas.PreencheTabelaNHistorias(dadosEXP, strGrandeza);
+            textBlockTabelaNT.Text = string.Format("MSTA_NT: {0} - {1}", strsOrgao[1], strGrandeza);
+            dataGridSaida4NT.ItemsSource = DadosTabelas.PreencheTabelaNHistorias(dadosNT, strGrandeza);
+
+            EnumTipoGrafico enumGrafCC = MainWindow.sortedListRotuloListaGraficos_EnumTipoGrafico.Values[iTipoGrafCC - 1];
+            EnumTipoGrafico enumGrafCV = MainWindow.sortedListRotuloListaGraficos_EnumTipoGrafico.Values[iTipoGrafCV - 1];
+            CSzs2D szsSeries = new CSzs2D("EXP", "NT");
+            string str01 = "Nº de Histórias";
+            textBlockTituloCC.Text = $"CC: {strsOrgao[1]}";
+            MainWindow.CriaEExibeEmGridC1Chart(gridChartCC, CGraficos.ColecaoPontosGrafico(0, dadosEXP), CGraficos.ColecaoPontosGrafico(0, dadosNT),
+                                               new CSzs2D(str01, strGrandeza), szsSeries, EnumTemasMicrosoft.CORP, enumGrafCC);
+            // The T and Q charts go in grids placed in the two borders on the first draw; the
+            // charts take the size the grids are given by the layout.
+            if (borderT.Child == null)
+            {
+                borderT.Child = new Grid();
+                borderQ.Child = new Grid();
+                UpdateLayout();
+            }
+            // {valor, CV, t, FQ} rows hold t at index 2, the risks' {valor, t} rows at index 1.
+            int iT = iDosimetria < 2 ? 2 : 1;
+            MainWindow.CriaEExibeEmGridC1Chart((Grid)borderT.Child, CGraficos.ColecaoPontosGrafico(iT, dadosEXP), CGraficos.ColecaoPontosGrafico(iT, dadosNT),
+                                               new CSzs2D(str01, "t (h)"), szsSeries, EnumTemasMicrosoft.BLUE, enumGrafCC);
+            borderQ.Visibility = iDosimetria < 2 ? Visibility.Visible : Visibility.Hidden;
+            if (iDosimetria < 2)
+            {
+                textBlockTituloCV.Text = $"CV: {strsOrgao[1]}";
+                MainWindow.CriaEExibeEmGridC1Chart(gridChartCV, CGraficos.ColecaoPontosGrafico(1, dadosEXP), CGraficos.ColecaoPontosGrafico(1, dadosNT),
+                                                   new CSzs2D(str01, "CV (%)"), szsSeries, EnumTemasMicrosoft.BLUE, enumGrafCV);
+                MainWindow.CriaEExibeEmGridC1Chart((Grid)borderQ.Child, CGraficos.ColecaoPontosGrafico(3, dadosEXP), CGraficos.ColecaoPontosGrafico(3, dadosNT),
+                                                   new CSzs2D(str01, "FQ (%)"), szsSeries, EnumTemasMicrosoft.BLUE, enumGrafCV);
+            }
         }
         #endregion
     }

@@ -17,6 +17,7 @@ namespace BABY
     {
         public const string strChave = "Chave:";
         const string strInicioSimulacao = "START";
+        public const string strHistorias = "HISTORIES:";
 
         #region Dosimetria externa: simulações com rmax e Δr (ArquivoDados_DE)
 
@@ -59,18 +60,8 @@ namespace BABY
                         dTempo = DuracaoHoras(listStrDados[j + 1], listStrDados[j + 3]);
                     else if (vtrDados == null && listStrDados[j].Contains(strOrgaoIngles))
                     {
-                        string[] strsCampos = Campos(listStrDados[j]);
-                        int n = strsCampos.Length;
-                        if (enumGrandeza == EnumGraficosDosimetria.D || enumGrandeza == EnumGraficosDosimetria.D_INAK)
-                        {
-                            int iMedia = enumGrandeza == EnumGraficosDosimetria.D ? n - 6 : n - 5;
-                            double dMedia = CConverteMistas.ToDouble(strsCampos[iMedia]);
-                            double dCV = dMedia == 0 ? 100 : CConverteMistas.ToDouble(strsCampos[iMedia + 2]);
-                            vtrDados = new double[] { dMedia, dCV, 0 };
-                        }
-                        else if (enumGrandeza == EnumGraficosDosimetria.K || enumGrandeza == EnumGraficosDosimetria.X)
-                            vtrDados = new double[] { CConverteMistas.ToDouble(strsCampos[n - 7]), 0 };
-                        else return null;
+                        vtrDados = ValoresGrandeza(listStrDados[j], enumGrandeza);
+                        if (vtrDados == null) return null;
                     }
                 }
                 if (vtrDados != null)
@@ -81,6 +72,85 @@ namespace BABY
                 i = iFim - 1;
             }
             return sortedListDados;
+        }
+
+        /// <summary>
+        /// The quantity in an organ row, its fields counted from the end: D (organ) [-6] D/INAK and
+        /// [-4] CV (%); D_INAK (effective dose) [-5] and [-3]; K and X (risks) [-7]. A zero mean gets
+        /// CV 100. {valor, CV, 0} for D and D_INAK, {valor, 0} for K and X (the last entry is left
+        /// for the run time); null for any other quantity.
+        /// </summary>
+        static double[] ValoresGrandeza(string strLinha, EnumGraficosDosimetria enumGrandeza)
+        {
+            string[] strsCampos = Campos(strLinha);
+            int n = strsCampos.Length;
+            if (enumGrandeza == EnumGraficosDosimetria.D || enumGrandeza == EnumGraficosDosimetria.D_INAK)
+            {
+                int iMedia = enumGrandeza == EnumGraficosDosimetria.D ? n - 6 : n - 5;
+                double dMedia = CConverteMistas.ToDouble(strsCampos[iMedia]);
+                double dCV = dMedia == 0 ? 100 : CConverteMistas.ToDouble(strsCampos[iMedia + 2]);
+                return new double[] { dMedia, dCV, 0 };
+            }
+            if (enumGrandeza == EnumGraficosDosimetria.K || enumGrandeza == EnumGraficosDosimetria.X)
+                return new double[] { CConverteMistas.ToDouble(strsCampos[n - 7]), 0 };
+            return null;
+        }
+
+        /// <summary>
+        /// The runs by number of histories of the planar source in the sections whose "Chave:"
+        /// header holds strChaveSimulacao ("OR_DISK", "NT_DISK"), read as MonteCarlo's
+        /// DE_NHistorias17 reads its table: a run starts at a line "HISTORIES: n" and holds START
+        /// (run time, as above) and the organ rows; the first row holding strOrgao gives the quantity
+        /// (ValoresGrandeza). Keys: the numbers of histories; values {valor, CV, t, FQ} for D and
+        /// D_INAK, FQ = t·CV² divided by the longest t, and {valor, t} for K and X.
+        /// </summary>
+        public static SortedList<int, double[]> ObterDadosNHistorias(List<string> listStrDados, string strChaveSimulacao, string strOrgao,
+                                                                   EnumGraficosDosimetria enumGrandeza)
+        {
+            SortedList<int, double[]> sortedListDados = new SortedList<int, double[]>();
+            bool bSecao = false;
+            for (int i = 0; i < listStrDados.Count; i++)
+            {
+                if (listStrDados[i].Contains(strChave)) bSecao = listStrDados[i].Contains(strChaveSimulacao);
+                if (!bSecao || !listStrDados[i].Contains(strHistorias)) continue;
+
+                int iFim = i + 1;
+                while (iFim < listStrDados.Count && !listStrDados[iFim].Contains(strHistorias) && !listStrDados[iFim].Contains(strChave)) iFim++;
+                int iInicio = listStrDados.FindIndex(i, iFim - i, s => s.Contains(strInicioSimulacao));
+                int iOrgao = listStrDados.FindIndex(i, iFim - i, s => s.Contains(strOrgao));
+                double[] vtrDados = iOrgao < 0 ? null : ValoresGrandeza(listStrDados[iOrgao], enumGrandeza);
+                if (vtrDados == null) continue;
+                double dTempo = iInicio >= 0 && iInicio + 3 < iFim ? DuracaoHoras(listStrDados[iInicio + 1], listStrDados[iInicio + 3]) : double.NaN;
+                int nHistorias = (int)CConverteMistas.ToDouble(listStrDados[i].Substring(listStrDados[i].IndexOf(':') + 1).Trim());
+                sortedListDados[nHistorias] = vtrDados.Length == 3 ? new[] { vtrDados[0], vtrDados[1], dTempo, dTempo * vtrDados[1] * vtrDados[1] }
+                                                                   : new[] { vtrDados[0], dTempo };
+            }
+            if (sortedListDados.Count > 0 && sortedListDados.Values[0].Length == 4)
+            {
+                double dTempoMaximo = sortedListDados.Values.Max(v => v[2]);
+                foreach (double[] v in sortedListDados.Values) v[3] /= dTempoMaximo;
+            }
+            return sortedListDados;
+        }
+
+        /// <summary>
+        /// Header row, then one row per number of histories: n, the quantity (strGrandeza), CV (%),
+        /// t (h) and FQ of ObterDadosNHistorias; CV and FQ stay empty for K and X.
+        /// </summary>
+        public static List<CLinha5> PreencheTabelaNHistorias(SortedList<int, double[]> sortedListDados, string strGrandeza)
+        {
+            List<CLinha5> listTabela = new List<CLinha5>
+            {
+                new CLinha5 { Str1 = "Nº de Histórias", Str2 = strGrandeza, Str3 = "CV (%)", Str4 = "t (h)", Str5 = "FQ (%)" }
+            };
+            foreach (KeyValuePair<int, double[]> kv in sortedListDados)
+            {
+                double[] v = kv.Value;
+                listTabela.Add(v.Length == 4
+                    ? new CLinha5 { Str1 = kv.Key.ToString(), Str2 = v[0].ToString("E4"), Str3 = v[1].ToString("F3"), Str4 = v[2].ToString("F3"), Str5 = v[3].ToString("E4") }
+                    : new CLinha5 { Str1 = kv.Key.ToString(), Str2 = v[0].ToString("E4"), Str4 = v[1].ToString("F3") });
+            }
+            return listTabela;
         }
 
         /// <summary>

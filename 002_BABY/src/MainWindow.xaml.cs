@@ -280,7 +280,7 @@ namespace BABY
         /// The three entries the windows keep at the end of the organ list for the quantities
         /// that are not organs: effective dose, risk of cancer incidence, risk of cancer mortality.
         /// </summary>
-        static readonly string[] strsGrandezasNaoOrgaos =
+        internal static readonly string[] strsGrandezasNaoOrgaos =
         {
             "EFFECTIVE DOSE;Dose Efetiva (E/INAK)",
             "RISK OF CANCER INCIDENCE;Risco de Incidência de Câncer (CIC)",

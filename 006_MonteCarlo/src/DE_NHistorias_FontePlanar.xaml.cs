@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.DataVisualization.Charting;
@@ -15,11 +16,11 @@ namespace MonteCarlo
     public partial class DE_NHistorias_FontePlanar : Window
     {
         /// <summary>
-        /// Both chart styles start at 1, the "Pontos" radio button, and are never reassigned
-        /// because they are readonly, so every redraw uses that style.
+        /// Both chart styles start at 1, the "Pontos" radio button, until a chart-type radio
+        /// button is checked.
         /// </summary>
-        private readonly int iTipoGraficoCC;
-        private readonly int iTipoGraficoCV;
+        private int iTipoGraficoCC;
+        private int iTipoGraficoCV;
 
         /// <summary>
         /// Holds the Tag of the checked dosimetry radio button: 0 organs, 1 depth in phantom, 2 out
@@ -165,22 +166,80 @@ namespace MonteCarlo
 
         private void RadioButtonTipoGraficoCC_Checked(object sender, RoutedEventArgs e)
         {
+            iTipoGraficoCC = Convert.ToInt32((sender as RadioButton).Tag);
+            if (bDesenhar)
+                CriaTabelasEGraficos(iTipoGraficoCC, iTipoGraficoCV, iTipoDosimetria);
         }
 
         private void RadioButtonTipoGraficoCV_Checked(object sender, RoutedEventArgs e)
         {
+            iTipoGraficoCV = Convert.ToInt32((sender as RadioButton).Tag);
+            if (bDesenhar)
+                CriaTabelasEGraficos(iTipoGraficoCC, iTipoGraficoCV, iTipoDosimetria);
         }
 
         private void StackPanelGraficosCCeCV_SizeChanged(object sender, SizeChangedEventArgs e)
         {
+            if (bDesenhar)
+                CriaTabelasEGraficos(iTipoGraficoCC, iTipoGraficoCV, iTipoDosimetria);
         }
 
         private void StackPanelGraficosTQ_SizeChanged(object sender, SizeChangedEventArgs e)
         {
+            if (bDesenhar)
+                CriaTabelasEGraficos(iTipoGraficoCC, iTipoGraficoCV, iTipoDosimetria);
         }
 
+        /// <summary>
+        /// As DE_NHistorias17 does, against the number of histories: the OR (EXP) and NT runs of the
+        /// planar source (LeitorTabelas.ObterDadosNHistorias) in one table each, CC and CV charts, t
+        /// in border T and FQ in border Q (CV and FQ only for Tags 0 and 1). Tag 0 reads the row of
+        /// the position chosen in the combo box; Tags 1 to 3 the rows of the last three entries of
+        /// MainWindow's organ list (E/INAK, RIC, RMC).
+        /// </summary>
         private void CriaTabelasEGraficos(int iTipoGrafCC, int iTipoGrafCV, int iDosimetria)
         {
+            CListString listStrOrgaos = MainWindow.listStrNomesOrgaosInglesPortugues;
+            string strPosicao = (comboBoxOrgaos.SelectedItem as ComboBoxItem).Content as string;
+            string[] strsOrgao = iDosimetria == 0 ? new[] { strPosicao, strPosicao }
+                                                  : listStrOrgaos[listStrOrgaos.Count - 4 + iDosimetria].Split(CStringMistas.cPontoEVirgula);
+            EnumGraficosDosimetria enumDosimetria = MainWindow.sortedListRotuloBotao_EnumDosimetriaExterna.Values[iDosimetria];
+            string strGrandeza = MainWindow.sortedListRotuloBotao_EnumDosimetriaExterna.Keys[iDosimetria].Substring(4);
+            SortedList<int, double[]> dadosEXP = LeitorTabelas.ObterDadosNHistorias(listStrArquivoEntrada_DE, strSeparador, strsOrgao[0], "OR_DISK", enumDosimetria);
+            SortedList<int, double[]> dadosNT = LeitorTabelas.ObterDadosNHistorias(listStrArquivoEntrada_DE, strSeparador, strsOrgao[0], "NT_DISK", enumDosimetria);
+
+            textBlockTabelaEXP.Text = string.Format("MSTA_EXP: {0} - {1}", strsOrgao[1], strGrandeza);
+            dataGridSaida4EXP.ItemsSource = LeitorTabelas.PreencheTabelaNHistorias(dadosEXP, strGrandeza);
+            textBlockTabelaNT.Text = string.Format("MSTA_NT: {0} - {1}", strsOrgao[1], strGrandeza);
+            dataGridSaida4NT.ItemsSource = LeitorTabelas.PreencheTabelaNHistorias(dadosNT, strGrandeza);
+
+            EnumTipoGrafico enumGrafCC = MainWindow.sortedListRotuloListaGraficos_EnumTipoGrafico.Values[iTipoGrafCC];
+            EnumTipoGrafico enumGrafCV = MainWindow.sortedListRotuloListaGraficos_EnumTipoGrafico.Values[iTipoGrafCV];
+            CSzs2D szsSeries = new CSzs2D("EXP", "NT");
+            string str01 = "Nº de Histórias";
+            textBlockTituloCC.Text = $"CC: {strsOrgao[1]}";
+            MainWindow.CriaEExibeEmGridC1Chart(gridChartCC, CChartWPF.ColecaoPontosGrafico(0, dadosEXP), CChartWPF.ColecaoPontosGrafico(0, dadosNT),
+                                               new CSzs2D(str01, strGrandeza), szsSeries, EnumTemasMicrosoft.CORP, enumGrafCC);
+            // The T and Q charts go in grids placed in the two borders on the first draw.
+            if (borderT.Child == null)
+            {
+                borderT.Child = new Grid();
+                borderQ.Child = new Grid();
+                UpdateLayout();
+            }
+            // {CC, CV, t, FQ} rows hold t at index 2, the risks' {CC, t} rows at index 1.
+            int iT = iDosimetria < 2 ? 2 : 1;
+            MainWindow.CriaEExibeEmGridC1Chart((Grid)borderT.Child, CChartWPF.ColecaoPontosGrafico(iT, dadosEXP), CChartWPF.ColecaoPontosGrafico(iT, dadosNT),
+                                               new CSzs2D(str01, "t (h)"), szsSeries, EnumTemasMicrosoft.BLUE, enumGrafCC);
+            borderQ.Visibility = iDosimetria < 2 ? System.Windows.Visibility.Visible : System.Windows.Visibility.Hidden;
+            if (iDosimetria < 2)
+            {
+                textBlockTituloCV.Text = $"CV: {strsOrgao[1]}";
+                MainWindow.CriaEExibeEmGridC1Chart(gridChartCV, CChartWPF.ColecaoPontosGrafico(1, dadosEXP), CChartWPF.ColecaoPontosGrafico(1, dadosNT),
+                                                   new CSzs2D(str01, "CV (%)"), szsSeries, EnumTemasMicrosoft.BLUE, enumGrafCV);
+                MainWindow.CriaEExibeEmGridC1Chart((Grid)borderQ.Child, CChartWPF.ColecaoPontosGrafico(3, dadosEXP), CChartWPF.ColecaoPontosGrafico(3, dadosNT),
+                                                   new CSzs2D(str01, "FQ (%)"), szsSeries, EnumTemasMicrosoft.BLUE, enumGrafCV);
+            }
         }
     }
 }

@@ -22,6 +22,7 @@ namespace MonteCarlo
         public const string strChave = "Chave:";
         public const string strSTART = "START";
         public const string strEfetiva = "EFFECTIVE";
+        public const string strHistorias = "HISTORIES:";
 
         #region Auxiliares
         /// <summary>
@@ -57,13 +58,13 @@ namespace MonteCarlo
             throw new ArgumentException("Grandeza dosimétrica sem leitura: " + enumDosimetria);
         }
 
-        /// <summary>Índices [início, fim) de cada simulação (linha "Chave:" até a próxima).</summary>
-        public static List<int[]> Secoes(IList<string> listStrDados)
+        /// <summary>Índices [início, fim) de cada simulação (linha "Chave:", ou strChaveSecao, até a próxima).</summary>
+        public static List<int[]> Secoes(IList<string> listStrDados, string strChaveSecao = strChave)
         {
             List<int[]> secoes = new List<int[]>();
             int iInicio = -1;
             for (int i = 0; i < listStrDados.Count; i++)
-                if (listStrDados[i] != null && listStrDados[i].Contains(strChave))
+                if (listStrDados[i] != null && listStrDados[i].Contains(strChaveSecao))
                 {
                     if (iInicio >= 0) secoes.Add(new int[] { iInicio, i });
                     iInicio = i;
@@ -172,6 +173,40 @@ namespace MonteCarlo
                 else if (iGrandeza == 1) valores = new double[] { ValorDoFim(strs, 5), CVNaoNulo(ValorDoFim(strs, 5), ValorDoFim(strs, 3)), dt };
                 else valores = new double[] { ValorDoFim(strs, 7), dt };
                 saida[string.Format("{0}_{1}", dE, dR)] = valores;
+            }
+            return saida;
+        }
+
+        /// <summary>
+        /// Ensaios por nº de histórias da fonte planar, dentro das seções cujo cabeçalho contém
+        /// strChaveSimulacao ("OR_DISK", "NT_DISK"): cada um começa numa linha "HISTORIES: n" e traz,
+        /// como as seções de DE_NHistorias17, START (tempo) e as linhas de órgão. Nº de histórias →
+        /// [CC, CV (%), t (h), FQ] (D/INAK, E/INAK; FQ = t·CV² dividido pelo maior t, como em
+        /// DE_NHistorias17) ou [CC, t (h)] (riscos).
+        /// </summary>
+        public static SortedList<int, double[]> ObterDadosNHistorias(IList<string> listStrDados, string strSeparador, string strChaveOrgao, string strChaveSimulacao, EnumGraficosDosimetria enumDosimetria)
+        {
+            int[] cols = colunasGrandeza[Grandeza(enumDosimetria)];
+            SortedList<int, double[]> saida = new SortedList<int, double[]>();
+            foreach (int[] secao in Secoes(listStrDados).Where(s => listStrDados[s[0]].Contains(strChaveSimulacao)))
+            {
+                List<string> linhas = listStrDados.Skip(secao[0]).Take(secao[1] - secao[0]).ToList();
+                foreach (int[] ensaio in Secoes(linhas, strHistorias))
+                {
+                    int iLinha = Linha(linhas, ensaio[0], ensaio[1], strChaveOrgao);
+                    if (iLinha < 0) continue;
+                    string[] strs = Campos(linhas[iLinha], strSeparador);
+                    double dt = HorasSimulacao(linhas, ensaio[0], ensaio[1]);
+                    double dCC = ValorDoFim(strs, cols[0]);
+                    int nHistorias = (int)Convert.ToDouble(linhas[ensaio[0]].Split(':')[1], System.Globalization.CultureInfo.InvariantCulture);
+                    double dCV = cols[1] > 0 ? CVNaoNulo(dCC, ValorDoFim(strs, cols[1])) : 0;
+                    saida[nHistorias] = cols[1] > 0 ? new double[] { dCC, dCV, dt, dt * dCV * dCV } : new double[] { dCC, dt };
+                }
+            }
+            if (cols[1] > 0 && saida.Count > 0)
+            {
+                double dtMax = saida.Values.Max(v => v[2]);
+                foreach (double[] v in saida.Values) v[3] /= dtMax;
             }
             return saida;
         }
@@ -422,6 +457,23 @@ namespace MonteCarlo
         private static string NomeGrandeza(int iGrandeza)
         {
             return new[] { "D/INAK (mGy/mGy)", "E/INAK (mSv/mGy)", "Casos/1E5/INAK (mGy)", "Casos/1E5/DGM (mGy)" }[iGrandeza];
+        }
+
+        /// <summary>Nº de histórias, CC (strGrandeza), CV (%), t (h) e FQ; para os riscos ([CC, t]) CV e FQ ficam vazios.</summary>
+        public static List<CLinha5> PreencheTabelaNHistorias(SortedList<int, double[]> sortedList, string strGrandeza)
+        {
+            List<CLinha5> saida = new List<CLinha5>
+            {
+                new CLinha5 { Str1 = "Nº de Histórias", Str2 = strGrandeza, Str3 = "CV (%)", Str4 = "t (h)", Str5 = "FQ (%)" }
+            };
+            foreach (KeyValuePair<int, double[]> kv in sortedList)
+            {
+                double[] v = kv.Value;
+                saida.Add(v.Length == 4
+                    ? new CLinha5 { Str1 = kv.Key.ToString(), Str2 = F(v[0], "E4"), Str3 = F(v[1], "F3"), Str4 = F(v[2], "F3"), Str5 = F(v[3], "E4") }
+                    : new CLinha5 { Str1 = kv.Key.ToString(), Str2 = F(v[0], "E4"), Str4 = F(v[1], "F3") });
+            }
+            return saida;
         }
 
         /// <summary>Energia e, para cada MCE, CC, CV (%), t (h) e FF (D/INAK, E/INAK).</summary>
