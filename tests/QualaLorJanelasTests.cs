@@ -48,7 +48,7 @@ namespace Tests
             for (int l = 0; l < 2; l++) for (int c = 0; c < 3; c++) cbmp[c, l] = Color.FromArgb(50 * c, 50 * c, 50 * c);
             CPointCollection perfil = PerfilTonsCinza.ObtemPerfis(cbmp, true, 1, false)[0];
             Assert.Equal(new double[] { 0, 50, 100 }, new double[] { perfil[0].Y, perfil[1].Y, perfil[2].Y });
-            CPointCollection hist = Histogramas.ObtemHistograma(cbmp, true, false, true);
+            CPointCollection hist = Histogramas.ObtemHistograma(cbmp, true, true);
             Assert.Equal(1d / 3d, hist[50].Y, 6);
         }
 

@@ -264,11 +264,11 @@ namespace QualaLor
 		}
 
 		/// <summary>
-		/// Text boxes 1 and 2 as width and height.
+		/// Text boxes NTextBox1Largura and NTextBox1Altura, counted from 1, as width and height.
 		/// </summary>
-		public static SizeF ToSizeF(FormaCLF fclf, int NTextBox0Largura, int NTextBox0Altura)
+		public static SizeF ToSizeF(FormaCLF fclf, int NTextBox1Largura, int NTextBox1Altura)
 		{
-			return new SizeF((float)fclf.ToDouble(NTextBox0Largura), (float)fclf.ToDouble(NTextBox0Altura));
+			return new SizeF((float)fclf.ToDouble(NTextBox1Largura - 1), (float)fclf.ToDouble(NTextBox1Altura - 1));
 		}
 		/// <summary>
 		/// Size of the image chosen in the dialog (the first one when several are chosen).

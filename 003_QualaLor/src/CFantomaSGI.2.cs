@@ -425,7 +425,7 @@ namespace QualaLor
 
             CPointCollection ptrColecaoApagarId0 = new CPointCollection(ptrColecao.Count - 1);
 
-            for (int i = 0; i < ptrColecao.Count - 1; i++)
+            for (int i = 0; i < ptrColecao.Count; i++)
             {
                 if (ptrColecao[i].X != idFundo) ptrColecaoApagarId0.Add(ptrColecao[i]);
             }

@@ -573,12 +573,11 @@ namespace QualaLor
                     ptr3dSaida = new System.Windows.Media.Media3D.Point3D(fltNovaDimensao * this.Colunas, itNovaDimensao, fltNovaDimensao * this.Fatias);
             }
 
-            // These kinds keep the slice count and scale two axes. Axial changes only the slice
-            // count.
-            if (enumReamostragem == EnumTipoReamostragem.XYSemDeformacaoX)
-                ptr3dSaida = new System.Windows.Media.Media3D.Point3D(itNovaDimensao, fltNovaDimensao * this.Linhas, this.Fatias);
-            else if (enumReamostragem == EnumTipoReamostragem.XYSemDeformacaoY)
-                ptr3dSaida = new System.Windows.Media.Media3D.Point3D(fltNovaDimensao * this.Colunas, itNovaDimensao, this.Fatias);
+            // These kinds keep the slice count and scale columns and rows by the same factor, the
+            // new size over the selected axis. Axial changes only the slice count.
+            if (enumReamostragem == EnumTipoReamostragem.XYSemDeformacaoX || enumReamostragem == EnumTipoReamostragem.XYSemDeformacaoY)
+                ptr3dSaida = new System.Windows.Media.Media3D.Point3D((enumDimensaoSelecionada == EnumNomesDimensoesFantoma.Colunas) ? itNovaDimensao : fltNovaDimensao * this.Colunas,
+                    (enumDimensaoSelecionada == EnumNomesDimensoesFantoma.Linhas) ? itNovaDimensao : fltNovaDimensao * this.Linhas, this.Fatias);
             else if (enumReamostragem == EnumTipoReamostragem.Axial)
                 ptr3dSaida = new System.Windows.Media.Media3D.Point3D(this.Colunas, this.Linhas, itNovaDimensao);
 

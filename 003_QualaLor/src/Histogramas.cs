@@ -7,23 +7,24 @@ using System.Windows.Forms.DataVisualization.Charting;
 namespace QualaLor
 {
 	/// <summary>
-	/// Histogram of the grey levels of an image (CBitmap.ContaPixels). With Histogramas_FD the
-	/// counts are divided by the number of pixels (relative frequencies). The constructor asks
-	/// for the image and shows the window itself; when no image is chosen nothing is shown.
+	/// Histogram of the grey levels of an image (CBitmap.ContaPixels, bBMP) or of the ids of an
+	/// SGI stack (CFantomaSGI.ObtemColecaoPtr2dIdsContagens); without bComFundo tone/id 0 is left
+	/// out. With Histogramas_FD the counts are divided by their sum (relative frequencies). The
+	/// constructor asks for the file and shows the window itself; when none is chosen nothing is shown.
 	/// </summary>
 	public class Histogramas : CFormFerramenta
 	{
-		private readonly bool bRetornarContagemNula, bUsarTabelaCoresSistema, bFrequenciaRelativa;
+		private readonly bool bBMP, bComFundo, bFrequenciaRelativa;
 
 		private Chart chartHistograma;
 		private Button buttonAbrir, buttonSalvarGrafico;
 
-		public Histogramas(Icon icone, bool bRetornarContagemNula, bool bUsarTabelaCoresSistema, EnumMinhasJanelasWF enumMinhaJanelaWF)
+		public Histogramas(Icon icone, bool bBMP, bool bComFundo, EnumMinhasJanelasWF enumMinhaJanelaWF)
 		{
 			InitializeComponent();
 			Icon = icone;
-			this.bRetornarContagemNula = bRetornarContagemNula;
-			this.bUsarTabelaCoresSistema = bUsarTabelaCoresSistema;
+			this.bBMP = bBMP;
+			this.bComFundo = bComFundo;
 			bFrequenciaRelativa = enumMinhaJanelaWF == EnumMinhasJanelasWF.Histogramas_FD;
 			if (bFrequenciaRelativa)
 				Text = "Histograma (Frequências Relativas)";
@@ -35,31 +36,46 @@ namespace QualaLor
 		}
 
 		/// <summary>
-		/// Tone (X) and count (Y) of each grey level; with bFrequenciaRelativa, Y is the count
-		/// divided by the number of pixels.
+		/// Tone (X) and count (Y) of each grey level, tone 0 left out without bComFundo; with
+		/// bFrequenciaRelativa, Y is the count divided by the sum of the counts.
 		/// </summary>
-		public static CPointCollection ObtemHistograma(CBitmap cbmp, bool bRetornarContagemNula, bool bUsarTabelaCoresSistema, bool bFrequenciaRelativa)
+		public static CPointCollection ObtemHistograma(CBitmap cbmp, bool bComFundo, bool bFrequenciaRelativa) =>
+			ObtemHistograma(bComFundo ? cbmp.ContaPixels(true, false) : CFantomaSGI.ContaVoxels(true, false, 0, cbmp), bFrequenciaRelativa);
+
+		/// <summary>
+		/// Id (X) and number of voxels (Y) of each id in the stack, id 0 left out without bComFundo.
+		/// </summary>
+		public static CPointCollection ObtemHistograma(CFantomaSGI fan, bool bComFundo, bool bFrequenciaRelativa) =>
+			ObtemHistograma(fan.ObtemColecaoPtr2dIdsContagens(bComFundo), bFrequenciaRelativa);
+
+		private static CPointCollection ObtemHistograma(CPointCollection colecao, bool bFrequenciaRelativa)
 		{
-			CPointCollection colecao = cbmp.ContaPixels(bRetornarContagemNula, bUsarTabelaCoresSistema);
 			if (!bFrequenciaRelativa)
 				return colecao;
-			double nPixels = (double)cbmp.Width * cbmp.Height;
+			double nTotal = colecao.ToDouble(false, CMatematica.Soma);
 			CPointCollection colecaoRelativa = new CPointCollection();
 			for (int i = 0; i < colecao.Count; i++)
-				colecaoRelativa.Add(new System.Windows.Point(colecao[i].X, colecao[i].Y / nPixels));
+				colecaoRelativa.Add(new System.Windows.Point(colecao[i].X, colecao[i].Y / nTotal));
 			return colecaoRelativa;
 		}
 
 		private bool AbreECalcula()
 		{
-			string strNome = CBitmap.ObtemNomeCompletoArquivoBMP_Open("Abrir a imagem para o histograma...");
+			string strNome = bBMP ? CBitmap.ObtemNomeCompletoArquivoBMP_Open("Abrir a imagem para o histograma...")
+				: CFantomaSGI.ObtemNomeCompletoArquivoSGI_Open("Abrir a pilha SGI para o histograma...");
 			if (!CStringMistas.EStringNaoNulaENaoVazia(strNome))
 				return false;
 			try
 			{
-				CBitmap cbmp = new CBitmap(strNome);
-				CPointCollection colecao = ObtemHistograma(cbmp, bRetornarContagemNula, bUsarTabelaCoresSistema, bFrequenciaRelativa);
-				LiberaEAnula(cbmp);
+				CPointCollection colecao;
+				if (bBMP)
+				{
+					CBitmap cbmp = new CBitmap(strNome);
+					colecao = ObtemHistograma(cbmp, bComFundo, bFrequenciaRelativa);
+					LiberaEAnula(cbmp);
+				}
+				else
+					colecao = ObtemHistograma(new CFantomaSGI(strNome), bComFundo, bFrequenciaRelativa);
 				Series serie = new Series("Histograma") { ChartType = SeriesChartType.Column, Color = Color.Black };
 				for (int i = 0; i < colecao.Count; i++)
 					serie.Points.AddXY(colecao[i].X, colecao[i].Y);
@@ -67,8 +83,8 @@ namespace QualaLor
 				chartHistograma.Series.Add(serie);
 				chartHistograma.Titles.Clear();
 				chartHistograma.Titles.Add(string.Format("Histograma de {0}", Path.GetFileName(strNome)));
-				chartHistograma.ChartAreas[0].AxisX.Title = "Tom de Cinza";
-				chartHistograma.ChartAreas[0].AxisY.Title = bFrequenciaRelativa ? "Frequência Relativa" : "Nº de Pixels";
+				chartHistograma.ChartAreas[0].AxisX.Title = bBMP ? "Tom de Cinza" : "Id";
+				chartHistograma.ChartAreas[0].AxisY.Title = bFrequenciaRelativa ? "Frequência Relativa" : bBMP ? "Nº de Pixels" : "Nº de Voxels";
 				chartHistograma.ChartAreas[0].AxisX.Minimum = 0;
 				chartHistograma.ChartAreas[0].AxisX.Maximum = 255;
 				return true;

@@ -6,8 +6,8 @@ namespace QualaLor
 {
     /// <summary>
     /// Dialog that reads a list of integers (identities or slice numbers) typed in one text box,
-    /// separated by spaces. After ShowDialog, bCalcular tells whether the list was applied; the
-    /// values are then read through Length and the indexer, in the typed order.
+    /// separated by commas and/or spaces. After ShowDialog, bCalcular tells whether the list was
+    /// applied; the values are then read through Length and the indexer, in the typed order.
     /// </summary>
     public class VetorDados : CForm
     {
@@ -17,16 +17,15 @@ namespace QualaLor
         private int[] valores = new int[0];
 
         /// <summary>
-        /// As the single-row FormaCLF: STRColunas is the window title, STRLinhas the label and
-        /// STRFatias the initial text.
+        /// As the callers' szs3_VDLegValores0: STRColunas is the window title and STRLinhas the
+        /// initial list.
         /// </summary>
-        public VetorDados(Icon icone, CSzs3D szs3_LegJanLegValores)
+        public VetorDados(Icon icone, CSzs3D szs3_LegValores0)
         {
             InitializeComponent();
             Icon = icone;
-            Text = szs3_LegJanLegValores.STRColunas;
-            labelValores.Text = szs3_LegJanLegValores.STRLinhas;
-            textBoxValores.Text = szs3_LegJanLegValores.STRFatias;
+            Text = szs3_LegValores0.STRColunas;
+            textBoxValores.Text = szs3_LegValores0.STRLinhas;
         }
 
         public int Length => valores.Length;
@@ -35,7 +34,7 @@ namespace QualaLor
 
         private void ButtonCalcular_Click(object sender, EventArgs e)
         {
-            string str = CStringMistas.StrComApenasUmEspaco(textBoxValores.Text ?? string.Empty).Trim();
+            string str = CStringMistas.StrComApenasUmEspaco((textBoxValores.Text ?? string.Empty).Replace(CStringMistas.cVirgula, CStringMistas.cEspacoBranco)).Trim();
             try
             {
                 if (str.Length == 0) throw new Exception("Entre com dados!");
