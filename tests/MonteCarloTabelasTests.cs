@@ -90,8 +90,8 @@ namespace Tests
             Assert.Equal(4, LeitorTabelas.PreencheTabela(di).Count);
 
             SortedList<string, int> bsc = LeitorTabelas.ObterDadosBSC_DI(CArquivosDados.listStrArquivoDados_DI, orgaos, "_NT_", "BSC", "BSC THICKNESS", ';');
-            Assert.Equal(1333, bsc["Fígado"]);
-            Assert.Equal(1814, bsc["Tireoide"]);
+            Assert.Equal(new[] { "CRANIUM BSC", "PELVIS BSC", "RIBS BSC" }, bsc.Keys.ToArray());
+            Assert.Equal(2205, bsc["PELVIS BSC"]);
         }
 
         [Fact]

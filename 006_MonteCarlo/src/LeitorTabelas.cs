@@ -347,10 +347,10 @@ namespace MonteCarlo
         }
 
         /// <summary>
-        /// Nº de voxels de cada tecido da lista ("Inglês;Português", as três últimas reservadas)
+        /// Nº de voxels de cada tecido BSC (linhas cujo nome contém strChaveBSC, e.g. "PELVIS BSC")
         /// no fantoma da variante (primeira seção cujo cabeçalho contém strVariante), lido das
         /// linhas de órgão depois da linha com strChaveBSC e strChaveBSCEspessura. Chave: nome em
-        /// português.
+        /// português da lista ("Inglês;Português", as três últimas reservadas), ou o inglês.
         /// </summary>
         public static SortedList<string, int> ObterDadosBSC_DI(IList<string> listStrDados, IList<string> listStrNomesOrgaos, string strVariante, string strChaveBSC, string strChaveBSCEspessura, char cSeparador)
         {
@@ -367,16 +367,18 @@ namespace MonteCarlo
                 {
                     List<double> valores;
                     string strNome = NomeEValores(listStrDados[i], strSep, out valores);
-                    if (strNome == null || valores.Count == 0) continue;
+                    if (strNome == null || valores.Count == 0 || !strNome.Contains(strChaveBSC)) continue;
+                    string strTecido = strNome;
                     for (int k = 0; k < listStrNomesOrgaos.Count - 3; k++)
                     {
                         string[] strs = listStrNomesOrgaos[k].Split(cSeparador);
                         if (strs[0].Equals(strNome))
                         {
-                            saida[strs[strs.Length - 1]] = (int)valores[0];
+                            strTecido = strs[strs.Length - 1];
                             break;
                         }
                     }
+                    saida[strTecido] = (int)valores[0];
                 }
                 break;
             }
