@@ -58,6 +58,18 @@ namespace Tests
             Assert.Equal(cores[34].ToArgb(), cbmp[1, 0].ToArgb());
         }
 
+        // Fundamentos > Cortes, tag 8: ProcessaESalvaSGI shows VetorDados(szs3_FclfLegLabelValor), three texts with the
+        // label and the proposed list "0", and hands it to ApagaListaDeFatias.
+        [Fact]
+        public void SliceListOfTheLabelledDialogDeletesTheSlices()
+        {
+            VetorDados vd = new VetorDados(null, new CSzs3D("DIP", "Fatias a Serem Apagadas (Indexadas de 0):", "0"));
+            typeof(VetorDados).GetMethod("ButtonCalcular_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(vd, new object[] { null, EventArgs.Empty });
+            Assert.True(vd.bCalcular);
+            CFantomaSGI fan = Pilha(1, 1, 3, 4, 5, 6).ApagaListaDeFatias(vd);
+            Assert.Equal(new byte[] { 5, 6 }, new[] { fan[0], fan[1] });
+        }
+
         // Domínio Espacial > Ruídos, tags 1, 2, 5 and 6: ProcessaESalvaBMP builds the two-field form ("Média:",
         // "Desvio-Padrão:" and the item's two values, the third box hidden and empty) and calls
         // RuidoErlang/Gauss/Rayleigh/Uniforme_FclfSzf, which first read CConverte.ToSizeF(fclf, 1, 2). Those

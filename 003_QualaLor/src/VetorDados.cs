@@ -17,7 +17,8 @@ namespace QualaLor
         private int[] valores = new int[0];
 
         /// <summary>
-        /// As the callers' szs3_VDLegValores0: STRColunas is the window title and STRLinhas the
+        /// STRColunas is the window title. With three texts (szs3_FclfLegLabelValor) STRLinhas is
+        /// the label and STRFatias the initial list; with two (szs3_VDLegValores0) STRLinhas is the
         /// initial list.
         /// </summary>
         public VetorDados(Icon icone, CSzs3D szs3_LegValores0)
@@ -25,7 +26,9 @@ namespace QualaLor
             InitializeComponent();
             Icon = icone;
             Text = szs3_LegValores0.STRColunas;
-            textBoxValores.Text = szs3_LegValores0.STRLinhas;
+            bool bComRotulo = CStringMistas.EStringNaoNulaENaoVazia(szs3_LegValores0.STRFatias);
+            if (bComRotulo) labelValores.Text = szs3_LegValores0.STRLinhas;
+            textBoxValores.Text = bComRotulo ? szs3_LegValores0.STRFatias : szs3_LegValores0.STRLinhas;
         }
 
         public int Length => valores.Length;
