@@ -46,8 +46,8 @@ namespace MonteCarlo
         private string strLegendaOrgaoSelecionado = "Próstata";
         private string strLegendaFormulaSelecionada = "f(N)";
         private string strLegendaRSelecionado = "0";
-        private readonly string[] strsNomesColunas_RL = { "Coeficiente", "Linear", "Logarítmico", "Exponencial", "Potencial" };
-        private readonly string[] strsFormatosFormulas_RL = { "{0}.N + {1}", "{0}.LN({1}.N)", "{1}.EXP({0}.N)", "{1}.N^({0})" };
+        private readonly string[] strsNomesColunas_RL = { "Coeficiente", "Linear", "Exponencial", "Logarítmico", "Potencial" };
+        private readonly string[] strsFormatosFormulas_RL = { "{0}.N + {1}", "{1}.EXP({0}.N)", "{0}.LN(N) + {1}", "{1}.N^({0})" };
         private string[] strsNomesColunas_Dose;
 
         private readonly CDados cdados = new CDados();
