@@ -210,5 +210,14 @@ namespace Tests
             }
             finally { Thread.CurrentThread.CurrentCulture = anterior; }
         }
+
+        [Fact]
+        public void DosimetriaInterna_TabelaBSC_OR_NT_FV_MesmosTecidos()
+        {
+            // "Tabela dos BSC" (OR x NT x FV) pairs the BSC rows of the three variants by position.
+            string[] bsc = new[] { "_OR_", "_NT_", "_FV_" }.Select(v => string.Join(";",
+                LeitorTabelas.ObterDadosBSC_DI(CArquivosDados.listStrArquivoDados_DI, orgaos, v, "BSC", "BSC THICKNESS", ';').Keys)).ToArray();
+            Assert.Equal(Enumerable.Repeat("CRANIUM BSC;PELVIS BSC;RIBS BSC", 3), bsc);
+        }
     }
 }
