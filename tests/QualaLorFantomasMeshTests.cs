@@ -1,6 +1,7 @@
 using System.Globalization;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Media;
 using System.Windows.Media.Media3D;
 using QualaLor;
@@ -35,6 +36,25 @@ namespace Tests
                 Thread.CurrentThread.CurrentCulture = anterior;
                 File.Delete(strArquivo);
             }
+        }
+
+        // Issue 24: id 1 only on slice 0. The downward slice scans (the phantom's, reached by
+        // Tag 160 and the counting windows, and the organ's, reached by VoiFromIds and ToCVoi)
+        // stopped above that slice and never returned; run in a Task so a hang fails.
+        [Fact]
+        public void SliceLimitsOfAnIdOnlyOnSliceZeroComeBack()
+        {
+            int fmin = -1, fmax = -1, omin = -1, omax = -1;
+            Task tarefa = Task.Run(() =>
+            {
+                CFantomaSGI sgi = new CFantomaSGI(2, 2, 2), sgi4 = new CFantomaSGI(4, 2, 2);
+                sgi[0, 0, 0] = sgi4[0, 0, 0] = 1;
+                sgi4[1, 0, 0] = 2;
+                sgi.ObtemLimitesInclusiveFantoma_FMin_FMax(0, out fmin, out fmax);
+                sgi4.ObtemLimitesInclusiveOrgao_FMin_FMax(0, 1, out omin, out omax);
+            });
+            Assert.True(tarefa.Wait(10000));
+            Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { fmin, fmax, omin, omax });
         }
     }
 }

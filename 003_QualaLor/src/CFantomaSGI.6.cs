@@ -149,7 +149,7 @@ namespace QualaLor {
 							// Once the first non-background voxel fixes FminInclusive, iF is
 							// reused to scan down from the last slice for the first slice holding
 							// any non-background voxel.
-							for(iF = Fatias - 1; iF > 0 && !encontrouMax; iF--) {
+							for(iF = Fatias - 1; iF >= 0 && !encontrouMax; iF--) {
 								for(int iL2 = 0; iL2 < Linhas; iL2++) {
 									for(int iC2 = 0; iC2 < Colunas; iC2++) {
 										id = this[iF, iL2, iC2];
@@ -254,7 +254,7 @@ namespace QualaLor {
 								FmaxOrgaoInclusive = Fatias - 1;
 								encontrouMax = true;
 							} else {
-								for(; iF > FminOrgaoInclusive && !encontrouMax; iF--) {
+								for(; iF >= FminOrgaoInclusive && !encontrouMax; iF--) {
 									for(int iL2 = 0; iL2 < Linhas; iL2++) {
 										for(int iC2 = 0; iC2 < Colunas; iC2++) {
 											id = this[iF, iL2, iC2];
