@@ -54,5 +54,26 @@ namespace Tests
                 Assert.True(Math.Abs(cor.R - cores[j].R) <= 1 && Math.Abs(cor.G - cores[j].G) <= 1 && Math.Abs(cor.B - cores[j].B) <= 1, cores[j] + " -> " + cor);
             }
         }
+
+        // Processamento de Imagens Coloridas, tags 150 (RGB) and 151 (HSI), default 3 × 3 mask: the flat halves keep
+        // their colours and only the step (columns 4 and 5) is smoothed between them. MediaInterpolada shows WPF's
+        // MessageBox, so this runs where WPF is.
+        [WpfFact]
+        public void ArithmeticMeanPolishingKeepsFlatColoursAndSmoothsTheStep()
+        {
+            CBitmap cbmp = new CBitmap(9, 5);
+            for (int i = 0; i < 5; i++)
+                for (int j = 0; j < 9; j++)
+                    cbmp[j, i] = j < 5 ? Color.FromArgb(200, 100, 50) : Color.FromArgb(100, 50, 25);
+            FormaCLF fclf = Fclf.Aplica(new FormaCLF(null, new CSzs3D("Filtro de média aritmética", "Largura da Máscara:", "3")), "3", "3");
+            foreach (CBitmap cbmpSaida in new[] { cbmp.PolimentoMediaAritmeticaRGB_FclfPt2(fclf), cbmp.PolimentoMediaAritmeticaHSI_FclfPt2(fclf) })
+                for (int i = 0; i < 5; i++)
+                {
+                    Assert.True(Math.Abs(cbmpSaida[0, i].R - 200) <= 2 && Math.Abs(cbmpSaida[0, i].B - 50) <= 2, cbmpSaida[0, i].ToString());
+                    Assert.True(Math.Abs(cbmpSaida[8, i].R - 100) <= 2 && Math.Abs(cbmpSaida[8, i].B - 25) <= 2, cbmpSaida[8, i].ToString());
+                    for (int j = 4; j <= 5; j++)
+                        Assert.True(cbmpSaida[j, i].R > 102 && cbmpSaida[j, i].R < 198, cbmpSaida[j, i].ToString());
+                }
+        }
     }
 }

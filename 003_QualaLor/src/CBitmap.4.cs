@@ -949,7 +949,7 @@ namespace QualaLor
                         else
                             return null;
 
-                        byte nct = (byte)CMatematica.InterpolacaoEntre0e1(valor, 0d, 255d);
+                        byte nct = (byte)valor;
                         cbmpSaida[col, lin] = Color.FromArgb(nct, nct, nct);
                     }
                 }
