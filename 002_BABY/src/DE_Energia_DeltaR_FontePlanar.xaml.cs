@@ -574,13 +574,12 @@ namespace BABY
         {
             Int32 iDeltaRIndice = 0;
             Int32 iNColunasEnergia = enumTipoGraficoDosimetrico == EnumGraficosDosimetria.D || enumTipoGraficoDosimetrico == EnumGraficosDosimetria.D_INAK ? 4 : 3;
-            // The header row is searched for the first non-empty label containing the Δr text;
-            // this is a substring test, so "1" also matches a label for "10", and if nothing
-            // matches the index stays 0.
+            // The header row is searched for the first non-empty label ending with "Δr = " and
+            // the Δr text; if nothing matches the index stays 0.
             List<String> listStrsLinhaDadosTabela = CLinha50.StrsNaoVazias(listaCLinha50_Tabela[0]);
             for (int i = 0; i < listStrsLinhaDadosTabela.Count; i++)
             {
-                if (listStrsLinhaDadosTabela[i].Contains(deltaR.ToString()))
+                if (listStrsLinhaDadosTabela[i].EndsWith(String.Format("Δr = {0}", deltaR)))
                 {
                     iDeltaRIndice = i;
                     break;
