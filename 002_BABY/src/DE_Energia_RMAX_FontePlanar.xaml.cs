@@ -22,6 +22,7 @@ namespace BABY
         private bool bDesenhar = false;
         public bool bCalcular = false;
         private bool bAtualizarLayout;
+        private GridLength gridLengthLinhaCV;
         private char cSeparadorDecimal;
 
         // Tipos de gráficos
@@ -250,10 +251,10 @@ namespace BABY
                 if (enumTipoDosimetria_Simulacao == EnumGraficosDosimetria.IDC2p)
                 {
                     // Row 1 holds the CV charts. CIC and CMC have no CV and collapse it to 0. The
-                    // height is restored from the CV panel's current ActualHeight.
+                    // height is restored from the value kept before the row was collapsed.
                     if (gridCharts.RowDefinitions.ElementAt(1).Height == new GridLength(0))
                     {
-                        gridCharts.RowDefinitions.ElementAt(1).Height = new GridLength(stackPanelChart_CV_E.ActualHeight);
+                        gridCharts.RowDefinitions.ElementAt(1).Height = gridLengthLinhaCV;
                     }
                     if (comboBoxOrgaos.Visibility == Visibility.Hidden)      comboBoxOrgaos.Visibility = Visibility.Visible;
                     if (textBlockOrgaos.Visibility == Visibility.Hidden)     textBlockOrgaos.Visibility = Visibility.Visible;
@@ -268,7 +269,7 @@ namespace BABY
                 {
                     if (gridCharts.RowDefinitions.ElementAt(1).Height == new GridLength(0))
                     {
-                        gridCharts.RowDefinitions.ElementAt(1).Height = new GridLength(stackPanelChart_CV_E.ActualHeight);
+                        gridCharts.RowDefinitions.ElementAt(1).Height = gridLengthLinhaCV;
                     }
                     // For CACp, CIC and CMC the organ is fixed by the last three list entries, so
                     // the organ selector is hidden. Its label textBlockOrgaos is not hidden here.
@@ -283,6 +284,7 @@ namespace BABY
                 else if (enumTipoDosimetria_Simulacao == EnumGraficosDosimetria.CIC ||
                          enumTipoDosimetria_Simulacao == EnumGraficosDosimetria.CMC)
                 {
+                    if (gridCharts.RowDefinitions.ElementAt(1).Height != new GridLength(0)) gridLengthLinhaCV = gridCharts.RowDefinitions.ElementAt(1).Height;
                     gridCharts.RowDefinitions.ElementAt(1).Height = new GridLength(0);
 
                     if (comboBoxOrgaos.Visibility == Visibility.Visible)     comboBoxOrgaos.Visibility = Visibility.Hidden;
@@ -685,7 +687,7 @@ namespace BABY
             {
                 // Finds the first header cell that mentions rmax. Its index is that rmax block's
                 // first column, counted among non-empty cells.
-                if (strs[k].Contains(rmax.ToString()))
+                if (strs[k].EndsWith($"rmax = {rmax}"))
                 {
                     indexColuna0 = k;
                     break;
