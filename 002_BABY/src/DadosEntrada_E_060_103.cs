@@ -173,18 +173,23 @@ namespace BABY
                 if (!groupBoxFiltragem.Visible)
                     groupBoxFiltragem.Visible = true;
 
-                // After the first calculation, changing the exam recalculates at once with the
-                // filtration still selected, and the filtration list is not rebuilt for the new
-                // exam.
-                if (bDesenhar)
-                    buttonCalcular.PerformClick();
-                else
+                // The filtration list is rebuilt for the new exam. After the first calculation,
+                // reselecting the previous filtration recalculates at once when the new exam
+                // has it.
                 {
                     //Obtém as filtragens disponíveis para o primeiro fantoma e o exame selecionado.
                     listStrNumerosFiltragem = ObtemNumerosFiltragem(strChavePrefixo, szs2dNumero_FASH_MASH.STRColunas, strChaveLinhaDoEspectro, strNumeroExameSelecionado);
                     comboBoxFiltragem.Items.Clear();
                     for (int ii = 0; ii < listStrNumerosFiltragem.Count; ii++)
                         comboBoxFiltragem.Items.Add(CString.ToString(listStrNumerosFiltragem, ii));
+                }
+                if (bDesenhar)
+                {
+                    int iFiltro = comboBoxFiltragem.Items.IndexOf(strValorFiltroComVirgula);
+                    if (iFiltro >= 0)
+                        comboBoxFiltragem.SelectedIndex = iFiltro;
+                    else
+                        buttonCalcular.Visible = false;
                 }
             }
         }
