@@ -363,9 +363,8 @@ namespace BABY
 			string strOrgaoFonteAtual = comboBoxOrgaosFontes.SelectedValue as string;
 			for (int i = 0; i < listStrNomesOrgaosInglesPortugues.Count; i++)
 			{
-				// Matches by substring, so a Portuguese name contained in another entry can pick
-				// the wrong organ; the first hit wins.
-				if (listStrNomesOrgaosInglesPortugues[i].Contains(strOrgaoFonteAtual))
+				// Matches the whole Portuguese field of the entry; the first hit wins.
+				if (listStrNomesOrgaosInglesPortugues[i].Split(CString.cPontoEVirgula)[1].Equals(strOrgaoFonteAtual))
 				{
 					strOrgaoFonte = CString.StrSubtracao(listStrNomesOrgaosInglesPortugues[i], ";" + strOrgaoFonteAtual); 
 					
@@ -390,7 +389,7 @@ namespace BABY
 			string strOrgaoAlvoAtual = comboBoxOrgaosALvos.SelectedValue as string;
 			for (int i = 0; i < listStrNomesOrgaosInglesPortugues.Count; i++)
 			{
-				if (listStrNomesOrgaosInglesPortugues[i].Contains(strOrgaoAlvoAtual))
+				if (listStrNomesOrgaosInglesPortugues[i].Split(CString.cPontoEVirgula)[1].Equals(strOrgaoAlvoAtual))
 				{
 					strOrgaoAlvo = CString.StrSubtracao(listStrNomesOrgaosInglesPortugues[i], ";" + strOrgaoAlvoAtual);
 					break;
