@@ -372,7 +372,7 @@ namespace BABY
                         StreamWriter aux = new StreamWriter(new FileStream(arqInfo, FileMode.Create, FileAccess.Write));
                         aux.Close();
                     }
-                    catch (ArgumentException exe)
+                    catch (Exception exe) when (exe is ArgumentException || exe is IOException)
                     {
                         MessageBoxResult mbr = MessageBox.Show(exe.Message + "\nFeche o arquivo " + arqInfo + "\ne Clique SIM para Continuar a Execução.", "Arquivo Aberto!", MessageBoxButton.YesNo);
                         if (mbr != MessageBoxResult.Yes) CControles.FechaJanelasSecundariaEPrincipalWPF(this);
@@ -398,6 +398,7 @@ namespace BABY
                     double percSementesVox = Convert.ToDouble(this.textBoxPercDesviosGerais.Text);
                     
                     NFantomasAGerar = Convert.ToInt32(this.textBoxNFantomasAGerar.Text);
+                    contaFantomasGerados = 0;
 
                     int NVoxelsSupOssea = Convert.ToInt32(this.textBoxNVoxelsSupOssea.Text);
                     double percDesviosBSC = Convert.ToDouble(this.textBoxPercDesviosBSC.Text);
@@ -549,7 +550,7 @@ namespace BABY
                         StreamWriter aux = new StreamWriter(new FileStream(arqInfo, FileMode.Create, FileAccess.Write));
                         aux.Close();
                     }
-                    catch (ArgumentException exe)
+                    catch (Exception exe) when (exe is ArgumentException || exe is IOException)
                     {
                         MessageBoxResult mbr = MessageBox.Show(exe.Message + "\nFeche o arquivo " + arqInfo + "\ne Clique SIM para Continuar a Execução.", "Arquivo Aberto!", MessageBoxButton.YesNo);
                         if (mbr != MessageBoxResult.Yes) CControles.FechaJanelasSecundariaEPrincipalWPF(this);
@@ -566,6 +567,7 @@ namespace BABY
                     Point3D ptr3dDimAreaX = new Point3D(ptr3dXWalls_DimensoesFantomaComParede.X + 2 * auxStridethickness, ptr3dXWalls_DimensoesFantomaComParede.Y + 2 * auxStridethickness, ptr3dXWalls_DimensoesFantomaComParede.Z + 2 * auxStridethickness);
 
                     NFantomasAGerar = QualaLor.CConverte.ToInt(textBoxNFantomasAGerar);
+                    contaFantomasGerados = 0;
 
                     int NVoxelsSupOssea = CConverte.ToInt(textBoxNVoxelsSupOssea);
                     double percDesviosBSC = CConverte.ToDouble(textBoxPercDesviosBSC);
@@ -775,8 +777,8 @@ namespace BABY
                     Point3D ptr3dAux = new Point3D(ptr2dNCiclosLocaisMinMax.X, NCiclosLocais, ptr2dNCiclosLocaisMinMax.Y);
 
                     contaFantomasGerados++;
-                    // Everything before the first '.' in the full path becomes the base name.
-                    string[] nomeDoArquivoCompleto = strNomeCompletoArquivoEntrada.Split(CString.cPonto);
+                    // The folder plus everything before the first '.' in the file name becomes the base name.
+                    string[] nomeDoArquivoCompleto = new string[] { Path.Combine(Path.GetDirectoryName(strNomeCompletoArquivoEntrada), Path.GetFileName(strNomeCompletoArquivoEntrada).Split(CString.cPonto)[0]) };
                     // Numbered with the count that includes this phantom, so files run _1, _2 … in
                     // acceptance order.
                     fanbit.Nome = (bUsandoBU) ? nomeDoArquivoCompleto[0] + string.Format("_BU_{0}.sgi", contaFantomasGerados.ToString(strFormatoNumerico)) : nomeDoArquivoCompleto[0] + string.Format("_FV_{0}.sgi", contaFantomasGerados.ToString(strFormatoNumerico));
@@ -827,7 +829,7 @@ namespace BABY
                 Point3D ptr3dAux = new Point3D(ptr2dNCiclosLocaisMinMax.X, NCiclosLocais, ptr2dNCiclosLocaisMinMax.Y);
            
 
-                string[] nomeDoArquivoCompleto = strNomeCompletoArquivoEntrada.Split(CString.cPonto);
+                string[] nomeDoArquivoCompleto = new string[] { Path.Combine(Path.GetDirectoryName(strNomeCompletoArquivoEntrada), Path.GetFileName(strNomeCompletoArquivoEntrada).Split(CString.cPonto)[0]) };
                     // Single-phantom naming, with no numeric index. The .sgi file itself is not
                     // written in this branch; only the stage snapshots are.
                     fanbit.Nome = (bUsandoBU) ? nomeDoArquivoCompleto[0] + "_BU.sgi" : nomeDoArquivoCompleto[0] + "_FV.sgi";
@@ -868,7 +870,7 @@ namespace BABY
             contaFantomasGerados = 1;
 
             CFantoma cfan = CFantoma.ToCFantoma(idVerdadeiro, idFalso, fanbit);
-            string[] nomeDoArquivoCompleto = strNomeCompletoArquivoEntrada.Split(CString.cPonto);
+            string[] nomeDoArquivoCompleto = new string[] { Path.Combine(Path.GetDirectoryName(strNomeCompletoArquivoEntrada), Path.GetFileName(strNomeCompletoArquivoEntrada).Split(CString.cPonto)[0]) };
             string strNomeArquivoParaSalvar = (bFDPNT) ? nomeDoArquivoCompleto[0] + string.Format("_BU_{0}", contaFantomasGerados.ToString(strFormatoNumerico)) : nomeDoArquivoCompleto[0] + string.Format("_FV_{0}", contaFantomasGerados.ToString(strFormatoNumerico));
             cfan.Nome = strNomeArquivoParaSalvar + "_Etapa0" + nEtapaAtual.ToString() + ".sgi";
             CIO.WriteSGI(cfan);
