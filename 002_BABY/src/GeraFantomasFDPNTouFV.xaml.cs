@@ -224,7 +224,7 @@ namespace BABY
                                         break;
                                     }
                                 }
-                                if (listStrBlocoInfoTxt[++h].Contains(listStrSalvar[10]))
+                                if (bUsandoNT && listStrBlocoInfoTxt[++h].Contains(listStrSalvar[10]))
                                 {
                                     string[] listaPts = CString.StrComApenasUmEspaco(listStrBlocoInfoTxt[h]).Split(cSeparadorFrase)[1].Split(CString.cPontoEVirgula);
                                     textBoxNColunas.Text = listaPts[0].ToString();
@@ -263,11 +263,11 @@ namespace BABY
                     try
                     {
                         // Opens and truncates the Info TXT early so a locked file is reported
-                        // before the long generation run; only ArgumentException is caught.
+                        // before the long generation run; argument and I/O errors are caught.
                         StreamWriter swTemp = new StreamWriter(new FileStream(strArqTxt, FileMode.Create, FileAccess.Write));  // teste de abertura para escrita
                         swTemp.Close();
                     }
-                    catch (System.ArgumentException ex)
+                    catch (System.SystemException ex) when (ex is System.ArgumentException || ex is System.IO.IOException)
                     {
                         MessageBoxResult errorSavingConvertidosImagens = MessageBox.Show(ex.Message + "\nFeche o arquivo " + strArqTxt + "\ne Clique SIM para Continuar a Execução.", "Arquivo Aberto!", MessageBoxButton.YesNo);
                         if (errorSavingConvertidosImagens != MessageBoxResult.Yes)
@@ -355,6 +355,7 @@ namespace BABY
                     string strFormatoNumerico = "D" + NFantomasAGerar.ToString().Length.ToString();
                     // The loop runs until enough phantoms are accepted, so a surface range that no
                     // phantom can reach never ends it.
+                    contaFantomasGerados = 0;
                     while (contaFantomasGerados < NFantomasAGerar)
                     {
                         Point ptrGama = new Point(CGNA.raninterpolado(CGNA.ranu(), colecaoPtr2dVariaveisMinMax[0]), CGNA.raninterpolado(CGNA.ranu(), colecaoPtr2dVariaveisMinMax[1]));
@@ -407,7 +408,7 @@ namespace BABY
                         StreamWriter swTemp = new StreamWriter(new FileStream(strArqTxt, FileMode.Create, FileAccess.Write));  // teste de abertura para escrita
                         swTemp.Close();
                     }
-                    catch (System.ArgumentException ex)
+                    catch (System.SystemException ex) when (ex is System.ArgumentException || ex is System.IO.IOException)
                     {
                         MessageBoxResult errorSavingConvertidosImagens = MessageBox.Show(ex.Message + "\nFeche o arquivo " + strArqTxt + "\ne Clique SIM para Continuar a Execução.", "Arquivo Aberto!", MessageBoxButton.YesNo);
                         if (errorSavingConvertidosImagens != MessageBoxResult.Yes)
@@ -460,6 +461,7 @@ namespace BABY
                     byte id255 = 255;
                     byte id0 = 0;
 
+                    contaFantomasGerados = 0;
                     while (contaFantomasGerados < NFantomasAGerar)
                     {
                         percSementesVoxels = (EMax - EMin) * CGNA.ranu() + EMin;
