@@ -171,6 +171,8 @@ namespace BABY
             {
                 System.Windows.MessageBox.Show(ex.Message);
                 tbErro.Focus();
+                // Marks the constants as unusable so the callers do not go on with them.
+                A = double.NaN;
             }
         }
 
@@ -182,6 +184,8 @@ namespace BABY
                 chartFDPs.Visibility = System.Windows.Visibility.Visible;
 
             CalculaConstantesNormalizacao();
+            if (double.IsNaN(A))
+                return;
 
             //Gera a coleção de points 2D com (raio[cm]; FDPnormTransladada) relativos à fdpProblema
             PointCollection ptcolecaoPtr2dXYProblema = GeraColecaoPontos2D(rci, rmax, A, h, NPontos);
@@ -239,6 +243,8 @@ namespace BABY
             NPontos = (int)ptr3dNSimulacoesDesvioNPontos.Z;
 
             CalculaConstantesNormalizacao();
+            if (double.IsNaN(A))
+                return new Point3D(0, 0, double.MaxValue);
 
             //Gera a coleção de points 2D com como(raio[cm]; FDPnormTransladada) relativos à fdpProblema
             PointCollection colpt2Dxy = GeraColecaoPontos2D(rci, rmax, A, h, NPontos);
