@@ -105,14 +105,14 @@ namespace BABY
 
                     if (flagMCESelecionado == 2) // 'Input-File: MSTAR3(EGSnrc-CPP)'
                     {
-                        // The defaults use a comma decimal separator, so they parse only under a
-                        // culture whose decimal mark is a comma. The output later swaps comma for
+                        // The defaults are written with the current culture's decimal mark, so they
+                        // parse back under any culture. The output later swaps comma for
                         // point.
-                        this.textBoxXS.Text = "28,80";
-                        this.textBoxYS.Text = "-10000,00";
-                        this.textBoxZS.Text = "87,84";
-                        this.textBoxFW.Text = "57,60";
-                        this.textBoxFH.Text = "175,68";
+                        this.textBoxXS.Text = (28.80).ToString(CString.strF2);
+                        this.textBoxYS.Text = (-10000.00).ToString(CString.strF2);
+                        this.textBoxZS.Text = (87.84).ToString(CString.strF2);
+                        this.textBoxFW.Text = (57.60).ToString(CString.strF2);
+                        this.textBoxFH.Text = (175.68).ToString(CString.strF2);
                     }
 
 
@@ -166,8 +166,16 @@ namespace BABY
 
             string strPartSourceInLine = String.Empty; // São 2 linhas de comentários = valores dos paramnteros das fontes // Itens da 'GridSource'
             string strPartSourceOutLine = "XS,YS,ZS,FW,FH,RQ,YIQ    :{0,10}{1,10}{2,10}{3,10}{4,10}{5,10}{6,10}";
+            double dXS, dYS, dZS, dFW, dFH;
+            if (!double.TryParse(this.textBoxXS.Text, out dXS) || !double.TryParse(this.textBoxYS.Text, out dYS) ||
+                !double.TryParse(this.textBoxZS.Text, out dZS) || !double.TryParse(this.textBoxFW.Text, out dFW) ||
+                !double.TryParse(this.textBoxFH.Text, out dFH))
+            {
+                MessageBox.Show("Preencha os campos XS, YS, ZS, FW e FH com valores numéricos.");
+                return;
+            }
             // Each field is parsed with the current culture, then forced to a point decimal. Empty
-            // or non-numeric text throws FormatException before anything is written.
+            // or non-numeric text is reported and nothing is written.
             string strPartSourceInText = String.Format(strPartSourceOutLine, System.Convert.ToDouble(this.textBoxXS.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'xsource = 48 cm'
                                                                              System.Convert.ToDouble(this.textBoxYS.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'ysource = 14.8 m => converte para 'cm' -> 1480.00'
                                                                              System.Convert.ToDouble(this.textBoxZS.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'ysource = 1.10 m => converte para 'cm' -> 110.00'
