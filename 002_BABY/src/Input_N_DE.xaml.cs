@@ -106,13 +106,13 @@ namespace BABY
                     // Selecting in the other order leaves the fields for the user.
                     if (flagMCESelecionado == 2) // 'Input-File: MSTAR3(EGSnrc-CPP)'
                     {
-                        // Comma-decimal strings parse only under a culture using a comma. The
+                        // Values are written in the current culture so they parse back. The
                         // point is restored when the output is built.
-                        this.textBoxXS.Text = "28,80";
-                        this.textBoxYS.Text = "-10000,00";
-                        this.textBoxZS.Text = "87,84";
-                        this.textBoxFW.Text = "57,60";
-                        this.textBoxFH.Text = "175,68";
+                        this.textBoxXS.Text = 28.80.ToString("F2");
+                        this.textBoxYS.Text = (-10000.00).ToString("F2");
+                        this.textBoxZS.Text = 87.84.ToString("F2");
+                        this.textBoxFW.Text = 57.60.ToString("F2");
+                        this.textBoxFH.Text = 175.68.ToString("F2");
                     }
 
 
@@ -232,16 +232,15 @@ namespace BABY
             // Input-File: 'num_min = 10 // num_max = 1000'.
             // Max_simulações = 3
             int iNumHistoriasEmCadaSimulacao_min = (int) System.Convert.ToDouble(this.textBoxNHistoriasMin.Text);
-            // Both bounds are truncated to int. The step between candidates equals min, so min
-            // must be positive. Zero never advances the loop, and a negative min only moves j
-            // further from max.
+            // Both bounds are truncated to int. The step between candidates equals min, so
+            // candidates are generated only for a positive min.
             int iNumHistoriasEmCadaSimulacao_max = (int) System.Convert.ToDouble(this.textBoxNHistoriasMax.Text);
             List<int> lstNumHistoriasOutput = new List<int>();                               
                                                                                             
             // Only multiples of min below max are kept, and only those with one significant digit
             // after StrRemoveZerosDireita removes trailing zeros. For min=10, max=1000 this keeps
             // 10,20,…,90,100,200,…,900.
-            for (int j = iNumHistoriasEmCadaSimulacao_min; j < iNumHistoriasEmCadaSimulacao_max; j += iNumHistoriasEmCadaSimulacao_min)
+            for (int j = iNumHistoriasEmCadaSimulacao_min; iNumHistoriasEmCadaSimulacao_min > 0 && j < iNumHistoriasEmCadaSimulacao_max; j += iNumHistoriasEmCadaSimulacao_min)
             {
                 string strNumeroAtualString = CString.StrRemoveZerosDireita(j.ToString());
                 if (strNumeroAtualString.Length == 1)
@@ -253,7 +252,7 @@ namespace BABY
 
 
             // With N=3 and the 19-entry list above, the indices are 0, 9, 18, giving 10, 100 and
-            // 1000. N=1 divides by zero, and N larger than the list count repeats entries.
+            // 1000. N=1 uses the first entry, and N larger than the list count repeats entries.
             for (int i = 0; i < iTamanhoSimulacoesN; ++i)  
             {
                 // ----------------------------------------
@@ -265,7 +264,7 @@ namespace BABY
                 // 'NPHANT   8 NPRA8  87 NPHPW  84 NPWPW  30 NPHW3 445 NPHVX  66 NPWVX  44 NPXVXM  41'  --->  file 'data3_encore_160.geo'
 
 
-                int iNumHistoriasEmCadaSimulacao = lstNumHistoriasOutput[(i * (lstNumHistoriasOutput.Count - 1)) / (iTamanhoSimulacoesN - 1)];
+                int iNumHistoriasEmCadaSimulacao = lstNumHistoriasOutput[(i * (lstNumHistoriasOutput.Count - 1)) / Math.Max(iTamanhoSimulacoesN - 1, 1)];
                 // Gives the short exponent tag, e.g. 1000 gives "1E+003", which becomes "1E3".
                 // This assumes a three-digit exponent with two leading zeros.
                 strParameterExtra = iNumHistoriasEmCadaSimulacao.ToString("E0").Remove(2, 3);
