@@ -383,22 +383,22 @@ namespace BABY
         /// </summary>
         private void Window_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            if (bDesenhar == true)
+            if ((bDesenhar == true) && (string.IsNullOrEmpty(textBoxNAmostras.Text) == false))
                 CriaTabelasEGraficos(enumTipoGrafico, flagGNAs, flagTesteEstatistico, (uint)Convert.ToDouble(textBoxNAmostras.Text), radioButtonGNAs.Content.ToString(), radioButtonTesteEstatistico.Content.ToString());
         }
 
         /// <summary>
         /// LayoutUpdated fires after every layout pass, including passes caused by this redraw, so
-        /// the flag is cleared after one redraw to stop a loop; setting bAtualizarLayout asks for
+        /// the flag is cleared as the one redraw starts to stop a loop; setting bAtualizarLayout asks for
         /// exactly one extra redraw once the new layout has real ActualWidth and ActualHeight.
         /// </summary>
         private void stackPanelGraficoTabela_LayoutUpdated(object sender, EventArgs e)
         {
             if ((bDesenhar == true) && (bAtualizarLayout == true))
             {
-                CriaTabelasEGraficos(enumTipoGrafico, flagGNAs, flagTesteEstatistico, (uint)Convert.ToDouble(textBoxNAmostras.Text), radioButtonGNAs.Content.ToString(), radioButtonTesteEstatistico.Content.ToString());
-
                 bAtualizarLayout = false;
+
+                CriaTabelasEGraficos(enumTipoGrafico, flagGNAs, flagTesteEstatistico, (uint)Convert.ToDouble(textBoxNAmostras.Text), radioButtonGNAs.Content.ToString(), radioButtonTesteEstatistico.Content.ToString());
             }
         }
         #endregion
@@ -713,7 +713,7 @@ namespace BABY
                     // there are χ² points.
                     for (int i = 0; i < pointCollection_1NAmostras_2Chi.Count; i++)
                     {
-                        colecaoPtr2dAtual.Add(pointCollection_1NAmostras_2Chi[i]);
+                        colecaoPtr2dAtual.Add(new Point(pointCollection_1NAmostras_2Chi[i].X, vtdbPercNaoRejeicao[i]));
                         point3DCollection_1NAmostras_2Chi_3Perc.Add(new Point3D(pointCollection_1NAmostras_2Chi[i].X, pointCollection_1NAmostras_2Chi[i].Y, vtdbPercNaoRejeicao[i]));
                     }
                     dataGridSaidaAmostras.ItemsSource = CTabela.PreencheTabela3(point3DCollection_1NAmostras_2Chi_3Perc, 
