@@ -306,7 +306,7 @@ namespace BABY {
 					/// Desenha o Gráfico
 					double inicioX_    = inicioX;
 					double inicioH     = 0.0;
-					string strTitulo   = this.radioButtonMarcado.Text;
+					string strTitulo   = this.radioButtonMarcado?.Text;
 					string strTituloY  = string.Format("{0} / {1}", estima, esperado);
 
 					kitCharts kCG8 = new kitCharts(points3D);
