@@ -131,16 +131,16 @@ namespace QualaLor
             View.AxisY.Min = ymin;
             View.AxisY.Max = ymax;
 
-            // A linear axis truncates the minimum toward zero and rounds the maximum after adding
+            // A linear axis rounds the minimum down and rounds the maximum after adding
             // 0.5, so the limits land on whole numbers. For example, xmin 2.7 gives 2 and xmax 7.2
             // gives Round(7.7) = 8.
             if (enumTipoGraficao == EnumTipoGrafico.Linear)
             {
                 View.AxisX.LogBase = double.NaN;
-                View.AxisX.Min = Math.Truncate(xmin);
+                View.AxisX.Min = Math.Floor(xmin);
                 View.AxisX.Max = Math.Round (xmax + .5);
                 View.AxisY.LogBase = double.NaN;
-                View.AxisY.Min = Math.Truncate(ymin);
+                View.AxisY.Min = Math.Floor(ymin);
                 View.AxisY.Max = Math.Round(ymax + .5);
             }
             else if (enumTipoGraficao == EnumTipoGrafico.MonologX)
@@ -149,13 +149,13 @@ namespace QualaLor
                 View.AxisX.Min = CMatematica.Potencia10MaisProxima(xmin, false);
                 View.AxisX.Max = CMatematica.Potencia10MaisProxima(xmax, true);
                 View.AxisY.LogBase = double.NaN;
-                View.AxisY.Min = Math.Truncate(ymin);
+                View.AxisY.Min = Math.Floor(ymin);
                 View.AxisY.Max = Math.Round(ymax + .5);
             }
             else if (enumTipoGraficao == EnumTipoGrafico.MonologY)
             {
                 View.AxisX.LogBase = double.NaN;
-                View.AxisX.Min = Math.Truncate(xmin);
+                View.AxisX.Min = Math.Floor(xmin);
                 View.AxisX.Max = Math.Round(xmax + .5);
                 View.AxisY.LogBase = 10;
                 View.AxisY.Min = CMatematica.Potencia10MaisProxima(ymin, false);
