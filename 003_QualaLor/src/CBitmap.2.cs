@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Runtime.InteropServices;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 using System.Windows.Media.Media3D;
@@ -159,6 +160,9 @@ namespace QualaLor
             return cbmpLido.Bmp.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
         }
 
+        [DllImport("gdi32.dll", EntryPoint = "DeleteObject")]
+        private static extern bool DeleteObjectGdi(IntPtr hObject);
+
         //BitmapSource
         public static BitmapSource ToBitmapSource(Bitmap bitmap)
         {
@@ -166,6 +170,7 @@ namespace QualaLor
             IntPtr intPtrHandle = bitmap.GetHbitmap();
             BitmapSizeOptions sizeOptions = BitmapSizeOptions.FromEmptyOptions();
             bitmapSaida = Imaging.CreateBitmapSourceFromHBitmap(intPtrHandle, IntPtr.Zero, System.Windows.Int32Rect.Empty, sizeOptions);
+            DeleteObjectGdi(intPtrHandle);
             // Freezing makes the source read-only and lets other threads use it.
             bitmapSaida.Freeze();            
             return bitmapSaida;
@@ -173,7 +178,9 @@ namespace QualaLor
         public static System.Windows.Media.ImageSource ToImageSource(Bitmap bitmapIcone) 
         {
             IntPtr intPtrHandle = bitmapIcone.GetHbitmap();
-            return Imaging.CreateBitmapSourceFromHBitmap(intPtrHandle, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            System.Windows.Media.ImageSource imageSaida = Imaging.CreateBitmapSourceFromHBitmap(intPtrHandle, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+            DeleteObjectGdi(intPtrHandle);
+            return imageSaida;
         }
         /// <summary>
         /// The bitmap is first resized to the requested size, then turned into an icon.
@@ -187,7 +194,7 @@ namespace QualaLor
         public static System.Drawing.Icon ToIcon32x32WF(Bitmap bitmapIcone)
         { return ToIconWF(bitmapIcone, new Size(32, 32)); }
         public static System.Windows.Media.ImageSource ToImageSource(System.Drawing.Icon icone)
-        { return ToImageSource(icone.ToBitmap()); }
+        { using (Bitmap bitmapTemp = icone.ToBitmap()) return ToImageSource(bitmapTemp); }
 
         /// <summary>
         /// If min and max are exactly 0 and 255, values are cast as they are. Otherwise min maps to
@@ -524,7 +531,7 @@ namespace QualaLor
                     if (vt[0] < bMedio)
                         H = (byte)((vt[0] * (bMaximo - bMedio) / bMedio) + bMedio);
                     else
-                        H = (byte)(bMedio * ((vt[0] - bMedio) / (bMaximo - bMedio)));
+                        H = (byte)(bMedio * (vt[0] - bMedio) / (bMaximo - bMedio));
                     S = vt[1];
                     I = (byte)(bMaximo - vt[2]);
                     cbmpSaida[c, l] = Color.FromArgb(H, S, I);
