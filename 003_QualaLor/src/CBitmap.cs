@@ -603,7 +603,7 @@ namespace QualaLor
     public System.Drawing.Color CorMedia()=>CorMediaROI(new Rectangle(new Point(0, 0), Size));
     /// <summary>
     /// Scans the whole image but keeps only pixels whose row lies in Top..Bottom and whose column
-    /// lies in Left..Right, inclusive.
+    /// lies in Left..Right, with Bottom and Right excluded.
     /// </summary>
     public System.Drawing.Color CorMediaROI(Rectangle retROI)
     {
@@ -616,8 +616,8 @@ namespace QualaLor
         for (int j = 0; j < Width; j++)
         {
           //#######################
-          if (i < retROI.Top || i > retROI.Bottom) continue;
-          if (j < retROI.Left || j > retROI.Right) continue;
+          if (i < retROI.Top || i >= retROI.Bottom) continue;
+          if (j < retROI.Left || j >= retROI.Right) continue;
           //#######################
           neq++;
           cor = this[j, i];
@@ -650,8 +650,8 @@ namespace QualaLor
         for (int j = 0; j < Width; j++)
         {
           //#######################
-          if (i < retROI.Top || i > retROI.Bottom) continue;
-          if (j < retROI.Left || j > retROI.Right) continue;  
+          if (i < retROI.Top || i >= retROI.Bottom) continue;
+          if (j < retROI.Left || j >= retROI.Right) continue;  
           //#######################
           neq++;
           cr = this[j, i];
@@ -1027,7 +1027,7 @@ namespace QualaLor
         encoder.Frames.Add(System.Windows.Media.Imaging.BitmapFrame.Create(bitmapsource));
         encoder.Save(outStream);
 
-        bitmaptmp  = new Bitmap(outStream);
+        using (var bmpStream = new Bitmap(outStream)) bitmaptmp = new Bitmap(bmpStream);
       }
 
       return bitmaptmp;
