@@ -104,8 +104,8 @@ namespace QualaLor
             double ymax = 0.01;
             // Ymax becomes the smallest multiple of 0.01 that reaches the data peak, and the tick
             // is a fifth of it. For example, a peak of 0.237 gives Ymax 0.24 and incrY 0.048. A
-            // peak of 0 or less stops at 0.01. A peak above 1.00 matches no step, so Ymax and
-            // incrY stay 0.
+            // peak of 0 or less stops at 0.01. A peak above 1.00 takes the same rounding after
+            // the loop.
             for (int i = 1; i <= 100; i++)
             {
                 if (maximo <= ymax * i)
@@ -114,6 +114,11 @@ namespace QualaLor
                     incrY = Ymax / 5.0;
                     break;
                 }
+            }
+            if (Ymax == 0)
+            {
+                Ymax = System.Math.Ceiling(maximo / ymax) * ymax;
+                incrY = Ymax / 5.0;
             }
             colecaoPtr2dLimitesInferiorSuperiorIncremento.Add(new Point(Xmax, Ymax));
             colecaoPtr2dLimitesInferiorSuperiorIncremento.Add(new Point(incrX, incrY));
