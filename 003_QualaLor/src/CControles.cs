@@ -7,6 +7,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Media;
 using Forms = System.Windows.Forms;
 using System.Text;
+using System.Globalization;
 
 namespace QualaLor
 {
@@ -446,15 +447,15 @@ namespace QualaLor
             // Inicializações:
             string[] wordsDataHoraInicioSimulacao = strInicioSimulacao_DiaMesAno_HorMinSeg.Split(cSeparadorTexto);
             string[] wordsDataHoraFimSimulacao = strFimSimulacao_DiaMesAno_HorMinSeg.Split(cSeparadorTexto);
-            string[] wordsDataInicioSimulacao = wordsDataHoraInicioSimulacao[1].Split(cSeparadorStrDiaMesAno);
-            string[] wordsDataFimSimulacao = wordsDataHoraFimSimulacao[1].Split(cSeparadorStrDiaMesAno);
-            string[] wordsHoraInicioSimulacao = wordsDataHoraInicioSimulacao[3].Split(cSeparadorStrHorMinSeg);
-            string[] wordsHoraFimSimulacao = wordsDataHoraFimSimulacao[3].Split(cSeparadorStrHorMinSeg);
+            string[] wordsDataInicioSimulacao = UltimasTresPalavras(wordsDataHoraInicioSimulacao[0], cSeparadorStrDiaMesAno);
+            string[] wordsDataFimSimulacao = UltimasTresPalavras(wordsDataHoraFimSimulacao[0], cSeparadorStrDiaMesAno);
+            string[] wordsHoraInicioSimulacao = wordsDataHoraInicioSimulacao[1].Trim().Split(cSeparadorStrDiaMesAno)[0].Split(cSeparadorStrHorMinSeg);
+            string[] wordsHoraFimSimulacao = wordsDataHoraFimSimulacao[1].Trim().Split(cSeparadorStrDiaMesAno)[0].Split(cSeparadorStrHorMinSeg);
 
             int anoInicioSimulacao = Convert.ToInt32(wordsDataInicioSimulacao[2]);
             int anoFimSimulacao = Convert.ToInt32(wordsDataFimSimulacao[2]);
-            int mesInicioSimulacao = Convert.ToInt32(wordsDataInicioSimulacao[1]);
-            int mesFimSimulacao = Convert.ToInt32(wordsDataFimSimulacao[1]);
+            int mesInicioSimulacao = DateTime.ParseExact(wordsDataInicioSimulacao[1], "MMMM", CultureInfo.InvariantCulture).Month;
+            int mesFimSimulacao = DateTime.ParseExact(wordsDataFimSimulacao[1], "MMMM", CultureInfo.InvariantCulture).Month;
             int diaInicioSimulacao = Convert.ToInt32(wordsDataInicioSimulacao[0]);
             int diaFimSimulacao = Convert.ToInt32(wordsDataFimSimulacao[0]);
             int horaInicioSimulacao = Convert.ToInt32(wordsHoraInicioSimulacao[0]);
@@ -467,6 +468,12 @@ namespace QualaLor
             DateTime inicioSimulacao = new DateTime(anoInicioSimulacao, mesInicioSimulacao, diaInicioSimulacao, horaInicioSimulacao, minutoInicioSimulacao, segundoInicioSimulacao);
             DateTime fimSimulacao = new DateTime(anoFimSimulacao, mesFimSimulacao, diaFimSimulacao, horaFimSimulacao, minutoFimSimulacao, segundoFimSimulacao);
             return fimSimulacao.Subtract(inicioSimulacao).TotalMinutes;
+        }
+
+        private static string[] UltimasTresPalavras(string strTexto, char cSeparador)
+        {
+            string[] words = strTexto.Trim().Split(new char[] { cSeparador }, StringSplitOptions.RemoveEmptyEntries);
+            return new string[] { words[words.Length - 3], words[words.Length - 2], words[words.Length - 1] };
         }
 
         public static double DuracaoSimulacaoEGSnrcHoras( string strInicioSimulacao_DiaMesAno_HorMinSeg,
@@ -953,7 +960,10 @@ namespace QualaLor
             int sliceHeight = bottom - top;
             System.Drawing.Bitmap bmpSlice = bmp.Clone(new System.Drawing.Rectangle(0, top, bmp.Width, sliceHeight), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             System.Windows.Controls.Image img = new System.Windows.Controls.Image();
-            System.Windows.Media.Imaging.BitmapSource bmSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(bmpSlice.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight(bmp.Width, sliceHeight));
+            IntPtr hBitmapSlice = bmpSlice.GetHbitmap();
+            System.Windows.Media.Imaging.BitmapSource bmSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmapSlice, IntPtr.Zero, Int32Rect.Empty, System.Windows.Media.Imaging.BitmapSizeOptions.FromWidthAndHeight(bmp.Width, sliceHeight));
+            DeleteObject(hBitmapSlice);
+            bmpSlice.Dispose();
 
             img.Source = bmSource;
             img.VerticalAlignment = System.Windows.VerticalAlignment.Top;
@@ -971,6 +981,9 @@ namespace QualaLor
             img.Height = capabilities.PageImageableArea.ExtentHeight;
             return pageContent;
         }
+
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Copies all items, not just the selection, joined by "\n" with no trailing newline. Each
