@@ -375,10 +375,10 @@ namespace QualaLor
                 Size sz = new Size(window.ActualWidth, window.ActualHeight);
                 window.Measure(sz);
                 window.Arrange(new Rect(sz));
-                // The pixel size still comes from the device-independent ActualWidth and
-                // ActualHeight, so only the DPI metadata of the bitmap changes here.
+                // The pixel size is the device-independent ActualWidth and ActualHeight scaled
+                // by the monitor DPI, so the whole window fits in the bitmap.
                 DpiScale dpi = VisualTreeHelper.GetDpi(window);
-                bmp = new RenderTargetBitmap((int)sz.Width, (int)sz.Height, dpi.PixelsPerInchX, dpi.PixelsPerInchY, System.Windows.Media.PixelFormats.Pbgra32);
+                bmp = new RenderTargetBitmap((int)(sz.Width * dpi.DpiScaleX), (int)(sz.Height * dpi.DpiScaleY), dpi.PixelsPerInchX, dpi.PixelsPerInchY, System.Windows.Media.PixelFormats.Pbgra32);
 
                 bmp.Render(window);
             }
@@ -551,6 +551,10 @@ namespace QualaLor
             return desvio;
         }
 
+        // Libera um handle de bitmap GDI
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
+
         /// <summary>
         /// Builds one printed page from the bitmap rows top to bottom - 1. bottom must be greater
         /// than top, and both must lie inside the bitmap, for Clone to succeed.
@@ -575,9 +579,12 @@ namespace QualaLor
             Bitmap newbmp = bmp.Clone(new Rectangle(0, top, bmp.Width, diff), System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             // Cria uma imagem e converte a bitmap de entrada
             var image = new System.Windows.Controls.Image();
-            // GetHbitmap creates a GDI bitmap handle for the strip that is passed straight into
-            // the conversion.
-            BitmapSource bs = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(newbmp.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromWidthAndHeight(bmp.Width, diff));
+            // GetHbitmap creates a GDI bitmap handle for the strip, which is released after the
+            // conversion.
+            IntPtr hBitmap = newbmp.GetHbitmap();
+            BitmapSource bs = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromWidthAndHeight(bmp.Width, diff));
+            DeleteObject(hBitmap);
+            newbmp.Dispose();
             image.Source = bs;
             image.VerticalAlignment = VerticalAlignment.Top;
             // Adiciona a imagem na página
@@ -761,10 +768,11 @@ namespace QualaLor
                 // The calling thread is blocked for 200 ms before the position and size are read
                 // and the screen is copied.
                 Thread.Sleep(200);
-                // The WPF size and position are device-independent units, truncated to int, while
-                // CopyFromScreen works in screen pixels.
-                size = new System.Drawing.Size((int)windowForma.ActualWidth, (int)windowForma.ActualHeight);
-                ptWindProcessamento = new Point((int)windowForma.Left, (int)windowForma.Top);
+                // The WPF size and position are device-independent units, so they are scaled by
+                // the monitor DPI into the screen pixels CopyFromScreen works in, then truncated to int.
+                DpiScale dpi = VisualTreeHelper.GetDpi(windowForma);
+                size = new System.Drawing.Size((int)(windowForma.ActualWidth * dpi.DpiScaleX), (int)(windowForma.ActualHeight * dpi.DpiScaleY));
+                ptWindProcessamento = new Point((int)(windowForma.Left * dpi.DpiScaleX), (int)(windowForma.Top * dpi.DpiScaleY));
             }
 
             else if (objForma is CForm)
