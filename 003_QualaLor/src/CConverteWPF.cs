@@ -324,7 +324,7 @@ namespace QualaLor
 			CListString listStrEntrada = CListString.ToCListString_NumericaPortugues(sr);
 			Point4D[] vtRetorno = new Point4D[listStrEntrada.Count];
 			for (int n = 0; n < vtRetorno.Length; n++)
-				vtRetorno[n] = ToPoint4D(listStrEntrada[n], cSeparador, 1, 1, 2, 3);
+				vtRetorno[n] = ToPoint4D(listStrEntrada[n], cSeparador, 0, 1, 2, 3);
 			return vtRetorno;
 		}
 		public static Point3D ToPoint3D(TextBox textBoxXYZ)
