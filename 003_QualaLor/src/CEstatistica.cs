@@ -159,7 +159,7 @@ namespace QualaLor
                             break;
                         }
                     }
-                    else vtiVezesEncontrado[k]++;
+                    else vtiVezesEncontrado[k - 1]++;
                 }
             }
             for (int k = 0; k < NIntervalos; k++)
@@ -569,7 +569,7 @@ namespace QualaLor
 
         }
 
-        public static double VarianciaMedia(double[] vt) { return VarianciaMedida(vt)/Math.Sqrt(vt.Length); }
+        public static double VarianciaMedia(double[] vt) { return VarianciaMedida(vt)/vt.Length; }
         public static double VarianciaMedia(float[] vtfloat)
         {
             double[] vt = new double[vtfloat.Length];
@@ -605,11 +605,10 @@ namespace QualaLor
             else if (enumMTSelecionada == EnumMedidasTendencia.Média)
             {
                 resultado = CEstatistica.Media(mtr3dEntrada);
-                // Integer division happens before 0.5 is added, and the byte cast truncates, so
-                // meio is floor((idMin + idMax) / 2). For 0 and 255 it is 127, and a mean of 127.3
-                // then returns idMax. Only the mean is snapped to idMin or idMax; the other
-                // measures return the measured value.
-                byte meio = (byte)(((idMin + idMax) / 2) + 0.5);
+                // meio is the exact midpoint (idMin + idMax) / 2.0. For 0 and 1 it is 0.5, and a
+                // mean of 0.3 then returns idMin. Only the mean is snapped to idMin or idMax; the
+                // other measures return the measured value.
+                double meio = (idMin + idMax) / 2.0;
                 resultado = resultado < meio ? idMin : idMax;
             }
             else if (enumMTSelecionada == EnumMedidasTendencia.Mediana) resultado = CEstatistica.Mediana(mtr3dEntrada);
@@ -629,7 +628,7 @@ namespace QualaLor
                 resultado = CEstatistica.Media(vtb);
                 // Same threshold as the double overload, applied to the byte mean, which is
                 // already truncated. A byte mean below meio gives idMin.
-                byte meio = (byte)(((idMin + idMax) / 2) + 0.5);
+                double meio = (idMin + idMax) / 2.0;
                 resultado = resultado < meio ? idMin : idMax;
             }
             else if (enumMTSelecionada == EnumMedidasTendencia.Mediana) resultado = CEstatistica.Mediana(vtb);
@@ -1118,10 +1117,10 @@ namespace QualaLor
         /// </summary>
         /// <param name="vtbool"></param>
         /// <returns></returns>
-        public static bool Moda(bool[] vtbool) { return CEstatistica.ContaBool(true, vtbool) >= (int)vtbool.Length / 2; }
+        public static bool Moda(bool[] vtbool) { return 2 * CEstatistica.ContaBool(true, vtbool) >= vtbool.Length; }
         /// <summary>
-        /// Delegates to Moda(bool[]), which compares the true count with Length / 2 in integer
-        /// division. For 4 voxels, 2 trues give true, and for 5 voxels, 2 trues also give true.
+        /// Delegates to Moda(bool[]), which returns true when at least half the elements are
+        /// true. For 4 voxels, 2 trues give true, and for 5 voxels, 2 trues give false.
         /// </summary>
         public static bool Moda(bool[,,] bufbool) { return CEstatistica.Moda(CConverteWF.ToArray1DBool(bufbool)); }
         public static byte Moda(byte[,,] bufbyte) { return Moda(CConverteWF.ToArray1DByte(bufbyte)); }
