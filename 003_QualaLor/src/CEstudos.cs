@@ -25,10 +25,10 @@ namespace QualaLor
             int fatias = (int)fanEntrada.Fatias / 2;
             for (uint fatia = 0; fatia < fanEntrada.Fatias; fatia++)
             {
-                // Angle in radians for this slice, folded once into 0..π; with Y = 2 degrees,
+                // Angle in radians for this slice, folded into 0..π; with Y = 2 degrees,
                 // slice 100 gives 200° which folds to 20°.
                 angulop = fatia * Pdados.Y * (Math.PI / 180);
-                if (angulop > Math.PI) angulop -= Math.PI;
+                if (angulop > Math.PI) angulop -= Math.PI * Math.Ceiling(angulop / Math.PI - 1);
                 i = 0;
                 lAtribui = false;
                 // Half-width of the slice band, scaled so a quarter turn reaches fatias; above π/2
