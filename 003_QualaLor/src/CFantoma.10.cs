@@ -164,8 +164,8 @@ namespace QualaLor
             string _keyInicioVertice = vtr[2]; // Descrição: palavra chave para delimitar o início de coordenadas dos vértices no arquivo OBJ.
             string _keyInicioNormal = vtr[3]; // Descrição: palavra chave para delimitar o início de coordenadas dos vetores normais no arquivo OBJ.
             string _stbPath = dlgOpenTXT.FileName; // Caminho.
-            // The first pass stops at the first empty line, so vertices after a blank line do not
-            // widen the bounding box.
+            // The first pass skips empty lines and stops only at the end of the file, so every
+            // vertex widens the bounding box.
             FileStream fileInArq = new FileStream(_stbPath, FileMode.Open, FileAccess.Read);
             StreamReader dataInArq = new StreamReader(fileInArq);
             char _cEspacoBranco = CString.cEspacoBranco;
@@ -211,7 +211,7 @@ namespace QualaLor
                         _pt3MinMax = new Point3D(_xMax, _yMax, _zMax);
                     }
                 }
-                else
+                else if (strIn == null)
                 {
                     break;
                 }
@@ -485,7 +485,7 @@ namespace QualaLor
                                     for (n = j - nEsquerda; n <= j + nDireita; n++)
                                     { 
                                         fanEntrada[k, i, n] = idNovo; 
-                                        _flag = true; 
+                                        _flag = idNovo != idVelho; 
                                     }
                                 }
                             }
@@ -555,7 +555,7 @@ namespace QualaLor
                                         for (i = i0 - iCima; i <= i0 + iBaixo; i++)
                                         {
                                             fanEntrada[k, i, j] = idNovo;
-                                            _flag = true;
+                                            _flag = idNovo != idVelho;
                                         }
                                     }
                                 }
@@ -624,7 +624,7 @@ namespace QualaLor
                                         for (k = k0 - kAtras; k <= k0 + kFrente; k++)
                                         {
                                             fanEntrada[k, i, j] = idNovo;
-                                            _flag = true;
+                                            _flag = idNovo != idVelho;
                                         }
                                     }
                                 }
@@ -844,7 +844,7 @@ namespace QualaLor
                                     nvz = fan.VoxelAtual(k, i, j);
                                     if (nVoxelAtual != nvz)
                                         if (fan[(int)nvz] == idVelho)
-                                            if (k == kfatia || i == ilinha || j == jcoluna) // Somente se colocar a semente nas 3 outras fatias passadas.
+                                            if ((k == kfatia && i == ilinha) || (k == kfatia && j == jcoluna) || (i == ilinha && j == jcoluna)) // Somente se colocar a semente nas 3 outras fatias passadas.
                                                 fan[(int)nvz] = idSemente;
                                 }
         }
