@@ -77,10 +77,10 @@ namespace QualaLor
                         // paired in the same order as iMaxY, iMaxZ, iMaxX. Example: Y spanning
                         // 0..10 mapped onto 0..100 puts a barycentre Y of 2.5 at row 25.
                         linha = (int)(CMatematica.InterpolacaoLinear(ptBariN.Y, yMin, yMax) + 0.5f);
-                        if (linha < 0) linha = 0; if (linha > iMaxY) linha = iMaxY;
+                        if (linha < 0) linha = 0; if (linha > iMaxZ) linha = iMaxZ;
 
                         coluna = (int)(CMatematica.InterpolacaoLinear(ptBariN.X, xMin, xMax) + 0.5f);
-                        if (coluna < 0) coluna = 0; if (coluna > iMaxZ) coluna = iMaxZ;
+                        if (coluna < 0) coluna = 0; if (coluna > iMaxY) coluna = iMaxY;
 
                         fatia = (int)(CMatematica.InterpolacaoLinear(ptBariN.Z, zMin, zMax) + 0.5f);
                         if (fatia < 0) fatia = 0; if (fatia > iMaxX) fatia = iMaxX;
@@ -241,7 +241,7 @@ namespace QualaLor
                     {
                         for (uint j = 0; j < fanS.Colunas; j++)
                         {
-                            if (enumTipoDeProjecao == EnumTipoProjecao.SagitalYZ) nVx_entrada = fanEntradaXY.VoxelAtual(i, j, n);
+                            if (enumTipoDeProjecao == EnumTipoProjecao.SagitalYZ) nVx_entrada = fanEntradaXY.VoxelAtual(j, n, i);
                             else if (enumTipoDeProjecao == EnumTipoProjecao.CoronalXZ) nVx_entrada = fanEntradaXY.VoxelAtual(i, n, j);
                             else throw new ArgumentException("Conversões válidas: 1 = transversal para sagital (YZ)\n2 = transversal para coronal (XZ)");
                             nVx_saida = fanS.VoxelAtual(n, i, j);
@@ -526,9 +526,8 @@ namespace QualaLor
                         nctMinMax = CEstatistica.Ptr2dMinMax(bmpAuxiliarArbitrario);
                         nctIni = new Point(nctMinMax.X, 0);
                         nctFim = new Point(nctMinMax.Y, byte.MaxValue);
-                        // One constant slice aborts the loop. Slices already done keep their
-                        // values, later ones stay 0, and the partly filled volume is still
-                        // returned after the message box.
+                        // One constant slice aborts the loop, and null is returned after the
+                        // message box.
                         if (nctMinMax.X != nctMinMax.Y)
                         {
                             for (int i = 0; i < bmpAuxiliarArbitrario.Height; i++)
@@ -547,6 +546,7 @@ namespace QualaLor
             catch (Exception ex)
             {
                 System.Windows.MessageBox.Show(ex.Message);
+                return null;
             }
             return fanSaida;
         }
