@@ -456,7 +456,7 @@ namespace QualaLor
                 byte byModa;
                 int nDeVoxels = int.MaxValue;
                 int l, c, f;
-                int nDeTentativas = 0;
+                long nDeTentativas = 0;
                 int nMaximoDeTentativas = 214748;
                 int nCicloMonteCarlo = int.MaxValue;
                 int maxC = (int)fanEntrada.Colunas,
@@ -464,8 +464,8 @@ namespace QualaLor
                     maxf = (int)fanEntrada.Fatias;
 
                 // Each outer pass makes nMaximoDeTentativas random draws and stops once a pass
-                // fills fewer than NVoxelsParar voxels. nCicloMonteCarlo is int.MaxValue, so in
-                // practice only the count of filled voxels ends the loop.
+                // fills fewer than NVoxelsParar voxels. nCicloMonteCarlo is int.MaxValue, so the
+                // attempt count ends the loop only after about 10,000 passes.
                 while ((nDeTentativas < nCicloMonteCarlo) && (nDeVoxels >= NVoxelsParar))
                 {
                     nDeVoxels = 0;
@@ -555,8 +555,9 @@ namespace QualaLor
             int nAux = int.MaxValue, nAux1 = 0,
                 nCtL1 = 1000,
                 nBlocos = int.MaxValue / nCtL1,
-                mmCt = 0, nCt = 0,
+                mmCt = 0,
                 nTotal = int.MaxValue;
+            long nCt = 0;
             byte[, ,] msc;
             while ((nCt < nTotal)  && (nAux >= nVoxels))
             {
