@@ -181,10 +181,10 @@ namespace QualaLor
                         if (fanSaida[k, i, j] == idContornoVelho)
                         {
                             byte k1 = 0 < k ? fanSaida[k - 1, i, j] : bNulo;
-                            byte k2 = k < kdate2 ? fanSaida[k + 1, i, j] : bNulo;
-                            byte i2 = i < kdate1 ? fanSaida[k, i + 1, j] : bNulo;
+                            byte k2 = k < fanSaida.Fatias - 1 ? fanSaida[k + 1, i, j] : bNulo;
+                            byte i2 = i < fanSaida.Linhas - 1 ? fanSaida[k, i + 1, j] : bNulo;
                             byte i1 = 0 < i ? fanSaida[k, i - 1, j] : bNulo;
-                            byte j2 = j < jdate2 ? fanSaida[k, i, j + 1] : bNulo;
+                            byte j2 = j < fanSaida.Colunas - 1 ? fanSaida[k, i, j + 1] : bNulo;
                             byte j1 = 0 < j ? fanSaida[k, i, j - 1] : bNulo;
 
                             // A contour voxel becomes content only if all 6 face neighbours are
