@@ -102,10 +102,10 @@ namespace QualaLor
 		{
             CFantoma fanE = new CFantoma(strNomeArquivoSGIEntrada);
             Point3D ptr3d = new Point3D(0, 0, 0);
-            // Each part gets the slice count divided by the number of parts, rounded to the
-            // nearest integer. For example, 100 slices in 3 parts gives 33.83, so 34 slices per
-            // part; the last part is trimmed by the check below.
-            Szi3D size = new Szi3D(fanE.Colunas, fanE.Linhas, (uint)((double)fanE.Fatias / NPartes + 0.5));
+            // Each part gets the slice count divided by the number of parts, rounded up. For
+            // example, 100 slices in 3 parts gives 33.33, so 34 slices per part; the last part
+            // is trimmed by the check below.
+            Szi3D size = new Szi3D(fanE.Colunas, fanE.Linhas, (uint)Math.Ceiling((double)fanE.Fatias / NPartes));
             // With a single part, the user's block replaces the equal split: its corner and size
             // are used instead.
             if (NPartes == 1)
@@ -123,7 +123,7 @@ namespace QualaLor
                     int tz0 = (int)(ptr3d.Z + w * size.Fatias); //limite inferior da fatia
                     int tz1 = (int)(ptr3d.Z + (w + 1) * size.Fatias); //limite superior da fatia
                     //o limite superior da "ultima fatia pode estourar os limites do fantoma original
-                    if (tz0 < fanE.Fatias - 1 && tz1 > fanE.Fatias) tz1 = (int)fanE.Fatias;
+                    if (tz0 < fanE.Fatias && tz1 > fanE.Fatias) tz1 = (int)fanE.Fatias;
                     //determinão dos segmentos de superfície relativo à fatia w
                     Point3D Pf1R = new Point3D(ptr3d.X, ptr3d.Y, tz0);
                     // The part size uses the clamped height, so the last part can be thinner than
@@ -422,7 +422,7 @@ namespace QualaLor
                     idsV = new int[4]; idsV[0] = Convert.ToInt32(linF1[2]) - NAcumuladoNormais; idsV[1] = Convert.ToInt32(linF2[2]) - NAcumuladoNormais;
                     idsV[2] = Convert.ToInt32(linF3[2]) - NAcumuladoNormais; idsV[3] = Convert.ToInt32(linF4[2]) - NAcumuladoNormais;
                     if (vtr3dNormaisC.Count != 0) vtr3dNormaisC.Clear();
-                    for (int i = 0; i < idsV.Length; i++) vtr3dNormaisC.Add(colecaoVtr3dNormaisModelo[idsV[0]]);
+                    for (int i = 0; i < idsV.Length; i++) vtr3dNormaisC.Add(colecaoVtr3dNormaisModelo[idsV[i]]);
                     for (int i = 0; i < ptr3dFaceC.Count; i++)
                     {
                         int k = 1;
@@ -651,7 +651,8 @@ namespace QualaLor
             int NEsferas = 0;
             Point3DCollection colptr3dCentrosEsferas = new Point3DCollection();
             // Centres are drawn at random inside the volume and kept only when they land on one of
-            // the background ids. If the volume holds none of those ids, this loop never ends.
+            // the background ids. If the volume holds none of those ids, no sphere is placed.
+            if (!ContemIdFundo(fanSaida, idFundo, li, ci, ui, lf, cf, uf)) Esferas = 0;
             while (NEsferas < Esferas)
             {
                 x = (int)CGNA.ranu(li, lf);
@@ -684,6 +685,16 @@ namespace QualaLor
                 fanSaida = AdicionaEsfera(z, y, x, rEsfera, idEsfera, idFundo, fanSaida);
             }
             return fanSaida;
+        }
+
+        private static bool ContemIdFundo(CFantoma fan, byte[] idFundo, int li, int ci, int ui, int lf, int cf, int uf)
+        {
+            for (int z = ui; z < uf; z++)
+                for (int y = ci; y < cf; y++)
+                    for (int x = li; x < lf; x++)
+                        for (int k = 0; k < idFundo.Length; k++)
+                            if (fan[z, y, x] == idFundo[k]) return true;
+            return false;
         }
 		
     #endregion
