@@ -159,6 +159,7 @@ namespace QualaLor
                 // OBTEM VOXELS DO FANTOMA
                 while (bRetira == false)
                 {
+                    kfat = (int)CGNA.ranu(0, strsNomesArquivosBmpEntrada.Length);
                     ilin = (int)CGNA.ranu(0, nlins);
                     jcol = (int)CGNA.ranu(0, ncols);
 
@@ -353,6 +354,7 @@ namespace QualaLor
                     bAdicionouOrgao = false;
 
                     // if para retirar os voxels em exceso caso teha ocorrido algum erro                
+                    bAdicionouOrgao = nVoxelsAdicionadosOrgao == NVoxelsSubtrairOrgao;
                     while (nVoxelsAdicionadosOrgao > NVoxelsSubtrairOrgao && bAdicionouOrgao == false)
                     {
                         // obtenho os pixels aleatorios do volume
@@ -487,6 +489,7 @@ namespace QualaLor
                     paralelepipedo.LimitesExclusivoSuperior(idOrgao, fanSaida, out iWinf, out iHinf, out iPinf, out iWsup, out iHsup, out iPsup);                        
 
                     // if para retirar os voxels em exceso caso teha ocorrido algum erro                
+                    bAdicionouOrgao = nVoxelsAdicionadosOrgao == NVoxelsAdicionarOrgao;
                     while (nVoxelsAdicionadosOrgao > NVoxelsAdicionarOrgao)
                     {
                         // obtenho os pixels aleatorios do volume
@@ -623,6 +626,7 @@ namespace QualaLor
                     #region RETIRANDO EXEDENTE DO CONTORNO
                     // if para retirar os voxels em exceso caso teha ocorrido algum erro                
                     
+                    bAdicionouContorno = nVoxelsAdicionadosContono == NVoxelsSubtrairDoContorno;
                     while (nVoxelsAdicionadosContono > NVoxelsSubtrairDoContorno)
                     {
                         // obtenho os pixels aleatorios do volume
@@ -709,6 +713,7 @@ namespace QualaLor
                     #region RETIRANDO EXEDENTE DO CONTORNO
                     // if para retirar os voxels em exceso caso teha ocorrido algum erro                
                     
+                    bAdicionouOrgao = nVoxelsAdicionadosContono == NVoxelsAdicionarContorno;
                     while (nVoxelsAdicionadosContono > NVoxelsAdicionarContorno)
                     {
                         // obtenho os pixels aleatorios do volume
