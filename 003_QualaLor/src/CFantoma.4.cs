@@ -80,19 +80,20 @@ namespace QualaLor
           // Same parse as the first pass. Only lines stored in lstStr are used here, so both
           // passes see the same rows.
           iValTemp = (int)(Convert.ToDouble(strsDados[0].Replace(CString.strPonto, sep)));
-          // The log is taken only for positive values. Its result is truncated to an integer
-          // before scaling.
+          // The log is taken only for positive values. Its result is kept as a double for
+          // scaling.
+          double dLogEnergia = iValTemp;
           if (iValTemp > 0)
-            iValTemp = (int)(Math.Log(iValTemp));
+            dLogEnergia = Math.Log(iValTemp);
 
           int icor = Convert.ToInt32(strsDados[1]);
           int ilin = Convert.ToInt32(strsDados[2]);
           int icol = Convert.ToInt32(strsDados[3]);
           // Maps the natural log of the energy into the byte range 25 to 230, so the largest
           // energy in the file gets close to 230. For example, with maxEnergia = 1000 (ln ≈ 6.91),
-          // a reading of 1000 becomes log 6 after truncation and gives v0 = 205*6/6.91 + 25 ≈ 203.
+          // a reading of 1000 gives log 6.91 and v0 = 205*6.91/6.91 + 25 = 230.
           // A reading of 0 skips the log and gives 25.
-          int v0 = (int)((iMaxEnergia - iMinVoxel) * iValTemp / Math.Log(maxEnergia) + iMinVoxel);
+          int v0 = (int)((iMaxEnergia - iMinVoxel) * dLogEnergia / Math.Log(maxEnergia) + iMinVoxel);
 
           // Upper limits are exclusive here, while the crop above includes iend, jend and kend.
           // The last row, column and slice of the crop therefore never receive a reading.
@@ -266,9 +267,9 @@ namespace QualaLor
         // Cancelling the dialog returns without writing any files.
         if (sfdSaveFileDialog.ShowDialog() == DialogResult.OK)
         {
-          // Only the text before the first dot and the piece after it are kept as base name and
-          // extension.
-          strsDados = sfdSaveFileDialog.FileName.Split(CString.cPonto);
+          // The full path without its extension is kept as base name, and the extension without
+          // its dot.
+          strsDados = new string[] { Path.Combine(Path.GetDirectoryName(sfdSaveFileDialog.FileName), Path.GetFileNameWithoutExtension(sfdSaveFileDialog.FileName)), Path.GetExtension(sfdSaveFileDialog.FileName).TrimStart(CString.cPonto) };
           fanSint2D.Nome = strsDados[0] + "_energia_xy." + strsDados[1];
           CIO.WriteSGI(fanSint2D);
 
