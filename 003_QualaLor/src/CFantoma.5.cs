@@ -101,6 +101,8 @@ namespace QualaLor
                 // idMedio is used only as a marker inside auxApagado. Example: idNovo = 2 and
                 // idVelho = 10 give 6.
                 byte idMedio = (byte)((idNovo + idVelho) / 2);
+                if (idMedio == idVelho)
+                    idMedio = idNovo;
                 CFantoma auxApagado = new CFantoma(fan);
 
                 for (nvoxel = 0; nvoxel < fan.NVoxels; nvoxel++)
