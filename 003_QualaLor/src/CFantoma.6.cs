@@ -343,9 +343,8 @@ namespace QualaLor
 
             //block structure "choices"
             DateTime d = DateTime.Now;
-            // The seed is built from the clock fields multiplied together. It is 0 whenever any
-            // field is 0, and calls made within the same millisecond get the same sequence.
-            int seed = d.Hour * d.Minute * d.Second * d.Millisecond;
+            // The seed is taken from a new GUID, so each call gets its own sequence.
+            int seed = Guid.NewGuid().GetHashCode();
             Random randomico = new Random(seed);
             double rNT_CMinimo0, rNT_DMaximoDelta;
 
@@ -446,7 +445,7 @@ namespace QualaLor
 
             //block structure
             DateTime d = DateTime.Now;
-            int seed = d.Hour * d.Minute * d.Second * d.Millisecond;
+            int seed = Guid.NewGuid().GetHashCode();
             Random randomico = new Random(seed);
             double randomUsado_paraEscolherCLF, rNT_CMinimo0 = 0, rNT_DMaximoDelta = 0;
 
@@ -570,7 +569,7 @@ namespace QualaLor
 
             //block structure "choices"
             DateTime d = DateTime.Now;
-            int seed = d.Hour * d.Minute * d.Second * d.Millisecond;
+            int seed = Guid.NewGuid().GetHashCode();
             Random randomico = new Random(seed);
             PointCollection colecaoPlanoAtual;
 
@@ -755,7 +754,7 @@ namespace QualaLor
 
             //block structure
             DateTime d = DateTime.Now;
-            int seed = d.Hour * d.Minute * d.Second * d.Millisecond;
+            int seed = Guid.NewGuid().GetHashCode();
             Random randomico = new Random(seed);
             double randomUsado_paraEscolherCLF;
             PointCollection pCA;
@@ -882,7 +881,7 @@ namespace QualaLor
 
             //block structure
             DateTime d = DateTime.Now;
-            int seed = d.Hour * d.Minute * d.Second * d.Millisecond;
+            int seed = Guid.NewGuid().GetHashCode();
             Random randomico = new Random(seed);
             double randomUsado_paraEscolherCLF, rNT_CMinimo0 = 0, rNT_DMaximoDelta = 0, _NT_CGama = 0, _NT_DDelta = 0;
 
