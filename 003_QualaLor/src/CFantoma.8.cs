@@ -50,12 +50,12 @@ namespace QualaLor
             // two stacks must hold the same number of voxels.
             if (fanEntrada.NVoxels != fanMascara.NVoxels) throw new Exception("As duas Pilhas Devem Ter as Mesmas Dimensões!");
 
-            // Only this one voxel is checked against 255. Voxels with id 0 are skipped by drawing
-            // random indices until a nonzero one turns up, so a mask whose first voxel is 0 is
+            // Only this one voxel is checked against 255. Voxels with id 0 are skipped by scanning
+            // forward until a nonzero one turns up, so a mask whose first voxel is 0 is
             // still accepted when its other voxels are 255.
             byte idMascara = fanMascara[0];
 
-            while (idMascara == 0) idMascara = fanMascara[CGNA.randNativo.Next(0, (int)(fanMascara.NVoxels))];
+            for (uint i = 1; idMascara == 0 && i < fanMascara.NVoxels; i++) idMascara = fanMascara[i];
 
             if (idMascara != 255) throw new Exception("A Máscara Deve Conter Apenas id = 255!");
 
@@ -185,9 +185,9 @@ namespace QualaLor
                         // lines up with buf[0,0].
                         for (iS = ci; iS <= cs; iS++) for (jS = cie; jS <= css; jS++) entrada[iS - ci, jS - cie] = fanSaida[k, iS, jS];
 
-                        // The convolution result is cast to byte before it is stored in the double
-                        // array, so its fractional part is dropped.
-                        fanOut[k - 1, ci, cie] = (byte)CEstatistica.Convolucao(buf, entrada);
+                        // The convolution result is limited to [0, 255] and cast to byte before it
+                        // is stored in the double array, so its fractional part is dropped.
+                        fanOut[k - 1, ci, cie] = (byte)Math.Max(0, Math.Min(255, CEstatistica.Convolucao(buf, entrada)));
                     }
                 }
             }
@@ -306,9 +306,9 @@ namespace QualaLor
             uint linhas = fanEntrada.Linhas + 2;
             uint f = bDimensao3D ? fanEntrada.Fatias + 2 : fanEntrada.Fatias;
             CFantoma fanNew = new CFantoma(fanEntrada, new Szi3D(colunas, linhas, f));
-            // The input is copied into the enlarged stack at offset (1, 1, 1), so the added border
-            // keeps the values the enlarged stack was created with.
-            fanNew = Adiciona(new Point3D(1, 1, 1), fanNew, fanEntrada);
+            // The input is copied into the enlarged stack at offset (1, 1, 1) in 3D and (1, 1, 0)
+            // in 2D, so the added border keeps the values the enlarged stack was created with.
+            fanNew = Adiciona(new Point3D(1, 1, bDimensao3D ? 1 : 0), fanNew, fanEntrada);
             Point ptMm;
             MatrixR[] vtMtb;
             Point ptIni;
@@ -639,7 +639,10 @@ namespace QualaLor
             for (int it = 1; it <= numIteracoes; it++)
             {
                 // From the second iteration on, each pass reads the output of the pass before.
-                if (it != 1) mtEntrada = mtSaida;
+                if (it != 1)
+                    for (int l = raio; l < linhas - raio; l++)
+                        for (int c = raio; c < colunas - raio; c++)
+                            for (int fa = raio; fa < fatias - raio; fa++) mtEntrada.MTR3D[fa, l, c] = mtSaida.MTR3D[fa, l, c];
 
                 // Only voxels at least raio from every face are processed; voxels nearer a face
                 // are not written by these loops.
@@ -744,6 +747,9 @@ namespace QualaLor
             byte zmin, zmax, zmed, zprop;
 
             byte[, ,] mtm = new byte[3, 3, 3];
+            var vizX = ConstantesRENVOTRA.ptr3dVizinhanca3x3x3.X;
+            var vizY = ConstantesRENVOTRA.ptr3dVizinhanca3x3x3.Y;
+            var vizZ = ConstantesRENVOTRA.ptr3dVizinhanca3x3x3.Z;
 
             for (int fa = 0; fa < fanEntrada.Fatias; fa++)
             {
@@ -759,8 +765,8 @@ namespace QualaLor
                         {
                             // The window size comes from the shared static field
                             // ConstantesRENVOTRA.ptr3dVizinhanca3x3x3. The growth below changes
-                            // that field, and the shown code never resets it, so a grown size
-                            // carries over to later voxels and later calls.
+                            // that field, and it is restored after each voxel, so a grown size
+                            // does not carry over to later voxels or later calls.
                             mtm = fan.CortaMtb3d(fa, l, c, ConstantesRENVOTRA.ptr3dVizinhanca3x3x3);
                             BIgualdade = CMatematica.Matriz3DComElementosIguais(mtm);
 
@@ -826,6 +832,9 @@ namespace QualaLor
                         }
 
                         fan[fa, l, c] = zprop;
+                        ConstantesRENVOTRA.ptr3dVizinhanca3x3x3.X = vizX;
+                        ConstantesRENVOTRA.ptr3dVizinhanca3x3x3.Y = vizY;
+                        ConstantesRENVOTRA.ptr3dVizinhanca3x3x3.Z = vizZ;
                     }
                 }
             }
@@ -968,10 +977,10 @@ namespace QualaLor
                                     id2 = (int)(255 * (id2 - ptMinMaxAtual.X) / (ptMinMaxAtual.Y - ptMinMaxAtual.X));
 
                                     // A value falls in interval i when vtSup[i] <= value < vtSup[i
-                                    // + 1].
+                                    // + 1]; the last interval also takes its upper bound.
                                     for (int i = 0; i < numIntervalos; i++)
                                     {
-                                        if (id2 >= vtSup[i] && id2 < vtSup[i + 1])
+                                        if (id2 >= vtSup[i] && (id2 < vtSup[i + 1] || i + 1 == vtSup.Length - 1))
                                         {
                                             // Middle intervals map to their midpoint, the first
                                             // interval to its lower bound (0) and the last to its
@@ -1027,7 +1036,7 @@ namespace QualaLor
 
                                     for (int i = 0; i < numIntervalos; i++)
                                     {
-                                        if (id2 >= vtSup[i] && id2 < vtSup[i + 1])
+                                        if (id2 >= vtSup[i] && (id2 < vtSup[i + 1] || i + 1 == vtSup.Length - 1))
                                         {
                                             if (i != 0 && i < numIntervalos - 1) id1 = (byte)((vtSup[i] + vtSup[i + 1]) / 2);
 
