@@ -713,8 +713,8 @@ namespace QualaLor
 
         /// <summary>
         /// Thresholds should rise. A voxel takes the grey level of the first threshold it does not
-        /// exceed, and those levels are spread evenly from 0 to 255. A voxel above every threshold
-        /// keeps the constructor's value.
+        /// exceed, and those levels are spread evenly from 0 to 255 (a single threshold gives 255).
+        /// A voxel above every threshold keeps the constructor's value.
         /// </summary>
         public static CFantoma SegmentacaoLimiar(FormaCLF fclf, CFantoma fanEntrada)
         {
@@ -727,7 +727,7 @@ namespace QualaLor
 
                 int indice = 0;
                 for (; indice < vt.Length; indice++)
-                    vt[indice] = (byte)(indice * 255 / (vt.Length - 1));
+                    vt[indice] = (byte)(vt.Length == 1 ? 255 : indice * 255 / (vt.Length - 1));
 
                 for (uint idxVoxel = 0; idxVoxel < fanSaida.NVoxels; idxVoxel++)
                 {
@@ -784,6 +784,7 @@ namespace QualaLor
                     bmpSaida = CPID.ToBitmap(bmp.Size);
                     while (dblPercentual > dblValor0)
                     {
+                        bmpSaida.Dispose();
                         bmpSaida = CPID.SegmentacaoLimiarBMP(limiar, bmp);
                         contObjeto0 = CEstatistica.ContaCT(byte.MaxValue, bmpSaida);
                         // This is integer division, so the percentage is truncated before the
@@ -798,6 +799,8 @@ namespace QualaLor
                     dblPercentualTotal += dblPercentual;
                     forma.Text = string.Format("Resultado da imagem {0}: Limiar = {1}, Percentual = {2}% / {3}%", fatia + 1, limiar, dblPercentual, dblValor0);
                     CMatematica.Adicao((uint)fatia, bmpSaida, fanSaida);
+                    bmpSaida.Dispose();
+                    bmp.Dispose();
                 }
                 forma.Text = string.Format("A pilha SGI de imagens com limiar médio igual a {0}\ne percentual médio igual a {1}% foi criada.\nDeseja salvá-la?",
                                             intLimiarTotal / fanSaida.Fatias, dblPercentualTotal / fanSaida.Fatias);
