@@ -321,28 +321,27 @@ namespace QualaLor
                     for (uint k = 0; k < this.Colunas; ++k)
                     {
                         // The output position is computed in this volume's layout; the branches
-                        // below find the matching source position by comparing sizes.
+                        // below find the matching source position from the requested names.
                         voxelEntrada = this.VoxelAtual(i, j, k);
-                        // The branch is chosen by comparing dimension sizes, not the requested
-                        // names, so when two dimensions are equal the first matching branch
-                        // decides, and the first branch (identity) wins whenever all sizes match.
-                        if (this.Fatias == fanEntrada.Fatias && Linhas == fanEntrada.Linhas && this.Colunas == fanEntrada.Colunas)
+                        // The branch is chosen by the requested dimension names, so equal sizes
+                        // do not affect which transposition is performed.
+                        if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Fatias && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Linhas && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Colunas)
                             voxelSaida = voxelEntrada;
-                        else if (this.Fatias == fanEntrada.Fatias && this.Linhas == fanEntrada.Colunas && this.Colunas == fanEntrada.Linhas)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Fatias && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Colunas && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Linhas)
                             voxelSaida = fanEntrada.VoxelAtual(i, k, j);
-                        else if (this.Fatias == fanEntrada.Fatias && this.Linhas == fanEntrada.Linhas && this.Colunas == fanEntrada.Colunas)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Fatias && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Linhas && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Colunas)
                             voxelSaida = fanEntrada.VoxelAtual(i, j, k);
-                        else if (this.Fatias == fanEntrada.Colunas && this.Linhas == fanEntrada.Linhas && this.Colunas == fanEntrada.Fatias)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Colunas && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Linhas && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Fatias)
                             voxelSaida = fanEntrada.VoxelAtual(k, j, i);
-                        else if (this.Fatias == fanEntrada.Colunas && this.Linhas == fanEntrada.Fatias && this.Colunas == fanEntrada.Linhas)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Colunas && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Fatias && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Linhas)
                             voxelSaida = fanEntrada.VoxelAtual(j, k, i);
-                        else if (this.Fatias == fanEntrada.Linhas && this.Linhas == fanEntrada.Fatias && this.Colunas == fanEntrada.Colunas)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Linhas && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Fatias && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Colunas)
                             voxelSaida = fanEntrada.VoxelAtual(j, i, k);
-                        else if (this.Fatias == fanEntrada.Linhas && this.Linhas == fanEntrada.Colunas && this.Colunas == fanEntrada.Fatias)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Linhas && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Colunas && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Fatias)
                             voxelSaida = fanEntrada.VoxelAtual(k, i, j);
 
                         // If no branch matches, the previous source index is reused; this cannot
-                        // happen when the new sizes are a permutation of the source sizes.
+                        // happen when the names are a permutation of the three dimensions.
                         this[voxelEntrada] = fanEntrada[voxelSaida];
                     }
                 }
