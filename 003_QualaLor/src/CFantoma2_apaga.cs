@@ -256,8 +256,9 @@ namespace QualaLor
             // any of the four is 0.
             int ms = dt.Hour * dt.Minute * dt.Second * dt.Millisecond;
             Random ran = new Random(ms);
-            // The only exit is reaching nVoxelsParaApagar. The loop keeps drawing as long as no
-            // voxel can meet the drawn threshold.
+            uint falhas = 0;
+            // The loop ends on reaching nVoxelsParaApagar, or when, after NVoxels draws in a row
+            // without a change, no voxel can meet even the lowest threshold.
             while (nvoxelsApagados2 < nVoxelsParaApagar)
             {
                 // Random.Next excludes its upper bound, so the +1 makes NVizinhosBorrachaMaximo a
@@ -276,9 +277,29 @@ namespace QualaLor
                     {
                         fan[nvoxel] = idBorracha2;
                         nvoxelsApagados2++;
+                        falhas = 0;
+                        continue;
                     }
                 }
+                falhas++;
+                if (falhas >= fan.NVoxels)
+                {
+                    if (!ExisteVoxelElegivel(idASerApagado2, idBorracha2, NVizinhosBorrachaMinimo, fan))
+                        break;
+                    falhas = 0;
+                }
             }
+        }
+
+        // indica se algum voxel do ID idASerApagado2 tem pelo menos nMinimo vizinhos do tipo idBorracha2.
+        private static bool ExisteVoxelElegivel(byte idASerApagado2, byte idBorracha2, int nMinimo, CFantoma fan)
+        {
+            for (int k = 0; k < fan.Fatias; k++)
+                for (int i = 0; i < fan.Linhas; i++)
+                    for (int j = 0; j < fan.Colunas; j++)
+                        if (fan[fan.VoxelAtual(k, i, j)] == idASerApagado2 && ContaVizinhos27(idBorracha2, i, j, k, fan) >= nMinimo)
+                            return true;
+            return false;
         }
 
         /// <summary>
