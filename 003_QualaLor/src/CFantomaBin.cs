@@ -230,14 +230,16 @@ namespace QualaLor
             cfantomaBIN_1.Nome = fanbitSaida.Nome;
 
             //Cria o particionamento posterior à fatia repetida.
-            Szi3D szi3dFanBinSaida2 = new Szi3D(fanbitSaida.Colunas, fanbitSaida.Linhas, fanbitSaida.Fatias - fatiaAtual);
+            Szi3D szi3dFanBinSaida2 = new Szi3D(fanbitSaida.Colunas, fanbitSaida.Linhas, fanbitEntrada.Fatias - fatiaAtual - 1);
             paralelepipedo paralelepipedoParticao2 = new paralelepipedo(new Point3D(0, 0, (fatiaAtual + 1)), szi3dFanBinSaida2);
             //Corta o volume para o particionamento atual.
             CFantomaBin cfantomaBIN_2 = CortaVolume(paralelepipedoParticao2, fanbitEntrada);
             cfantomaBIN_2.Nome = fanbitSaida.Nome;
 
             //Adiciona os dois fantomas resultantes sem a fatia definida repetida.
-            fanbitSaida = CMatematica.AdicaoAxial(cfantomaBIN_1, cfantomaBIN_2);
+            CFantomaBin fanbitUnido = CMatematica.AdicaoAxial(cfantomaBIN_1, cfantomaBIN_2);
+            fanbitSaida.Size = new Szi3D(fanbitUnido.Colunas, fanbitUnido.Linhas, fanbitUnido.Fatias);
+            fanbitSaida.BitArray1D = fanbitUnido.BitArray1D;
 
             return true;
         }
@@ -347,7 +349,9 @@ namespace QualaLor
             nVizMinimoSegundoLoop = 20;
             int nMaxInt = fanbitAuxiliar.NVoxels;
             int nLoopAleatorio = 0;
-            // This random stage stops only when the number of corrections equals nAjuste exactly.
+            int nCorrigidosCiclo = 0;
+            // This random stage stops when the number of corrections equals nAjuste exactly, or
+            // when a whole threshold cycle corrects nothing.
             while (nBitsCorrigidos != nAjuste)
             {//Loop aleatório.
                 k = (int)CGNA.ranu(0, fanbitEntrada.Fatias);
@@ -383,7 +387,12 @@ namespace QualaLor
                 {
                     nLoopAleatorio = 0;
                     nVizMinimoSegundoLoop--;
-                    if (nVizMinimoSegundoLoop == 1) nVizMinimoSegundoLoop = nVizSupNovo27;
+                    if (nVizMinimoSegundoLoop == 1)
+                    {
+                        if (nBitsCorrigidos == nCorrigidosCiclo) break;
+                        nCorrigidosCiclo = nBitsCorrigidos;
+                        nVizMinimoSegundoLoop = nVizSupNovo27;
+                    }
                 }
             }
             return fanbitAuxiliar;
@@ -479,7 +488,7 @@ namespace QualaLor
                                 // scaled minimum gets one random false neighbour set to true. The
                                 // outer loop repeats while any pass changes something, up to
                                 // NVoxels passes.
-                                if (nViz <= NMinVizAtual)
+                                if (nViz <= NMinVizAtual && ContaVizinhos27(false, i, j, k, fanbitAuxiliar) > 0)
                                 {
                                     // The draw is repeated until it finds an in-bounds neighbour
                                     // that is still false.
@@ -533,7 +542,7 @@ namespace QualaLor
             bool? bValork;
             do
             {//Busca aleatória de onde o voxel atual é true.
-                int nvizh = (int)CGNA.ranu(1, NVizinhos27);
+                int nvizh = (int)CGNA.ranu(0, NVizinhos27);
                 Point3D ptr3dViz = collptr3d27[nvizh];
                 jviz = (int)ptr3dViz.X;
                 iviz = (int)ptr3dViz.Y;
@@ -814,8 +823,15 @@ namespace QualaLor
             uint totalSementes = ((uint)((percSementesVoxels * totalVoxels) / 100));
             int n2d7;
             uint n = 0;
+            int nFalhas = 0;
             while (n < totalSementes)
             {
+                if (nFalhas >= fanbitSaida.NVoxels)
+                {
+                    if (!ExisteSementeValida(bOT, fanbitSaida)) break;
+                    nFalhas = 0;
+                }
+                nFalhas++;
                 int k = CGNA.randNativo.Next(0, fanbitSaida.Fatias);
                 int i = CGNA.randNativo.Next(0, fanbitSaida.Linhas);
                 int j = CGNA.randNativo.Next(0, fanbitSaida.Colunas);
@@ -827,6 +843,7 @@ namespace QualaLor
                     // neighbours, so it is never a seed centre.
                     if (n2d7 == 6)
                     {
+                        nFalhas = 0;
                         fanbitSaida[k, i, j] = bNovo;
                         n++;
                         // Each arm of the cross counts toward the total, and the total is checked
@@ -873,6 +890,16 @@ namespace QualaLor
                 }
             }
             return fanbitSaida;
+        }
+
+        private static bool ExisteSementeValida(bool bOT, CFantomaBin fanbit)
+        {
+            for (int k = 0; k < fanbit.Fatias; k++)
+                for (int i = 0; i < fanbit.Linhas; i++)
+                    for (int j = 0; j < fanbit.Colunas; j++)
+                        if (fanbit[k, i, j] == bOT && ContaVizinhos7(bOT, i, j, k, fanbit) == 6)
+                            return true;
+            return false;
         }
 
         /// <summary>
@@ -1298,9 +1325,10 @@ namespace QualaLor
             {
                 kanalfatiaCORTEIni = (int)(ptr3dXYZLocalCorte.Z + c * szi3dSubRegiao.Fatias);
                 kanalfatiaCORTEFim = (int)(ptr3dXYZLocalCorte.Z + (c + 1) * szi3dSubRegiao.Fatias);
-                // The last block is shortened so it ends at the input's slice count, and the loop
+                // The last block is made to end at the input's slice count, and the loop
                 // at line 1205 ends once that end is reached.
                 if (kanalfatiaCORTEIni < fanbitEntrada.Fatias - 1 && kanalfatiaCORTEFim > fanbitEntrada.Fatias) kanalfatiaCORTEFim = fanbitEntrada.Fatias;
+                if (NPartes > 1 && c == NPartes - 1) kanalfatiaCORTEFim = fanbitEntrada.Fatias;
                 //Secundário para qualquer caso.
                 ptr3dCORTE = new Point3D(ptr3dXYZLocalCorte.X, ptr3dXYZLocalCorte.Y, kanalfatiaCORTEIni);
                 sziCORTE = new Szi3D(szi3dSubRegiao.Colunas, szi3dSubRegiao.Linhas, (uint)(kanalfatiaCORTEFim - kanalfatiaCORTEIni));
