@@ -1179,17 +1179,16 @@ namespace QualaLor
         public void SalvaComponentesHSI()
         {
             CFantomaSGI fcfanMatiz = ObtemImagemMatizacao();
-            // Replace is case-sensitive. Only a name containing ".RGB" exactly gets the suffix;
-            // otherwise the name is left as it is.
-            fcfanMatiz.Nome = Nome.Replace(".RGB", "H.sgi");
+            // The extension of the name, whatever its case, is replaced by the component suffix.
+            fcfanMatiz.Nome = Path.ChangeExtension(Nome, null) + "H.sgi";
             fcfanMatiz.WriteSGI();
 
             CFantomaSGI csfanSaturacao = ObtemImagemSaturacao();
-            csfanSaturacao.Nome = Nome.Replace(".RGB", "S.sgi");
+            csfanSaturacao.Nome = Path.ChangeExtension(Nome, null) + "S.sgi";
             csfanSaturacao.WriteSGI();
 
             CFantomaSGI icfanIntensidadeDiffusionColor = ObtemImagemIntensidade();
-            icfanIntensidadeDiffusionColor.Nome = Nome.Replace(".RGB", "I.sgi");
+            icfanIntensidadeDiffusionColor.Nome = Path.ChangeExtension(Nome, null) + "I.sgi";
             icfanIntensidadeDiffusionColor.WriteSGI();
         }
 
