@@ -740,7 +740,7 @@ namespace QualaLor
                     }
                     // A ray that never enters the bounds gives black.
                     if (nvox != 0)
-                        media = (int)((ntotal) / (nvox + 0.5));
+                        media = (int)((ntotal) / (double)nvox + 0.5);
                     else
                         media = 0;
                     imgR[colImg, linImg] = Color.FromArgb(media, media, media);
@@ -817,7 +817,7 @@ namespace QualaLor
             int inc_ = CConverteMistas.ToInt(0.5 * pcPlano * sz);
 
             int kprfIni = Math.Max(0, centroPx - inc_);
-            int kprfFim = Math.Min(Fatias - 1, centroPx + inc_);
+            int kprfFim = Math.Min(sz - 1, centroPx + inc_);
 
             int menorIntensidadeInicial = vtbIdsEquivalentesPercProcurados[vtbIdsEquivalentesPercProcurados.Length - 1];
             byte tagRadioButtonNaoSatAltoRF = 0;
