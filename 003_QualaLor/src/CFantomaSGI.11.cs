@@ -154,14 +154,16 @@ namespace QualaLor
             if (this[kfatiaSemente, ilinhaSemente, jcolunaSemente] == idFundoVelho)
             {
                 bool podeTroca = this.PodeAdicionarFundoExterno(idFundoVelho, idContorno, listByte_IDsVizinhosExternos, jcolunaSemente, ilinhaSemente, kfatiaSemente, Cmin, Lmin, Fmin, CmaxExclusivo, LmaxExclusivo, FmaxExclusivo);
-                // A voxel changed here no longer holds idFundoVelho, so it is not expanded again.
-                if (podeTroca) this[kfatiaSemente, ilinhaSemente, jcolunaSemente] = idFundoNovo;
+                // A voxel that cannot change ends the fill there; one changed here no longer holds
+                // idFundoVelho, so it is not expanded again.
+                if (!podeTroca) return;
+                this[kfatiaSemente, ilinhaSemente, jcolunaSemente] = idFundoNovo;
                 int offSet = 1;
-                for (int k = kfatiaSemente - offSet; k < kfatiaSemente + offSet; k++)
+                for (int k = kfatiaSemente - offSet; k <= kfatiaSemente + offSet; k++)
                 {
-                    for (int il = ilinhaSemente - offSet; il < ilinhaSemente + offSet; il++)
+                    for (int il = ilinhaSemente - offSet; il <= ilinhaSemente + offSet; il++)
                     {
-                        for (int j = jcolunaSemente - offSet; j < jcolunaSemente + offSet; j++) if (k != kfatiaSemente || il != ilinhaSemente || j != jcolunaSemente) TrocaRegiao3D_FloodFill(idFundoVelho, idFundoNovo, idContorno, listByte_IDsVizinhosExternos, j, il, k, Cmin, Lmin, Fmin, CmaxExclusivo, LmaxExclusivo, FmaxExclusivo);
+                        for (int j = jcolunaSemente - offSet; j <= jcolunaSemente + offSet; j++) if (k != kfatiaSemente || il != ilinhaSemente || j != jcolunaSemente) TrocaRegiao3D_FloodFill(idFundoVelho, idFundoNovo, idContorno, listByte_IDsVizinhosExternos, j, il, k, Cmin, Lmin, Fmin, CmaxExclusivo, LmaxExclusivo, FmaxExclusivo);
                     }
                 }
             }
@@ -195,7 +197,7 @@ namespace QualaLor
 
         public void TrocaFundoExterno_RegiaoDoFantoma_RENVOTRA(byte IdFundoVelho, byte IdFundoNovo, int FMinInclusive, int FMaxInclusive)
         {
-            this.AdicionaSementesAPartirDasFaces(IdFundoVelho, IdFundoNovo, new VolumeOfInterest(new Point3D(0, 0, FMinInclusive), new System.Windows.Media.Media3D.Size3D(this.Colunas, this.Linhas, FMaxInclusive + 1)));
+            this.AdicionaSementesAPartirDasFaces(IdFundoVelho, IdFundoNovo, new VolumeOfInterest(new Point3D(0, 0, FMinInclusive), new System.Windows.Media.Media3D.Size3D(this.Colunas, this.Linhas, FMaxInclusive - FMinInclusive + 1)));
             bool podeTroca;
             for (int i = FMinInclusive; i <= FMaxInclusive; i++)
             {
