@@ -378,9 +378,9 @@ namespace QualaLor
                                     // Size3D takes (column, line, slice), while the indexer above
                                     // takes [slice, line, column].
                                     vtSziCubo = new Size3D[]{new Size3D(iCol, ilin, kfat),
-                                                            new Size3D(iCol, ilin + 1, kfat),
+                                                            new Size3D(iCol, ilin, kfat + 1),
                                                             new Size3D(iCol, ilin + 1, kfat + 1),
-                                                            new Size3D(iCol, ilin, kfat + 1) };
+                                                            new Size3D(iCol, ilin + 1, kfat) };
                                     for (int k = 0; k < vtSziCubo.Length; k++)
                                     {
                                         ptr3dXYZ = CMatematica.InterpolacaoLinear(vtSziCubo[k], ptr3dXYZmin, ptr3dUnit, szi);
