@@ -102,9 +102,9 @@ namespace QualaLor
                 else
                     return false;
             }
-            // A line whose first field is not numeric also returns true, and voiProcurado is left
+            // A line whose first field is not numeric returns false, and voiProcurado is left
             // as a default VolumeOfInterest.
-            return true;
+            return false;
         }
 
         public VolumeOfInterest ObtemVolumeMaximo(char cSeparador, byte[] vtbIdsParaProcura, CListString listaStringIdsVolsLocalizacoes)
