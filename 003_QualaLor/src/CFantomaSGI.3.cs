@@ -62,6 +62,7 @@ namespace QualaLor
                 if (bSubstituicoesEmContornoLocalizado)
                 {
                     // neste caso, algum Fantoma interno do processo deveria chegar à condição if abaixo!
+                    termina = true;
                     while (NSubstituicoesEmContornoLocalizado > NVoxelsSubtrairDoContorno)
                     {
                         // Trimming picks random entries of ls3dSugestaoErode, which holds only
@@ -144,6 +145,7 @@ namespace QualaLor
                 if (bSubstituicoesEmContornoLocalizado)
                 {
                     // neste caso, algum Fantoma interno do processo deveria chegar à condição if abaixo!
+                    termina = true;
                     while (NSubstituicoesEmContornoLocalizado > NVoxelsAdicionarContorno)
                     {
                         // Trimming reverts random voxels converted in this pass back to idInterior
@@ -455,6 +457,8 @@ namespace QualaLor
                             break;
                     }
                 }
+                if (jcont == jcontLim)
+                    break;
                 jcont++;
             }
         }
@@ -496,6 +500,8 @@ namespace QualaLor
                             break;
                     }
                 }
+                if (jcont == jcontLim)
+                    break;
                 jcont++;
             }
         }
