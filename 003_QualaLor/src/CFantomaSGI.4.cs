@@ -52,7 +52,7 @@ namespace QualaLor
 
                 //====================== imagem espectral filtrada ========================
                 //-------- sai fora do eixo em X e continua bidimensional em output ------
-                int cent = NEmplanteMaximo / 2;
+                int cent = NEmplanteMaximoFatia / 2;
                 // The plane at index cent of the first axis is copied out as an N × N complex
                 // image so it can be filtered in two dimensions.
                 MatrizComplexa mtComplexaEixoXCentrada = new MatrizComplexa(NEmplanteMaximo, NEmplanteMaximo);
@@ -639,15 +639,19 @@ namespace QualaLor
                 {
                     int index = VoxelAtual((int)(z - ptr3dInicial_CLF.Z), (int)(y - ptr3dInicial_CLF.Y), (int)(x - ptr3dInicial_CLF.X));
                     byte id = this[z, y, x];
+                    float massa = Massa(id, listPtr4d_IdWtRoM);
                     // This must match the formula used in the min/max pass, because the grey scale
                     // is built from that pass's range. A mismatch pushes tones into saturation.
-                    Et = Et / Massa(id, listPtr4d_IdWtRoM);
-                    if (!bSemTransformarLogCT)
-                        Et = (float)Math.Log(Et + Math.E);
-                    byte tomCinza = CConverteWF.ToByteSaturacao(CMatematica.InterpolacaoLinear(Et, fatorMin, fatorMax));
-                    //Dessa maneira, o valor de saída será preenchido com o valor máximo de dose absorvida (e intensidade).
-                    if (fanSaida[index] < tomCinza)
-                        fanSaida[index] = tomCinza;
+                    if (id != 0 && massa != 0)
+                    {
+                        Et = Et / massa;
+                        if (!bSemTransformarLogCT)
+                            Et = (float)Math.Log(Et + Math.E);
+                        byte tomCinza = CConverteWF.ToByteSaturacao(CMatematica.InterpolacaoLinear(Et, fatorMin, fatorMax));
+                        //Dessa maneira, o valor de saída será preenchido com o valor máximo de dose absorvida (e intensidade).
+                        if (fanSaida[index] < tomCinza)
+                            fanSaida[index] = tomCinza;
+                    }
                 }
                 strLinha = sr.ReadLine();
             }
@@ -710,13 +714,16 @@ namespace QualaLor
                     // As in the min/max pass, wt holds the mass (W) and wr the weighting factor
                     // (Y). Both passes must use the same formula, or tones fall outside the
                     // computed range and saturate.
-                    Dt *= wr / wt;
-                    if (!bSemTransformarLogCT)
-                        Dt = (float)Math.Log(Dt + Math.E);
-                    byte tomCinza = CConverteWF.ToByteSaturacao(CMatematica.InterpolacaoLinear(Dt, fatorMin, fatorMax));
-                    //Dessa maneira, o valor de saída será preenchido com o valor máximo de dose equivalente (e intensidade).
-                    if (fanSaida[index] < tomCinza)
-                        fanSaida[index] = tomCinza;
+                    if (id != 0 && wt != 0)
+                    {
+                        Dt *= wr / wt;
+                        if (!bSemTransformarLogCT)
+                            Dt = (float)Math.Log(Dt + Math.E);
+                        byte tomCinza = CConverteWF.ToByteSaturacao(CMatematica.InterpolacaoLinear(Dt, fatorMin, fatorMax));
+                        //Dessa maneira, o valor de saída será preenchido com o valor máximo de dose equivalente (e intensidade).
+                        if (fanSaida[index] < tomCinza)
+                            fanSaida[index] = tomCinza;
+                    }
                 }
                 strLinha = sr.ReadLine();
             }
