@@ -440,7 +440,7 @@ namespace QualaLor
             string[] strsNomesArquivos = Directory.GetFiles(strNomeDirectory, strExt, SearchOption.AllDirectories);
             string strNFormat = CStringMistas.StrDnMax(strsNomesArquivos.Length);
             Array.Sort(strsNomesArquivos); //adicionado para evitar ordem aleatória de getfiles
-            int numCols = 0, numLins = 0, n = strsNomesArquivos.Length;
+            int numCols = 0, numLins = 0, n = strsNomesArquivos.Length, iIni = 0;
             Bitmap bmp1;
             for (int i = 0; i < strsNomesArquivos.Length; i++)
             {
@@ -449,6 +449,7 @@ namespace QualaLor
                 {
                     numLins = bmp1.Height;
                     numCols = bmp1.Width;
+                    iIni = i;
                     bmp1.Dispose();
                     break;
                 }
@@ -459,7 +460,7 @@ namespace QualaLor
             byte voxel;
             for (int fatia = 0; fatia < fanSaida.Fatias; fatia++)
             {
-                bmp1 = CBitmap.ReadDicomFileAndCreateBmp(strsNomesArquivos[fatia]);
+                bmp1 = CBitmap.ReadDicomFileAndCreateBmp(strsNomesArquivos[fatia + iIni]);
                 if (bmp1 != null)
                 {
                     for (int lns = 0; lns < bmp1.Height; lns++)
