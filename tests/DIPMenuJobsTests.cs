@@ -262,10 +262,12 @@ namespace Tests
         [Fact]
         public void LogScaleKeepsTheEndsAndRaisesTheMiddle()
         {
-            CFantomaSGI fanSaida = Pilha(3, 1, 1, (k, i, j) => new byte[] { 0, 50, 255 }[j]).TransformaLogCT();
+            // The background 0 is no tone of the stack: it stays 0, and 50 is the smallest tone.
+            CFantomaSGI fanSaida = Pilha(4, 1, 1, (k, i, j) => new byte[] { 0, 50, 100, 255 }[j]).TransformaLogCT();
             Assert.Equal(0, fanSaida[0, 0, 0]);
-            Assert.Equal(255, fanSaida[0, 0, 2]);
-            Assert.True(fanSaida[0, 0, 1] > 50);
+            Assert.Equal(50, fanSaida[0, 0, 1]);
+            Assert.Equal(255, fanSaida[0, 0, 3]);
+            Assert.True(fanSaida[0, 0, 2] > 100);
         }
     }
 }

@@ -431,7 +431,7 @@ namespace QualaLor
                         }
                         // The result is written one step back in every axis (f-1, l-1, c-1) and
                         // passes through a byte cast before it is stored.
-                        mtr3dR[f - 1, l1, c1] = (byte)CEstatistica.Convolucao(mtlPlanilha, mtr);
+                        mtr3dR[f - 1, l1, c1] = (byte)Math.Max(0.0, Math.Min(255.0, CEstatistica.Convolucao(mtlPlanilha, mtr)));
                     }
                 }
             }
@@ -499,7 +499,7 @@ namespace QualaLor
             int tamL = Linhas + 2;
             int tamF = bDimensao3D ? Fatias + 2 : Fatias;
             CFantomaSGI fanPadding = new CFantomaSGI(this, new Size3D(tamC, tamL, tamF));
-            CFantomaSGI fanAdcPaddin = Adiciona(new Point3D(1.0, 1.0, 1.0), fanPadding, this);
+            CFantomaSGI fanAdcPaddin = Adiciona(new Point3D(1.0, 1.0, bDimensao3D ? 1.0 : 0.0), fanPadding, this);
             if (!bDimensao3D)
             {
                 MatrixR[] vtlMatrizGradSobel2D = fanAdcPaddin.MatrizSobel2D();
@@ -590,7 +590,10 @@ namespace QualaLor
             {
                 // Passes after the first filter the result of the previous pass.
                 if (h != 1)
+                {
                     mtn3dEntr = mtn3dSaida;
+                    mtn3dSaida = new Mtreal3D(tamF, tamL, tamC);
+                }
                 for (l = valMeioTamMascara; l < tamL - valMeioTamMascara; l++)
                 {
                     for (c = valMeioTamMascara; c < tamC - valMeioTamMascara; c++)
@@ -639,6 +642,7 @@ namespace QualaLor
         public CFantomaSGI FiltroAdaptavelMedianas(double dimMax)
         {
             CFantomaSGI fan = Clone();
+            var ptr3dVizInicial = ConstantesRENVOTRA.ptr3dVizinhanca3x3x3;
             bool redondosIguais;
             int flagAlt = 1;
             int d1, d2;
@@ -651,6 +655,7 @@ namespace QualaLor
                     for (int c = 0; c < Colunas; c++)
                     {
                         mediaLocal = fan[f, l, c];
+                        ConstantesRENVOTRA.ptr3dVizinhanca3x3x3 = ptr3dVizInicial;
                         // Adaptive median. Stage A checks whether min < median < max. If not, the
                         // window grows by two along one axis at a time, in the order X, Y, Z. Once
                         // all three exceed dimMax, the median is used as it is.
@@ -712,6 +717,7 @@ namespace QualaLor
                     }
                 }
             }
+            ConstantesRENVOTRA.ptr3dVizinhanca3x3x3 = ptr3dVizInicial;
             return fan;
         }//FiltroAdaptavelMedianas
         /// <summary>
@@ -845,10 +851,10 @@ namespace QualaLor
         public byte Minimo() => Minimo(Buf1D);
         public byte Minimo(byte[] vtb)
         {
-            byte minVal = vtb[0];
-            for (int i = 1; i < NVoxels; i++)
-                if (this[i] != 0)
-                    minVal = Math.Min(minVal, this[i]);
+            byte minVal = byte.MaxValue;
+            for (int i = 0; i < vtb.Length; i++)
+                if (vtb[i] != 0)
+                    minVal = Math.Min(minVal, vtb[i]);
             return minVal;
         }
         public byte Maximo(byte[] vtb)
