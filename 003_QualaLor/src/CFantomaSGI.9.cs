@@ -78,9 +78,10 @@ namespace QualaLor
                             continue;
                         }
 
+                        int intDireita = (rtgn.Width > 0) ? Math.Max(rtgn.Right, colImagemInicial + 1) : colImagemInicial + 1;
                         rtgn.X =Math.Min(rtgn.X, colImagemInicial);
                         rtgn.Y = Math.Min(rtgn.Y, linImagemInicial);
-                        rtgn.Width = Math.Max(rtgn.Width, colImagemInicial + 1 - rtgn.X);
+                        rtgn.Width = intDireita - rtgn.X;
                         rtgn.Height = Math.Max(rtgn.Height, linImagemInicial + 1 - rtgn.Y);
 
                         intVoxel = this[VoxelAtual(fatFantoma, linFantoma, colFantoma)];
@@ -392,8 +393,8 @@ namespace QualaLor
             for (int niv = 0; niv <= intNumNiveisQuantizacao; niv++)
                 niveisQuantizacao[niv] = (byte)(niv * 255 / intNumNiveisQuantizacao);
             // Valores de mínimos e máximos como parâmetros da interpolação
-            System.Windows.Point ptrInicialInterpolacao = new System.Windows.Point(0, ptr2_MinMaxEntrada.X);
-            System.Windows.Point ptrFinalInterpolacao = new System.Windows.Point(255, ptr2_MinMaxEntrada.Y);
+            System.Windows.Point ptrInicialInterpolacao = new System.Windows.Point(ptr2_MinMaxEntrada.X, 0);
+            System.Windows.Point ptrFinalInterpolacao = new System.Windows.Point(ptr2_MinMaxEntrada.Y, 255);
 
             try
             {
@@ -403,9 +404,9 @@ namespace QualaLor
                     {
                         // Per-slice mode takes its minimum and maximum again for each slice. A
                         // uniform slice is copied unchanged rather than quantized.
-                        ptr2_MinMaxEntrada = CPointCollection.ToPointWPF(PtiMinMax());
-                        ptrInicialInterpolacao = new System.Windows.Point(0, ptr2_MinMaxEntrada.X);
-                        ptrFinalInterpolacao = new System.Windows.Point(255, ptr2_MinMaxEntrada.Y);
+                        ptr2_MinMaxEntrada = CPointCollection.ToPointWPF(PtiMinMax(fat));
+                        ptrInicialInterpolacao = new System.Windows.Point(ptr2_MinMaxEntrada.X, 0);
+                        ptrFinalInterpolacao = new System.Windows.Point(ptr2_MinMaxEntrada.Y, 255);
                         // Verifica se a imagem é uniforme - Raro mas possível
                         if (ptr2_MinMaxEntrada.X != ptr2_MinMaxEntrada.Y)
                         {
@@ -417,7 +418,7 @@ namespace QualaLor
                                     intVoxel = (int)CMatematica.InterpolacaoLinear(this[intVoxelAtual], ptrInicialInterpolacao, ptrFinalInterpolacao);
                                     // Encontrar o nível de quantização na qual o voxel incide
                                     for (int niv = 0; niv < intNumNiveisQuantizacao; niv++)
-                                        if (intVoxel >= niveisQuantizacao[niv] && intVoxel < niveisQuantizacao[niv + 1])
+                                        if (intVoxel >= niveisQuantizacao[niv] && (intVoxel < niveisQuantizacao[niv + 1] || niv == intNumNiveisQuantizacao - 1))
                                         {
                                             // Atenção aos extremos imagem muito escura e muito clara
                                             if (niv != 0 && niv < intNumNiveisQuantizacao - 1)
@@ -457,7 +458,7 @@ namespace QualaLor
                                 intVoxel = (int)CMatematica.InterpolacaoLinear(this[intVoxelAtual], ptrInicialInterpolacao, ptrFinalInterpolacao);
                                 // Encontrar o nível de quantização na qual o voxel incide
                                 for (int niv = 0; niv < intNumNiveisQuantizacao; niv++)
-                                    if (intVoxel >= niveisQuantizacao[niv] && intVoxel < niveisQuantizacao[niv + 1])
+                                    if (intVoxel >= niveisQuantizacao[niv] && (intVoxel < niveisQuantizacao[niv + 1] || niv == intNumNiveisQuantizacao - 1))
                                     {
                                         // Atenção aos extremos imagem muito escura e muito clara
                                         if (niv != 0 && niv < intNumNiveisQuantizacao - 1)
