@@ -189,7 +189,7 @@ namespace QualaLor
         /// [column, row]. An empty list throws on element 0.
         /// </summary>
         public CFantomaSGI(List<CBitmap> listaCBitmapEntrada)
-            : this(listaCBitmapEntrada[0].Width, listaCBitmapEntrada[0].Height, listaCBitmapEntrada.Count)
+            : this(new Size3D(listaCBitmapEntrada[0].Width, listaCBitmapEntrada[0].Height, listaCBitmapEntrada.Count))
         {
             for (int f = 0; f < this.Fatias; f++)
             {
