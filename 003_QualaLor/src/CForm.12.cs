@@ -667,6 +667,7 @@ namespace QualaLor
                 // The output name is asked only after the form is confirmed, the reverse of the
                 // other overloads.
                 string strNomeCompletoArquivoSGI = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
+                if (!CStringMistas.EStringNaoNulaENaoVazia(strNomeCompletoArquivoSGI)) return;
                 // Only the cursor is set here; the window text is left as it is.
                 this.Cursor = Cursors.WaitCursor;
                 CFantomaSGI sgi = fd(enumvalor, fclfA);
