@@ -659,7 +659,7 @@ namespace QualaLor
         {
             ImageFormat if0 = cbmp.RawFormat;
             SaveFileDialog saveFileDialog = CBitmap.CriaSaveFileDialogBMP(ToEnumImageFormat(if0));
-            VisualizarBMP vBMP = new VisualizarBMP(this.Icon, saveFileDialog.FileName, this.Location, EnumVisualBMP.TrueColor, true);
+            VisualizarBMP vBMP = null;
             try
             {
                 // The clone is taken before the original is disposed and is the copy that gets
@@ -672,12 +672,14 @@ namespace QualaLor
                 }
                 else
                     return;
+                vBMP = new VisualizarBMP(this.Icon, saveFileDialog.FileName, this.Location, EnumVisualBMP.TrueColor, true);
                 vBMP.Show();
             }
             finally
             {
                 LiberaEAnula(saveFileDialog);
-                LiberaEAnula((Object)vBMP);
+                if (vBMP != null && !vBMP.Visible)
+                    LiberaEAnula((Object)vBMP);
             }
         }
 
