@@ -455,7 +455,8 @@ namespace QualaLor
                     iContadorWhile++;
                     bValadaFanEntrada = fanEntrada[col, fat, lin];
                 }
-                while (bValadaFanEntrada < bLimiarMin || bValadaFanEntrada > bLimiarMax || !fanEntrada.EVoxelVizCompleta27(fat, lin, col));
+                while (iContadorWhile < iContagemWhileMax / 2 && (bValadaFanEntrada < bLimiarMin || bValadaFanEntrada > bLimiarMax || !fanEntrada.EVoxelVizCompleta27(fat, lin, col)));
+                if (bValadaFanEntrada < bLimiarMin || bValadaFanEntrada > bLimiarMax || !fanEntrada.EVoxelVizCompleta27(fat, lin, col)) break;
                 if (fanSementes[col, fat, lin] == 0)
                 {
                     iContaVizinhosNaoNulos = fanSementes.ContaVizinhosNaoNulos27(fat, lin, col);
