@@ -187,12 +187,14 @@ namespace QualaLor
                 break;
             }
             listStrIdsFaces = new CListString();
-            while (!sr.EndOfStream && cas != null)
+            while (cas != null)
             {
                 //Coletando as faces dos polígonos:
                 if (cas[0].Equals(strChaveFaces))
                     listStrIdsFaces.Add(ObtemPoligonos(linhaProcurada, cSeparadorGeral, 0));
                 else
+                    break;
+                if (sr.EndOfStream)
                     break;
                 cas = ToArray1DStringStreamReader(cSeparadorGeral, out linhaProcurada, ref sr);
             }
@@ -230,12 +232,14 @@ namespace QualaLor
             }
             for (int i = 0; i < listStrVertices.Count; i++)
                 colecaoPtr3dVerticesOrgao.Add(CPoint3DCollection.ToPoint3D(listStrVertices[i], cSeparadorGeral, 1, 2, 3));
-            while (!sr.EndOfStream)
+            while (stRbtnAtual != null)
             {
                 //Coletando as faces dos polígonos:
                 if (stRbtnAtual[0].Equals(strChaveFaces))
                     listStrIdsFaces.Add(ObtemPoligonos(linhaProcurada, cSeparadorGeral, 0));
                 else
+                    return;
+                if (sr.EndOfStream)
                     return;
                 stRbtnAtual = ToArray1DStringStreamReader(cSeparadorGeral, out linhaProcurada, ref sr);
             }
@@ -411,14 +415,15 @@ namespace QualaLor
             // after the separator has been detected.
             sr.Close();
             sr = CListString.CriaLeitorArquivoTexto(strNomeArquivoTXT);
+            linhaLida = sr.ReadLine();
             //Procurando os órgãos com o formato correto do arquivo...
             colecaoPtr3dVerticesOrgao = new CPoint3DCollection();
-            while (!sr.EndOfStream)
+            while (linhaLida != null)
             {
                 if (CStringMistas.EStringNaoNulaENaoVazia(linhaLida))
                 {
                     //Obtendo informações sobre os limitantes mínimos e máximos em X, Y e Z na região ocupada pelo fantoma:
-                    string[] vtStrLinhaLida = ToArray1DStringStreamReader(charSepDecimalTXT, ref sr);
+                    string[] vtStrLinhaLida = CStringMistas.Split(charSepDecimalTXT, linhaLida);
                     ptr3dXYZ = CPoint3DCollection.ToPoint3D(vtStrLinhaLida, 0, 1, 2);
                     colecaoPtr3dVerticesOrgao.Add(ptr3dXYZ);
                     XCoordMinima_mm = System.Math.Min(ptr3dXYZ.X, XCoordMinima_mm);
@@ -534,9 +539,13 @@ namespace QualaLor
                         stRbtnAtual = CStringMistas.Split(cSeparadorGeral, linhaLida);
                         while (!stRbtnAtual[0].Equals(strChaveVertices))
                         {
+                            if (sr.EndOfStream)
+                                break;
                             linhaLida = sr.ReadLine();
-                            while (!CStringMistas.EStringNaoNulaENaoVazia(linhaLida))
+                            while (!CStringMistas.EStringNaoNulaENaoVazia(linhaLida) && !sr.EndOfStream)
                                 linhaLida = sr.ReadLine();
+                            if (!CStringMistas.EStringNaoNulaENaoVazia(linhaLida))
+                                break;
                             stRbtnAtual = CStringMistas.Split(cSeparadorGeral, linhaLida);
                         }
                         //Obtendo informações sobre os limitantes mínimos e máximos em X, Y e Z na região ocupada pelo fantoma:
@@ -595,7 +604,7 @@ namespace QualaLor
             //Convertendo os volumes físicos estimados do fantoma.OBJ em voxels para o caminho de uso no OpenEGAR:
             listaIntVoisEstimados = new List<int>();
             for (int i = 0; i < listaVoisFisicos.Count; i++)
-                listaIntVoisEstimados.Add((int)(listaVoisFisicos[i] / arestaVoxel));
+                listaIntVoisEstimados.Add((int)(listaVoisFisicos[i] / (arestaVoxel * arestaVoxel * arestaVoxel)));
         }
 
         //Gera uma lista de órgãos. Padrão do OBJ:
