@@ -149,6 +149,8 @@ namespace QualaLor
                     {
                         strsPartes = ToArray1DStringStreamReader(cSeparador, out strLinhaAtual, ref sr);
                     }
+                    else
+                        strsPartes = ToArray1DStringStreamReader(cSeparador, out strLinhaAtual, ref sr);
                 }
             }
         }
@@ -334,7 +336,7 @@ namespace QualaLor
             string[] strsExtensoesImagens = CStringWF.ToArray1DString_ImageFormat();
             string strExtensaoSemPonto = String.Empty;
             for (int n = 0; n < strsExtensoesImagens.Length; n++)
-                if (strsExtensoesImagens[n].Equals(formatoImagemEntrada.ToString()))
+                if (strsExtensoesImagens[n].Equals(formatoImagemEntrada.ToString(), StringComparison.OrdinalIgnoreCase))
                 {
                     strExtensaoSemPonto = strsExtensoesImagens[n];
                     break;
@@ -482,12 +484,16 @@ namespace QualaLor
                         swData.Write(String.Format(strLinhasDeStatus, lstRegioesFan[nLinhaAtual][0], 1, totalPixelsSobreLinha));
                     else
                     {
-                        // With 0 as background, the first and last runs of a row are taken as
-                        // background. FIRST PIXEL is then the leading run length plus 1, and the
-                        // area count excludes those two runs. Example: runs 0×10, 5×20, 0×30 give
+                        // With 0 as background, a first or last run of a row with ID 0 is taken
+                        // as background. FIRST PIXEL is then the leading run length plus 1, and the
+                        // area count excludes those runs. Example: runs 0×10, 5×20, 0×30 give
                         // FIRST PIXEL 11, NUMBER OF AREAS 1, and only the middle run is written.
                         if (bPrimeiroIdEHZero)
-                            swData.Write(String.Format(strLinhasDeStatus, lstRegioesFan[nLinhaAtual][0], (lstRegioesFan[nLinhaAtual][1]) + 1, totalPixelsSobreLinha - 2));
+                        {
+                            int nFundoInicio = lstRegioesFan[nLinhaAtual][2] == 0 ? 1 : 0;
+                            int nFundoFim = lstRegioesFan[nLinhaAtual + totalPixelsSobreLinha - 1][2] == 0 ? 1 : 0;
+                            swData.Write(String.Format(strLinhasDeStatus, lstRegioesFan[nLinhaAtual][0], nFundoInicio == 1 ? (lstRegioesFan[nLinhaAtual][1]) + 1 : 1, totalPixelsSobreLinha - nFundoInicio - nFundoFim));
+                        }
                         else
                             swData.Write(String.Format(strLinhasDeStatus, lstRegioesFan[nLinhaAtual][0], 1, totalPixelsSobreLinha));
                     }
@@ -497,10 +503,11 @@ namespace QualaLor
                         {
                             if (bPrimeiroIdEHZero)
                             {
-                                // Only the inner runs are written when background is 0. The
+                                // Leading and trailing runs of ID 0 are skipped when background
+                                // is 0. The
                                 // "{0,5}{1,4}" format right-aligns the length in 5 characters and
                                 // the ID in 4, so length 20 with ID 5 becomes "   20   5".
-                                if ((k != 0) && (k != (totalPixelsSobreLinha - 1)))
+                                if (((k != 0) && (k != (totalPixelsSobreLinha - 1))) || (lstRegioesFan[nLinhaAtual + k][2] != 0))
                                     swData.Write(String.Format(strFormatoRegiaoDeComponente, lstRegioesFan[nLinhaAtual + k][1], lstRegioesFan[nLinhaAtual + k][2]));
                             }
                             else
@@ -509,11 +516,11 @@ namespace QualaLor
                         else
                         {
                             // A row with a single run is written as one area spanning the full
-                            // column count. Its ID is 0 when 0 is the background.
+                            // column count. Its ID is the ID of that run.
                             if (!bPrimeiroIdEHZero)
                                 swData.Write(String.Format(strFormatoRegiaoDeComponente, fGK.Colunas, lstRegioesFan[nLinhaAtual + k][2]));
                             else
-                                swData.Write(String.Format(strFormatoRegiaoDeComponente, fGK.Colunas, 0));
+                                swData.Write(String.Format(strFormatoRegiaoDeComponente, fGK.Colunas, lstRegioesFan[nLinhaAtual + k][2]));
                         }
                     }
                     swData.Write(CStringMistas.strProximaLinha);
@@ -681,10 +688,10 @@ namespace QualaLor
             {
                 int nPrimeiroFatiaBloco = (int)(p3dPrimeiroBlocoPosicao.Z + ((double)n) * szi3dPrimeiroBlocoDimensoes.Fatias);
                 int nUltimaFatiaBloco = (int)(p3dPrimeiroBlocoPosicao.Z + ((double)(n + 1)) * szi3dPrimeiroBlocoDimensoes.Fatias);
-                // Clipping applies only when the block starts before the last slice and would run
-                // past the end. In the 100/6 example, the sixth block spans slices 85 to 102 and
-                // is clipped to 100.
-                if ((nPrimeiroFatiaBloco < (fRGBEntrada.Fatias - 1)) && (nUltimaFatiaBloco > fRGBEntrada.Fatias))
+                // Clipping applies when the block starts inside the volume and would run past the
+                // end, and the last of several parts always ends at Fatias. In the 100/6 example,
+                // the sixth block spans slices 85 to 102 and is clipped to 100.
+                if ((nPrimeiroFatiaBloco < fRGBEntrada.Fatias) && ((nUltimaFatiaBloco > fRGBEntrada.Fatias) || (NPartes > 1 && n == NPartes - 1)))
                     nUltimaFatiaBloco = fRGBEntrada.Fatias;
                 Point3D p3dPosicaoBloco = new Point3D(p3dPrimeiroBlocoPosicao.X, p3dPrimeiroBlocoPosicao.Y, (double)nPrimeiroFatiaBloco);
                 Size3D szi3dDimensoesBloco = new Size3D(szi3dPrimeiroBlocoDimensoes.Colunas, szi3dPrimeiroBlocoDimensoes.Linhas, nUltimaFatiaBloco - nPrimeiroFatiaBloco);
@@ -728,9 +735,9 @@ namespace QualaLor
             {
                 int nPrimeiroFatiaBloco = (int)(p3dPrimeiroBlocoPosicao.Z + ((double)n) * szi3dPrimeiroBlocoDimensoes.Fatias);
                 int nUltimaFatiaBloco = (int)(p3dPrimeiroBlocoPosicao.Z + ((double)(n + 1)) * szi3dPrimeiroBlocoDimensoes.Fatias);
-                // A block that starts before the last slice and would run past the end is clipped
-                // to Fatias.
-                if ((nPrimeiroFatiaBloco < (fSGIEntrada.Fatias - 1)) && (nUltimaFatiaBloco > fSGIEntrada.Fatias))
+                // A block that starts inside the volume and would run past the end, or is the last
+                // of several parts, ends at Fatias.
+                if ((nPrimeiroFatiaBloco < fSGIEntrada.Fatias) && ((nUltimaFatiaBloco > fSGIEntrada.Fatias) || (NPartes > 1 && n == NPartes - 1)))
                     nUltimaFatiaBloco = fSGIEntrada.Fatias;
                 Point3D p3dPosicaoBloco = new Point3D(p3dPrimeiroBlocoPosicao.X, p3dPrimeiroBlocoPosicao.Y, (double)nPrimeiroFatiaBloco);
                 Size3D szi3dDimensoesBloco = new Size3D(szi3dPrimeiroBlocoDimensoes.Colunas, szi3dPrimeiroBlocoDimensoes.Linhas, (uint)(nUltimaFatiaBloco - nPrimeiroFatiaBloco));
@@ -890,9 +897,9 @@ namespace QualaLor
             {
                 int nPrimeiroFatiaBloco = (int)(p3dPrimeiroBlocoPosicao.Z + ((double)n) * szi3dPrimeiroBlocoDimensoes.Fatias);
                 int nUltimaFatiaBloco = (int)(p3dPrimeiroBlocoPosicao.Z + ((double)(n + 1)) * szi3dPrimeiroBlocoDimensoes.Fatias);
-                // A block that starts before the last slice and would run past the end is clipped
-                // to Fatias.
-                if ((nPrimeiroFatiaBloco < (fBINEntrada.Fatias - 1)) && (nUltimaFatiaBloco > fBINEntrada.Fatias))
+                // A block that starts inside the volume and would run past the end, or is the last
+                // of several parts, ends at Fatias.
+                if ((nPrimeiroFatiaBloco < fBINEntrada.Fatias) && ((nUltimaFatiaBloco > fBINEntrada.Fatias) || (NPartes > 1 && n == NPartes - 1)))
                     nUltimaFatiaBloco = fBINEntrada.Fatias;
                 Point3D p3dPosicaoBloco = new Point3D(p3dPrimeiroBlocoPosicao.X, p3dPrimeiroBlocoPosicao.Y, (double)nPrimeiroFatiaBloco);
                 Size3D szi3dDimensoesBloco = new Size3D(szi3dPrimeiroBlocoDimensoes.Colunas, szi3dPrimeiroBlocoDimensoes.Linhas, nUltimaFatiaBloco - nPrimeiroFatiaBloco);
