@@ -1038,7 +1038,10 @@ namespace QualaLor
                     Text = string.Format("Obtida a {0}ª distribuição de sementes no sentido solicitado, na posição {1} cm...", intIteracoes + 1, dblPosCmInt);
 
                     // Only the origin moves. The dimensions stay those of the initial VOI.
-                    voiOrgaoSelecionadoAtual = new VolumeOfInterest(new System.Windows.Media.Media3D.Point3D(dblNovoIni, dblPosCmIni, dblNovaFatia), voiOrgaoSelecionadoInicial.VoiDimensions);
+                    double dblPassoFace = (enuFaceVoi == EnumFacesVoi.Direita || enuFaceVoi == EnumFacesVoi.Frente || enuFaceVoi == EnumFacesVoi.Acima) ? intIncremento : -intIncremento;
+                    bool bolEixoColunas = enuFaceVoi == EnumFacesVoi.Direita || enuFaceVoi == EnumFacesVoi.Esquerda;
+                    bool bolEixoLinhas = enuFaceVoi == EnumFacesVoi.Frente || enuFaceVoi == EnumFacesVoi.Traseira;
+                    voiOrgaoSelecionadoAtual = new VolumeOfInterest(new System.Windows.Media.Media3D.Point3D(dblNovoIni + (bolEixoColunas ? dblPassoFace : 0), dblPosCmIni + (bolEixoLinhas ? dblPassoFace : 0), dblNovaFatia + (!bolEixoColunas && !bolEixoLinhas ? dblPassoFace : 0)), voiOrgaoSelecionadoInicial.VoiDimensions);
 
 
 
@@ -1314,7 +1317,7 @@ namespace QualaLor
 
 
             // The label shows the requested extension first, then the others.
-            return string.Format("Arquivo de Imagem (*.{0};{1})|{2}|Todos os Arquivos(*.*)|*.*", extensaoAcertar, strSaida, strSaida);
+            return string.Format("Arquivo de Imagem (*.{0};{1})|*.{0};{2}|Todos os Arquivos(*.*)|*.*", extensaoAcertar, strSaida, strSaida);
 
         }
 
@@ -1388,7 +1391,7 @@ namespace QualaLor
 
 
 
-            return string.Format("Arquivo de Texto (*.{0};{1})|{2}|Todos os Arquivos(*.*)|*.*", extensaoAcertar, strSaida, strSaida);
+            return string.Format("Arquivo de Texto (*.{0};{1})|*.{0};{2}|Todos os Arquivos(*.*)|*.*", extensaoAcertar, strSaida, strSaida);
 
         }
 
@@ -1852,7 +1855,7 @@ namespace QualaLor
 
                         cbmFinal.Dispose();
 
-
+                        intSementesPlantadas += intFatorAumento;
 
                         //A cada iteração o pixel colocado é repetido só para antecipar e calcular os erros!
 
@@ -1865,8 +1868,6 @@ namespace QualaLor
                         if (intSementesPlantadas == intNumSementesPlantar)
 
                             break;
-
-                        intSementesPlantadas += intFatorAumento;
 
                     }
 
