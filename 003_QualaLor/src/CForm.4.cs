@@ -216,7 +216,7 @@ namespace QualaLor
             //Ajusta para as dimensões de saída e salva o resultado 
             for (int i = 0; i < cbmpIn.Length; i++)
             {
-                CBitmap cbmpOut = new CBitmap(iAltura, iLargura);
+                CBitmap cbmpOut = new CBitmap(iLargura, iAltura);
                 cbmpIn[i].AdicaoMoldura(cbmpOut);
                 cbmpOut.Save(strsNomesCompletosArquivosSaida[i]);
                 cbmpOut.Dispose();
@@ -466,7 +466,7 @@ namespace QualaLor
                             if (iEntradaPercorrida < strsNomesCompletosArquivosEntradaBMP.Length)
                             {
                                 //Usa as fatias já polidas e salvas na primeira metade do bloco
-                                if ((k < fatiasMetadeBloco) && (indFimNovaPilha > fatiasMetadeBloco))
+                                if ((k < passo) && (indFimNovaPilha > fatiasMetadeBloco))
                                 {
                                     strsNomesCompletosArquivosEntradaBMP_AuxCriaSGI[k] = strsNomesCompletosArquivosSaidaBMP[iEntradaPercorrida];
                                 }
