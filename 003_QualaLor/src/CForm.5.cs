@@ -364,7 +364,7 @@ namespace QualaLor
       {
         PngBitmapEncoder encoder = CControlesWPF.GetImageFromControlPNG(controlToConvert);
         encoder.Save(stream);
-        bitmap = new Bitmap(stream);
+        using (Bitmap bmpStream = new Bitmap(stream)) bitmap = new Bitmap(bmpStream);
       }
       #endregion Pega 1 Imagem do Controle
       FixedDocument document = new FixedDocument(); // Create a new fixed document - the container for all the other stuff (as per Fixed Document Structure section in MSDN)
@@ -579,6 +579,7 @@ namespace QualaLor
         #region Dados de Entrada
         #region Fantoma BIN
         string strNomeCompletoArquivoEntradaBIN = CFantomaBIN.ObtemNomeCompletoArquivoBIN_Open();
+        if (EStrVazia(strNomeCompletoArquivoEntradaBIN)) return;
         #endregion Fantoma BIN
         #region Saída
         string strNomeCompletoArquivoESaidaOBJ = CStringWF.ObtemNomeCompletoArquivoSaida_TrocaExtensao(
