@@ -18,6 +18,7 @@ namespace QualaLor
             // The save name is asked for before any conversion runs. The user therefore answers
             // both dialogs before the long work starts.
             CFantomaSGI fantomaSGI0ToSGI_0_255 = AbreECriaSGI(vtszs3_DlgAbrirLegSalvarLeg0_JanExecucaoPadraoFim[0].STRColunas);
+            if (fantomaSGI0ToSGI_0_255 == null) return;
             string strArqSGISave = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save(vtszs3_DlgAbrirLegSalvarLeg0_JanExecucaoPadraoFim[0].STRLinhas);
             CFantomaBIN fantomaBin0_255ToBin0 = fantomaSGI0ToSGI_0_255.ToCFantomaBin();
             // The BIN volume is turned back into SGI with byte.MaxValue (255) and 0 as the two
@@ -354,6 +355,7 @@ namespace QualaLor
             CriaLegsJan(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_FclfLegLabelValor[1]);
             CFantomaSGI fantomaSGI0 = AbreECriaSGI(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_FclfLegLabelValor[0].STRColunas);
             CFantomaSGI fantomaSGI1 = AbreECriaSGI(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_FclfLegLabelValor[0].STRLinhas);
+            if (fantomaSGI0 == null || fantomaSGI1 == null) return;
             string nomeArqSGIIntUint_Save_SGI = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_FclfLegLabelValor[0].STRFatias);
             if (CStringMistas.EStringNaoNulaENaoVazia(nomeArqSGIIntUint_Save_SGI))
             {
@@ -510,6 +512,7 @@ namespace QualaLor
             CriaLegsJan(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[1]);
             CFantomaSGI fantomaSGI0 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRColunas);
             CFantomaSGI fantomaSGI1 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRLinhas);
+            if (fantomaSGI0 == null || fantomaSGI1 == null) return;
             string nomeArqSGIIntUint_Save_SGI = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
             if (CStringMistas.EStringNaoNulaENaoVazia(nomeArqSGIIntUint_Save_SGI))
             {
@@ -532,6 +535,7 @@ namespace QualaLor
             CriaLegsJan(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim_CrbJanGrp0[1]);
             CFantomaSGI fantomaSGI0 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim_CrbJanGrp0[0].STRColunas);
             CFantomaSGI fantomaSGI1 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim_CrbJanGrp0[0].STRLinhas);
+            if (fantomaSGI0 == null || fantomaSGI1 == null) return;
             string nomeArqSGIIntUint_Save_SGI = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
             if (CStringMistas.EStringNaoNulaENaoVazia(nomeArqSGIIntUint_Save_SGI))
             {
@@ -555,6 +559,7 @@ namespace QualaLor
             CriaLegsJan(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[1]);
             CFantomaSGI fantomaSGI0 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRColunas);
             CFantomaSGI fantomaSGI1 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRLinhas);
+            if (fantomaSGI0 == null || fantomaSGI1 == null) return;
             string nomeArqSGIIntUint_Save_SGI = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
             if (CStringMistas.EStringNaoNulaENaoVazia(nomeArqSGIIntUint_Save_SGI))
             {
