@@ -56,8 +56,8 @@ namespace QualaLor
             stw.Start();
             CriaLegsJan_strFormatadaFim(vtszs3_DlgLeg00_JanExecucaoPadraoFim[1]);            
             string[] straCompletasSGI_Open = CFantomaSGI.ObtemNomesCompletosArquivosSGI_Open(vtszs3_DlgLeg00_JanExecucaoPadraoFim[0].STRColunas);
-            // An empty array, not null, marks a cancelled open dialog here.
-            if (straCompletasSGI_Open.Length != 0)
+            // A null or empty array marks a cancelled open dialog here.
+            if (straCompletasSGI_Open != null && straCompletasSGI_Open.Length != 0)
             {
                 string strCompletaSGI_Save = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
                 if (CStringMistas.EStringNaoNulaENaoVazia(strCompletaSGI_Save))
