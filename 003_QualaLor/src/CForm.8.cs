@@ -212,6 +212,8 @@ namespace QualaLor
         {
             CriaLegsJan(vtszs3_Dlg1Abrir1Salvar0_JanExecucaoPadraoFim_FclfLegLabelValor[1]);
             CFantomaSGI sgi = AbreECriaSGI(vtszs3_Dlg1Abrir1Salvar0_JanExecucaoPadraoFim_FclfLegLabelValor[0].STRColunas);
+            if (sgi == null)
+                return;
             FormaCLF fclf = new FormaCLF(this.Icon, ptr3dLarguras_FclfTextBoxLabel, vtszs3_Dlg1Abrir1Salvar0_JanExecucaoPadraoFim_FclfLegLabelValor[2]);
             fclf.ShowDialog();
             if (fclf.bCalcular)
