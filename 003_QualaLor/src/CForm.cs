@@ -182,7 +182,7 @@ namespace QualaLor
         public CBitmap CapturaConteudoJanelaWF()
         {
             Size size = ClientSize;    // Area of the client on the desktop.
-            Point ptSRC = Bounds.Location, ptDST = new Point(0, 0);    // Determine the upper-left point of the client.
+            Point ptSRC = PointToScreen(Point.Empty), ptDST = new Point(0, 0);    // Determine the upper-left point of the client.
             // Create a new bitmap.
             Bitmap bmp = new Bitmap(size.Width, size.Height);
             // Get a graphics object to capture from the desktop's client area.
@@ -602,7 +602,7 @@ namespace QualaLor
                 {
                     if (i != posicaoDaParteRetirada0)
                     {
-                        if (i < astr.Length - 1) strPoligonos += string.Format("{0}{1}", astr[i], cSeparador);
+                        if (i < astr.Length - 1 && !(i == astr.Length - 2 && posicaoDaParteRetirada0 == astr.Length - 1)) strPoligonos += string.Format("{0}{1}", astr[i], cSeparador);
                         else strPoligonos += astr[i];
                     }
                 }  
