@@ -1000,7 +1000,7 @@ namespace QualaLor
                     for (iOrigem = 0; iOrigem < fanAPFON.Colunas; iOrigem++)
                     {
                         iIndex = fanFONMosGan.VoxelAtual(iVoxel, iAux, iOrigem);
-                        iValor = CConverteWF.ToByte(bmpFrontal[iOrigem, iAux]);
+                        iValor = CConverteWF.ToByte(bmpFrontal[iOrigem, iVoxel]);
                         // A mean-image voxel is cleared only when the contour pixel is empty, the
                         // voxel belongs to no organ of interest, and the voxel is not already
                         // zero.
