@@ -266,7 +266,7 @@ namespace QualaLor
         }
 
         /// <summary>
-        /// Linear axes are widened to integers: the minimum truncated and the maximum rounded up.
+        /// Linear axes are widened to integers: the minimum rounded down and the maximum rounded up.
         /// For example, 0.7..9.2 becomes 0..10.
         /// </summary>
         public static void AjustaLimites(EnumTipoGrafico enumTipoGraficao,
@@ -281,10 +281,10 @@ namespace QualaLor
             if (enumTipoGraficao == EnumTipoGrafico.Linear)
             {
                 c1chart.View.AxisX.LogBase = Double.NaN;
-                c1chart.View.AxisX.Min = Math.Truncate(xmin);
+                c1chart.View.AxisX.Min = Math.Floor(xmin);
                 c1chart.View.AxisX.Max = Math.Round((xmax + 0.5));
                 c1chart.View.AxisY.LogBase = Double.NaN;
-                c1chart.View.AxisY.Min = Math.Truncate(ymin);
+                c1chart.View.AxisY.Min = Math.Floor(ymin);
                 c1chart.View.AxisY.Max = Math.Round((ymax + 0.5));
             }
             else if (enumTipoGraficao == EnumTipoGrafico.MonologX)
@@ -293,13 +293,13 @@ namespace QualaLor
                 c1chart.View.AxisX.Min = CMatematica.Potencia10MaisProxima(xmin, false);
                 c1chart.View.AxisX.Max = CMatematica.Potencia10MaisProxima(xmax, true);
                 c1chart.View.AxisY.LogBase = Double.NaN;
-                c1chart.View.AxisY.Min = Math.Truncate(ymin);
+                c1chart.View.AxisY.Min = Math.Floor(ymin);
                 c1chart.View.AxisY.Max = Math.Round((ymax + 0.5));
             }
             else if (enumTipoGraficao == EnumTipoGrafico.MonologY)
             {
                 c1chart.View.AxisX.LogBase = Double.NaN;
-                c1chart.View.AxisX.Min = Math.Truncate(xmin);
+                c1chart.View.AxisX.Min = Math.Floor(xmin);
                 c1chart.View.AxisX.Max = Math.Round((xmax + 0.5));
                 c1chart.View.AxisY.LogBase = 10;
                 c1chart.View.AxisY.Min = CMatematica.Potencia10MaisProxima(ymin, false);
@@ -1172,9 +1172,9 @@ namespace QualaLor
                     if (inclinacao >= 0)
                     {
                         xmin = xming;
-                        // A constant series has zero slope, so the extending walk would never
-                        // reach the top. It is drawn flat across the grid instead.
-                        if (CMatematica.EFuncaoConstante(colecaoPtr2d))
+                        // A constant series, a zero slope or a zero step would keep the extending
+                        // walk from reaching the top. Such a line is drawn flat across the grid instead.
+                        if (CMatematica.EFuncaoConstante(colecaoPtr2d) || inclinacao == 0 || decmx == 0)
                         {
                             xmax = xmaxg;
                             ymin = ymax = intercepcao;
@@ -1186,9 +1186,8 @@ namespace QualaLor
                             do
                             {
                                 ymax = CMatematica.FuncaoPrimeiroGrau(inclinacao, intercepcao, xmax);
-                                // The walk steps until the line value reaches ymaxg. A slope of
-                                // zero or a non-rising curve that does not pass the constant check
-                                // never ends.
+                                // The walk steps until the line value reaches ymaxg. The slope
+                                // here is positive, so it always ends.
                                 xmax += decmx;
                             } while (ymax < ymaxg);
                         }
