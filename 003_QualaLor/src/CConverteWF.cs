@@ -525,11 +525,16 @@ namespace QualaLor
 				case EnumImageFormat.png:
 				case EnumImageFormat.PNG:
 				case EnumImageFormat.Png:
+				case EnumImageFormat.ePNG:
+				case EnumImageFormat.eImageFormatPng:
 					return ImageFormat.Png;
 				case EnumImageFormat.bmp:
+				case EnumImageFormat.Bmp:
 					return ImageFormat.Bmp;
 				case EnumImageFormat.tif:
 				case EnumImageFormat.tiff:
+				case EnumImageFormat.TIF:
+				case EnumImageFormat.Tiff:
 					return ImageFormat.Tiff;
 				default:
 					return null;

@@ -1222,8 +1222,8 @@ namespace QualaLor
 
                 // fsi must finish drawing before the image is saved.
                 fsi(kitFuncF);
-                // Save(string) writes in the image's own format, not the one chosen in the dialog.
-                imagem.Save(sfdFileDialogBMP.FileName);
+                // The image is written in the format chosen through enumFormatoImagem.
+                imagem.Save(sfdFileDialogBMP.FileName, CConverte.ToImageFormat(enumFormatoImagem));
             }
 
         }
