@@ -310,7 +310,7 @@ namespace QualaLor
             string[] vtStr0_ImageFormat = CString.ToArray1DString_ImageFormat();
             string strExtensaoImagemSemPonto = string.Empty;
             for (int i = 0; i < vtStr0_ImageFormat.Length; i++)
-                if (vtStr0_ImageFormat[i].Equals(formatoImagemEntrada.ToString()))
+                if (vtStr0_ImageFormat[i].Equals(formatoImagemEntrada.ToString().ToLower()))
                 {
                     strExtensaoImagemSemPonto = vtStr0_ImageFormat[i];
                     break;
@@ -392,10 +392,10 @@ namespace QualaLor
                 {
                     encoder = CControles.GetImageFromControlPNG(controlToConvert);
                     encoder.Save(memoryStream);
-                    // The Bitmap is built while the MemoryStream is still open. GDI+ may read from
-                    // that stream later, so using bitmapImage after the using block depends on
-                    // what Bitmap has already loaded.
-                    bitmapImage = new Bitmap(memoryStream);
+                    // The Bitmap is copied while the MemoryStream is still open, so bitmapImage
+                    // does not depend on that stream after the using block.
+                    using (Bitmap bmpTemporario = new Bitmap(memoryStream))
+                        bitmapImage = new Bitmap(bmpTemporario);
                 }
 
                 FixedDocument fixedDocument = new FixedDocument();
