@@ -717,8 +717,8 @@ namespace QualaLor
                     // The sign picks the direction of the swap, and the magnitude is the number of
                     // voxels to change. Both calls work on the adjusted files, never on the
                     // originals.
-                    if (nCountId1Final > 0) CFantoma.ApagaVoxels_MC_BMPs(bValorId255, bValorId1, nCountId1Final, arrAuxiliar);
-                    else CFantoma.ApagaVoxels_MC_BMPs(bValorId1, bValorId255, -nCountId1Final, arrAuxiliar);
+                    if (nCountId1Final > 0) CFantoma.ApagaVoxels_MC_BMPs(bValorId1, bValorId255, nCountId1Final, arrAuxiliar);
+                    else CFantoma.ApagaVoxels_MC_BMPs(bValorId255, bValorId1, -nCountId1Final, arrAuxiliar);
                 }
                 CControles.RestabeleceLegendaCursorPadroes(forma, strMensagemFormaOriginal);
                 CControles.FechaAplicativoWF("As imagens polidas e ajustadas foram salvas na mesma pasta da imagem de entrada.\nDeseja fechar o programa?", CControles.strMensagemBoxFim);
@@ -934,7 +934,7 @@ namespace QualaLor
                     if (arrFileName[nCountRemove].Contains(strExtensao))
                     {
                         forma.Text = String.Format("Adicionando {0} / {1} id {2} na {3}a imagem...", nCountContando, nCorrecaoArredondada, bValorAntigo, nCountRemove + 1);
-                        oPgm = new System.Drawing.Bitmap(arrFileName[nCountRemove]);
+                        oPgm = new System.Drawing.Bitmap(new MemoryStream(File.ReadAllBytes(arrFileName[nCountRemove])));
                         // Step swaps change nIncremento voxels per call. The other overload is
                         // used for single-voxel changes.
                         if (nIncremento > 1) bmpTrocaMCId = CPID.TrocaMCRadioButton(bValorNovo, bValorAntigo, nIncremento, oPgm, crb.strLegendaRadioButton);
@@ -943,6 +943,8 @@ namespace QualaLor
                         // same file reads the updated image.
                         bmpTrocaMCId.Save(arrFileName[nCountRemove]);
                         bmpTrocaMCId.Dispose();
+                        oPgm.Dispose();
+                        nCountContando += nIncremento;
                         // nCountContando advances only in multiples of nIncremento until it
                         // reaches nCountVarrePesquisas, so this equality is reached exactly before
                         // the switch to single steps.
@@ -953,7 +955,6 @@ namespace QualaLor
                         {
                             break;
                         }
-                        nCountContando += nIncremento;
                     }
                 }
             }
