@@ -268,7 +268,7 @@ namespace QualaLor
                         // Target pixel count ramps linearly from 90% of the object's count on the
                         // first cycle to 100% on the last. For example, with 1000 object pixels
                         // and 5 cycles it goes 900, 925, 950, 975, 1000.
-                        int nIds = (int)(nIdsObjeto10PorCento * ciclo / (nTotalCiclos - 1) + nIdsObjeto90PorCento);
+                        int nIds = (int)((nTotalCiclos > 1 ? nIdsObjeto10PorCento * ciclo / (nTotalCiclos - 1) : nIdsObjeto10PorCento) + nIdsObjeto90PorCento);
                         bmpPolidaBuffer = CPID.AjustaIdsApagandoExtremos_MC(bmpPolidaBuffer, idBordaX, nIds);
                         
                         // Copies the result into bmpBinaria so the next cycle filters the output
@@ -379,7 +379,7 @@ namespace QualaLor
                                 // The slices before the current one are read from the outputs
                                 // already written, so smoothing carries forward through the
                                 // series. The remaining slices come from the sorted inputs.
-                                if (j < nFatsBlocoDividido2 && nFimFat > nFatsBlocoDividido2)
+                                if (j < nFat && nFimFat > nFatsBlocoDividido2)
                                     arrNomeBuffer[j] = arrNomeSaidaNumerados[k];
                                 else
                                     arrNomeBuffer[j] = arrNomeEntradaNumerados[k];
@@ -804,8 +804,13 @@ namespace QualaLor
                 WriteRAW(sgiGC);
                 CFantoma.LiberaEAnula(sgiGC);
                 LiberaObjetoVoltaLegedaCursorPadroes(forma, strFormaTextoInicial, dlg);
+                CControles.FechaAplicativoWF("O arquivo RAW (DAT) foi salvo.\nDeseja fechar o programa?", CControles.strMensagemBoxFim);
             }
-            CControles.FechaAplicativoWF("O arquivo RAW (DAT) foi salvo.\nDeseja fechar o programa?", CControles.strMensagemBoxFim);
+            else
+            {
+                CFantoma.LiberaEAnula(sgiGC);
+                LiberaObjetoVoltaLegedaCursorPadroes(forma, strFormaTextoInicial, dlg);
+            }
         }
     }
 }
