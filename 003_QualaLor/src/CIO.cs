@@ -38,7 +38,7 @@ namespace QualaLor
             // Splitting on '\r' and '\n' separately turns every "\r\n" pair into an extra empty
             // entry. Those entries are dropped by the check below.
             System.String[] sLinhasDados = SDados.Split(new System.Char[] { '\r', '\n' });
-            if (sLinhasDados.Length == 0)
+            if (sLinhasDados.All(string.IsNullOrEmpty))
             {
                 System.Windows.Forms.MessageBox.Show("Não há dados na memória!!!");
                 textBoxFoco.Focus();
@@ -608,7 +608,7 @@ namespace QualaLor
                 strLAtualES = CIO.ToArray1DStr(cSeparadorGeral, sr, out strLAtual);
                 // The loop ends at the first line whose first field is not the vertex key. That
                 // line stays in strLAtualES and strLAtual, and the face loop below reads it first.
-                if (strLAtualES[0].Equals(strChaveVertices))
+                if (strLAtualES != null && strLAtualES[0].Equals(strChaveVertices))
                 {
                     NVerticesAcumuladosOrgaoAtual++;
                     // The vertex key in the line is replaced by that running number before the
@@ -623,7 +623,7 @@ namespace QualaLor
             // Face lines are kept with their first term removed. The method returns on the first
             // line that is neither a face nor the end of the stream. That line has already been
             // consumed, so the next read starts after it.
-            while (!sr.EndOfStream)
+            while (strLAtualES != null)
             {
                 if (strLAtualES[0].Equals(strChaveFaces))
                     listStrIdsFaces.Add(CString.DeletaUmTermo(strLAtual, cSeparadorGeral, 0));
@@ -636,8 +636,8 @@ namespace QualaLor
         }
 
         /// <summary>
-        /// Skips empty lines and splits the next non-empty one on cSeparador. Returns null whenever
-        /// the stream is at its end after the read, even if a non-empty line was just read.
+        /// Skips empty lines and splits the next non-empty one on cSeparador. Returns null when
+        /// the stream ends before a non-empty line is read.
         /// </summary>
         public static string[] ToArray1DStr(char cSeparador, StreamReader sr, out string linhaAtual)
         {
@@ -650,7 +650,7 @@ namespace QualaLor
                 }
             } while (!sr.EndOfStream);
 
-            if (sr.EndOfStream)
+            if (string.IsNullOrEmpty(linhaAtual))
                 return null;
             return CString.StrComApenasUmEspaco(linhaAtual).Split(new char[] { cSeparador });
         }
