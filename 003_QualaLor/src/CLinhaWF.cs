@@ -723,7 +723,7 @@ namespace QualaLor
             // substring matches, case-sensitively. An empty list, or no match before the end,
             // throws from the ArrayList indexer. An item that is not a CLinhaWF becomes null here
             // and throws on the cell read.
-            int i = 1;
+            int i = 0;
             CLinhaWF gravacaoLida = listaEntrada[0] as CLinhaWF;
             while (!gravacaoLida[0].Contains(strChave))
             {
