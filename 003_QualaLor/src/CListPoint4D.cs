@@ -113,9 +113,9 @@ namespace QualaLor
                 valCorrente = vtrOcorrencias[i];
                 for (int j = 0; j < vfreqs.Length; j++)
                 {
-                    // Classes are half-open [inf, sup). A value equal to valorMax, or one outside
-                    // the range, is not counted in any class.
-                    if (valCorrente >= vbreaks[j] && valCorrente < vbreaks[j + 1])
+                    // Classes are half-open [inf, sup), except the last, which also takes valorMax.
+                    // A value outside the range is not counted in any class.
+                    if (valCorrente >= vbreaks[j] && (valCorrente < vbreaks[j + 1] || (j == vfreqs.Length - 1 && valCorrente == vbreaks[j + 1])))
                     {
                         vfreqs[j]++;
                         break;
