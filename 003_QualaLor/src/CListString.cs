@@ -415,11 +415,11 @@ namespace QualaLor
                         // becomes 50. Results outside the phantom are moved onto its border rather
                         // than dropped.
                         if (ii < 0) ii = 0;                                                                                                      //Faz com que caiba no fantoma.
-                        if (ii > NYmais1) ii = NYmais1;
+                        if (ii > NXmais1) ii = NXmais1;
 
                         jj = (int)(CMatematica.InterpolacaoLinear(pt3DBaricentro.Y, ptLimitesObj_xyz_Inf1, ptLimitesObj_xyz_Sup1) + 0.5);       //Representa a coordenada "Y" no fantoma.
                         if (jj < 0) jj = 0;                                                                                                             //Faz com que caiba no fantoma.
-                        if (jj > NXmais1) jj = NXmais1;
+                        if (jj > NYmais1) jj = NYmais1;
 
                         kk = (int)(CMatematica.InterpolacaoLinear(pt3DBaricentro.Z, ptLimitesObj_xyz_Inf2, ptLimitesObj_xyz_Sup2) + 0.5);       //Representa a coordenada "Z" no fantoma.
                         if (kk < 0) kk = 0;                                                                                                     //Faz com que caiba no fantoma.
