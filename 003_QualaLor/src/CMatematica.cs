@@ -50,17 +50,17 @@ namespace QualaLor
                                      (double)((fanSaida.Fatias - fanAdicao.Fatias) / 2));
             // All three axes are checked before any voxel is written, so a rejected call leaves
             // fanSaida untouched.
-            if(ptr3dMount.X < 0)
+            if(fanSaida.Colunas < fanAdicao.Colunas)
             {
                 MessageBox.Show("A largura da moldura não pode ser menor do que a da imagem a ser ajustada!!!");
                 return false;
             }
-            if(ptr3dMount.Y < 0)
+            if(fanSaida.Linhas < fanAdicao.Linhas)
             {
                 MessageBox.Show("A altura da moldura não pode ser menor do que a da imagem a ser ajustada!!!");
                 return false;
             }
-            if(ptr3dMount.Z < 0)
+            if(fanSaida.Fatias < fanAdicao.Fatias)
             {
                 MessageBox.Show("O nº de fatias da moldura não pode ser menor do que a da imagem a ser ajustada!!!");
                 return false;
