@@ -242,7 +242,7 @@ namespace QualaLor
                             bmpSaida = imgRotacao as Bitmap;
                         }
                         deveTerminarExtremidades = false;
-                        while (!deveTerminarExtremidades) // Enquanto não tratar as duas extremidades
+                        while (!deveTerminarExtremidades && contTSA < nmaxTentativasSemAlteração) // Enquanto não tratar as duas extremidades
                         {
                             // Sampling runs on the current orientation, so rows of the rotated
                             // picture are columns of the original one.
@@ -762,7 +762,9 @@ namespace QualaLor
                         if (linhaSaida < bmpSaida.Height && colunaSaida < bmpSaida.Width)
                             if (fatiaUA >= ptr3dIniUA.Z && fatiaUA < ptr3dFimUA.Z)
                             {
+                                int xAnterior = retAreaComDados.X;
                                 retAreaComDados.X = Math.Min(retAreaComDados.X, colunaSaida); retAreaComDados.Y = Math.Min(retAreaComDados.Y, linhaSaida);
+                                if (retAreaComDados.Width > 0) retAreaComDados.Width += xAnterior - retAreaComDados.X;
                                 retAreaComDados.Width = Math.Max(retAreaComDados.Width, colunaSaida + 1 - retAreaComDados.X);
                                 retAreaComDados.Height = Math.Max(retAreaComDados.Height, linhaSaida + 1 - retAreaComDados.Y);
                                 idLido = fanEntrada[fanEntrada.VoxelAtual(fatiaUA, ilinhaUA, jcolunaUA)];
