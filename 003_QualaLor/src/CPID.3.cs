@@ -41,9 +41,9 @@ namespace QualaLor
       int Zhalf = M1 + Zrange / 2;
       int cent_rows = M / 2;
       int cent_columns = N / 2;
-      zlow = L1; zup = L2;
-      ylow = N1; yup = N2;
-      xlow = M1; xup = M2;
+      zlow = Math.Min(L1, L2); zup = Math.Max(L1, L2);
+      ylow = Math.Min(N1, N2); yup = Math.Max(N1, N2);
+      xlow = Math.Min(M1, M2); xup = Math.Max(M1, M2);
       int zrange = zup - zlow;
       int yrange = yup - ylow;
       int xrange = xup - xlow;
@@ -70,12 +70,12 @@ namespace QualaLor
       int x;
       // Visits only the two extreme values on each axis (step is range - 1), so the loops touch
       // the 8 corners of the box. Example: zlow 10, zup 20 gives z = 10 and z = 19, then 28 ends
-      // the loop. A range of 1 gives a step of 0 and the loop never ends.
-      for (int z = zlow; z < zup; z += zrange - 1)
+      // the loop. A range of 1 uses a step of 1, so only the low value is visited.
+      for (int z = zlow; z < zup; z += Math.Max(zrange - 1, 1))
       {
-        for (int y = ylow; y < yup; y += yrange - 1)
+        for (int y = ylow; y < yup; y += Math.Max(yrange - 1, 1))
         {
-          for (x = xlow; x < xup; x += xrange - 1)
+          for (x = xlow; x < xup; x += Math.Max(xrange - 1, 1))
           {
             // Adding 0.5 before the int cast rounds only non-negative values. Negative coordinates
             // are truncated toward zero instead.
@@ -789,12 +789,12 @@ namespace QualaLor
 
       for (iter = 1; iter <= Iterate; iter++)
       {
-        // From the second iteration on, the previous output becomes the input. Border pixels in
-        // rtempdata are never written, so they stay at the initial MatrixR values.
+        // From the second iteration on, the previous output becomes the input inside the border.
+        // Border pixels in rtempdata are never written, so rimg keeps its original border.
         if (iter != 1)
         {
-          for (i = 0; i < h; i++)
-            for (j = 0; j < w; j++)
+          for (i = centro; i < h - centro; i++)
+            for (j = centro; j < w - centro; j++)
               rimg[i, j] = rtempdata[i, j];
         }
         for (i = centro; i < h - centro; i++)
