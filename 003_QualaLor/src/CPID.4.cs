@@ -492,9 +492,9 @@ namespace QualaLor
         {
           iOriGray = CConverte.ToByte(bmpEntrada.GetPixel(s, r));
 
-          // The pixel is placed on the same min..max scale (0..255 mapped to min..max) before it
-          // is compared with the boundaries.
-          ii = (int)CMatematica.InterpolacaoLinear(iOriGray, ptrMinG, ptrMaxG);
+          // The pixel already lies on the image's min..max scale, so it is compared with the
+          // boundaries directly.
+          ii = iOriGray;
 
           for (int i = 0; i < Num1; i++)
           {
@@ -601,7 +601,7 @@ namespace QualaLor
 
     public static System.Drawing.Image RotateImage(double rotationAngle, System.Drawing.Image imagemEntrada)
     {
-      Bitmap bmp = ToBitmap(imagemEntrada.Size);
+      Bitmap bmp = new Bitmap(imagemEntrada);
       return RotateImage(rotationAngle, bmp);
     }
     public static Bitmap RotateImage(double rotationAngle, Bitmap bmpEntrada)
