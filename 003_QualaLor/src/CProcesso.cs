@@ -1,11 +1,15 @@
 using System;
 using System.Runtime.InteropServices;
+using System.ComponentModel;
 
 namespace QualaLor
 {
     public class CProcesso
     {
-        [DllImport("kernel32.dll")]
+        [DllImport("kernel32.dll", SetLastError = true)]
+        private static extern bool CloseHandle(IntPtr hObject);
+
+        [DllImport("kernel32.dll", SetLastError = true)]
         private static extern bool CreateProcess(
            string lpApplicationName,
            string lpCommandLine,
@@ -24,8 +28,11 @@ namespace QualaLor
             STARTUPINFO si = new STARTUPINFO();
             PROCESS_INFORMATION pi = new PROCESS_INFORMATION();
             // Null environment and directory make the child inherit this process's environment and
-            // current directory; the returned result is not checked.
-            CreateProcess(lpApplicationName, lpCommandLine, IntPtr.Zero, IntPtr.Zero, false, 0, IntPtr.Zero, null, ref si, out pi);
+            // current directory; a failed start raises a Win32Exception.
+            if (!CreateProcess(lpApplicationName, lpCommandLine, IntPtr.Zero, IntPtr.Zero, false, 0, IntPtr.Zero, null, ref si, out pi))
+                throw new Win32Exception(Marshal.GetLastWin32Error());
+            CloseHandle(pi.hProcess);
+            CloseHandle(pi.hThread);
         }
 
         public CProcesso(String lpApplicationName)
@@ -34,7 +41,11 @@ namespace QualaLor
             PROCESS_INFORMATION pi = new PROCESS_INFORMATION();
             // With no command line, the path must name the file exactly, since no search path is
             // used.
-            CreateProcess(lpApplicationName, null, IntPtr.Zero, IntPtr.Zero, false, 0, IntPtr.Zero, null, ref si, out pi);
+            if (CreateProcess(lpApplicationName, null, IntPtr.Zero, IntPtr.Zero, false, 0, IntPtr.Zero, null, ref si, out pi))
+            {
+                CloseHandle(pi.hProcess);
+                CloseHandle(pi.hThread);
+            }
         }
     }
 }
