@@ -1938,6 +1938,7 @@ namespace QualaLor
 				CBitmap bmp = new CBitmap(strsMesmoNomeBaseImagens[iImagem]);
 				if (szProcura == bmp.Size)
 					lstrsMesmaBase.Add(strsMesmoNomeBaseImagens[iImagem]);
+				bmp.Dispose();
 			}
 			return CString.ToArray1DString(lstrsMesmaBase);
 		}
