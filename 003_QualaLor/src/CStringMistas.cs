@@ -160,9 +160,8 @@ namespace QualaLor
 
 		public static string StrFormatoNumeroReal(int NCasasDecimaisX, int NCasasDecimaisY, int NCasasDecimaisZ)
 		{
-			// Only the first argument fills all three placeholders, so the Y and Z counts have no
-			// effect on the result; (2, 4, 6) gives "{0:F2}, {1:F2}, {2:F2}".
-			return string.Format("{{0:F{0}}}, {{1:F{0}}}, {{2:F{0}}}", NCasasDecimaisX, NCasasDecimaisY, NCasasDecimaisZ);
+			// Each argument fills its own placeholder; (2, 4, 6) gives "{0:F2}, {1:F4}, {2:F6}".
+			return string.Format("{{0:F{0}}}, {{1:F{1}}}, {{2:F{2}}}", NCasasDecimaisX, NCasasDecimaisY, NCasasDecimaisZ);
 		}
 
 		public static ChartAxisTitles Szs2DFormatoFxEy(int NCasasDecimaisFC, int NCasasDecimaisEL)
