@@ -297,7 +297,7 @@ namespace QualaLor
             }
             set
             {
-                ListaDadosWF.Add(value);
+                ListaDadosWF[nlinha] = value;
             }
         }
         public string this[int nlinha, int ncoluna]
