@@ -180,7 +180,7 @@ namespace QualaLor
                     X1 = ptr2dNormalized.X,
                     Y1 = ptr2dNormalized.Y,
                     X2 = ptr2dNormalized.X,
-                    Y2 = ptr2dNormalized.Y
+                    Y2 = ptr2dNormalized.Y - 5
                 };
                 canvasChart.Children.Add(indicator);
 
@@ -213,7 +213,7 @@ namespace QualaLor
                     Stroke = Brushes.Black,
                     X1 = ptr2dNormalized.X,
                     Y1 = ptr2dNormalized.Y,
-                    X2 = ptr2dNormalized.X,
+                    X2 = ptr2dNormalized.X + 5,
                     Y2 = ptr2dNormalized.Y
                 };
                 canvasChart.Children.Add(indicator);
