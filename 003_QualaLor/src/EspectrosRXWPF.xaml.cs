@@ -192,6 +192,12 @@ namespace QualaLor
 
 			double fA, fP, fDifP;
 
+			System.Globalization.NumberFormatInfo nfiVirgula = new System.Globalization.NumberFormatInfo
+			{
+				NumberDecimalSeparator = CStringMistas.cVirgula.ToString(),
+				NumberGroupSeparator = CStringMistas.cPonto.ToString()
+			};
+
 			for (int j = 0; j < dictParaTabela.Count; j++)
 			{
 				strsCheckValores = dictParaTabela.Keys[j].Split(CStringMistas.cEspacoBranco);
@@ -199,8 +205,8 @@ namespace QualaLor
 
 				for (int i = 0; i < strsCheckValores.Length; i++)
 				{
-					fA = System.Convert.ToSingle(strsCheckValores[i]);
-					fP = System.Convert.ToSingle(strsCheckValoresBaixos[i]);
+					fA = System.Convert.ToSingle(strsCheckValores[i], nfiVirgula);
+					fP = System.Convert.ToSingle(strsCheckValoresBaixos[i], nfiVirgula);
 
 					// The density is the step in cumulative value from the previous point; the
 					// first point takes its cumulative value as is. Example: cumulative 0.10 then
