@@ -123,7 +123,8 @@ namespace QualaLor
 		/// <param name="e"></param>
 		private void MenuItemSalvarComo_Click(object sender, EventArgs e)
 		{
-			cbmpSaida.SalvaImagem();
+			if (cbmpSaida != null)
+				cbmpSaida.SalvaImagem();
 		}
 
 		/// <summary>
@@ -154,6 +155,17 @@ namespace QualaLor
 		
 		private void AbreArquivoEstatistica(string strNomeArquivoImagem)
 		{
+			float fltTeste;
+			double dblTeste;
+			System.Globalization.CultureInfo ciK = System.Globalization.CultureInfo.InvariantCulture;
+			if (!float.TryParse(textBoxWV.Text, out fltTeste) || !float.TryParse(textBoxHV.Text, out fltTeste) || !float.TryParse(textBoxE.Text, out fltTeste)
+				|| !double.TryParse(textBoxK0.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, ciK, out dblTeste)
+				|| !double.TryParse(textBoxK1.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, ciK, out dblTeste)
+				|| !double.TryParse(textBoxK2.Text.Replace(',', '.'), System.Globalization.NumberStyles.Float, ciK, out dblTeste))
+			{
+				MessageBox.Show("Valores de parâmetros inválidos.", legenda);
+				return;
+			}
 			// Pending paints are flushed, then the client area is cleared directly. The new images
 			// may be smaller than the previous ones, and Paint only draws over them.
 			Update();
