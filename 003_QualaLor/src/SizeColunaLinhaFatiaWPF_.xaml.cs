@@ -31,8 +31,8 @@ namespace QualaLor
 
         private readonly bool bValoresNumericos = true;
         /// <summary>
-        /// Holds the caption count as text, "1" to "3". The confirm handler also uses it as the
-        /// marker for an empty box.
+        /// Holds the caption count as text, "1" to "3". The constructors use it to choose the
+        /// visible boxes.
         /// </summary>
         private readonly string strTeste = "1";
         public bool bCalcular = false;
@@ -202,9 +202,9 @@ namespace QualaLor
 
         private void ButtonCalcular_Click(object sender, RoutedEventArgs e)
         {
-            // An empty box takes the strTeste text, and any entry equal to strTeste counts as
-            // absent below. This is why hidden, empty boxes add nothing to the list.
-            string strValorX = strTeste, strValorY = strTeste, strValorZ = strTeste;
+            // An empty box stays null, and a null entry counts as absent below. This is why
+            // hidden, empty boxes add nothing to the list.
+            string strValorX = null, strValorY = null, strValorZ = null;
             //
             if (CStringMistas.EStringNaoNulaENaoVazia(this.textBoxColunas.Text))
                 strValorX = this.textBoxColunas.Text;
@@ -213,27 +213,27 @@ namespace QualaLor
             if (CStringMistas.EStringNaoNulaENaoVazia(this.textBoxFatias.Text))
                 strValorZ = this.textBoxFatias.Text;
             //
-            listaObject3D = new List<object> { strValorX };
-            if (!strValorY.Equals(strTeste))
+            listaObject3D = new List<object> { strValorX ?? string.Empty };
+            if (strValorY != null)
                 listaObject3D.Add(strValorY);
-            if (!strValorZ.Equals(strTeste))
+            if (strValorZ != null)
                 listaObject3D.Add(strValorZ);
             //
             if (bValoresNumericos)
             {
                 // The three checks are independent. A full entry sets the 3D, 2D and single
                 // results together, while a missing Y leaves both points at their earlier values.
-                if (!strValorX.Equals(strTeste) && !strValorY.Equals(strTeste) && !strValorZ.Equals(strTeste))
+                if (strValorX != null && strValorY != null && strValorZ != null)
                 {
                     ptr3dXYZ = new Point3D(CConverteMistas.ToDouble(strValorX), CConverteMistas.ToDouble(strValorY), CConverteMistas.ToDouble(strValorZ));
                     ptr3dXYZ_Obj = ptr3dXYZ;
                 }
-                if (!strValorX.Equals(strTeste) && !strValorY.Equals(strTeste))
+                if (strValorX != null && strValorY != null)
                 {
                     ptr2dXY = new System.Windows.Point(CConverteMistas.ToDouble(strValorX), CConverteMistas.ToDouble(strValorY));
                     ptr2dXY_Obj = ptr2dXY;
                 }
-                if (!strValorX.Equals(strTeste))
+                if (strValorX != null)
                 {
                     valorX = CConverteMistas.ToDouble(strValorX);
                     valorX_Obj = valorX;
