@@ -389,7 +389,7 @@ namespace QualaLor
                enumTipoFiltro == EnumFiltrosDominioFrequencias.RejeitaBandaIdeal ||
                enumTipoFiltro == EnumFiltrosDominioFrequencias.PassaBandaButterworth ||
                enumTipoFiltro == EnumFiltrosDominioFrequencias.RejeitaBandaButterworth ||
-               enumTipoFiltro == EnumFiltrosDominioFrequencias.PassaBaixaGaussiano ||
+               enumTipoFiltro == EnumFiltrosDominioFrequencias.PassaBandaGaussiano ||
                enumTipoFiltro == EnumFiltrosDominioFrequencias.RejeitaBandaGaussiano)
                 return true;
 
