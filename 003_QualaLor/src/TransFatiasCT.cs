@@ -68,6 +68,9 @@ namespace QualaLor
 		/// </summary>
 		private void radioButtonCTALTOCTBAIXO_CheckedChanged(object sender, System.EventArgs e)
 		{
+			int flagAnterior = FlagFuncao;
+			float sTopoAnterior = sTopo;
+			PointF ptrAAnterior = ptrA, ptrBAnterior = ptrB;
 			FlagFuncao = 1;
   			this.textBoxSBASE.Enabled = true;
 
@@ -81,6 +84,10 @@ namespace QualaLor
 			// unchecked and the values can be retyped.
 			if (ptrA.X >= ptrB.X || ptrA.Y >= sTopo)
 			{
+				FlagFuncao = flagAnterior;
+				sTopo = sTopoAnterior;
+				ptrA = ptrAAnterior;
+				ptrB = ptrBAnterior;
 				radioButtonCTALTOCTBAIXO.Checked = false;
 				MessageBox.Show("rA > rB ou sBase >= sTopo!!! Digite outros valores.");
 			}
@@ -92,6 +99,9 @@ namespace QualaLor
 
 		private void radioButtonCTAltoIdentidade_CheckedChanged(object sender, System.EventArgs e)
 		{
+			int flagAnterior = FlagFuncao;
+			float sTopoAnterior = sTopo;
+			PointF ptrAAnterior = ptrA, ptrBAnterior = ptrB;
 			FlagFuncao = 2;
 			// In this mode sBase is unused: both points lie on s = r, so tones outside the slice
 			// keep their value.
@@ -105,6 +115,10 @@ namespace QualaLor
 			
 			if (ptrA.X >= ptrB.X)
 			{
+				FlagFuncao = flagAnterior;
+				sTopo = sTopoAnterior;
+				ptrA = ptrAAnterior;
+				ptrB = ptrBAnterior;
 				radioButtonCTAltoIdentidade.Checked = false;
 				MessageBox.Show("rA >= rB!!! Digite outros valores.");
 			}
