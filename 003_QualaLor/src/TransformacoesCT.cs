@@ -92,6 +92,12 @@ namespace QualaLor
 		{
 			// The image is reloaded from the file on every click, so transformations never stack
 			// on a previous result.
+			if (this.strNomeCompletoArquivoJPG == null || strsPrimeiraColuna == null)
+			{
+				MessageBox.Show("Nenhuma imagem foi aberta.");
+				return;
+			}
+
 			cbmpEntrada = new CBitmap(this.strNomeCompletoArquivoJPG);
 
 			// X holds the darkest tone and Y the brightest.
