@@ -113,11 +113,18 @@ namespace QualaLor
 		{
 			// The rectangle is read back from the text boxes, so manual edits override the last
 			// selection.
-			this.retROI.Width	= Convert.ToInt32(textBoxColunas.Text);
-			this.retROI.Height	= Convert.ToInt32(textBoxLinhas.Text);
-			this.retROI.X		= Convert.ToInt32(textBoxX0.Text);
-			this.retROI.Y		= Convert.ToInt32(textBoxY0.Text);
-			int nID             = Convert.ToInt32(textBoxID.Text);
+			int nColunas, nLinhas, nX0, nY0, nID;
+			if (!int.TryParse(textBoxColunas.Text, out nColunas) || !int.TryParse(textBoxLinhas.Text, out nLinhas)
+				|| !int.TryParse(textBoxX0.Text, out nX0) || !int.TryParse(textBoxY0.Text, out nY0)
+				|| !int.TryParse(textBoxID.Text, out nID))
+			{
+				MessageBox.Show("Informe valores numéricos inteiros em todos os campos!");
+				return;
+			}
+			this.retROI.Width	= nColunas;
+			this.retROI.Height	= nLinhas;
+			this.retROI.X		= nX0;
+			this.retROI.Y		= nY0;
 
 			this.cbmpSaida		= this.cbmpEntrada.Adicao(this.retROI, nID);
 
