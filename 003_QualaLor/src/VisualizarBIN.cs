@@ -119,6 +119,7 @@ namespace QualaLor
 				// The flag is cleared so the next start of the timer plays through normally.
 				if (this.bRebobinarEParar)
 				{
+					this.fatiaAtual--;
 					this.timerImagem.Enabled = false;
 					this.bRebobinarEParar = false;
 				}
@@ -222,6 +223,8 @@ namespace QualaLor
 			if (e.Button == MouseButtons.Left)
 				if (bParar)
 				{
+					if (this.timerImagem.Enabled && this.fatiaAtual > 0)
+						this.fatiaAtual--;
 					this.timerImagem.Enabled = false;
 					this.bManual = true;
 					this.bParar = false;
@@ -268,7 +271,7 @@ namespace QualaLor
 			{
 				string strNomeCompletoArquivoRestoRelatorio = CBitmap.ObtemNomeCompletoArquivoBMP_Open();
 
-				CBitmap cbmp = new CBitmap(ref this.strNomeCompletoArquivoEntradaBMP);
+				CBitmap cbmp = new CBitmap(strNomeCompletoArquivoRestoRelatorio);
 
 				// The output holds one slice more, and the window closes only after a successful
 				// insert and save.
@@ -325,6 +328,8 @@ namespace QualaLor
 			// The height follows the width to keep the aspect ratio, with integer division. For
 			// example, 256x200 widened to 259 gives 259*200/256 = 202.
 			int idy = idx*this.sizeExibe.Height/this.sizeExibe.Width;
+			if (idx < 1 || idy < 1)
+				return;
 
 			this.sizeExibe = new Size(idx,idy);
 
