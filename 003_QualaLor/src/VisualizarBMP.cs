@@ -155,7 +155,7 @@ namespace QualaLor
         public VisualizarBMP(Icon icone, CBitmap cbmpEntrada, Point ptiLocalizacaoEntrada, EnumVisualBMP enumVisualBMP)
             : this(icone, cbmpEntrada)
         {
-            Location = ptiLocalizacaoEntrada;
+            this.ptiLocalizacaoEntrada = ptiLocalizacaoEntrada;
             WindowState = FormWindowState.Normal;
             this.enumVisualBMP = enumVisualBMP;
 
@@ -198,7 +198,9 @@ namespace QualaLor
         public VisualizarBMP(Icon icone, CBitmap cbmpEntrada, string strNomeArquivo, Point ptiLocalizacao)
             : this(icone, strNomeArquivo, ptiLocalizacao, EnumVisualBMP.Monochromatic)
         {
+            CBitmap.LiberaEAnula(cbmpExibe, cbmp);
             cbmp = cbmpEntrada.Clone();
+            bIniciaComBitmap = true;
 
             AbreArquivos();
         }
@@ -223,6 +225,7 @@ namespace QualaLor
 
                 // Each paint resamples from the full-size cbmp to sizeExibe, so repeated zooms do
                 // not build on an already-scaled copy.
+                CBitmap.LiberaEAnula(cbmpExibe, null);
                 cbmpExibe = new CBitmap(cbmp, sizeExibe);
                 g.DrawImage(cbmpExibe.Bmp, pti2dExibe);
                 // Records where the image was drawn, in client coordinates.
@@ -241,9 +244,9 @@ namespace QualaLor
             {
                 Evento(e, strLegenda, pti2dExibe, cbmpExibe, enumVisualBMP);
 
-                // The band is updated only while X and Y are non-zero and within the displayed
-                // image's width and height.
-                if (bRetanguloAtual && e.X != 0 && e.X <= cbmpExibe.Width && e.Y != 0 && e.Y <= cbmpExibe.Height)
+                // The band is updated only while the pointer is over the displayed image, which
+                // is drawn at pti2dExibe.
+                if (bRetanguloAtual && e.X > pti2dExibe.X && e.X <= pti2dExibe.X + cbmpExibe.Width && e.Y > pti2dExibe.Y && e.Y <= pti2dExibe.Y + cbmpExibe.Height)
                 {
                     Point ptiPonto0 = ptiLocalizacaoEntrada;
                     int iDx = e.X - ptiPonto0.X; int iDy = e.Y - ptiPonto0.Y;
@@ -307,7 +310,9 @@ namespace QualaLor
             // division truncates.
             int dsize = e.Delta * SystemInformation.MouseWheelScrollLines / 12;
             int iSwidth = sizeExibe.Width + dsize;
+            if (sizeExibe.Width <= 0 || iSwidth <= 0) return;
             int iSheight = iSwidth * sizeExibe.Height / sizeExibe.Width;
+            if (iSheight <= 0) return;
             sizeExibe = new Size(iSwidth, iSheight);
             // The image is re-centred after zooming. The offset goes negative once the image is
             // larger than the client area.
