@@ -73,8 +73,11 @@ namespace QualaLor
             {
                 Text = String.Format("{0} / {1}", fatiaAtual + 1, fanrgbEntrada.Fatias);
                 bmp = CFantomaRGB.ObtemFatia(fatiaAtual++, fanrgbEntrada);
+                if (bmpExibe != null)
+                    bmpExibe.Dispose();
                 bmpExibe = new Bitmap(bmp, sizeExibe);
-                CreateGraphics().DrawImage(bmpExibe, pti2dExibe);
+                using (Graphics gTick = CreateGraphics())
+                    gTick.DrawImage(bmpExibe, pti2dExibe);
                 // A "go to" request shows exactly one slice and then stops. fatiaAtual has already
                 // moved one past the slice on screen.
                 if (bRebobinarEParar == true)
@@ -152,6 +155,9 @@ namespace QualaLor
                 // resume.
                 if (bParar == true)
                 {
+                    // While playing, fatiaAtual is one past the slice on screen.
+                    if (timerImagem.Enabled == true && fatiaAtual > 0 && fatiaAtual < fanrgbEntrada.Fatias)
+                        fatiaAtual--;
                     timerImagem.Enabled = false;
                     bManual = true;
                     bParar = false;
@@ -183,6 +189,8 @@ namespace QualaLor
 
             /* Calcula o tamanho da altura correspodente em função o parâmetro acima */
             double sizeNewAltura = sizeNew * sizeExibe.Height / sizeExibe.Width;
+            if ((int)sizeNewAltura < 1)
+                return;
             sizeExibe = new Size(sizeNew, (int)sizeNewAltura);
 
             /* Calcula o novi vértice do Point 2D na translação que simula o zoom */
@@ -280,6 +288,8 @@ namespace QualaLor
         {
             if (bManual == true)
             {
+                if (dlgOpenBMP == null)
+                    dlgOpenBMP = CIO.CriaOpenFileDialogBMP();
                 if (dlgOpenBMP.ShowDialog() == DialogResult.OK)
                 {
                     Bitmap bmpIn = new Bitmap(dlgOpenBMP.FileName);
