@@ -63,18 +63,20 @@ namespace QualaLor
         {
             if (bDesenhar)
             {
-                Graphics lbt = CreateGraphics();
-                // AutoScrollPosition is zero or negative, so scrolling shifts the image up and
-                // left. The committed rectangle is dashed and the one being dragged is solid.
-                lbt.DrawImage(cbmp.Bmp, AutoScrollPosition);
-                if (bRetangulo) lbt.DrawRectangle(caneta, retCorte);
-                if (bRetanguloAtual) lbt.DrawRectangle(canetaAtual, retAtual);
+                using (Graphics lbt = CreateGraphics())
+                {
+                    // AutoScrollPosition is zero or negative, so scrolling shifts the image up and
+                    // left. The committed rectangle is dashed and the one being dragged is solid.
+                    lbt.DrawImage(cbmp.Bmp, AutoScrollPosition);
+                    if (bRetangulo) lbt.DrawRectangle(caneta, retCorte);
+                    if (bRetanguloAtual) lbt.DrawRectangle(canetaAtual, retAtual);
+                }
             }
         }
         void VisualizarGRAFICO_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
-                if (bDesenhar && e.X != 0 && e.X <= cbmp.Width && e.Y != 0 && e.Y <= cbmp.Height)
+                if (bDesenhar && e.X != 0 && e.X < cbmp.Width && e.Y != 0 && e.Y < cbmp.Height)
                 {
                     ptiLocalizacao = new Point(e.X, e.Y);
                     bRetangulo = true;
@@ -84,7 +86,7 @@ namespace QualaLor
         void VisualizarGRAFICOS_MouseUp(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
-                if (bRetangulo && e.X != 0 && e.X <= cbmp.Width && e.Y != 0 && e.Y <= cbmp.Height)
+                if (bRetangulo && e.X != 0 && e.X < cbmp.Width && e.Y != 0 && e.Y < cbmp.Height)
                 {
                     // Normalises the drag so the origin is the top-left corner and the size counts
                     // both end pixels. Dragging from (10,20) to (4,25) gives origin (4,20) and
@@ -134,6 +136,7 @@ namespace QualaLor
             // retCorte is in client coordinates. The absolute scroll offset is added back to map
             // it into the bitmap, so with the view scrolled 100 px right, client X 10 reads bitmap
             // column 110.
+            if (retCorte.Width <= 0 || retCorte.Height <= 0) return;
             cbmpCorte = new CBitmap(retCorte.Size);
             for (int i = 0; i < cbmpCorte.Height; i++)
                 for (int j = 0; j < cbmpCorte.Width; j++)
