@@ -50,6 +50,8 @@ namespace QualaLor
         private AmbientLight luzAmbiental = new AmbientLight(System.Windows.Media.Color.FromRgb(150, 50, 50));
         private PointLight luzPontual = new PointLight(System.Windows.Media.Color.FromRgb(150, 150, 150), new Point3D(2.5, 2.5, 4.0));
         private SpotLight luzLanterna = new SpotLight(System.Windows.Media.Color.FromRgb(150, 150, 150), new Point3D(-2.5, -2.5, 4.0), new Vector3D(0.0, 0.0, -1.0), 45.0, 30.0);
+        private string strNomeArquivoMESHJanela;
+        private Model3D model3dFantomaJanela;
         #endregion
         #region ATRIBUTOS_PRIVADOS_4D_ORIGINAIS
         private Point3D ptr3dReferencia = new Point3D(0.0, 0.0, 0.0);
@@ -93,6 +95,8 @@ namespace QualaLor
             luzPontual0 = this.luzPontual;
             luzLanterna0 = this.luzLanterna;
             strNomeArquivoMESH0 = strNomeArquivoMESH;
+            this.strNomeArquivoMESHJanela = strNomeArquivoMESH;
+            this.model3dFantomaJanela = model3dFantoma0;
             // A readonly field may only be assigned inside a constructor.
             this.bDesenhar = true;
         }
@@ -246,10 +250,9 @@ namespace QualaLor
                 PointLight luzPontualEntrada = bRestabelecerPadraoBotao ? this.luzPontual : luzPontual0;
                 SpotLight luzLanternaEntrada = bRestabelecerPadraoBotao ? this.luzLanterna : luzLanterna0;
                 // The mesh is reused only while the chosen material colour equals the starting
-                // colour and the shared mesh is still held. Otherwise the file named in
-                // strNomeArquivoMESH0 is imported again with the new colour. This must run before
-                // Close, because Window_Closing clears model3dFantoma0.
-                Model3D geometria = (corMaterialEntrada.Equals(corMaterial0) && model3dFantoma0 != null) ? model3dFantoma0 : ConstruirModelo3D(corMaterialEntrada: corMaterialEntrada, strNomeArquivoMESH: strNomeArquivoMESH0);
+                // colour and this window's mesh is still held. Otherwise the file named in
+                // strNomeArquivoMESHJanela is imported again with the new colour.
+                Model3D geometria = (corMaterialEntrada.Equals(corMaterial0) && this.model3dFantomaJanela != null) ? this.model3dFantomaJanela : ConstruirModelo3D(corMaterialEntrada: corMaterialEntrada, strNomeArquivoMESH: this.strNomeArquivoMESHJanela);
                 // Redrawing works by closing this window and opening a new one with the selected
                 // values. Every value the new window needs (icon, size, lights, geometry) is
                 // captured above, before this call.
@@ -260,6 +263,8 @@ namespace QualaLor
                     corMaterialEntrada,
                     luzDiracionalEntrada,
                     luzAmbientalEntrada, luzPontualEntrada, luzLanternaEntrada, pincelFundoVista, geometria);
+                vis3D.strNomeArquivoMESHJanela = this.strNomeArquivoMESHJanela;
+                vis3D.model3dFantomaJanela = this.model3dFantomaJanela;
                 vis3D.Show();
             }
         }
@@ -427,7 +432,7 @@ namespace QualaLor
         }
 
         /// <summary>
-        /// On any exception this shows the stack trace and returns null. It also sets a left-click
+        /// On any exception this shows the stack trace and returns an empty group. It also sets a left-click
         /// rotate gesture on the viewport of the window it is called on.
         /// </summary>
         public Model3D ConstruirModelo3D(System.Windows.Media.Color corMaterialEntrada, string strNomeArquivoMESH)
@@ -443,6 +448,7 @@ namespace QualaLor
             catch (Exception e)
             {
                 MessageBox.Show("Erro de Exceção: " + e.StackTrace);
+                geometriaMESH = new Model3DGroup();
             }
 
             return geometriaMESH;
