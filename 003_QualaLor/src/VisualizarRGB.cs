@@ -71,7 +71,7 @@ namespace QualaLor
                 CreateGraphics().DrawImage(cbmpExibe.Bmp, pti2dExibe);
 
                 // After a jump, only the chosen slice is drawn before the timer stops.
-                if (bRebobinarEParar) { timerImagem.Enabled = false; bRebobinarEParar = false; }//Rebobinando
+                if (bRebobinarEParar) { timerImagem.Enabled = false; bRebobinarEParar = false; fatiaAtual--; }//Rebobinando
             }
             else { timerImagem.Enabled = false; bManual = true; Invalidate(true); }
         }
@@ -117,7 +117,7 @@ namespace QualaLor
             {
                 // While playing, a click stops playback and enables manual stepping. Otherwise it
                 // restarts the timer from fatiaAtual.
-                if (bParar) { timerImagem.Enabled = false; bManual = true; bParar = false; Invalidate(true); }
+                if (bParar) { if (timerImagem.Enabled && fatiaAtual > 0) fatiaAtual--; timerImagem.Enabled = false; bManual = true; bParar = false; Invalidate(true); }
                 else { timerImagem.Enabled = true; bParar = true; Invalidate(true); }
             }
         }
@@ -128,6 +128,7 @@ namespace QualaLor
             int dsize = e.Delta * SystemInformation.MouseWheelScrollLines / 120;
             int iSwidth = sizeExibe.Width + dsize;
             int iSheight = iSwidth * sizeExibe.Height / sizeExibe.Width;
+            if (iSwidth < 1 || iSheight < 1) return;
             sizeExibe = new Size(iSwidth, iSheight);
             pti2dExibe = new Point((ClientSize.Width - sizeExibe.Width) / 2, (ClientSize.Height - sizeExibe.Height) / 2);
             this.Invalidate(true);
