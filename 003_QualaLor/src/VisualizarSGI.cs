@@ -108,7 +108,7 @@ namespace QualaLor
                 grTimer.Flush(FlushIntention.Flush);
                 // After "go to slice", only that one slice is drawn and then playback stops.
                 if (bRebobinarEParar) { timerImagem.Enabled = false; bRebobinarEParar = false; }
-                fatiaAtual++;
+                else fatiaAtual++;
             }
             else
             {
