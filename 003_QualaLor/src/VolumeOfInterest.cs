@@ -525,7 +525,7 @@ namespace QualaLor
             byte rotuloVOI = VoiId;
             // Walks linear phantom indices from the VOI start to its max corner. This covers whole
             // rows and slices between them, so the label test is what keeps foreign voxels out.
-            while (inicio < final)
+            while (inicio - contaSeCombina <= final)
             {
                 by = br.ReadByte();
                 // Only empty (zero) phantom voxels that carry this VOI's label in the file are
