@@ -169,7 +169,7 @@ namespace QualaLor
                     string typeName = @"data/" + GetFileExtentionName(path);
 
                     using (var streamDestination = package.CreatePart(partUri, typeName, compressionLevel).GetStream())
-                        using (var streamSource = new FileStream(path, FileMode.Open))
+                        using (var streamSource = new FileStream(path, FileMode.Open, FileAccess.Read))
                             CopyStream(streamSource, streamDestination);
                 }
             }
@@ -385,7 +385,7 @@ namespace QualaLor
                     decompactedFileStream.Write(buffer, 0, iLeituraDados);
                 }
 
-                if(iLeituraDados != 4096)
+                if(iLeituraDados == 0)
                 {
                     break;
                 }
@@ -424,10 +424,10 @@ namespace QualaLor
                 progress(strFileName);
 
             bytes = new byte[4];
-            gzip.Read(bytes, 0, 4);
+            ReadFully(gzip, bytes, 4);
             int nFileLen = BitConverter.ToInt32(bytes, 0);
             bytes = new byte[nFileLen];
-            gzip.Read(bytes, 0, bytes.Length);
+            ReadFully(gzip, bytes, bytes.Length);
 
             // Names that resolve outside strDir, such as "..\x", throw InvalidDataException
             // instead of being written.
@@ -541,6 +541,15 @@ namespace QualaLor
         /// Copies until Read returns 0, starting at the current source position; neither stream is
         /// flushed, rewound or closed.
         /// </summary>
+        private static int ReadFully(Stream source, byte[] buffer, int count)
+        {
+            int total = 0;
+            int read;
+            while (total < count && (read = source.Read(buffer, total, count - total)) > 0)
+                total += read;
+            return total;
+        }
+
         static void CopyStream(Stream source, Stream destination)
         {
             byte[] buffer = new byte[4096];
