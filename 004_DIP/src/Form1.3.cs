@@ -171,7 +171,8 @@ namespace DIP
             // lines must change together or the window will name the wrong filter.
             string strTituloJanela = (iOpcao == 11) ? @"Polimento com Filtro de Moda na Imagem de Entrada" : @"Polimento com Filtro de Média na Imagem de Entrada";
 
-            szs3_DlgLeg00 = new CSzs3D(strTituloJanela);
+            szs3_DlgLegFclfLeg0 = new CSzs3D(@"Selecione a Imagem Ladrilhada Monocromática e Binária com IdFundo = 0...",
+              strTituloJanela);
             szs3_JanExecucaoPadraoFim = new CSzs3D(@"Selecione a Imagem Ladrilhada Monocromática e Binária com IdFundo = 0...",
               Text,
               @"A imagem polida e ajustada foi salva na mesma pasta da imagem de entrada." + "\n" + @"Deseja fechar o programa?");
