@@ -425,6 +425,7 @@ namespace DIP
                 else if (iEvento == (int)EMenu1._meta_TXT_SGIs_Volumes_Org_ContornoInterno_EtapasPilhas)
                 {
                     szs3_Dlg1Abrir1Salvar0 = new CSzs3D("Abrir o arquivo TXT para conversão (voxelização) em SGIs...", "Salvar arquivo SGI como...");
+                    szs3_DlgLeg00 = new CSzs3D("Abrir o arquivo TXT para conversão (voxelização) em SGIs...");
                     szs3_JanExecucaoPadraoFim = new CSzs3D("Obtendo Pilhas SGI de VÉRTICES, RETAS, PLANOS e VOLUMES de órgãos...",
                                           Text, "As pilhas SGI com órgãos selecionados foram obtidas do meta-fantoma TXT em {0} horas.\nDeseja fechar o aplicativo?");
                     szs3_PlhLegJanTab0 = new CSzs3D("Conversão de TXT para SGI sem deformação", "Dados adicionais");
