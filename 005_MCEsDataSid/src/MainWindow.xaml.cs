@@ -928,6 +928,7 @@ namespace MCEsDataSid
                 arrayCheckBox[i].Unchecked += new RoutedEventHandler(CheckBox_Unchecked);
                 }
 
+            SelecionaLimpaListaOrgaos(false);
             stackpanelOrgaos.Children.Clear();
 
             for (int i = 0; i < listaStrNomesOrgaosCheckBox.Count; i++)
