@@ -225,7 +225,7 @@ namespace MonteCarlo
 
         private void RadioButtonTipoGrafico_CCCVtR_Checked(object sender, RoutedEventArgs e)
         {
-            if (bDesenhar)
+            if (sender is RadioButton)
             {
                 RadioButton rbtnGrafico_CCCVtMCE = sender as RadioButton;
                 if (rbtnGrafico_CCCVtMCE.IsChecked == true)
@@ -277,8 +277,9 @@ namespace MonteCarlo
                             }
                     }
                     // Redraws all four charts, not just the one whose type changed.
-                    CriaTabelasEGraficos(enumTipoGraficoCC, enumTipoGraficoCV, enumTipoGraficot,
-                                         enumTipoGraficoR, enumTipoDosimetria);
+                    if (bDesenhar)
+                        CriaTabelasEGraficos(enumTipoGraficoCC, enumTipoGraficoCV, enumTipoGraficot,
+                                             enumTipoGraficoR, enumTipoDosimetria);
                 }
             }
         }
