@@ -571,7 +571,7 @@ namespace MonteCarlo
             int tamPinta = enumTipoGraficoDosimetrico == EnumGraficosDosimetria.EDNA || enumTipoGraficoDosimetrico == EnumGraficosDosimetria.EEGNA ? 4 : 3;
             CListString listStrCLinha50 = CLinha50.StrsNaoVazias(listaCLinha50_Tabela[0]);
             for (int i = 0; i < listStrCLinha50.Count; i++)
-                if (listStrCLinha50[i].Contains(rmax.ToString()))
+                if (listStrCLinha50[i].EndsWith(" = " + rmax.ToString(), StringComparison.Ordinal))
                 {
                     intIniciaLinha = i;
                     break;
