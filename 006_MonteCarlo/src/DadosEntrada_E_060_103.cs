@@ -110,17 +110,16 @@ namespace MonteCarlo
 				strNomeExameSelecionado = comboBoxExames.Text;
 				strNumeroExameSelecionado = ObtemNumeroExame( strNomeExameSelecionado);
 				if ( !groupBoxFiltragem.Visible) groupBoxFiltragem.Visible = true;
-				// Once a first calculation has been made, a new exam or filtration is recalculated
-				// and redrawn straight away.
+				listStrNumerosFiltragem = ObtemNumerosFiltragem( strChavePrefixo, szs2dNumero_FASH_MASH.STRColunas, strChaveLinhaDoEspectro, strNumeroExameSelecionado);
+				comboBoxFiltragem.Items.Clear();
+				for ( int i = 0; i < listStrNumerosFiltragem.Count; ++i)
+					comboBoxFiltragem.Items.Add( CStringMistas.ToString( listStrNumerosFiltragem, i));
+				// Once a first calculation has been made, a new exam is recalculated and redrawn
+				// straight away when it offers the chosen filtration; otherwise a filtration must be
+				// picked again before Calcular is offered.
 				if ( bDesenhar)
-					buttonCalcular.PerformClick();
-				else
-				{
-					listStrNumerosFiltragem = ObtemNumerosFiltragem( strChavePrefixo, szs2dNumero_FASH_MASH.STRColunas, strChaveLinhaDoEspectro, strNumeroExameSelecionado);
-					comboBoxFiltragem.Items.Clear();
-					for ( int i = 0; i < listStrNumerosFiltragem.Count; ++i)
-						comboBoxFiltragem.Items.Add( CStringMistas.ToString( listStrNumerosFiltragem, i));
-				}
+					comboBoxFiltragem.SelectedIndex = comboBoxFiltragem.Items.IndexOf( strValorFiltroComVirgula);
+				if ( comboBoxFiltragem.SelectedIndex < 0) buttonCalcular.Visible = false;
 			}
 		}
 		void ComboBoxFiltragem_SelectedIndexChanged( object sender,  EventArgs e)
