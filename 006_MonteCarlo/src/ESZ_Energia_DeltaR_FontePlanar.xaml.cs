@@ -618,11 +618,11 @@ namespace MonteCarlo
             int n24 = (enumTipoGraficoDosimetrico == EnumGraficosDosimetria.Rz_H_Total ||
                        enumTipoGraficoDosimetrico == EnumGraficosDosimetria.Rz_H_Sec) ? 4 : 3;
             // StrsNaoVazias drops empty cells, so positions here match table columns only while no
-            // filled cell lies between them. The start is the first header whose text contains
-            // deltaR.ToString(), and it stays 0 if none does.
+            // filled cell lies between them. The start is the first header whose text ends with
+            // "= " followed by deltaR.ToString(), and it stays 0 if none does.
             CListString listStrDadosTabela0 = CLinha50.StrsNaoVazias(listaCLinha50_Tabela[0]);
             for (int i = 0; i < listStrDadosTabela0.Count; i++)
-                if (listStrDadosTabela0[i].Contains(deltaR.ToString()))
+                if (listStrDadosTabela0[i].EndsWith("= " + deltaR.ToString()))
                 {
                     nIndexInicio = i;
                     break;
