@@ -135,6 +135,8 @@ namespace MonteCarlo
                 y = FdpFontePlanar(h,A, x);
                 z = colecaoPtr4dTabelaDeFrequenciasDeRaios[i].W;
 
+                if (x <= 0 || y <= 0 || z <= 0)
+                    continue;
                 pt3d = new System.Windows.Media.Media3D.Point3D(x, y, z);
                 colecaoPtr3dGraficos.Add(pt3d);
             }
