@@ -322,7 +322,7 @@ namespace MonteCarlo
                         StreamWriter sw = new StreamWriter(new FileStream(strNomeCompletoArquivoTXT, FileMode.Create, FileAccess.Write));
                         sw.Close();
                     }
-                    catch (ArgumentException exception)
+                    catch (Exception exception) when (exception is ArgumentException || exception is IOException)
                     {
                         MessageBoxResult result = MessageBox.Show(string.Format("{0}\n" +
                             "Feche o arquivo {1}\n" +
@@ -574,9 +574,10 @@ namespace MonteCarlo
                 double percTrue_ICRPNovo = fanbin2.Percentual(true);
                 Point3D CLFProb = fanbin2.ProbalilidadeCLF(true, colecaoPtr2dXYorColunas.Count);
                 CPointCollection colecaoPtr2dCLFMinMaxTratada = fanbin2.TamanhosClustersMinMaxCLF(true);
-                // The base name is everything before the first '.' in the full path.
-                string[] vetAux = strNomeCompletoArquivoSaida.Split(CStringMistas.cPonto);
-                fanbin2.Nome = bUsandoNT ? vetAux[0] + "_NT.sgi" : vetAux[0] + "_FV.sgi";
+                // The base name is the folder plus everything before the first '.' in the file name.
+                string[] vetAux = Path.GetFileName(strNomeCompletoArquivoSaida).Split(CStringMistas.cPonto);
+                string strBase = Path.Combine(Path.GetDirectoryName(strNomeCompletoArquivoSaida), vetAux[0]);
+                fanbin2.Nome = bUsandoNT ? strBase + "_NT.sgi" : strBase + "_FV.sgi";
 
                 vetAux = fanbin2.Nome.Split(Path.DirectorySeparatorChar);
                 string strNomeSalvar = vetAux[vetAux.Length - 1];
@@ -625,8 +626,8 @@ namespace MonteCarlo
             // The binary phantom is converted so that true voxels are written as 255 and false
             // voxels as 0.
             CFantomaSGI fansgi = fanbin.ToCFantomaSGI(idVerdadeiro, idFalso);
-            string[] vetAux2 = strNomeCompletoArquivoEntrada.Split(CStringMistas.cPonto);
-            string strTroca = vetAux2[0];
+            string[] vetAux2 = Path.GetFileName(strNomeCompletoArquivoEntrada).Split(CStringMistas.cPonto);
+            string strTroca = Path.Combine(Path.GetDirectoryName(strNomeCompletoArquivoEntrada), vetAux2[0]);
             // Mode 0 appends the zero-padded phantom number, and mode 1 appends only the NT/FV
             // suffix. Staged mode appends the stage number; stage 0 is not used here because the
             // staged branch never saves with nEtapaAtual 0.
@@ -648,8 +649,8 @@ namespace MonteCarlo
         {
             // The file names here follow the same rules as in SalvaFantoma_255_0, so the BIN and
             // SGI outputs of a phantom share one base name.
-            string[] vetAux2 = strNomeCompletoArquivoEntrada.Split(CStringMistas.cPonto);
-            string strTroca = vetAux2[0];
+            string[] vetAux2 = Path.GetFileName(strNomeCompletoArquivoEntrada).Split(CStringMistas.cPonto);
+            string strTroca = Path.Combine(Path.GetDirectoryName(strNomeCompletoArquivoEntrada), vetAux2[0]);
             if (this.flagNFantomasGerados == 0)
             {
                 if (bFDPNT) strTroca += ("_NT_" + contaFantomasGerados.ToString(strFormatoNumerico));
