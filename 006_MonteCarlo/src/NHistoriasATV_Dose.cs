@@ -315,6 +315,12 @@ namespace MonteCarlo
                     break;
                 }
             }
+            // If the selected organ is no longer in the table, the first organ is selected instead.
+            if (rbs.Length > 0 && !Array.Exists(rbs, rb => rb.Checked))
+            {
+                rbs[0].Checked = true;
+                this.strLegendaOrgaoSelecionado = rbs[0].Text;
+            }
             // Handlers are attached only after the initial check. Attached earlier, that check
             // would click buttonAtualizar and rebuild from inside the rebuild.
             for (int i = 0; i < rbs.Length; i++) rbs[i].CheckedChanged += new System.EventHandler(RadioButtonOrgaos_CheckedChanged);
