@@ -444,6 +444,7 @@ namespace MonteCarlo
             }
 
             // Checando os NOrgaosMarcados maiores.
+            NOrgaosMarcados = Math.Min(NOrgaosMarcados, check.Length);
             listOrdenadaNomesOrgaos = ObtemNomesOrgaosMaioresDoses(NOrgaosMarcados, listStrNomesOrgaosCheckBox, vtrSomaDAACheckBox);
             // NOrgaosMarcados must not exceed the number of organs in the table, since one name is
             // looked up per checked organ.
