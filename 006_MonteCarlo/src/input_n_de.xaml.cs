@@ -261,8 +261,8 @@ namespace MonteCarlo
                 clistMC.Add(sLinha5);
                 // Spreads the runs evenly over the candidates, first run at the minimum and last
                 // at the maximum; with 3 runs and 11 candidates the indexes are 0, 5 and 10. One
-                // run makes the divisor zero.
-                iDivisorPeriodo = lstPartesHistoria[a * (lstPartesHistoria.Count - 1) / (NumerosMaterial - 1)];
+                // run uses the minimum.
+                iDivisorPeriodo = lstPartesHistoria[NumerosMaterial > 1 ? a * (lstPartesHistoria.Count - 1) / (NumerosMaterial - 1) : 0];
                 // "E0" gives for example "1E+006"; removing three characters from position 2
                 // leaves "1E6" for the file name.
                 strIndiceArquivoSaidaFinal = iDivisorPeriodo.ToString("E0").Remove(2, 3);
