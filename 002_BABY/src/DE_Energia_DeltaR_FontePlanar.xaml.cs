@@ -400,10 +400,8 @@ namespace BABY
                 strNomeOrgaoPortugues_Simulacao = comboBoxOrgaos.SelectedValue as String;
                 for (int i = 0; i < listStrNomesOrgaosInglesPortugues.Count - 3; i++)
                 {
-                    // Substring match: the first entry whose text contains the Portuguese name
-                    // wins, so a name that is part of another earlier name picks the earlier
-                    // entry.
-                    if (listStrNomesOrgaosInglesPortugues[i].Contains(strNomeOrgaoPortugues_Simulacao))
+                    // Matches the whole Portuguese field of the entry; the first hit wins.
+                    if (listStrNomesOrgaosInglesPortugues[i].Split(CString.cPontoEVirgula)[1].Equals(strNomeOrgaoPortugues_Simulacao))
                     {
                         String[] strsNomeOrgaosInglesPortugues = listStrNomesOrgaosInglesPortugues[i].Split(CString.cPontoEVirgula);
                         strNomeOrgaoIngles_Simulacao = strsNomeOrgaosInglesPortugues[0];
