@@ -488,9 +488,9 @@ namespace BABY
                 #region Deixa apenas o indexador do array de forma correta (não acrescenta 1
                 for (int i = 0; i < listStrNomesOrgaosInglesPortugues.Count - 3; i++)
                 {
-                    // Matching uses Contains on the whole "English;Portuguese" line. The first
-                    // line containing the selected Portuguese name wins.
-                    if (listStrNomesOrgaosInglesPortugues[i].Contains(strNomeOrgaoPortugues_Simulacao))
+                    // Matches the whole Portuguese field of the "English;Portuguese" line. The
+                    // first matching line wins.
+                    if (listStrNomesOrgaosInglesPortugues[i].Split(CString.cPontoEVirgula)[1].Equals(strNomeOrgaoPortugues_Simulacao))
                     {
                         strs = listStrNomesOrgaosInglesPortugues[i].Split(CString.cPontoEVirgula);
                         strNomeOrgaoIngles_Simulacao = strs[0];
