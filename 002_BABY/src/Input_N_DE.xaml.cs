@@ -165,6 +165,14 @@ namespace BABY
 
             string strPartSourceInLine = String.Empty; // São 2 linhas de comentários = valores dos paramnteros das fontes // Itens da 'GridSource'
             string strPartSourceOutLine = "XS,YS,ZS,FW,FH,RQ,YIQ    :{0,10}{1,10}{2,10}{3,10}{4,10}{5,10}{6,10}";
+            double dXS, dYS, dZS, dFW, dFH;
+            if (!double.TryParse(this.textBoxXS.Text, out dXS) || !double.TryParse(this.textBoxYS.Text, out dYS) ||
+                !double.TryParse(this.textBoxZS.Text, out dZS) || !double.TryParse(this.textBoxFW.Text, out dFW) ||
+                !double.TryParse(this.textBoxFH.Text, out dFH))
+            {
+                MessageBox.Show("Preencha os campos XS, YS, ZS, FW e FH com valores numéricos.");
+                return;
+            }
             string strPartSourceInText = String.Format(strPartSourceOutLine, System.Convert.ToDouble(this.textBoxXS.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'xsource = 48 cm'
                                                                              System.Convert.ToDouble(this.textBoxYS.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'ysource = 14.8 m => converte para 'cm' -> 1480.00'
                                                                              System.Convert.ToDouble(this.textBoxZS.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'ysource = 1.10 m => converte para 'cm' -> 110.00'
