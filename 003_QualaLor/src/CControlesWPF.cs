@@ -391,7 +391,7 @@ namespace QualaLor
                 usercontrol.Measure(sz);
                 usercontrol.Arrange(new Rect(sz));
                 DpiScale dpi = VisualTreeHelper.GetDpi(usercontrol);
-                bmp = new RenderTargetBitmap((int)sz.Width, (int)sz.Height, dpi.PixelsPerInchX, dpi.PixelsPerInchY, System.Windows.Media.PixelFormats.Pbgra32);
+                bmp = new RenderTargetBitmap((int)(sz.Width * dpi.DpiScaleX), (int)(sz.Height * dpi.DpiScaleY), dpi.PixelsPerInchX, dpi.PixelsPerInchY, System.Windows.Media.PixelFormats.Pbgra32);
 
                 bmp.Render(usercontrol);
             }
@@ -806,8 +806,11 @@ namespace QualaLor
 
             // The rectangle comes from the centring estimate in ObtemRetanguloConteudoJanelaWPF,
             // so the capture is only as exact as that estimate.
-            System.Drawing.Size size = rectConteudoJanela.Size;
-            Point ptWind = rectConteudoJanela.Location;
+            // The rectangle is in device-independent units, so it is scaled by the monitor DPI
+            // into the screen pixels CopyFromScreen works in.
+            DpiScale dpi = VisualTreeHelper.GetDpi(formaWPF);
+            System.Drawing.Size size = new System.Drawing.Size((int)(rectConteudoJanela.Width * dpi.DpiScaleX), (int)(rectConteudoJanela.Height * dpi.DpiScaleY));
+            Point ptWind = new Point((int)(rectConteudoJanela.X * dpi.DpiScaleX), (int)(rectConteudoJanela.Y * dpi.DpiScaleY));
             Point ptImage = new Point(0, 0);
 
             // A content size of zero, from an unsupported root type, makes this Bitmap constructor
