@@ -1238,7 +1238,7 @@ namespace QualaLor
                         {
                             ymax = CMatematica.FuncaoExponencial(inclinacao, intercepcao, xmax);
                             xmax += decmx;
-                        } while (ymax < ymaxg);
+                        } while (ymax < ymaxg && inclinacao > 0);
                     }
                     else
                     {
@@ -1277,7 +1277,7 @@ namespace QualaLor
                         {
                             ymax = CMatematica.FuncaoExponencial(inclinacao, intercepcao, xmax);
                             xmax += decmx;
-                        } while (ymax < ymaxg);
+                        } while (ymax < ymaxg && inclinacao > 0);
                     }
                     else
                     {
@@ -1318,7 +1318,7 @@ namespace QualaLor
                         {
                             ymax = CMatematica.FuncaoPotencial(inclinacao, intercepcao, xmax);
                             xmax += decmx;
-                        } while (ymax < ymaxg);
+                        } while (ymax < ymaxg && inclinacao > 0);
                     }
                     else
                     {
@@ -1691,7 +1691,7 @@ namespace QualaLor
                     {
                         ymax = CMatematica.FuncaoPrimeiroGrau(inclinacao, intercepcao, xmax);
                         xmax += decmx;
-                    } while (ymax < ymaxg);
+                    } while (ymax < ymaxg && inclinacao > 0);
                 }
                 else
                 {
