@@ -192,5 +192,23 @@ namespace Tests
                 Assert.Equal(255, painel.bmp.GetPixel(0, 1).R);
             }
         }
+
+        // VisualizarGRAFICO: a drag from (1, 1) that ends on the right and bottom edge of a 4x4
+        // image, then the crop menu item, must not read past the bitmap.
+        [Fact]
+        public void CropOfADragEndingOnTheImageEdgeStaysInsideTheImage()
+        {
+            string strImagem = Path.Combine(Path.GetTempPath(), "VisualizarGRAFICO_4x4.png");
+            using (var bmp = new Bitmap(4, 4)) bmp.Save(strImagem, System.Drawing.Imaging.ImageFormat.Png);
+            using (var janela = new VisualizarGRAFICO(null, strImagem, EnumVisualBMP.TrueColor))
+            {
+                System.Action<string, object> chama = (strMetodo, arg) =>
+                    typeof(VisualizarGRAFICO).GetMethod(strMetodo, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(janela, new[] { null, arg });
+                chama("VisualizarGRAFICO_MouseDown", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                chama("VisualizarGRAFICOS_MouseUp", new MouseEventArgs(MouseButtons.Left, 1, 4, 4, 0));
+                chama("MenuItemCortarRegiaoSelecionada_Click", System.EventArgs.Empty);
+                Assert.True(janela.retCorte.Right <= 4 && janela.retCorte.Bottom <= 4);
+            }
+        }
     }
 }
