@@ -669,7 +669,7 @@ namespace QualaLor
                 byte byModa;
                 int nDeVoxels = int.MaxValue, m = 0;
                 int l, c, f;
-                int nDeTentativas = 0;
+                long nDeTentativas = 0;
                 int nMaximoDeTentativas = 2147483;
                 int nCicloMonteCarlo = int.MaxValue; 
 
@@ -737,7 +737,7 @@ namespace QualaLor
                 byte byModa;
                 int nDeVoxels = int.MaxValue;
                 int l, c, f;
-                int nDeTentativas = 0;
+                long nDeTentativas = 0;
                 int nMaximoDeTentativas = 214748;
                 int nCicloMonteCarlo = int.MaxValue;
                 int nAux;
