@@ -587,8 +587,8 @@ namespace QualaLor
       uint uiNVoxelsGeradoAtual = 0;
 
       DateTime dt = DateTime.Now;
-      // The seed is 0 whenever the hour, minute, second or millisecond is 0.
-      int iSeed = ((dt.Hour * dt.Minute * dt.Second) * dt.Millisecond);
+      // The seed is taken from a new GUID, so each call gets its own sequence.
+      int iSeed = Guid.NewGuid().GetHashCode();
 
       Random raioU = new Random(iSeed);
 
