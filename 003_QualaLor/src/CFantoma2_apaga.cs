@@ -252,9 +252,8 @@ namespace QualaLor
             byte teste;
             int t, q;
             DateTime dt = DateTime.Now;
-            // The seed is the product of hour, minute, second and millisecond. It is 0 whenever
-            // any of the four is 0.
-            int ms = dt.Hour * dt.Minute * dt.Second * dt.Millisecond;
+            // The seed is taken from a new GUID, so each call gets its own sequence.
+            int ms = Guid.NewGuid().GetHashCode();
             Random ran = new Random(ms);
             uint falhas = 0;
             // The loop ends on reaching nVoxelsParaApagar, or when, after NVoxels draws in a row
