@@ -138,5 +138,14 @@ namespace Tests
             Assert.Equal(new[] { 0, 200, 200, 200, 255 }, Tons(cbmp.Trans2FatiasCT(new PointF(50, 50), new PointF(150, 150), 200, 2)));
             Assert.Equal(new[] { 0, 10, 20, 30, 51 }, Tons(Cinza(10, 20, 30, 40, 61).TransLinear0()));
         }
+
+        [Fact]
+        public void SeedFillOf7VoxelsReachesOnlyTheSixFaceNeighbours()
+        {
+            CFantoma fan = Construtor.Novo<CFantoma>(new double[3, 3, 3]);
+            for (int n = 0; n < 27; n++) fan[n] = 1;
+            CFantoma.PreencheEmVoltaDaSemente7((byte)1, (byte)2, 1, 1, 1, fan);
+            Assert.Equal(6, Enumerable.Range(0, 27).Count(n => fan[n] == 2));
+        }
     }
 }
