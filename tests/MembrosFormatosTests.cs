@@ -147,5 +147,16 @@ namespace Tests
             CFantoma.PreencheEmVoltaDaSemente7((byte)1, (byte)2, 1, 1, 1, fan);
             Assert.Equal(6, Enumerable.Range(0, 27).Count(n => fan[n] == 2));
         }
+
+        [Fact]
+        public void ContourEraseWorksWhenTheNewIdIsTheOldIdPlusOne()
+        {
+            // One slice, 3 rows, 4 columns: columns 0-2 hold 1, column 3 holds 2. Voxel (row 1,
+            // column 2) has three neighbours of id 1 and touches id 2, so it takes id 2.
+            CFantoma fan = Construtor.Novo<CFantoma>(new double[3, 4, 1]);
+            for (int n = 0; n < 12; n++) fan[n] = (byte)(n % 4 == 3 ? 2 : 1);
+            CFantoma.ApagaIDContorno3D(false, 1, 2, fan);
+            Assert.Equal(2, fan[1 * 4 + 2]);
+        }
     }
 }
