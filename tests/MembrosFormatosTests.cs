@@ -158,5 +158,16 @@ namespace Tests
             CFantoma.ApagaIDContorno3D(false, 1, 2, fan);
             Assert.Equal(2, fan[1 * 4 + 2]);
         }
+
+        [Fact]
+        public void SwapOfTwoEqualDimensionsIsPerformed()
+        {
+            // 2 slices, 2 rows, 3 columns holding their flat index; rows and slices are swapped.
+            CFantoma fan = Construtor.Novo<CFantoma>(new double[2, 3, 2]);
+            for (int n = 0; n < 12; n++) fan[n] = (byte)n;
+            CFantoma fanSaida = Construtor.Novo<CFantoma>(fan, new[] { EnumNomesDimensoesFantoma.Colunas, EnumNomesDimensoesFantoma.Fatias, EnumNomesDimensoesFantoma.Linhas });
+            // Output slice 0, row 1, column 2 is input slice 1, row 0, column 2.
+            Assert.Equal(8, fanSaida[0 * 6 + 1 * 3 + 2]);
+        }
     }
 }
