@@ -443,9 +443,9 @@ namespace QualaLor
                                 {
                                     iLin = ilin + 1;
                                     vtSziCubo = new Size3D[]{new Size3D(jcol, iLin, kfat),
-                                                            new Size3D(jcol + 1, iLin, kfat),
+                                                            new Size3D(jcol, iLin, kfat + 1),
                                                             new Size3D(jcol + 1, iLin, kfat + 1),
-                                                            new Size3D(jcol, iLin, kfat + 1) };
+                                                            new Size3D(jcol + 1, iLin, kfat) };
                                     for (int k = 0; k < vtSziCubo.Length; k++)
                                     {
                                         ptr3dXYZ = CMatematica.InterpolacaoLinear(vtSziCubo[k], ptr3dXYZmin, ptr3dUnit, szi);
@@ -483,9 +483,9 @@ namespace QualaLor
                                 {
                                     iFat = kfat + 1;
                                     vtSziCubo = new Size3D[]{new Size3D(jcol, ilin, iFat),
-                                                            new Size3D(jcol, ilin + 1, iFat),
+                                                            new Size3D(jcol + 1, ilin, iFat),
                                                             new Size3D(jcol + 1, ilin + 1, iFat),
-                                                            new Size3D(jcol + 1, ilin, iFat) };
+                                                            new Size3D(jcol, ilin + 1, iFat) };
                                     for (int k = 0; k < vtSziCubo.Length; k++)
                                     {
                                         ptr3dXYZ = CMatematica.InterpolacaoLinear(vtSziCubo[k], ptr3dXYZmin, ptr3dUnit, szi);
