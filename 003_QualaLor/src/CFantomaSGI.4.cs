@@ -442,8 +442,8 @@ namespace QualaLor
                     // The phantom is indexed by slice, row and column, so the file's Z, Y and X go
                     // in that order.
                     byte id = this[z, y, x];
-                    // Background voxels (id 0) are left out of the range.
-                    if (id != 0)
+                    // Background voxels (id 0) and ids with no mass in the table are left out of the range.
+                    if (id != 0 && Massa(id, listPtr4d_IdWtRoM) != 0)
                     {
                         Et = Et / Massa(id, listPtr4d_IdWtRoM);
                         doseAbsorvidaMin = Math.Min(Et, doseAbsorvidaMin);
@@ -479,7 +479,7 @@ namespace QualaLor
                     z >= ptr3dInicial_CLF.Z && z < ptr3dFinal_CLF.Z)
                 {
                     byte id = this[z, y, x];
-                    if (id != 0)
+                    if (id != 0 && Massa(id, listPtr4d_IdWtRoM) != 0)
                     {
                         // The overload returns W and outputs Y, so here wt holds the mass and wr
                         // the weighting factor. Dt becomes energy × Y / W: for example Dt = 2, Y =
