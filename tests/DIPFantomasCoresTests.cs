@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.IO;
 using QualaLor;
 using Xunit;
 
@@ -74,6 +75,27 @@ namespace Tests
                     for (int j = 4; j <= 5; j++)
                         Assert.True(cbmpSaida[j, i].R > 102 && cbmpSaida[j, i].R < 198, cbmpSaida[j, i].ToString());
                 }
+        }
+
+        // Processamento de Imagens Coloridas, cubo de cores (SalvaComponentesHSI): a stack whose name ends in
+        // ".rgb" in lower case writes its H, S and I images beside it and leaves its own file as it was.
+        [Fact]
+        public void HsiComponentsAreSavedBesideALowerCaseRgbFile()
+        {
+            string strPasta = Path.Combine(Path.GetTempPath(), "DIPFantomasCoresTestsHSI");
+            Directory.CreateDirectory(strPasta);
+            string strRGB = Path.Combine(strPasta, "cubo.rgb");
+            File.WriteAllBytes(strRGB, new byte[] { 1, 2, 3 });
+            try
+            {
+                CFantomaRGB fanrgb = new CFantomaRGB(new Szi3D(2, 1, 1)) { Nome = strRGB };
+                for (int n = 0; n < fanrgb.NVoxels; n++) fanrgb[n] = new RgbColor(200, 100, 50);
+                fanrgb.SalvaComponentesHSI();
+                Assert.Equal(new byte[] { 1, 2, 3 }, File.ReadAllBytes(strRGB));
+                foreach (string strComponente in new[] { "H", "S", "I" })
+                    Assert.Equal(12 + 2, new FileInfo(Path.Combine(strPasta, "cubo" + strComponente + ".sgi")).Length);
+            }
+            finally { Directory.Delete(strPasta, true); }
         }
     }
 }
