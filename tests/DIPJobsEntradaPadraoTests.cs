@@ -96,5 +96,15 @@ namespace Tests
             CFantomaSGI fanColunas = fan.ReamostragemXYZ_Fclf(EnumTipoReamostragem.XYSemDeformacaoX, EnumNomesDimensoesFantoma.Colunas, fclfColunas);
             Assert.Equal(new[] { 2, 1, 3 }, new[] { fanColunas.Colunas, fanColunas.Linhas, fanColunas.Fatias });
         }
+
+        // Quantização, tag 1 (slice by slice): ProcessaESalvaSGI reads the proposed "8" tones and calls
+        // Quantizacao_Fclf(false, fclf); each slice is stretched over its own range, its top tone takes the top level.
+        [Fact]
+        public void EachSliceIsStretchedOverItsOwnRangeBeforeQuantizing()
+        {
+            CFantomaSGI fan = Pilha(4, 1, 2, 10, 20, 30, 40, 100, 120, 140, 160);
+            CFantomaSGI fanSaida = fan.Quantizacao_Fclf(false, Fclf.Aplica(new FormaCLF(null, new CSzs3D("DIP", "Nº de Tons de Cinza na Saída:", "8")), "8"));
+            Assert.Equal(new byte[] { 0, 79, 175, 255, 0, 79, 175, 255 }, Enumerable.Range(0, fanSaida.NVoxels).Select(n => fanSaida[n]));
+        }
     }
 }
