@@ -298,5 +298,22 @@ namespace Tests
                 Assert.Equal(204, sgi[1, 0, 0]);
             }
         }
+
+        [Fact]
+        public void FolderWhoseFirstFileIsNotAnImageStacksTheReadableFiles()
+        {
+            // J018 on a folder whose first file in name order gives no bitmap: the stack holds the two images.
+            File.WriteAllText(Path.Combine(strPasta, "img00.dcm"), "isto não é um arquivo DICOM");
+            string strArquivo1 = CriaDicom16Bits("img01.dcm", pixels16);
+            CriaDicom16Bits("img02.dcm", Enumerable.Reverse(pixels16).ToArray());
+            using (CForm forma = new CForm())
+            {
+                forma.strExecucao = "Teste";
+                CFantomaSGI sgi = CFantomaSGI.ToCFantoma_DICOM_HarshaEtAl2013(forma, strArquivo1);
+                Assert.Equal(2, sgi.Fatias);
+                Assert.Equal(51, sgi[0, 0, 1]);
+                Assert.Equal(204, sgi[1, 0, 0]);
+            }
+        }
     }
 }
