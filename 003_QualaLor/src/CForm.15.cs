@@ -482,7 +482,8 @@ namespace QualaLor
                     iContadorWhile++;
                     bModa = fanEntrada.Moda(col, fat, lin, ConstantesRENVOTRA.ptr3dVizinhanca3x3x3);
                 }
-                while (bModa < bLimiarMin || bModa > bLimiarMax);
+                while (iContadorWhile < iContagemWhileMax && (bModa < bLimiarMin || bModa > bLimiarMax));
+                if (bModa < bLimiarMin || bModa > bLimiarMax) break;
                 if (fanSementes[col, fat, lin] == 0)
                 {
                     iContaVizinhosNaoNulos = fanSementes.ContaVizinhosNaoNulos27(fat, lin, col);
