@@ -534,8 +534,10 @@ namespace QualaLor
                         if (sr.EndOfStream)
                             break;
                         linhaLida = sr.ReadLine();
-                        while (!CStringMistas.EStringNaoNulaENaoVazia(linhaLida))
+                        while (!CStringMistas.EStringNaoNulaENaoVazia(linhaLida) && !sr.EndOfStream)
                             linhaLida = sr.ReadLine();
+                        if (!CStringMistas.EStringNaoNulaENaoVazia(linhaLida))
+                            break;
                         stRbtnAtual = CStringMistas.Split(cSeparadorGeral, linhaLida);
                         while (!stRbtnAtual[0].Equals(strChaveVertices))
                         {
@@ -575,7 +577,7 @@ namespace QualaLor
                             if (sr.EndOfStream)
                                 break;
                         linhaLida = sr.ReadLine();
-                        while (!CStringMistas.EStringNaoNulaENaoVazia(linhaLida))
+                        while (!CStringMistas.EStringNaoNulaENaoVazia(linhaLida) && !sr.EndOfStream)
                             linhaLida = sr.ReadLine();
                         break;
                     }
