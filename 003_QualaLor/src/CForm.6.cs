@@ -137,6 +137,7 @@ namespace QualaLor
             // It needs a {0} slot for the hours. A {1} or higher slot would throw FormatException.
             CriaLegsJan_strFormatadaFim(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[1]);
             CFantomaSGI fantomaSGIEntrada = AbreECriaSGI(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[0].STRColunas);
+            if (fantomaSGIEntrada == null) return;
             SaveFileDialog sfdSGISalva = CFantomaSGI.CriaSaveFileDialogSGI(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[0].STRLinhas);
             if (sfdSGISalva.ShowDialog() == DialogResult.OK)
             {
@@ -209,6 +210,7 @@ namespace QualaLor
             stopWatch.Start();
             CriaLegsJan_strFormatadaFim(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[1]);
             CFantomaSGI fantomaSGIEntrada = AbreECriaSGI(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[0].STRColunas);
+            if (fantomaSGIEntrada == null) return;
             SaveFileDialog sfdSGISalva = CFantomaSGI.CriaSaveFileDialogSGI(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[0].STRLinhas);
             if (sfdSGISalva.ShowDialog() == DialogResult.OK)
             {
@@ -411,6 +413,7 @@ namespace QualaLor
         {
             CriaLegsJan(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_PlhLegJanTab0[1]);
             CFantomaSGI fantomaSGI0 = AbreECriaSGI(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_PlhLegJanTab0[0].STRColunas);
+            if (fantomaSGI0 == null) return;
             string strNomeCompletoArquivoDATAbre = CStringWF.ObtemNomeCompletoArquivoTexto_Open(EnumTextFormat.txt, vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_PlhLegJanTab0[0].STRLinhas);
             // Only an empty text path stops the method here.
             if (strNomeCompletoArquivoDATAbre != string.Empty)
