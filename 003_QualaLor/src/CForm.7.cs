@@ -33,6 +33,7 @@ namespace QualaLor
             // the second, so the dialog order fixes the argument order.
             CFantomaSGI sgiColunas = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRColunas);
             CFantomaSGI sgiLinhas = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRLinhas);
+            if (sgiColunas == null || sgiLinhas == null) return;
             string strCompletaSGI_Save = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
             if (CStringMistas.EStringNaoNulaENaoVazia(strCompletaSGI_Save))
             {
@@ -92,6 +93,7 @@ namespace QualaLor
             CFantomaSGI sgiB = AbreECriaSGI(vtszs4_Dlg4Abrir_JanExecucaoPadraoFim0[0].STRY);
             CFantomaSGI sgiC = AbreECriaSGI(vtszs4_Dlg4Abrir_JanExecucaoPadraoFim0[0].STRZ);
             CFantomaSGI sgiD = AbreECriaSGI(vtszs4_Dlg4Abrir_JanExecucaoPadraoFim0[0].STRW);
+            if (sgiA == null || sgiB == null || sgiC == null || sgiD == null) return;
             // The inputs are released only after fd returns, because fd still needs them while it
             // runs.
             fd(new CFantomaSGI[] { sgiA, sgiB, sgiC, sgiD });
@@ -546,6 +548,7 @@ namespace QualaLor
         {
             CriaLegsJan(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[1]);
             CFantomaSGI sgi = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRColunas);
+            if (sgi == null) return;
             CBitmap bmr = AbreECriaBMP(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRLinhas);
             string strNomeArquivo = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
             CFantomaSGI sgiProcessado = fd(bmr, sgi);
@@ -633,6 +636,7 @@ namespace QualaLor
             CriaLegsJan(szs4_DlgLegJanExecucaoPadraoFim, 1, 2, 3);
 
             CFantomaSGI sgi = AbreECriaSGI(szs4_DlgLegJanExecucaoPadraoFim.STRX);
+            if (sgi == null) return;
             string strCompletoArqSID_Save = CFantomaSID.ObtemNomeCompletoArquivoSID_Save();
             if (CStringMistas.EStringNaoNulaENaoVazia(strCompletoArqSID_Save))
             {                
