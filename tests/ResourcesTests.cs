@@ -272,6 +272,14 @@ namespace Tests
             Assert.Equal(256, cores.Count);
             Assert.Equal(System.Drawing.Color.FromArgb(255, 0, 0).ToArgb(), cores[0].ToArgb());
         }
+
+        [Fact]
+        public void EgsLstStartAndEndLinesWithTheAtSignGiveTheRunTime()
+        {
+            // The two line forms CControles documents for .egslst files.
+            Assert.Equal(16.9, CControles.DuracaoSimulacaoEGSnrcMinutos("Start Date : 5 November 2018 @ 23:53:35 +0100",
+                "Node End Time: 6 November 2018 @ 00:10:29 +0100 =", '@', ' ', ':'), 6);
+        }
     }
 
     /// <summary>
