@@ -92,5 +92,40 @@ namespace Tests
                 File.Delete(strArquivo);
             }
         }
+
+        [Fact]
+        public void RemovingTheLastPartLeavesNoTrailingSeparator()
+        {
+            using (CForm frm = new CForm())
+                Assert.Equal("a;b", frm.ObtemPoligonos("a;b;c", ';', 2));
+        }
+
+        [Fact]
+        public void EgsDataRowsKeepTissueThatTouchesTheFirstColumn()
+        {
+            // One slice of 2 rows x 3 columns on a 0 background: row 1 is 5 5 0, row 2 is 0 0 0.
+            string strSgi = Path.Combine(Path.GetTempPath(), "QualaLorConversoresTestsEgs.sgi"), strData = Path.ChangeExtension(strSgi, ".data");
+            CFantomaSGI sgi = new CFantomaSGI(1, 2, 3);
+            sgi[0, 0, 0] = sgi[0, 0, 1] = 5;
+            sgi.SalvaSGI(strSgi);
+            try
+            {
+                CForm.ConverteSalvaArquivoEGSnrc(strSgi);
+                string[] linhas = File.ReadAllText(strData).Split('\n');
+                Assert.Equal("ROW NR:  1  FIRST PIXEL:  1  NUMBER OF AREAS:  1", linhas[1]);
+                Assert.Equal("    2   5", linhas[2]);
+            }
+            finally
+            {
+                File.Delete(strSgi);
+                File.Delete(strData);
+            }
+        }
+
+        [Fact]
+        public void PngFormatOfABitmapGivesThePngEnum()
+        {
+            Assert.Equal(EnumImageFormat.png, CForm.ToEnumImageFormat(System.Drawing.Imaging.ImageFormat.Png));
+        }
     }
 }
