@@ -404,7 +404,7 @@ namespace QualaLor
         public static bool UnzipFile(String strDir, GZipStream gzip, ProgressDelegate progress)
         {
             byte[] bytes = new byte[4];
-            int count = gzip.Read(bytes, 0, 4);
+            int count = ReadFully(gzip, bytes, 4);
 
             if(count < 4) return false;
 
@@ -413,7 +413,7 @@ namespace QualaLor
             System.Text.StringBuilder filename = new System.Text.StringBuilder();
             for(int i = 0; i < length; ++i)
             {
-                gzip.Read(bytes, 0, 2);
+                ReadFully(gzip, bytes, 2);
                 char c = BitConverter.ToChar(bytes, 0);
                 filename.Append(c);
             }
