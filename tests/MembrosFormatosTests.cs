@@ -169,5 +169,14 @@ namespace Tests
             // Output slice 0, row 1, column 2 is input slice 1, row 0, column 2.
             Assert.Equal(8, fanSaida[0 * 6 + 1 * 3 + 2]);
         }
+
+        [Fact]
+        public void MeanOfABinaryNeighbourhoodWithLabelsZeroAndOneSnapsToTheNearerLabel()
+        {
+            // Polishing binary images with the mean: one voxel of 1 among eight of 0 gives 0.
+            byte[,,] viz = new byte[1, 3, 3];
+            viz[0, 1, 1] = 1;
+            Assert.Equal((byte)0, CEstatistica.MedidaTendencia_ImagensBinarias(EnumMedidasTendencia.Média, 0, 1, viz));
+        }
     }
 }
