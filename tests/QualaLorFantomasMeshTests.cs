@@ -56,5 +56,18 @@ namespace Tests
             Assert.True(tarefa.Wait(10000));
             Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { fmin, fmax, omin, omax });
         }
+
+        [Fact]
+        public void ObjLineReaderReturnsTheLastLineOfTheFile()
+        {
+            // The OBJ readers split line by line with CIO.ToArray1DStr; a face on the file's last
+            // line (no line end after it) is read, and only then does the reader give null.
+            using (StreamReader sr = new StreamReader(new MemoryStream(System.Text.Encoding.ASCII.GetBytes("v 1 2 3\n\nf 1 2 3"))))
+            {
+                Assert.Equal(new[] { "v", "1", "2", "3" }, CIO.ToArray1DStr(' ', sr, out string l1));
+                Assert.Equal(new[] { "f", "1", "2", "3" }, CIO.ToArray1DStr(' ', sr, out string l2));
+                Assert.Null(CIO.ToArray1DStr(' ', sr, out string l3));
+            }
+        }
     }
 }
