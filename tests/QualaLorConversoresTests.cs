@@ -123,9 +123,12 @@ namespace Tests
         }
 
         [Fact]
-        public void PngFormatOfABitmapGivesThePngEnum()
+        public void ImageFormatsMapToTheirOwnEnumValue()
         {
             Assert.Equal(EnumImageFormat.png, CForm.ToEnumImageFormat(System.Drawing.Imaging.ImageFormat.Png));
+            Assert.Equal(EnumImageFormat.png, CIO.ToEnumImageFormat(System.Drawing.Imaging.ImageFormat.Png));
+            Assert.Equal(EnumImageFormat.bmp, CIO.ToEnumImageFormat(System.Drawing.Imaging.ImageFormat.Bmp));
+            Assert.Equal(EnumImageFormat.jpg, CIO.ToEnumImageFormat(System.Drawing.Imaging.ImageFormat.Jpeg));
         }
     }
 }
