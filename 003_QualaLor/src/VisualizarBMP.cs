@@ -269,7 +269,7 @@ namespace QualaLor
         {
             if (e.Button == MouseButtons.Left)
             {
-                if (bDesenhar && e.X != 0 && e.X <= cbmpExibe.Width && e.Y != 0 && e.Y <= cbmpExibe.Height)
+                if (bDesenhar && e.X > pti2dExibe.X && e.X <= pti2dExibe.X + cbmpExibe.Width && e.Y > pti2dExibe.Y && e.Y <= pti2dExibe.Y + cbmpExibe.Height)
                 {
                     // The anchor replaces the location given to the constructor, which
                     // AbreArquivos has already used.
@@ -284,7 +284,7 @@ namespace QualaLor
         {
             if (e.Button == MouseButtons.Left)
             {
-                if (bRetangulo && e.X != 0 && e.X <= cbmpExibe.Width && e.Y != 0 && e.Y <= cbmpExibe.Height)
+                if (bRetangulo && e.X > pti2dExibe.X && e.X <= pti2dExibe.X + cbmpExibe.Width && e.Y > pti2dExibe.Y && e.Y <= pti2dExibe.Y + cbmpExibe.Height)
                 {
                     Point ptiPonto0 = ptiLocalizacaoEntrada;
                     int iDx = e.X - ptiPonto0.X;
