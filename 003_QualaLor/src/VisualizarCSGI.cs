@@ -78,10 +78,11 @@ namespace QualaLor
                 bmpExibe = new Bitmap(bmp, sizeExibe);
                 using (Graphics gTick = CreateGraphics())
                     gTick.DrawImage(bmpExibe, pti2dExibe);
-                // A "go to" request shows exactly one slice and then stops. fatiaAtual has already
-                // moved one past the slice on screen.
+                // A "go to" request shows exactly one slice and then stops. fatiaAtual is moved
+                // back onto the slice on screen.
                 if (bRebobinarEParar == true)
                 {
+                    fatiaAtual--;
                     timerImagem.Enabled = false;
                     bRebobinarEParar = false;
                 } // endif
