@@ -169,7 +169,7 @@ namespace QualaLor
         void VisualizarSGI_MouseDown(object sender, MouseEventArgs e)
         {
             if (e.Button == MouseButtons.Left)
-                if (bParar) { timerImagem.Enabled = false; bManual = true; bParar = false; Invalidate(true); }
+                if (bParar) { if (timerImagem.Enabled && fatiaAtual > 0) fatiaAtual--; timerImagem.Enabled = false; bManual = true; bParar = false; Invalidate(true); }
                 else { timerImagem.Enabled = true; bParar = true; Invalidate(true); }
 
         }
