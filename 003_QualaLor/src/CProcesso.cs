@@ -41,11 +41,10 @@ namespace QualaLor
             PROCESS_INFORMATION pi = new PROCESS_INFORMATION();
             // With no command line, the path must name the file exactly, since no search path is
             // used.
-            if (CreateProcess(lpApplicationName, null, IntPtr.Zero, IntPtr.Zero, false, 0, IntPtr.Zero, null, ref si, out pi))
-            {
-                CloseHandle(pi.hProcess);
-                CloseHandle(pi.hThread);
-            }
+            if (!CreateProcess(lpApplicationName, null, IntPtr.Zero, IntPtr.Zero, false, 0, IntPtr.Zero, null, ref si, out pi))
+                throw new Win32Exception(Marshal.GetLastWin32Error());
+            CloseHandle(pi.hProcess);
+            CloseHandle(pi.hThread);
         }
     }
 }
