@@ -106,5 +106,18 @@ namespace Tests
             CFantomaSGI fanSaida = fan.Quantizacao_Fclf(false, Fclf.Aplica(new FormaCLF(null, new CSzs3D("DIP", "Nº de Tons de Cinza na Saída:", "8")), "8"));
             Assert.Equal(new byte[] { 0, 79, 175, 255, 0, 79, 175, 255 }, Enumerable.Range(0, fanSaida.NVoxels).Select(n => fanSaida[n]));
         }
+
+        // Quantizações, tag 0: Quantizacao_FclfR with 2 tones on an image whose greys run 100..200 splits that
+        // range at 150, so 140 falls in the lower interval.
+        [Fact]
+        public void QuantizationComparesTheTonesWithTheImageRange()
+        {
+            CBitmap cbmp = new CBitmap(3, 1);
+            int[] tons = { 100, 140, 200 };
+            for (int n = 0; n < 3; n++) cbmp[n, 0] = Color.FromArgb(tons[n], tons[n], tons[n]);
+            FormaCLF fclf = Fclf.Aplica(new FormaCLF(null, new CSzs3D("DIP", "Nº de Tons de Cinza na Saída:", "8")), "2");
+            CBitmap cbmpSaida = cbmp.Quantizacao_FclfR(fclf);
+            Assert.Equal(new[] { 100, 100, 200 }, Enumerable.Range(0, 3).Select(n => (int)cbmpSaida[n, 0].R));
+        }
     }
 }

@@ -269,5 +269,25 @@ namespace Tests
             Assert.Equal(255, fanSaida[0, 0, 3]);
             Assert.True(fanSaida[0, 0, 2] > 100);
         }
+
+        // Polimento (CForm.4): AjustaIdsApagandoExtremos_MC on a picture holding no pixel of the id stops after
+        // width plus height tries and returns the picture unchanged.
+        [Fact]
+        public void AdjustingAnIdAbsentFromThePictureEnds()
+        {
+            CBitmap cbmp = Cinza(4, 4, (j, i) => 0);
+            var tarefa = System.Threading.Tasks.Task.Run(() => cbmp.AjustaIdsApagandoExtremos_MC(255, 3));
+            Assert.True(tarefa.Wait(TimeSpan.FromSeconds(20)));
+            Assert.Equal(0, tarefa.Result[1, 1].R);
+        }
+
+        // CPID.RotateImage's Image overload turns the picture it is given.
+        [Fact]
+        public void RotatingAnImageKeepsItsPicture()
+        {
+            CBitmap cbmp = Cinza(3, 3, (j, i) => 200);
+            using (Image saida = CPID.RotateImage(0, (Image)cbmp.Bmp))
+                Assert.Equal(200, ((Bitmap)saida).GetPixel(saida.Width / 2, saida.Height / 2).R);
+        }
     }
 }
