@@ -191,7 +191,7 @@ namespace QualaLor
                         while (true)
                         {
                             vtrStr = CIO.ToArray1DStr(_cEspacoBranco, dataInArq, out strIn);
-                            if (vtrStr[0].Equals(_keyInicioVertice))
+                            if (vtrStr != null && vtrStr[0].Equals(_keyInicioVertice))
                             {
                                 // Tokens 2, 3 and 4 of the line are taken as X, Y and Z.
                                 pt3Vertice = CConverte.ToPoint3D(strIn, _cEspacoBranco, 2, 3, 4);
