@@ -58,7 +58,7 @@ namespace QualaLor
                         while (true)
                         {
                             vt = CIO.ToArray1DStr(sep, reader, out linha);
-                            if (vt[0].Equals(descrFace_ini))
+                            if (vt != null && vt[0].Equals(descrFace_ini))
                             {
                                 pto = CConverte.ToPoint3D(linha, sep, 2, 3, 4);
                                 xMin = Math.Min(pto.X, xMin); yMin = Math.Min(pto.Y, yMin); zMin = Math.Min(pto.Z, zMin);
@@ -235,7 +235,7 @@ namespace QualaLor
                         while (true)
                         {
                             vt = CIO.ToArray1DStr(sep, reader, out linha);
-                            if (vt[0].Equals(descrFace_ini))
+                            if (vt != null && vt[0].Equals(descrFace_ini))
                             {
                                 pto = CConverte.ToPoint3D(linha, sep, 2, 3, 4);
                                 xMin = Math.Min(pto.X, xMin); yMin = Math.Min(pto.Y, yMin); zMin = Math.Min(pto.Z, zMin);
@@ -375,7 +375,7 @@ namespace QualaLor
                         while (true)
                         {
                             vt = CIO.ToArray1DStr(sep, reader, out linha);
-                            if (vt[0].Equals(descrFace_ini))
+                            if (vt != null && vt[0].Equals(descrFace_ini))
                             {
                                 pto = CConverte.ToPoint3D(linha, sep, 2, 3, 4);
                                 xMin = Math.Min(pto.X, xMin); yMin = Math.Min(pto.Y, yMin); zMin = Math.Min(pto.Z, zMin);
@@ -508,7 +508,7 @@ namespace QualaLor
                         while (true)
                         {
                             vt = CIO.ToArray1DStr(sep, reader, out linha);
-                            if (vt[0].Equals(descrFace_ini))
+                            if (vt != null && vt[0].Equals(descrFace_ini))
                             {
                                 pto = CConverte.ToPoint3D(linha, sep, 2, 3, 4);
                                 xMin = Math.Min(pto.X, xMin); yMin = Math.Min(pto.Y, yMin); zMin = Math.Min(pto.Z, zMin);
