@@ -579,12 +579,16 @@ namespace QualaLor
                         sw.Write(String.Format(strParte1CabecalhoArqSaida, valIdLinhaAreas[index][0], 1, vtIndId));
                     else
                     {
-                        // In original mode the first and last runs of the row are dropped. FIRST
-                        // PIXEL becomes the first run length + 1, and the area count becomes
-                        // vtIndId - 2. For the runs 0(10), 5(20), 0(30) this gives 11 and 1.
+                        // In original mode a first or last run of the row with id 0 is dropped.
+                        // FIRST PIXEL is then the first run length + 1, and the area count
+                        // excludes those runs. For the runs 0(10), 5(20), 0(30) this gives 11 and 1.
                         if (bOriginal)
+                        {
+                            int nFundoInicio = valIdLinhaAreas[index][2] == 0 ? 1 : 0;
+                            int nFundoFim = valIdLinhaAreas[index + vtIndId - 1][2] == 0 ? 1 : 0;
                             sw.Write(String.Format(strParte1CabecalhoArqSaida, valIdLinhaAreas[index][0],
-                                valIdLinhaAreas[index][1] + 1, vtIndId - 2));
+                                nFundoInicio == 1 ? valIdLinhaAreas[index][1] + 1 : 1, vtIndId - nFundoInicio - nFundoFim));
+                        }
                         else // senao é false...
                             sw.Write(String.Format(strParte1CabecalhoArqSaida, valIdLinhaAreas[index][0], 1, vtIndId));
                     }
@@ -601,10 +605,10 @@ namespace QualaLor
                         if (vtIndId != 1)
                         {
                             #region original...
-                            // In original mode only the inner runs are written, matching the
-                            // vtIndId - 2 count in the row header.
+                            // In original mode leading and trailing runs of id 0 are skipped,
+                            // matching the area count in the row header.
                             if (bOriginal)
-                                if (ind_Col != 0 && ind_Col != vtIndId - 1)
+                                if ((ind_Col != 0 && ind_Col != vtIndId - 1) || valIdLinhaAreas[index + ind_Col][2] != 0)
                                     sw.Write(String.Format(strParte2CabecalhoArqSaida,
                                                            valIdLinhaAreas[index + ind_Col][1],
                                                            valIdLinhaAreas[index + ind_Col][2]));
@@ -626,7 +630,8 @@ namespace QualaLor
                                 sw.Write(String.Format(strParte2CabecalhoArqSaida, fanEntrada.Colunas,
                                                        valIdLinhaAreas[index + ind_Col][2]));
                             else
-                                sw.Write(String.Format(strParte2CabecalhoArqSaida, fanEntrada.Colunas, 0));
+                                sw.Write(String.Format(strParte2CabecalhoArqSaida, fanEntrada.Colunas,
+                                                       valIdLinhaAreas[index + ind_Col][2]));
                         #endregion
                     }
                     #endregion
