@@ -259,7 +259,7 @@ namespace QualaLor
                                     // to k+1. This face lies on the plane x = i, the lower X side.
                                     // The corner points are grid coordinates that
                                     // InterpolacaoLinear maps into world units.
-                                    vetFoo = new Szi3D[] { new Szi3D(kx, j, k), new Szi3D(kx, j + 1, k), new Szi3D(kx, j + 1, k + 1), new Szi3D(kx, j, k + 1) };
+                                    vetFoo = new Szi3D[] { new Szi3D(kx, j, k), new Szi3D(kx, j, k + 1), new Szi3D(kx, j + 1, k + 1), new Szi3D(kx, j + 1, k) };
                                     for (int l = 0; l < vetFoo.Length; l++)
                                     {
                                         auxPnt3d = CMatematica.InterpolacaoLinear(vetFoo[l], ptr3dXYZmin, ptr3dVoxel, szFanEntrada);
@@ -275,8 +275,7 @@ namespace QualaLor
                                 
                                 if (bytForaAbaixo != bytCorrente)
                                 {
-                                    // The opposite face on the plane x = i+1. It has the same
-                                    // corner order, so it winds the same way as the face at x = i.
+                                    // The opposite face on the plane x = i+1.
                                     int kx = i + 1;
                                     vetFoo = new Szi3D[] { new Szi3D(kx, j, k), new Szi3D(kx, j + 1, k), new Szi3D(kx, j + 1, k + 1), new Szi3D(kx, j, k + 1) };
                                     for (int l = 0; l < vetFoo.Length; l++)
@@ -306,7 +305,7 @@ namespace QualaLor
                                 if (bytForaDireita != bytCorrente)
                                 {
                                     int ky = j + 1;
-                                    vetFoo = new Szi3D[] { new Szi3D(i, ky, k), new Szi3D(i + 1, ky, k), new Szi3D(i + 1, ky, k + 1), new Szi3D(i, ky, k + 1) };
+                                    vetFoo = new Szi3D[] { new Szi3D(i, ky, k), new Szi3D(i, ky, k + 1), new Szi3D(i + 1, ky, k + 1), new Szi3D(i + 1, ky, k) };
                                     for (int l = 0; l < vetFoo.Length; l++)
                                     {
                                         auxPnt3d = CMatematica.InterpolacaoLinear(vetFoo[l], ptr3dXYZmin, ptr3dVoxel, szFanEntrada);
@@ -334,7 +333,7 @@ namespace QualaLor
                                 if (bytForaTras != bytCorrente)
                                 {
                                     int kz = k + 1;
-                                    vetFoo = new Szi3D[] { new Szi3D(i, j, kz), new Szi3D(i, j + 1, kz), new Szi3D(i + 1, j + 1, kz), new Szi3D(i + 1, j, kz) };
+                                    vetFoo = new Szi3D[] { new Szi3D(i, j, kz), new Szi3D(i + 1, j, kz), new Szi3D(i + 1, j + 1, kz), new Szi3D(i, j + 1, kz) };
                                     for (int l = 0; l < vetFoo.Length; l++)
                                     {
                                         auxPnt3d = CMatematica.InterpolacaoLinear(vetFoo[l], ptr3dXYZmin, ptr3dVoxel, szFanEntrada);
