@@ -130,5 +130,13 @@ namespace Tests
             Assert.Equal(EnumImageFormat.bmp, CIO.ToEnumImageFormat(System.Drawing.Imaging.ImageFormat.Bmp));
             Assert.Equal(EnumImageFormat.jpg, CIO.ToEnumImageFormat(System.Drawing.Imaging.ImageFormat.Jpeg));
         }
+
+        [Fact]
+        public void MonteCarloSpellingsOfImageFormatsGiveTheirGdiFormat()
+        {
+            Assert.Equal(System.Drawing.Imaging.ImageFormat.Bmp, CConverte.ToImageFormat(EnumImageFormat.Bmp));
+            Assert.Equal(System.Drawing.Imaging.ImageFormat.Tiff, CConverte.ToImageFormat(EnumImageFormat.TIF));
+            Assert.Equal(System.Drawing.Imaging.ImageFormat.Png, CConverte.ToImageFormat(EnumImageFormat.eImageFormatPng));
+        }
     }
 }
