@@ -515,8 +515,8 @@ namespace QualaLor
                 (idNovo, idSemente, LinhaAtual(nvoxel), ColunaAtual(nvoxel), FatiaAtual(nvoxel));
 
         /// <summary>
-        /// A neighbour qualifies when it shares at least one coordinate with the seed. Only the 8
-        /// corners of the 3x3x3 block are left out, so up to 18 neighbours can change.
+        /// A neighbour qualifies when it shares two coordinates with the seed, so only the 6 face
+        /// neighbours (with the seed, a 3D cross of 7 voxels) can change.
         /// </summary>
         public void PreencheEmVoltaDaSemente7(byte idVelho, byte idSemente, int ilinha, int jcoluna, int kfatia)
         {
@@ -538,7 +538,7 @@ namespace QualaLor
 
                                     if (ni != nj)
                                         if (this[nj] == idVelho)
-                                            if ((k == kfatia) || (i == ilinha) || (j == jcoluna)) // o voxel eh do plano em questao
+                                            if ((k == kfatia && i == ilinha) || (k == kfatia && j == jcoluna) || (i == ilinha && j == jcoluna)) // o voxel eh do plano em questao
                                                 this[nj] = idSemente;
                                 }
         }
