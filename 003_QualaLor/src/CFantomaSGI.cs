@@ -251,11 +251,10 @@ namespace QualaLor
 
         /// <summary>
         /// Reorders the axes. Element 0 picks which input dimension becomes the columns, element 1
-        /// the rows and element 2 the slices. The copy below picks its source mapping by comparing
-        /// sizes, not by reading this array. When two dimensions are equal, the first branch whose
-        /// sizes match is used. Example: input 2 slices, 3 rows, 4 columns with {Linhas, Colunas,
-        /// Fatias} gives 3 columns, 4 rows and 2 slices, and the second branch reads the source at
-        /// (k, j, i).
+        /// the rows and element 2 the slices. The copy below picks its source mapping from these
+        /// names, so equal sizes do not change which transposition is performed. Example: input 2
+        /// slices, 3 rows, 4 columns with {Linhas, Colunas, Fatias} gives 3 columns, 4 rows and 2
+        /// slices, and the second branch reads the source at (k, j, i).
         /// </summary>
         public CFantomaSGI(CFantomaSGI fanEntrada, EnumNomesDimensoesFantoma[] vtEnumNomeDimensaoCLF)
         {
@@ -303,21 +302,21 @@ namespace QualaLor
                         nVoxAtual = this.VoxelAtual(k, i, j);
                         // nVoxDest is the flat index in fanEntrada that is read for the output
                         // voxel nVoxAtual.
-                        if (this.Fatias == fanEntrada.Fatias && this.Linhas == fanEntrada.Linhas && this.Colunas == fanEntrada.Colunas)
+                        if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Fatias && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Linhas && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Colunas)
                             nVoxDest = nVoxAtual;
-                        else if (this.Fatias == fanEntrada.Fatias && this.Linhas == fanEntrada.Colunas && this.Colunas == fanEntrada.Linhas)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Fatias && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Colunas && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Linhas)
                             nVoxDest = fanEntrada.VoxelAtual(k, j, i);
-                        else if (this.Fatias == fanEntrada.Fatias && this.Linhas == fanEntrada.Linhas && this.Colunas == fanEntrada.Colunas)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Fatias && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Linhas && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Colunas)
                             nVoxDest = fanEntrada.VoxelAtual(k, i, j);
 
-                        else if (this.Fatias == fanEntrada.Colunas && this.Linhas == fanEntrada.Linhas && this.Colunas == fanEntrada.Fatias)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Colunas && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Linhas && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Fatias)
                             nVoxDest = fanEntrada.VoxelAtual(j, i, k);
-                        else if (this.Fatias == fanEntrada.Colunas && this.Linhas == fanEntrada.Fatias && this.Colunas == fanEntrada.Linhas)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Colunas && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Fatias && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Linhas)
                             nVoxDest = fanEntrada.VoxelAtual(i, j, k);
 
-                        else if (this.Fatias == fanEntrada.Linhas && this.Linhas == fanEntrada.Fatias && this.Colunas == fanEntrada.Colunas)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Linhas && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Fatias && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Colunas)
                             nVoxDest = fanEntrada.VoxelAtual(i, k, j);
-                        else if (this.Fatias == fanEntrada.Linhas && this.Linhas == fanEntrada.Colunas && this.Colunas == fanEntrada.Fatias)
+                        else if (vtEnumNomeDimensaoCLF[2] == EnumNomesDimensoesFantoma.Linhas && vtEnumNomeDimensaoCLF[1] == EnumNomesDimensoesFantoma.Colunas && vtEnumNomeDimensaoCLF[0] == EnumNomesDimensoesFantoma.Fatias)
                             nVoxDest = fanEntrada.VoxelAtual(j, k, i);
 
                         this[nVoxAtual] = fanEntrada[nVoxDest];
