@@ -24,7 +24,7 @@ namespace QualaLor
             {
                 byte[] vtIdsSaida = new byte[vtLimiares.Length];
                 for (int k = 0; k < vtIdsSaida.Length; k++)
-                    vtIdsSaida[k] = (byte)(k * 255 / (vtIdsSaida.Length - 1));
+                    vtIdsSaida[k] = (byte)(vtIdsSaida.Length == 1 ? 255 : k * 255 / (vtIdsSaida.Length - 1));
 
                 byte idorg;
                 for (int i = 0; i < bmpEntrada.Height; i++)
