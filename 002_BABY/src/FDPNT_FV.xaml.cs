@@ -93,9 +93,9 @@ namespace BABY
             /* Calculando os FDPNT para cada um dos eixos */
 
             DateTime instante = DateTime.Now;
-            // The seed is the product of four clock fields, so it is zero whenever any of them is
-            // zero. Each axis reads the clock again, which gives it its own seed.
-            List<string> listaParametros = ParametrosPadroes(NAmostras, instante.Hour*instante.Minute*instante.Second*instante.Millisecond, 5.0, (double)decimalUpDownDeltaColunas.Minimum, (double)decimalUpDownDeltaColunas.Maximum, (double)decimalUpDownGamaColunas.Maximum, fanEntrada, out ptr2dORColunasMin, out ptr2dORColunasMax, out colecaoPtr2dORColunas, out colecaoPtr3dXYorYmcColunas);
+            // The seed is taken from a new GUID, and each axis takes a new one, which gives it its
+            // own sequence.
+            List<string> listaParametros = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5.0, (double)decimalUpDownDeltaColunas.Minimum, (double)decimalUpDownDeltaColunas.Maximum, (double)decimalUpDownGamaColunas.Maximum, fanEntrada, out ptr2dORColunasMin, out ptr2dORColunasMax, out colecaoPtr2dORColunas, out colecaoPtr3dXYorYmcColunas);
             // The list order is gama, delta, min dimension, max dimension, max frequency and
             // error, as built at lines 232 to 237. Setting a spin control's Text can raise
             // ValueChanged, which bDesenhar still blocks at this point.
@@ -111,7 +111,7 @@ namespace BABY
             // slice axis. Line 116 does the same for rows.
             CFantoma fanTemp = CFantoma.TrocarColunasPorFatias(fanEntrada);
             instante = DateTime.Now;
-            listaParametros = ParametrosPadroes(NAmostras, instante.Hour * instante.Minute * instante.Second * instante.Millisecond, 5.0, (double)decimalUpDownDeltaFatias.Minimum, (double)decimalUpDownDeltaFatias.Maximum, (double)decimalUpDownGamaFatias.Maximum, fanTemp, out ptr2dORFatiasMin, out ptr2dORFatiasMax, out colecaoPtr2dORFatias, out colecaoPtr3dXYorYmcFatias);
+            listaParametros = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5.0, (double)decimalUpDownDeltaFatias.Minimum, (double)decimalUpDownDeltaFatias.Maximum, (double)decimalUpDownGamaFatias.Maximum, fanTemp, out ptr2dORFatiasMin, out ptr2dORFatiasMax, out colecaoPtr2dORFatias, out colecaoPtr3dXYorYmcFatias);
             decimalUpDownGamaFatias.Text = listaParametros[0];
             decimalUpDownDeltaFatias.Text = listaParametros[1];
             textBoxDimensaoMinF.Text = listaParametros[2];
@@ -123,7 +123,7 @@ namespace BABY
             fanTemp = CFantoma.TrocarColunasPorLinhas(fanEntrada); 
             instante = DateTime.Now;
             // The row axis takes its delta and gama limits from the slice spin controls.
-            listaParametros = ParametrosPadroes(NAmostras, instante.Hour * instante.Minute * instante.Second * instante.Millisecond, 5.0, (double)decimalUpDownDeltaFatias.Minimum, (double)decimalUpDownDeltaFatias.Maximum, (double)decimalUpDownGamaFatias.Maximum, fanTemp, out ptr2dORLinhasMin, out ptr2dORLinhasMax, out colecaoPtr2dORLinhas, out colecaoPtr3dXYorYmcLinhas);
+            listaParametros = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5.0, (double)decimalUpDownDeltaFatias.Minimum, (double)decimalUpDownDeltaFatias.Maximum, (double)decimalUpDownGamaFatias.Maximum, fanTemp, out ptr2dORLinhasMin, out ptr2dORLinhasMax, out colecaoPtr2dORLinhas, out colecaoPtr3dXYorYmcLinhas);
             decimalUpDownGamaLinhas.Text = listaParametros[0];
             decimalUpDownDeltaLinhas.Text = listaParametros[1];
             textBoxDimensaoMinL.Text = listaParametros[2];
