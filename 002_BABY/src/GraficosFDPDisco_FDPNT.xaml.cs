@@ -76,9 +76,8 @@ namespace BABY
                 if (scwpf.bCalcular == false) return;
 
                 DateTime dt = DateTime.Now;
-                // The seed is the product of hour, minute and second, so it lies between 0 and
-                // 23*59*59.
-                int semente = dt.Hour * dt.Minute * dt.Second;
+                // The seed is taken from a new GUID, so each run gets its own sequence.
+                int semente = Guid.NewGuid().GetHashCode();
 
                 this.Cursor = Cursors.Arrow;
                 Point3D ptr3dParametros = ParametrosNT(SizeColunaLinhaFatiaWPF.ptr3dXYZ, semente, (double)decimalUpDownDelta.Minimum.Value, (double)decimalUpDownDelta.Maximum.Value, (double)decimalUpDownGama.Minimum.Value, (double)decimalUpDownGama.Maximum.Value);
