@@ -20,7 +20,7 @@ namespace QualaLor
         static double y2_BoxMuller;
 
         // sementes iniciais para os RNG
-        public static int sementeINT = DateTime.Now.Hour * DateTime.Now.Minute * DateTime.Now.Second;
+        public static int sementeINT = Guid.NewGuid().GetHashCode();
         public static uint sementeUINT = 32;
         public static double sementeDOUBLE1 = 0.546370978534;
         public static double sementeDOUBLE2 = 0.237589720985;
