@@ -93,9 +93,8 @@ namespace MonteCarlo
 
             // Estima os parâmetros da FDP dos clusters: ORColunas
             DateTime dataHora = DateTime.Now;
-            // The seed is the product of the clock's hour, minute, second and millisecond fields.
-            // Each axis is reseeded right before its own search.
-            CListString vtStrSaidaErroRelativos = ParametrosPadroes(NAmostras, dataHora.Hour * dataHora.Minute * dataHora.Second * dataHora.Millisecond, 5,
+            // The seed is taken from a new GUID. Each axis is reseeded right before its own search.
+            CListString vtStrSaidaErroRelativos = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5,
                 (double)decimalUpDownDeltaColunas.Minimum, (double)decimalUpDownDeltaColunas.Maximum, (double)decimalUpDownGamaColunas.Maximum, fanEntrada,
                 out ptr2dORColunasMin, out ptr2dORColunasMax, out colecaoPtr2dORColunas, out colecaoPtr3dXYorYmcColunas);
             // The indices follow the order of vtStrSaida in ParametrosPadroes: gamma, delta, min
@@ -113,7 +112,7 @@ namespace MonteCarlo
             // Estima os parâmetros da FDP dos clusters: ORFatias
             CFantomaSGI fanFatias = fanEntrada.TrocarColunasPorFatias();
             dataHora = DateTime.Now;
-            vtStrSaidaErroRelativos = ParametrosPadroes(NAmostras, dataHora.Hour * dataHora.Minute * dataHora.Second * dataHora.Millisecond, 5,
+            vtStrSaidaErroRelativos = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5,
                 (double)decimalUpDownDeltaFatias.Minimum, (double)decimalUpDownDeltaFatias.Maximum, (double)decimalUpDownGamaFatias.Maximum, fanFatias,
                 out ptr2dORFatiasMin, out ptr2dORFatiasMax, out colecaoPtr2dORFatias, out colecaoPtr3dXYorYmcFatias);
             decimalUpDownGamaFatias.Text = vtStrSaidaErroRelativos[0];
@@ -127,7 +126,7 @@ namespace MonteCarlo
             // Estima os parâmetros da FDP dos clusters: ORLinhas
             CFantomaSGI fanLinhas = fanEntrada.TrocarColunasPorLinhas();
             dataHora = DateTime.Now;
-            vtStrSaidaErroRelativos = ParametrosPadroes(NAmostras, dataHora.Hour * dataHora.Minute * dataHora.Second * dataHora.Millisecond, 5,
+            vtStrSaidaErroRelativos = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5,
                 (double)decimalUpDownDeltaFatias.Minimum, (double)decimalUpDownDeltaFatias.Maximum, (double)decimalUpDownGamaFatias.Maximum, fanLinhas,
                 out ptr2dORLinhasMin, out ptr2dORLinhasMax, out colecaoPtr2dORLinhas, out colecaoPtr3dXYorYmcLinhas);
             decimalUpDownGamaLinhas.Text = vtStrSaidaErroRelativos[0];
