@@ -178,5 +178,14 @@ namespace Tests
             viz[0, 1, 1] = 1;
             Assert.Equal((byte)0, CEstatistica.MedidaTendencia_ImagensBinarias(EnumMedidasTendencia.Média, 0, 1, viz));
         }
+
+        [Fact]
+        public void SgiSeedFillOf7VoxelsReachesOnlyTheSixFaceNeighbours()
+        {
+            CFantomaSGI fan = new CFantomaSGI(3, 3, 3);
+            for (int n = 0; n < 27; n++) fan[n] = 1;
+            fan.PreencheEmVoltaDaSemente7((byte)1, (byte)2, 1, 1, 1);
+            Assert.Equal(6, Enumerable.Range(0, 27).Count(n => fan[n] == 2));
+        }
     }
 }
