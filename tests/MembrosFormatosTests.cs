@@ -187,5 +187,16 @@ namespace Tests
             fan.PreencheEmVoltaDaSemente7((byte)1, (byte)2, 1, 1, 1);
             Assert.Equal(6, Enumerable.Range(0, 27).Count(n => fan[n] == 2));
         }
+
+        [Fact]
+        public void SgiSwapOfTwoEqualDimensionsIsPerformed()
+        {
+            // 2 slices, 2 rows, 3 columns holding their flat index; rows and slices are swapped.
+            CFantomaSGI fan = new CFantomaSGI(2, 2, 3);
+            for (int n = 0; n < 12; n++) fan[n] = (byte)n;
+            CFantomaSGI fanSaida = Construtor.Novo<CFantomaSGI>(fan, new[] { EnumNomesDimensoesFantoma.Colunas, EnumNomesDimensoesFantoma.Fatias, EnumNomesDimensoesFantoma.Linhas });
+            // Output slice 0, row 1, column 2 is input slice 1, row 0, column 2.
+            Assert.Equal(8, fanSaida[0 * 6 + 1 * 3 + 2]);
+        }
     }
 }
