@@ -138,5 +138,65 @@ namespace Tests
             Assert.Equal(new[] { 0, 200, 200, 200, 255 }, Tons(cbmp.Trans2FatiasCT(new PointF(50, 50), new PointF(150, 150), 200, 2)));
             Assert.Equal(new[] { 0, 10, 20, 30, 51 }, Tons(Cinza(10, 20, 30, 40, 61).TransLinear0()));
         }
+
+        [Fact]
+        public void SeedFillOf7VoxelsReachesOnlyTheSixFaceNeighbours()
+        {
+            CFantoma fan = Construtor.Novo<CFantoma>(new double[3, 3, 3]);
+            for (int n = 0; n < 27; n++) fan[n] = 1;
+            CFantoma.PreencheEmVoltaDaSemente7((byte)1, (byte)2, 1, 1, 1, fan);
+            Assert.Equal(6, Enumerable.Range(0, 27).Count(n => fan[n] == 2));
+        }
+
+        [Fact]
+        public void ContourEraseWorksWhenTheNewIdIsTheOldIdPlusOne()
+        {
+            // One slice, 3 rows, 4 columns: columns 0-2 hold 1, column 3 holds 2. Voxel (row 1,
+            // column 2) has three neighbours of id 1 and touches id 2, so it takes id 2.
+            CFantoma fan = Construtor.Novo<CFantoma>(new double[3, 4, 1]);
+            for (int n = 0; n < 12; n++) fan[n] = (byte)(n % 4 == 3 ? 2 : 1);
+            CFantoma.ApagaIDContorno3D(false, 1, 2, fan);
+            Assert.Equal(2, fan[1 * 4 + 2]);
+        }
+
+        [Fact]
+        public void SwapOfTwoEqualDimensionsIsPerformed()
+        {
+            // 2 slices, 2 rows, 3 columns holding their flat index; rows and slices are swapped.
+            CFantoma fan = Construtor.Novo<CFantoma>(new double[2, 3, 2]);
+            for (int n = 0; n < 12; n++) fan[n] = (byte)n;
+            CFantoma fanSaida = Construtor.Novo<CFantoma>(fan, new[] { EnumNomesDimensoesFantoma.Colunas, EnumNomesDimensoesFantoma.Fatias, EnumNomesDimensoesFantoma.Linhas });
+            // Output slice 0, row 1, column 2 is input slice 1, row 0, column 2.
+            Assert.Equal(8, fanSaida[0 * 6 + 1 * 3 + 2]);
+        }
+
+        [Fact]
+        public void MeanOfABinaryNeighbourhoodWithLabelsZeroAndOneSnapsToTheNearerLabel()
+        {
+            // Polishing binary images with the mean: one voxel of 1 among eight of 0 gives 0.
+            byte[,,] viz = new byte[1, 3, 3];
+            viz[0, 1, 1] = 1;
+            Assert.Equal((byte)0, CEstatistica.MedidaTendencia_ImagensBinarias(EnumMedidasTendencia.Média, 0, 1, viz));
+        }
+
+        [Fact]
+        public void SgiSeedFillOf7VoxelsReachesOnlyTheSixFaceNeighbours()
+        {
+            CFantomaSGI fan = new CFantomaSGI(3, 3, 3);
+            for (int n = 0; n < 27; n++) fan[n] = 1;
+            fan.PreencheEmVoltaDaSemente7((byte)1, (byte)2, 1, 1, 1);
+            Assert.Equal(6, Enumerable.Range(0, 27).Count(n => fan[n] == 2));
+        }
+
+        [Fact]
+        public void SgiSwapOfTwoEqualDimensionsIsPerformed()
+        {
+            // 2 slices, 2 rows, 3 columns holding their flat index; rows and slices are swapped.
+            CFantomaSGI fan = new CFantomaSGI(2, 2, 3);
+            for (int n = 0; n < 12; n++) fan[n] = (byte)n;
+            CFantomaSGI fanSaida = Construtor.Novo<CFantomaSGI>(fan, new[] { EnumNomesDimensoesFantoma.Colunas, EnumNomesDimensoesFantoma.Fatias, EnumNomesDimensoesFantoma.Linhas });
+            // Output slice 0, row 1, column 2 is input slice 1, row 0, column 2.
+            Assert.Equal(8, fanSaida[0 * 6 + 1 * 3 + 2]);
+        }
     }
 }

@@ -76,9 +76,8 @@ namespace BABY
                 if (scwpf.bCalcular == false) return;
 
                 DateTime dt = DateTime.Now;
-                // The seed is the product of hour, minute and second, so it lies between 0 and
-                // 23*59*59.
-                int semente = dt.Hour * dt.Minute * dt.Second;
+                // The seed is taken from a new GUID, so each run gets its own sequence.
+                int semente = Guid.NewGuid().GetHashCode();
 
                 this.Cursor = Cursors.Arrow;
                 Point3D ptr3dParametros = ParametrosNT(SizeColunaLinhaFatiaWPF.ptr3dXYZ, semente, (double)decimalUpDownDelta.Minimum.Value, (double)decimalUpDownDelta.Maximum.Value, (double)decimalUpDownGama.Minimum.Value, (double)decimalUpDownGama.Maximum.Value);
@@ -171,6 +170,8 @@ namespace BABY
             {
                 System.Windows.MessageBox.Show(ex.Message);
                 tbErro.Focus();
+                // Marks the constants as unusable so the callers do not go on with them.
+                A = double.NaN;
             }
         }
 
@@ -182,6 +183,8 @@ namespace BABY
                 chartFDPs.Visibility = System.Windows.Visibility.Visible;
 
             CalculaConstantesNormalizacao();
+            if (double.IsNaN(A))
+                return;
 
             //Gera a coleção de points 2D com (raio[cm]; FDPnormTransladada) relativos à fdpProblema
             PointCollection ptcolecaoPtr2dXYProblema = GeraColecaoPontos2D(rci, rmax, A, h, NPontos);
@@ -239,6 +242,8 @@ namespace BABY
             NPontos = (int)ptr3dNSimulacoesDesvioNPontos.Z;
 
             CalculaConstantesNormalizacao();
+            if (double.IsNaN(A))
+                return new Point3D(0, 0, double.MaxValue);
 
             //Gera a coleção de points 2D com como(raio[cm]; FDPnormTransladada) relativos à fdpProblema
             PointCollection colpt2Dxy = GeraColecaoPontos2D(rci, rmax, A, h, NPontos);

@@ -515,8 +515,8 @@ namespace QualaLor
                 (idNovo, idSemente, LinhaAtual(nvoxel), ColunaAtual(nvoxel), FatiaAtual(nvoxel));
 
         /// <summary>
-        /// A neighbour qualifies when it shares at least one coordinate with the seed. Only the 8
-        /// corners of the 3x3x3 block are left out, so up to 18 neighbours can change.
+        /// A neighbour qualifies when it shares two coordinates with the seed, so only the 6 face
+        /// neighbours (with the seed, a 3D cross of 7 voxels) can change.
         /// </summary>
         public void PreencheEmVoltaDaSemente7(byte idVelho, byte idSemente, int ilinha, int jcoluna, int kfatia)
         {
@@ -538,7 +538,7 @@ namespace QualaLor
 
                                     if (ni != nj)
                                         if (this[nj] == idVelho)
-                                            if ((k == kfatia) || (i == ilinha) || (j == jcoluna)) // o voxel eh do plano em questao
+                                            if ((k == kfatia && i == ilinha) || (k == kfatia && j == jcoluna) || (i == ilinha && j == jcoluna)) // o voxel eh do plano em questao
                                                 this[nj] = idSemente;
                                 }
         }
@@ -740,7 +740,7 @@ namespace QualaLor
                     }
                     // A ray that never enters the bounds gives black.
                     if (nvox != 0)
-                        media = (int)((ntotal) / (nvox + 0.5));
+                        media = (int)((ntotal) / (double)nvox + 0.5);
                     else
                         media = 0;
                     imgR[colImg, linImg] = Color.FromArgb(media, media, media);
@@ -817,7 +817,7 @@ namespace QualaLor
             int inc_ = CConverteMistas.ToInt(0.5 * pcPlano * sz);
 
             int kprfIni = Math.Max(0, centroPx - inc_);
-            int kprfFim = Math.Min(Fatias - 1, centroPx + inc_);
+            int kprfFim = Math.Min(sz - 1, centroPx + inc_);
 
             int menorIntensidadeInicial = vtbIdsEquivalentesPercProcurados[vtbIdsEquivalentesPercProcurados.Length - 1];
             byte tagRadioButtonNaoSatAltoRF = 0;

@@ -378,9 +378,9 @@ namespace QualaLor
                                     // Size3D takes (column, line, slice), while the indexer above
                                     // takes [slice, line, column].
                                     vtSziCubo = new Size3D[]{new Size3D(iCol, ilin, kfat),
-                                                            new Size3D(iCol, ilin + 1, kfat),
+                                                            new Size3D(iCol, ilin, kfat + 1),
                                                             new Size3D(iCol, ilin + 1, kfat + 1),
-                                                            new Size3D(iCol, ilin, kfat + 1) };
+                                                            new Size3D(iCol, ilin + 1, kfat) };
                                     for (int k = 0; k < vtSziCubo.Length; k++)
                                     {
                                         ptr3dXYZ = CMatematica.InterpolacaoLinear(vtSziCubo[k], ptr3dXYZmin, ptr3dUnit, szi);
@@ -443,9 +443,9 @@ namespace QualaLor
                                 {
                                     iLin = ilin + 1;
                                     vtSziCubo = new Size3D[]{new Size3D(jcol, iLin, kfat),
-                                                            new Size3D(jcol + 1, iLin, kfat),
+                                                            new Size3D(jcol, iLin, kfat + 1),
                                                             new Size3D(jcol + 1, iLin, kfat + 1),
-                                                            new Size3D(jcol, iLin, kfat + 1) };
+                                                            new Size3D(jcol + 1, iLin, kfat) };
                                     for (int k = 0; k < vtSziCubo.Length; k++)
                                     {
                                         ptr3dXYZ = CMatematica.InterpolacaoLinear(vtSziCubo[k], ptr3dXYZmin, ptr3dUnit, szi);
@@ -483,9 +483,9 @@ namespace QualaLor
                                 {
                                     iFat = kfat + 1;
                                     vtSziCubo = new Size3D[]{new Size3D(jcol, ilin, iFat),
-                                                            new Size3D(jcol, ilin + 1, iFat),
+                                                            new Size3D(jcol + 1, ilin, iFat),
                                                             new Size3D(jcol + 1, ilin + 1, iFat),
-                                                            new Size3D(jcol + 1, ilin, iFat) };
+                                                            new Size3D(jcol, ilin + 1, iFat) };
                                     for (int k = 0; k < vtSziCubo.Length; k++)
                                     {
                                         ptr3dXYZ = CMatematica.InterpolacaoLinear(vtSziCubo[k], ptr3dXYZmin, ptr3dUnit, szi);

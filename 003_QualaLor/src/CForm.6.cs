@@ -18,6 +18,7 @@ namespace QualaLor
             // The save name is asked for before any conversion runs. The user therefore answers
             // both dialogs before the long work starts.
             CFantomaSGI fantomaSGI0ToSGI_0_255 = AbreECriaSGI(vtszs3_DlgAbrirLegSalvarLeg0_JanExecucaoPadraoFim[0].STRColunas);
+            if (fantomaSGI0ToSGI_0_255 == null) return;
             string strArqSGISave = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save(vtszs3_DlgAbrirLegSalvarLeg0_JanExecucaoPadraoFim[0].STRLinhas);
             CFantomaBIN fantomaBin0_255ToBin0 = fantomaSGI0ToSGI_0_255.ToCFantomaBin();
             // The BIN volume is turned back into SGI with byte.MaxValue (255) and 0 as the two
@@ -136,6 +137,7 @@ namespace QualaLor
             // It needs a {0} slot for the hours. A {1} or higher slot would throw FormatException.
             CriaLegsJan_strFormatadaFim(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[1]);
             CFantomaSGI fantomaSGIEntrada = AbreECriaSGI(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[0].STRColunas);
+            if (fantomaSGIEntrada == null) return;
             SaveFileDialog sfdSGISalva = CFantomaSGI.CriaSaveFileDialogSGI(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[0].STRLinhas);
             if (sfdSGISalva.ShowDialog() == DialogResult.OK)
             {
@@ -208,6 +210,7 @@ namespace QualaLor
             stopWatch.Start();
             CriaLegsJan_strFormatadaFim(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[1]);
             CFantomaSGI fantomaSGIEntrada = AbreECriaSGI(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[0].STRColunas);
+            if (fantomaSGIEntrada == null) return;
             SaveFileDialog sfdSGISalva = CFantomaSGI.CriaSaveFileDialogSGI(vtszs3_Dlg1Abrir1Salvar1FclfLeg_JanExecucaoPadraoFim_FclfLabels_FclfValores[0].STRLinhas);
             if (sfdSGISalva.ShowDialog() == DialogResult.OK)
             {
@@ -354,6 +357,7 @@ namespace QualaLor
             CriaLegsJan(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_FclfLegLabelValor[1]);
             CFantomaSGI fantomaSGI0 = AbreECriaSGI(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_FclfLegLabelValor[0].STRColunas);
             CFantomaSGI fantomaSGI1 = AbreECriaSGI(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_FclfLegLabelValor[0].STRLinhas);
+            if (fantomaSGI0 == null || fantomaSGI1 == null) return;
             string nomeArqSGIIntUint_Save_SGI = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_FclfLegLabelValor[0].STRFatias);
             if (CStringMistas.EStringNaoNulaENaoVazia(nomeArqSGIIntUint_Save_SGI))
             {
@@ -409,6 +413,7 @@ namespace QualaLor
         {
             CriaLegsJan(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_PlhLegJanTab0[1]);
             CFantomaSGI fantomaSGI0 = AbreECriaSGI(vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_PlhLegJanTab0[0].STRColunas);
+            if (fantomaSGI0 == null) return;
             string strNomeCompletoArquivoDATAbre = CStringWF.ObtemNomeCompletoArquivoTexto_Open(EnumTextFormat.txt, vtszs3_Dlg2Abrir1Salvar_JanExecucaoPadraoFim_PlhLegJanTab0[0].STRLinhas);
             // Only an empty text path stops the method here.
             if (strNomeCompletoArquivoDATAbre != string.Empty)
@@ -510,6 +515,7 @@ namespace QualaLor
             CriaLegsJan(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[1]);
             CFantomaSGI fantomaSGI0 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRColunas);
             CFantomaSGI fantomaSGI1 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRLinhas);
+            if (fantomaSGI0 == null || fantomaSGI1 == null) return;
             string nomeArqSGIIntUint_Save_SGI = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
             if (CStringMistas.EStringNaoNulaENaoVazia(nomeArqSGIIntUint_Save_SGI))
             {
@@ -532,6 +538,7 @@ namespace QualaLor
             CriaLegsJan(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim_CrbJanGrp0[1]);
             CFantomaSGI fantomaSGI0 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim_CrbJanGrp0[0].STRColunas);
             CFantomaSGI fantomaSGI1 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim_CrbJanGrp0[0].STRLinhas);
+            if (fantomaSGI0 == null || fantomaSGI1 == null) return;
             string nomeArqSGIIntUint_Save_SGI = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
             if (CStringMistas.EStringNaoNulaENaoVazia(nomeArqSGIIntUint_Save_SGI))
             {
@@ -555,6 +562,7 @@ namespace QualaLor
             CriaLegsJan(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[1]);
             CFantomaSGI fantomaSGI0 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRColunas);
             CFantomaSGI fantomaSGI1 = AbreECriaSGI(vtszs3_Dlg2Abrir0_JanExecucaoPadraoFim[0].STRLinhas);
+            if (fantomaSGI0 == null || fantomaSGI1 == null) return;
             string nomeArqSGIIntUint_Save_SGI = CFantomaSGI.ObtemNomeCompletoArquivoSGI_Save();
             if (CStringMistas.EStringNaoNulaENaoVazia(nomeArqSGIIntUint_Save_SGI))
             {
