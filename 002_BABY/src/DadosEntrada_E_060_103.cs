@@ -280,35 +280,35 @@ namespace BABY
             ddY0 = CMatematica.ArredondaPot10IgualOuMenor(ddY0);
             textBoxY0.Text = ddY0.ToString(CString.strF3);
 
-            kitCharts ktchts = new kitCharts(vtColecaoPtr2dGraficos);
-            ktchts.ptrInicial = new System.Windows.Point(ddX0, ddY0);
+            kitCharts kit = new kitCharts(vtColecaoPtr2dGraficos);
+            kit.ptrInicial = new System.Windows.Point(ddX0, ddY0);
             // One decimal on X and five on Y, matching the F5 table format.
-            ktchts.ptNCasasDecimais = new  System.Drawing.Point(1, 5);
-            ktchts.sizerIncrementos = new System.Windows.Size(ddDX, 1.0);
-            ktchts.sizerIncrementosSecundarios = new System.Windows.Size(ddDXMenor, 1.0);
-            ktchts.fonteTitulos = new System.Drawing.Font("Arial", 16, System.Drawing.FontStyle.Regular);
-            ktchts.enumTipoGrafico = EnumTipoGrafico.CURVAS;
-            ktchts.strTitulo = this.Text + "\n" + "Exame de " + strNomeExameSelecionado;
-            ktchts.strTituloX = "V (kV)";
-            ktchts.strTituloY = "E/INAK (mSv/mGy)";
+            kit.ptNCasasDecimais = new  System.Drawing.Point(1, 5);
+            kit.sizerIncrementos = new System.Windows.Size(ddDX, 1.0);
+            kit.sizerIncrementosSecundarios = new System.Windows.Size(ddDXMenor, 1.0);
+            kit.fonteTitulos = new System.Drawing.Font("Arial", 16, System.Drawing.FontStyle.Regular);
+            kit.enumTipoGrafico = EnumTipoGrafico.CURVAS;
+            kit.strTitulo = this.Text + "\n" + "Exame de " + strNomeExameSelecionado;
+            kit.strTituloX = "V (kV)";
+            kit.strTituloY = "E/INAK (mSv/mGy)";
             // Two series are drawn, ICRP 60 in black and ICRP 103 in red, which match the two
             // point collections.
-            ktchts.vtCoresSeries = new System.Drawing.Color[] { System.Drawing.Color.Black, System.Drawing.Color.Red };
-            ktchts.vtiLarguraSeries = new int[] { 3, 3 };
-            ktchts.vtTiposSerie = new SeriesChartType[] { SeriesChartType.Spline, SeriesChartType.Spline };
-            ktchts.strsLegendasSeries = new string[] { "ICRP 60", "ICRP 103" };
-            ktchts.Legenda = chartV_CC.Legends[0];
-            ktchts.Legenda.Enabled = true;
-            ktchts.Legenda.LegendStyle = LegendStyle.Row;
-            ktchts.Legenda.Docking = Docking.Bottom;
-            ktchts.Legenda.IsTextAutoFit = true;
-            ktchts.Legenda.Alignment = StringAlignment.Center;
-            ktchts.Legenda.Font = ktchts.fonteTitulos;
+            kit.vtCoresSeries = new System.Drawing.Color[] { System.Drawing.Color.Black, System.Drawing.Color.Red };
+            kit.vtiLarguraSeries = new int[] { 3, 3 };
+            kit.vtTiposSerie = new SeriesChartType[] { SeriesChartType.Spline, SeriesChartType.Spline };
+            kit.strsLegendasSeries = new string[] { "ICRP 60", "ICRP 103" };
+            kit.Legenda = chartV_CC.Legends[0];
+            kit.Legenda.Enabled = true;
+            kit.Legenda.LegendStyle = LegendStyle.Row;
+            kit.Legenda.Docking = Docking.Bottom;
+            kit.Legenda.IsTextAutoFit = true;
+            kit.Legenda.Alignment = StringAlignment.Center;
+            kit.Legenda.Font = kit.fonteTitulos;
             if (!chartV_CC.Visible)
                 chartV_CC.Visible = true;
             if (!groupBoxXY0.Visible)
                 groupBoxXY0.Visible = true;
-            CGraficos.DesenhaCurvas_LMD(ktchts, chartV_CC);
+            CGraficos.DesenhaCurvas_LMD(kit, chartV_CC);
         }
         #endregion
 
@@ -503,10 +503,10 @@ namespace BABY
                         //Preencherá os filtros disponíveis no BABY para o numero do exame selecionado.
                         //SPECTRUM NO.  1   CLASS W    0.00 mm AL   20 kV   14.65 keV/mm AL    0.40 mGy
                         //Pega o valor da filtragem (6º token da linha).
-                        string strLinhaXKVMM = CString.StrComApenasUmEspaco(listStrArquivoDeDados[jj]);
+                        string strLinhaEspectro = CString.StrComApenasUmEspaco(listStrArquivoDeDados[jj]);
                         string strPO;
 
-                        string[] strLinhaEmVetor = strLinhaXKVMM.Split(CString.cEspacoBranco);
+                        string[] strLinhaEmVetor = strLinhaEspectro.Split(CString.cEspacoBranco);
                         // The sixth token of the single-spaced SPECTRUM line is the filtration
                         // value, as in the sample line above. A change in the file's column layout
                         // breaks this index.

@@ -79,7 +79,7 @@ namespace BABY
             buFV.ShowDialog();
             bUsandoNT = buFV.bFDPParametrico;
 
-            string strCaracteristicasEhoel = "Nome do Arquivo" + CString.cPontoEVirgula + "NMinimoVizinhosCluster" + CString.cPontoEVirgula + "NMinimoVizinhosVoxels" + CString.cPontoEVirgula + "percAmostraVoxelsResultante" + CString.cPontoEVirgula + "percSementesVoxels" + CString.cPontoEVirgula
+            string strCabecalhoInfo = "Nome do Arquivo" + CString.cPontoEVirgula + "NMinimoVizinhosCluster" + CString.cPontoEVirgula + "NMinimoVizinhosVoxels" + CString.cPontoEVirgula + "percAmostraVoxelsResultante" + CString.cPontoEVirgula + "percSementesVoxels" + CString.cPontoEVirgula
                         + "colecaoPtr2dCLFMinMax" + CString.cPontoEVirgula + "ptr3dProbCLF" + CString.cPontoEVirgula + "colecaoPtr2dCLFGamaDelta" + CString.cPontoEVirgula + "ptr3dMinSorteadoMaxCiclosLocais" + CString.cPontoEVirgula + "Nº de Voxels de Superfície" + CString.cPontoEVirgula + "Dimensões do Fantoma";
             
             if (!bUsandoNT)
@@ -87,7 +87,7 @@ namespace BABY
                 gridAlfaBetaKapa.IsEnabled = false;
                 gridAlfaBetaKapa.Opacity = 0.5;
                 Title = this.flagNFantomasGerados == 0 ? "Gera N Fantomas com Base nas Frequências de Tamanhos de Clusters de Voxels" : "Gera 1 Fantoma com Base nas Frequências de Tamanhos de Clusters de Voxels";
-                strCaracteristicasEhoel = "Nome do Arquivo" + CString.cPontoEVirgula + "NMinimoVizinhosCluster" + CString.cPontoEVirgula + "NMinimoVizinhosVoxels" + CString.cPontoEVirgula + "percAmostraVoxelsResultante" + CString.cPontoEVirgula + "percSementesVoxels" + CString.cPontoEVirgula
+                strCabecalhoInfo = "Nome do Arquivo" + CString.cPontoEVirgula + "NMinimoVizinhosCluster" + CString.cPontoEVirgula + "NMinimoVizinhosVoxels" + CString.cPontoEVirgula + "percAmostraVoxelsResultante" + CString.cPontoEVirgula + "percSementesVoxels" + CString.cPontoEVirgula
                            + "colecaoPtr2dCLFMinMax" + CString.cPontoEVirgula + "ptr3dProbCLF" + CString.cPontoEVirgula + "ptr3dMinSorteadoMaxCiclosLocais" + CString.cPontoEVirgula + "Nº de Voxels de Superfície" + CString.cPontoEVirgula + "Dimensões do Fantoma";
                 textBoxDimensaoMinC.Focus();
             }
@@ -97,12 +97,12 @@ namespace BABY
                 listaStringInfoFantomas.Add("DADOS SOBRE A COLEÇÃO DE FANTOMAS SINTÉTICOS");
             else
                 listaStringInfoFantomas.Add("DADOS SOBRE O FANTOMA SINTÉTICO");
-            listaStringInfoFantomas.Add(strCaracteristicasEhoel);
+            listaStringInfoFantomas.Add(strCabecalhoInfo);
             listaStringInfoFantomas.Add("");    // para dar 1 enter
 
             // The keys are taken from the header itself, so header order and field order in
             // GeraFantoma stay aligned.
-            listStrSalvar = CString.StrComApenasUmEspaco(strCaracteristicasEhoel).Split(CString.cPontoEVirgula);
+            listStrSalvar = CString.StrComApenasUmEspaco(strCabecalhoInfo).Split(CString.cPontoEVirgula);
             // Index 4 is always percSementesVoxels in both header layouts; it is used for the BSC
             // chart.
             strChaveSementes = listStrSalvar[4];

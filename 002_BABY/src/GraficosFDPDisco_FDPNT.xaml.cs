@@ -99,10 +99,10 @@ namespace BABY
 
             if (iItemIndex == 0)
             {
-                System.Windows.Forms.SaveFileDialog fshc = CIO.CriaSaveFileDialogBMP(EnumImageFormat.PNG, "Salvar Imagem PNG Como...");
-                if (fshc.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                System.Windows.Forms.SaveFileDialog sfd = CIO.CriaSaveFileDialogBMP(EnumImageFormat.PNG, "Salvar Imagem PNG Como...");
+                if (sfd.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    CIO.SalvaImagemDeControlePNG(borderGraficos, fshc.FileName);
+                    CIO.SalvaImagemDeControlePNG(borderGraficos, sfd.FileName);
                     // Resets the chart size to the border after the image is written.
                     chartFDPs.Width = borderGraficos.ActualWidth;
                     chartFDPs.Height = borderGraficos.ActualHeight;

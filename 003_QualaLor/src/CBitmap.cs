@@ -530,9 +530,9 @@ namespace QualaLor
       grFig.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
       var rtRectangular = new Rectangle(0, 0, Width, Height);
       grFig.DrawImage(Bmp, rtRectangular);
-      var cmybbj = cbmpD.Clone();
+      var cbmpSaida = cbmpD.Clone();
       grFig.Dispose(); cbmpD.Dispose(); Dispose();
-      return cmybbj;
+      return cbmpSaida;
     }
     /// <summary>
     /// ptr0 centres the source in a dimSaida square. A negative component means the source is

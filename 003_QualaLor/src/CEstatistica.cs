@@ -1145,8 +1145,8 @@ namespace QualaLor
         /// <returns></returns>
         public static CFantomaBIN Moda(int indiceInicial0, int indiceFinal0, List<CFantomaBIN> listCFantomaBinEntrada, RandomGenerator gna, out double percTrueAtual)
         {
-            List<CFantomaBIN> listCFBMTC = CConverteWF.ToListCFantomaBin(indiceInicial0, indiceFinal0, listCFantomaBinEntrada);
-            return Moda(listCFBMTC, gna, out percTrueAtual);
+            List<CFantomaBIN> listCFantomaBinIntervalo = CConverteWF.ToListCFantomaBin(indiceInicial0, indiceFinal0, listCFantomaBinEntrada);
+            return Moda(listCFantomaBinIntervalo, gna, out percTrueAtual);
         }
 
         /// <summary>

@@ -127,8 +127,8 @@ namespace QualaLor
             // The extension of the first file is the filter, and only names that contain it become
             // slices, in array order.
             string strFiltro = Path.GetExtension(strsNomesArquivosImagensEntrada[0]);
-            int npcf = CString.StrContaArquivos(strsNomesArquivosImagensEntrada, strFiltro);
-            CFantoma fanSaida = new CFantoma(npcf, szEntradaOrigem.Height, szEntradaOrigem.Width);
+            int nArquivos = CString.StrContaArquivos(strsNomesArquivosImagensEntrada, strFiltro);
+            CFantoma fanSaida = new CFantoma(nArquivos, szEntradaOrigem.Height, szEntradaOrigem.Width);
             int nFatias = 0;
             for (int n = 0; n < strsNomesArquivosImagensEntrada.Length; n++)
                 if (strsNomesArquivosImagensEntrada[n].Contains(strFiltro))

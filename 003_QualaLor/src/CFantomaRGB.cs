@@ -1313,7 +1313,7 @@ namespace QualaLor
         public static CFantomaRGB ReamostragemXYZ_Fclf(FormaCLF fclf, String[] strsNomesCompletosArquivosEntrada)
         {
             Size3D szisaida = Size3D.ToSzi3D(fclf);
-            CFantomaRGB fancbzSaida = null;
+            CFantomaRGB fanrgbSaida = null;
             try
             {
                 //tamanho das imagens de entrada.
@@ -1322,7 +1322,7 @@ namespace QualaLor
                 int wImg0 = img0.Width;
                 int z = strsNomesCompletosArquivosEntrada.Length;
                 //cria fantomas de saída com o novo tamanho
-                fancbzSaida = new CFantomaRGB(szisaida);
+                fanrgbSaida = new CFantomaRGB(szisaida);
                 //fatores de escala para as operações de reamostragem
                 float ifactY = 1f * szisaida.Linhas / hImg0;
                 float ifactX = 1f * szisaida.Colunas / wImg0;
@@ -1332,7 +1332,7 @@ namespace QualaLor
                 Color colorAtual;
                 CBitmap cbmpAtual;
 
-                for (int s = 0; s < fancbzSaida.Fatias; s++)
+                for (int s = 0; s < fanrgbSaida.Fatias; s++)
                 {
                     // Nearest neighbour by truncation: the output index is divided by the scale
                     // factor. For example, 512 input rows to 256 output gives factor 0.5, so
@@ -1343,18 +1343,18 @@ namespace QualaLor
                     // The source image is read from disk once per output slice, so upsampling in Z
                     // reloads the same file for consecutive slices.
                     cbmpAtual = new CBitmap(Image.FromFile(strsNomesCompletosArquivosEntrada[k], true));
-                    for (int r = 0; r < fancbzSaida.Linhas; r++)
+                    for (int r = 0; r < fanrgbSaida.Linhas; r++)
                     {
                         i = (int)(r / ifactY);
                         if (!(i < hImg0))
                             i = hImg0 - 1;
-                        for (int c = 0; c < fancbzSaida.Colunas; c++)
+                        for (int c = 0; c < fanrgbSaida.Colunas; c++)
                         {
                             j = (int)(c / ifactX);
                             if (!(j < wImg0))
                                 j = wImg0 - 1;
                             colorAtual = cbmpAtual[j, i];
-                            fancbzSaida[s, r, c] = new RgbColor(colorAtual);
+                            fanrgbSaida[s, r, c] = new RgbColor(colorAtual);
                         }
                     }
                 }
@@ -1366,7 +1366,7 @@ namespace QualaLor
                 MessageBox.Show(ex.Message);
             }
 
-            return fancbzSaida;
+            return fanrgbSaida;
         }
         #endregion
         /// <summary>

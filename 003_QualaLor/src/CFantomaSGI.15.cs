@@ -318,7 +318,7 @@ namespace QualaLor
         /// micro-CT file for EGSnrc it should write (bone id, centre ptlCentral, folder) is not shown anywhere in
         /// the code, so it stops with the project's own message instead of writing a guessed file.
         /// </summary>
-        public void CriaSalvaArquivoMicroixESGnrcWF(CForm forma, int idMaterial, Point3D ptlCentral, string strNomeCompletoPasta)
+        public void CriaSalvaArquivoMicroCTEGSnrcWF(CForm forma, int idMaterial, Point3D ptlCentral, string strNomeCompletoPasta)
         {
             throw new Exception("A operação solicitada ainda não está implementada!");
         }

@@ -184,13 +184,13 @@ namespace QualaLor
         /// </summary>
         public CFantomaSGI Mascaras2D_Fclf(FormaCLF fclf)
         {
-            byte rotuloFrarm = fclf.ToByte();
+            byte tomMascara = fclf.ToByte();
             CFantomaSGI fansgiMascara2D = new CFantomaSGI(Size);
             CBitmap bmpOrigem, bmpDestino;
             for (int f = 0; f < fansgiMascara2D.Fatias; f++)
             {
                 bmpOrigem = ToCBitmap(EnumVisualBMP.Monochromatic, f);
-                bmpDestino = bmpOrigem.Mascara2D(rotuloFrarm);
+                bmpDestino = bmpOrigem.Mascara2D(tomMascara);
                 for (int l = 0; l < fansgiMascara2D.Linhas; l++)
                     for (int c = 0; c < fansgiMascara2D.Colunas; c++)
                         fansgiMascara2D[f, l, c] = bmpDestino.ToByte(c, l);

@@ -47,7 +47,7 @@ namespace QualaLor
             Point3D pt3Posicao2 = new Point3D((int)(pt3Posicao.X + szi3D.Colunas), (int)(pt3Posicao.Y + szi3D.Linhas), (int)(pt3Posicao.Z + szi3D.Fatias));
             // Starts at the far corner so that Math.Min pulls X and Y down to the first pixel that
             // hits the volume.
-            Rectangle rtgn= new Rectangle(new Point((int)pt3Posicao2.X, (int)pt3Posicao2.Y), new Size(0,0));
+            Rectangle retComDados= new Rectangle(new Point((int)pt3Posicao2.X, (int)pt3Posicao2.Y), new Size(0,0));
 
             int colFantoma, fatFantoma, linFantoma;
             int linImagemInicial = 0, colImagemInicial;
@@ -78,11 +78,11 @@ namespace QualaLor
                             continue;
                         }
 
-                        int intDireita = (rtgn.Width > 0) ? Math.Max(rtgn.Right, colImagemInicial + 1) : colImagemInicial + 1;
-                        rtgn.X =Math.Min(rtgn.X, colImagemInicial);
-                        rtgn.Y = Math.Min(rtgn.Y, linImagemInicial);
-                        rtgn.Width = intDireita - rtgn.X;
-                        rtgn.Height = Math.Max(rtgn.Height, linImagemInicial + 1 - rtgn.Y);
+                        int intDireita = (retComDados.Width > 0) ? Math.Max(retComDados.Right, colImagemInicial + 1) : colImagemInicial + 1;
+                        retComDados.X =Math.Min(retComDados.X, colImagemInicial);
+                        retComDados.Y = Math.Min(retComDados.Y, linImagemInicial);
+                        retComDados.Width = intDireita - retComDados.X;
+                        retComDados.Height = Math.Max(retComDados.Height, linImagemInicial + 1 - retComDados.Y);
 
                         intVoxel = this[VoxelAtual(fatFantoma, linFantoma, colFantoma)];
                         cbmpSaida[colImagemInicial, linImagemInicial] = Color.FromArgb(intVoxel, intVoxel, intVoxel);
@@ -108,10 +108,10 @@ namespace QualaLor
                             continue;
                         }
 
-                        rtgn.X = Math.Min(rtgn.X, colImagemInicial);
-                        rtgn.Y = Math.Min(rtgn.Y, linImagemInicial);
-                        rtgn.Width = Math.Max(rtgn.Width, colImagemInicial + 1 - rtgn.X);
-                        rtgn.Height = Math.Max(rtgn.Height, linImagemInicial + 1 - rtgn.Y);
+                        retComDados.X = Math.Min(retComDados.X, colImagemInicial);
+                        retComDados.Y = Math.Min(retComDados.Y, linImagemInicial);
+                        retComDados.Width = Math.Max(retComDados.Width, colImagemInicial + 1 - retComDados.X);
+                        retComDados.Height = Math.Max(retComDados.Height, linImagemInicial + 1 - retComDados.Y);
 
                         intVoxel = this[VoxelAtual(fatFantoma, linFantoma, colFantoma)];
                         cbmpSaida[colImagemInicial, linImagemInicial] = Color.FromArgb(intVoxel, intVoxel, intVoxel);
@@ -138,10 +138,10 @@ namespace QualaLor
                             continue;
                         }
 
-                        rtgn.X = Math.Min(rtgn.X, colImagemInicial);
-                        rtgn.Y = Math.Min(rtgn.Y, linImagemInicial);
-                        rtgn.Width = Math.Max(rtgn.Width, colImagemInicial + 1 - rtgn.X);
-                        rtgn.Height = Math.Max(rtgn.Height, linImagemInicial + 1 - rtgn.Y);
+                        retComDados.X = Math.Min(retComDados.X, colImagemInicial);
+                        retComDados.Y = Math.Min(retComDados.Y, linImagemInicial);
+                        retComDados.Width = Math.Max(retComDados.Width, colImagemInicial + 1 - retComDados.X);
+                        retComDados.Height = Math.Max(retComDados.Height, linImagemInicial + 1 - retComDados.Y);
 
                         intVoxel = this[VoxelAtual(fatFantoma, linFantoma, colFantoma)];
                         cbmpSaida[colImagemInicial, linImagemInicial] = Color.FromArgb(intVoxel, intVoxel, intVoxel);
@@ -152,7 +152,7 @@ namespace QualaLor
             }
             else
                 throw new ArgumentException("Problemas com a normal!!!");
-            return rtgn;
+            return retComDados;
         }
 
         #region Projeção

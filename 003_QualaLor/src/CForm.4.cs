@@ -49,7 +49,7 @@ namespace QualaLor
                     break;
                 }
             }
-            cfan.CriaSalvaArquivoMicroixESGnrcWF(this, id, ptlCentral, strNomeCompletoPastaArquivoEntradaSGI);
+            cfan.CriaSalvaArquivoMicroCTEGSnrcWF(this, id, ptlCentral, strNomeCompletoPastaArquivoEntradaSGI);
         }
 
         /// <summary>

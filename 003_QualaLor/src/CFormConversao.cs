@@ -167,7 +167,7 @@ namespace QualaLor
             // The bracket points keep their values between energies. If an energy lies outside the
             // table, no interval matches and the previous pair is used again, or (0,0) when no
             // interval has matched yet.
-            Point ptLido, ptjkd3DMinimo = default(Point), ptjkd3DMaximo = default(Point);
+            Point ptLido, ptInterpolacaoMinimo = default(Point), ptInterpolacaoMaximo = default(Point);
 
             // Localiza o bloco correspondente aos Ids de interesse, um bloco de cada vez 
             for (int i = 0; i < listStrEnergyDiscreteSpectra.Count; i++)
@@ -207,8 +207,8 @@ namespace QualaLor
                                     {
                                         // Only the second table column (Y) enters the
                                         // interpolation here.
-                                        ptjkd3DMinimo = new Point(pswf3D_EnergiaMeVMi[l - 1].X, pswf3D_EnergiaMeVMi[l - 1].Y);
-                                        ptjkd3DMaximo = new Point(pswf3D_EnergiaMeVMi[l].X, pswf3D_EnergiaMeVMi[l].Y);
+                                        ptInterpolacaoMinimo = new Point(pswf3D_EnergiaMeVMi[l - 1].X, pswf3D_EnergiaMeVMi[l - 1].Y);
+                                        ptInterpolacaoMaximo = new Point(pswf3D_EnergiaMeVMi[l].X, pswf3D_EnergiaMeVMi[l].Y);
 
                                         break;
                                     }
@@ -217,7 +217,7 @@ namespace QualaLor
                                 // Scaling by the density gives the per-cm quantity named in the
                                 // fifth title line. Example: an interpolated 0.2 at density 4.0
                                 // writes 0.8.
-                                dAuxContagensNormalizadas = CMatematica.InterpolacaoLinear(dAuxE, ptjkd3DMinimo, ptjkd3DMaximo) * dDensidadeTitanio;
+                                dAuxContagensNormalizadas = CMatematica.InterpolacaoLinear(dAuxE, ptInterpolacaoMinimo, ptInterpolacaoMaximo) * dDensidadeTitanio;
 
                                 // Any comma produced by the current culture becomes a point, so
                                 // this column always uses '.' as its decimal separator.
@@ -891,7 +891,7 @@ namespace QualaLor
             int iVoxel, iIndex, iOrigem, iAux, iFatia, iValor;
 
             // Vetor para armazenar o primeiro pixel encontrado de cada elemento
-            System.Drawing.Point[] ptwvie = new System.Drawing.Point[iLinhasElementos];
+            System.Drawing.Point[] vtptPrimeiroPixel = new System.Drawing.Point[iLinhasElementos];
 
             // Cria o fantoma que contém somente os IDs de interesse
             CFantomaSGI fanFONMosGan = new CFantomaSGI(fanAP.Size);
@@ -917,27 +917,27 @@ namespace QualaLor
 
             // Cria os voi's para localizar os órgãos responsáveis
             VolumeOfInterest voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[0]);
-            ptwvie[0].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1);
-            ptwvie[0].Y = voiVolDestino.Linhas + 1;
+            vtptPrimeiroPixel[0].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1);
+            vtptPrimeiroPixel[0].Y = voiVolDestino.Linhas + 1;
 
             // o rim direito possui dois identificadores diferentes
             voiVolDestino = CEstatistica.VolumeID(fanEntrada, 87);
             // Across the three kidney VOIs, the smallest X and the largest Y are kept, so the
             // reference point covers all of them.
-            if (ptwvie[0].X > voiVolDestino.PTR3DLocalizacao.Y + 1) ptwvie[0].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1);
-            if (ptwvie[0].Y < voiVolDestino.Linhas + 1) ptwvie[0].Y = voiVolDestino.Linhas + 1;
+            if (vtptPrimeiroPixel[0].X > voiVolDestino.PTR3DLocalizacao.Y + 1) vtptPrimeiroPixel[0].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1);
+            if (vtptPrimeiroPixel[0].Y < voiVolDestino.Linhas + 1) vtptPrimeiroPixel[0].Y = voiVolDestino.Linhas + 1;
 
             // O rim esquerdo também
             voiVolDestino = CEstatistica.VolumeID(fanEntrada, 92);     // Rim esquerdo
-            if (ptwvie[0].X > voiVolDestino.PTR3DLocalizacao.Y + 1) ptwvie[0].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1);
-            if (ptwvie[0].Y < voiVolDestino.Linhas + 1) ptwvie[0].Y = voiVolDestino.Linhas + 1;
+            if (vtptPrimeiroPixel[0].X > voiVolDestino.PTR3DLocalizacao.Y + 1) vtptPrimeiroPixel[0].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1);
+            if (vtptPrimeiroPixel[0].Y < voiVolDestino.Linhas + 1) vtptPrimeiroPixel[0].Y = voiVolDestino.Linhas + 1;
 
             // Os demais órgãos de interesse
-            voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[1]); ptwvie[1].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1); ptwvie[1].Y = voiVolDestino.Linhas + 1;
-            voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[2]); ptwvie[2].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1); ptwvie[2].Y = voiVolDestino.Linhas + 1;
-            voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[3]); ptwvie[3].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1); ptwvie[3].Y = voiVolDestino.Linhas + 1;
-            voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[4]); ptwvie[4].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1); ptwvie[4].Y = voiVolDestino.Linhas + 1;
-            voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[5]); ptwvie[5].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1); ptwvie[5].Y = voiVolDestino.Linhas + 1;
+            voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[1]); vtptPrimeiroPixel[1].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1); vtptPrimeiroPixel[1].Y = voiVolDestino.Linhas + 1;
+            voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[2]); vtptPrimeiroPixel[2].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1); vtptPrimeiroPixel[2].Y = voiVolDestino.Linhas + 1;
+            voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[3]); vtptPrimeiroPixel[3].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1); vtptPrimeiroPixel[3].Y = voiVolDestino.Linhas + 1;
+            voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[4]); vtptPrimeiroPixel[4].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1); vtptPrimeiroPixel[4].Y = voiVolDestino.Linhas + 1;
+            voiVolDestino = CEstatistica.VolumeID(fanEntrada, viDestinoArquivo[5]); vtptPrimeiroPixel[5].X = (int)(voiVolDestino.PTR3DLocalizacao.Y + 1); vtptPrimeiroPixel[5].Y = voiVolDestino.Linhas + 1;
 
             // Fazendo a imagem média entre as duas
 
@@ -1119,8 +1119,8 @@ namespace QualaLor
                     // Field order against the file header: ID, FAtiv, xi = rect.X+1, yi =
                     // reference X, zi = rect.Y+1, xf = rect.Width+1, yf = reference Y, zf =
                     // rect.Height+1.
-                    strAux2 = String.Format("{0,4}{1,4}{2,4}", ptwvie[iAux1].X.ToString(), (rect.Y + 1).ToString(), (rect.Width + 1).ToString());
-                    strAux3 = String.Format("{0,4}{1,4}", ptwvie[iAux1].Y.ToString(), (rect.Height + 1).ToString());
+                    strAux2 = String.Format("{0,4}{1,4}{2,4}", vtptPrimeiroPixel[iAux1].X.ToString(), (rect.Y + 1).ToString(), (rect.Width + 1).ToString());
+                    strAux3 = String.Format("{0,4}{1,4}", vtptPrimeiroPixel[iAux1].Y.ToString(), (rect.Height + 1).ToString());
 
                     strAux += strAux2 + strAux3;
 

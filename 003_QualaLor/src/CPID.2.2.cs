@@ -42,13 +42,13 @@ namespace QualaLor
             var liPlhBmp = new ArrayList(nLim + 1);
             var liIdCor_a_Cor = CRGB.TabelaCoresSistema();
             Bitmap bmpPseudocolorida = null;
-            int iidnt;
+            int iCor;
             for (int i = 0; i <= nLim; i++)
             {
                 // Initial colour picked at random from the system colour table; the user may
                 // change it in the grid.
-                iidnt = CGNA.randNativo.Next(0, 256);
-                liPlhBmp.Add(new CLinhaWF(string.Format("Cor para o {0}o Intervalo", i + 1), liIdCor_a_Cor[iidnt].R.ToString(), liIdCor_a_Cor[iidnt].G.ToString(), liIdCor_a_Cor[iidnt].B.ToString()));
+                iCor = CGNA.randNativo.Next(0, 256);
+                liPlhBmp.Add(new CLinhaWF(string.Format("Cor para o {0}o Intervalo", i + 1), liIdCor_a_Cor[iCor].R.ToString(), liIdCor_a_Cor[iCor].G.ToString(), liIdCor_a_Cor[iCor].B.ToString()));
             }
             var plh = new Planilha(forma.Icon, liPlhBmp, forma.Text, new string[] { "", "", "", "" }, new int[] { 40, 20, 20, 20 });
             plh.ShowDialog();
@@ -116,12 +116,12 @@ namespace QualaLor
             var liPlhBmp = new ArrayList(nLim + 1);
             var liIdCor_a_Cor = CRGB.TabelaCoresSistema();
             Bitmap bmpPseudocolorida = null;
-            int iidnt;
+            int iCor;
             // Only nLim mapped rows here, plus the single default row added after the loop.
             for (int i = 0; i < nLim; i++)
             {
-                iidnt = CGNA.randNativo.Next(0, 256);
-                liPlhBmp.Add(new CLinhaWF(string.Format("{0}o Id Mapeado e sua Cor", i + 1), iidnt.ToString(), liIdCor_a_Cor[iidnt].R.ToString(), liIdCor_a_Cor[iidnt].G.ToString(), liIdCor_a_Cor[iidnt].B.ToString()));
+                iCor = CGNA.randNativo.Next(0, 256);
+                liPlhBmp.Add(new CLinhaWF(string.Format("{0}o Id Mapeado e sua Cor", i + 1), iCor.ToString(), liIdCor_a_Cor[iCor].R.ToString(), liIdCor_a_Cor[iCor].G.ToString(), liIdCor_a_Cor[iCor].B.ToString()));
             }
             // The last row holds the colour for every grey level not listed; its Id cell is "-"
             // and is never parsed.

@@ -159,24 +159,24 @@ namespace QualaLor
         {
             // This is a detached box used only as a focus target. The three empty-field checks are
             // the only places that replace it with a box in the window.
-            TextBox controleERROJWV = new TextBox();
+            TextBox textBoxComErro = new TextBox();
 
             try
             {
                 if (string.IsNullOrEmpty(this.textBoxTEPontoLimite.Text))
                 {
-                    controleERROJWV = this.textBoxTEPontoLimite;
+                    textBoxComErro = this.textBoxTEPontoLimite;
                     throw (new Exception("Digite um valor para a Taxa de Exposição-Limite!!!"));
                 }
                 if (string.IsNullOrEmpty(this.textBoxd.Text))
                 {
-                    controleERROJWV = this.textBoxd;
+                    textBoxComErro = this.textBoxd;
                     throw (new Exception("Digite um valor para a distância do centro geométrico da " +
                         "fonte ao ponto-limite!!!"));
                 }
                 if (string.IsNullOrEmpty(this.textBoxA.Text))
                 {
-                    controleERROJWV = this.textBoxA;
+                    textBoxComErro = this.textBoxA;
                     throw (new Exception("Digite um valor para a Atividade da Fonte!!!"));
                 }
 
@@ -290,7 +290,7 @@ namespace QualaLor
             catch (Exception erro)
             {
                 System.Windows.MessageBox.Show(erro.Message);
-                controleERROJWV.Focus();
+                textBoxComErro.Focus();
             }
         }
         /// <summary>

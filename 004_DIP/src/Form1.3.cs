@@ -120,7 +120,7 @@ namespace DIP
           {
             // 7 (Kugle, 2012) selects DICOM_Kugle2012. Every other value reaching this branch, 8
             // (Harsha et al., 2013) included, selects DICOM_AmarnathEtAl2013.
-            EnumImplementacaoDICOM eidHarshaEtAl2023 = (iOpcao == 7) ? EnumImplementacaoDICOM.DICOM_Kugle2012 :
+            EnumImplementacaoDICOM enumImplementacaoDICOM = (iOpcao == 7) ? EnumImplementacaoDICOM.DICOM_Kugle2012 :
                                                                        EnumImplementacaoDICOM.DICOM_AmarnathEtAl2013;
             szs4_PlhLegJanExecucaoPadraoFim = new CSzs4D(@"Abrir o arquivo DICOM a ser convertido em imagem PNG...",
               @"Convertendo o arquivo DICOM em imagem PNG...",
@@ -128,7 +128,7 @@ namespace DIP
               this.strMensagemSaidaBMP);
             // The method group is passed without being called. The chosen implementation enum is
             // handed over with it for use on the opened file.
-            this.AbreDICOMCriaProcessaESalvaBMP(eidHarshaEtAl2023,
+            this.AbreDICOMCriaProcessaESalvaBMP(enumImplementacaoDICOM,
               szs4_PlhLegJanExecucaoPadraoFim,
               CBitmap.ToCBitmap_DICOM);
           }
