@@ -9,7 +9,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 4: the AForge stand-in's filters, reached through the QualaLor methods that call them
+    /// The AForge stand-in's filters, reached through the QualaLor methods that call them
     /// (CBitmap.3.cs grey conversion and Sobel, CBitmap.4.cs median, CPID.3.2.cs Euclidean colour
     /// filtering). CPID.SegmentacaoVOICaixa, the ColorFiltering caller, takes a Point3D and cannot
     /// run under Mono.

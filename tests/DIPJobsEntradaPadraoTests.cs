@@ -8,7 +8,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 18, items 1-4: DIP jobs run on the values their dialogs propose, through the QualaLor routine the
+    /// DIP jobs run on the values their dialogs propose, through the QualaLor routine the
     /// handler (or the window it opens) calls. The dialogs are built as the handler builds them and applied
     /// without being shown.
     /// </summary>

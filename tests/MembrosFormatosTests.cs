@@ -9,8 +9,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// The writers of CIO read back through the first commit's readers, and a few of the grey-level
-    /// transforms, statistics and string helpers added for issue 11.
+    /// The writers of CIO read back through its readers, and a few of the grey-level
+    /// transforms, statistics and string helpers.
     /// </summary>
     public class MembrosFormatosTests : IDisposable
     {
@@ -144,7 +144,7 @@ namespace Tests
         {
             CFantoma fan = Construtor.Novo<CFantoma>(new double[3, 3, 3]);
             for (int n = 0; n < 27; n++) fan[n] = 1;
-            CFantoma.PreencheEmVoltaDaSemente7((byte)1, (byte)2, 1, 1, 1, fan);
+            CFantoma.PreencheEmVoltaDaSemente7(1, 2, 1, 1, 1, fan);
             Assert.Equal(6, Enumerable.Range(0, 27).Count(n => fan[n] == 2));
         }
 

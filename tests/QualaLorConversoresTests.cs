@@ -29,9 +29,9 @@ namespace Tests
     }
 
     /// <summary>
-    /// Issue 6: the parsing and conversion rules of CConverteMistas and CConverteWF (decimal
-    /// separator in any culture, list separators, saturation, ordering), through the first
-    /// commit's FormaCLF, CConverteWPF and CForm.
+    /// The parsing and conversion rules of CConverteMistas and CConverteWF (decimal
+    /// separator in any culture, list separators, saturation, ordering), through
+    /// FormaCLF, CConverteWPF and CForm.
     /// </summary>
     public class QualaLorConversoresTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 21: ImportadorDeFantomaMESH reads the OBJ that CFantomaSGI.CriaListOBJ writes in the
+    /// ImportadorDeFantomaMESH reads the OBJ that CFantomaSGI.CriaListOBJ writes in the
     /// current culture. Both take WPF types (Point3D, Color), so the test runs where WPF is (it is
     /// skipped under Mono).
     /// </summary>
@@ -38,7 +38,7 @@ namespace Tests
             }
         }
 
-        // Issue 24: id 1 only on slice 0. The downward slice scans (the phantom's, reached by
+        // Id 1 only on slice 0. The downward slice scans (the phantom's, reached by
         // Tag 160 and the counting windows, and the organ's, reached by VoiFromIds and ToCVoi)
         // stopped above that slice and never returned; run in a Task so a hang fails.
         [Fact]

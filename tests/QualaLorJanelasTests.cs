@@ -11,7 +11,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 8: one test per window's computation, driven as its caller drives it (Planilha shown
+    /// One test per window's computation, driven as its caller drives it (Planilha shown
     /// and applied; the other windows through the routine their Calcular button runs).
     /// </summary>
     public class QualaLorJanelasTests
@@ -23,7 +23,7 @@ namespace Tests
         [Fact]
         public void PlanilhaReturnsTheEditedRowsAndTheCutRectangle()
         {
-            var plh = new Planilha((Icon)null, new string[,] { { "Localização", "10", "20" }, { "Dimensões", "30", "40" } }, "Corte", new string[] { "", "X", "Y" });
+            var plh = new Planilha(null, new string[,] { { "Localização", "10", "20" }, { "Dimensões", "30", "40" } }, "Corte", new string[] { "", "X", "Y" });
             plh.Controls.OfType<DataGrid>().Single()[0, 1] = "15";
             Aplica(plh);
             Assert.True(plh.bCalcular);

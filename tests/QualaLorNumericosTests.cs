@@ -6,8 +6,8 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// Issue 5: the arithmetic of MatrixR, VectorR, LinearSystem, NumeroComplexo, MatrizComplexa
-    /// and CPointCollection, through the first commit's CFourier, FiltrosDeEncaixe and
+    /// The arithmetic of MatrixR, VectorR, LinearSystem, NumeroComplexo, MatrizComplexa
+    /// and CPointCollection, through CFourier, FiltrosDeEncaixe and
     /// CRegressaoLinear.
     /// </summary>
     public class QualaLorNumericosTests

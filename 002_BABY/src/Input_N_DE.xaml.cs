@@ -108,11 +108,11 @@ namespace BABY
                     {
                         // Values are written in the current culture so they parse back. The
                         // point is restored when the output is built.
-                        this.textBoxXS.Text = 28.80.ToString("F2");
-                        this.textBoxYS.Text = (-10000.00).ToString("F2");
-                        this.textBoxZS.Text = 87.84.ToString("F2");
-                        this.textBoxFW.Text = 57.60.ToString("F2");
-                        this.textBoxFH.Text = 175.68.ToString("F2");
+                        this.textBoxXS.Text = 28.80.ToString(CString.strF2);
+                        this.textBoxYS.Text = (-10000.00).ToString(CString.strF2);
+                        this.textBoxZS.Text = 87.84.ToString(CString.strF2);
+                        this.textBoxFW.Text = 57.60.ToString(CString.strF2);
+                        this.textBoxFH.Text = 175.68.ToString(CString.strF2);
                     }
 
 

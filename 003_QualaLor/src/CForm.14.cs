@@ -679,7 +679,7 @@ namespace QualaLor
             {
                 LiberaEAnula(saveFileDialog);
                 if (vBMP != null && !vBMP.Visible)
-                    LiberaEAnula((Object)vBMP);
+                    LiberaEAnula(vBMP);
             }
         }
 

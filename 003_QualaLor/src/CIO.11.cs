@@ -804,7 +804,7 @@ namespace QualaLor
                     for (int ind_Col = 0; ind_Col < fanAPFON.Colunas; ind_Col++)
                     {
                         uint ind1 = fanInvAPFON.VoxelAtual(ind_Fat, ind_Lin, ind_Col);
-                        int intensidade= CConverte.ToByte(bmpFrontal.GetPixel((int)ind_Col, (int)ind_Fat));
+                        int intensidade= CConverte.ToByte(bmpFrontal.GetPixel(ind_Col, ind_Fat));
                         // A mean voxel is zeroed only when the frontal pixel is 0, the voxel is
                         // not a source voxel, and its mean is not already 0.
                         if (intensidade == 0 && fanInvAPFON[ind1] == 0 && fanMedio[ind1] != 0)

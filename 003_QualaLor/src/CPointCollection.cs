@@ -144,7 +144,7 @@ namespace QualaLor
         /// One collection per chart series, X from XValuesSource and Y from ValuesSource.
         /// </summary>
         public static CPointCollection[] ToArray1DCPointCollection(C1.WPF.C1Chart.XYDataSeries[] vtSeriesXY)
-            => vtSeriesXY.Select(s => ToCPointCollection((IEnumerable)s.XValuesSource, (IEnumerable)s.ValuesSource)).ToArray();
+            => vtSeriesXY.Select(s => ToCPointCollection(s.XValuesSource, s.ValuesSource)).ToArray();
 
         /// <summary>
         /// Grey-level cumulative histogram of a bitmap file (see CBitmap.ContaAcumCT).

@@ -172,7 +172,7 @@ namespace QualaLor
 
         private void LeSequencia(XElement sequencia, uint comprimento, bool bExplicito)
         {
-            long fim = comprimento == uiComprimentoIndefinido ? bytes.Length : (long)pos + comprimento;
+            long fim = comprimento == uiComprimentoIndefinido ? bytes.Length : pos + comprimento;
             while (pos + 8 <= fim)
             {
                 int grupo = U16(pos), elemento = U16(pos + 2);
@@ -183,7 +183,7 @@ namespace QualaLor
                     throw new InvalidDataException(string.Format("Item esperado na sequência {0} de {1}.", sequencia.Attribute("Tag").Value, FileName));
                 XElement item = new XElement("Item");
                 sequencia.Add(item);
-                long fimItem = comprimentoItem == uiComprimentoIndefinido ? fim : (long)pos + comprimentoItem;
+                long fimItem = comprimentoItem == uiComprimentoIndefinido ? fim : pos + comprimentoItem;
                 LeElementos(item, fimItem, bExplicito, -1);
             }
         }

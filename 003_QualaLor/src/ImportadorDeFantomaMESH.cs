@@ -30,7 +30,7 @@ namespace QualaLor
         public Model3D Load(string strNomeArquivoMESH, Dispatcher dispatcher, bool bCongelar)
         {
             if (dispatcher != null && !dispatcher.CheckAccess())
-                return (Model3D)dispatcher.Invoke(new Func<Model3D>(() => Load(strNomeArquivoMESH, null, bCongelar)));
+                return dispatcher.Invoke(new Func<Model3D>(() => Load(strNomeArquivoMESH, null, bCongelar)));
 
             Model3DGroup grupo = new Model3DGroup();
             Point3DCollection vertices = new Point3DCollection();
