@@ -10,7 +10,7 @@ namespace Tests
 {
     /// <summary>
     /// The AForge stand-in's filters, reached through the QualaLor methods that call them
-    /// (CBitmap.3.cs grey conversion and Sobel, CBitmap.4.cs median, CPID.3.2.cs Euclidean colour
+    /// (CBitmap.Gradientes.cs grey conversion and Sobel, CBitmap.Aritmetica.cs median, CPID.Segmentacao.cs Euclidean colour
     /// filtering). CPID.SegmentacaoVOICaixa, the ColorFiltering caller, takes a Point3D and cannot
     /// run under Mono.
     /// </summary>
@@ -49,7 +49,7 @@ namespace Tests
             }
             try
             {
-                // As DIP's Filtragem medianas item (Form1.6.cs) gives the form and the image file.
+                // As DIP's Filtragem medianas item (Form1.AritmeticaFiltros.cs) gives the form and the image file.
                 CSzs3D szs3 = new CSzs3D("Filtro de medianas (Aforge.NET)", "Ordem do Filtro (nº ímpar):", "3");
                 CBitmap saida = CBitmap.Mediana_FclfInt(Fclf.Aplica(new FormaCLF(null, szs3), "3"), strArquivo);
                 Assert.Equal(new[] { 50, 50, 50, 200, 200 }, Enumerable.Range(0, 5).Select(c => (int)saida[c, 1].R).ToArray());

@@ -270,7 +270,7 @@ namespace Tests
             Assert.True(fanSaida[0, 0, 2] > 100);
         }
 
-        // Polimento (CForm.4): AjustaIdsApagandoExtremos_MC on a picture holding no pixel of the id stops after
+        // Polimento (CForm.PilhasImagens.cs): AjustaIdsApagandoExtremos_MC on a picture holding no pixel of the id stops after
         // width plus height tries and returns the picture unchanged.
         [Fact]
         public void AdjustingAnIdAbsentFromThePictureEnds()

@@ -59,7 +59,7 @@ namespace Tests
         [Fact]
         public void IdListsSplitAtTheGivenSeparatorWithRunsOfSpacesCollapsed()
         {
-            // CFantoma.2.cs reads the ids of the symmetric organs as fclf.ToArray1DByte_TextBox(1, ',').
+            // CFantoma.AjusteVoxels.cs reads the ids of the symmetric organs as fclf.ToArray1DByte_TextBox(1, ',').
             FormaCLF fclf = Fclf.Aplica(new FormaCLF(null, new CSzs3D("Ids", "Id", "5")), "5,6,  7");
             Assert.Equal(new byte[] { 5, 6, 7 }, fclf.ToArray1DByte_TextBox(0, ','));
         }

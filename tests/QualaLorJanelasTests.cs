@@ -101,7 +101,7 @@ namespace Tests
         private static T Campo<T>(object obj, string strNome) =>
             (T)obj.GetType().GetField(strNome, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(obj);
 
-        // DIP's Adições item (Form1.11.cs): the six walls typed in AdicoesSGIXYZ (the dialog's
+        // DIP's Adições item (Form1.ReamostragensCortes.cs): the six walls typed in AdicoesSGIXYZ (the dialog's
         // thickness 1 kept), then AbreECriaSGI(..).ColocaFantomaNumaCaixa_Axyz.
         [Fact]
         public void WallsTypedInAdicoesSGIXYZSurroundTheStack()

@@ -1,7 +1,7 @@
 namespace DIP
 {
     /// <summary>
-    /// Tags of the Estudos menu items (Form1.10.cs), one member per branch of MenuItemEstudos_Click.
+    /// Tags of the Estudos menu items (Form1.Designer.cs), one member per branch of MenuItemEstudos_Click.
     /// The values keep the bands that handler tests: below 10, 10 to 99, 100 to 109, 110 to 189,
     /// 190 (tested by equality) and 191 to 249. A pair of items that differ only by the final grey-level
     /// transformation has the _F member for the item "Usando a Transformação Log".

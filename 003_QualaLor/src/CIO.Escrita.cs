@@ -17,7 +17,7 @@ namespace QualaLor
         public static EnumImageFormat[] vtFormatosArquivosImagem => CForm.vtFormatosArquivosImagem;
         public static EnumTextFormat[] vtFormatosArquivosTexto => CForm.vtFormatosArquivosTexto;
         /// <summary>
-        /// Image printed page by page by the PrintPage handler of CIO.6.
+        /// Image printed page by page by the PrintPage handler in CIO.AbreTXTEImprime.cs.
         /// </summary>
         public static Bitmap bmpSaidaImpressao;
         #endregion Campos
