@@ -6,7 +6,7 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// 005_MCEsDataSid's MainWindow is a WPF Window, which Mono cannot load. These tests go through the QualaLor
+    /// MCEsDataSid's MainWindow is a WPF Window, which Mono cannot load. These tests go through the QualaLor
     /// code its DATA/SID comparison rests on, with the window's arguments: the forward key search over a result
     /// file (.dat) and the statistics its Voxels and Dose buttons hand to the QualaLor windows.
     /// </summary>

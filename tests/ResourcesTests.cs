@@ -44,7 +44,7 @@ namespace Tests
         static string Raiz()
         {
             DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory);
-            while (d != null && !Directory.Exists(Path.Combine(d.FullName, "002_BABY"))) d = d.Parent;
+            while (d != null && !Directory.Exists(Path.Combine(d.FullName, "BABY"))) d = d.Parent;
             Assert.NotNull(d);
             return d.FullName;
         }
@@ -216,7 +216,7 @@ namespace Tests
         [Theory, MemberData(nameof(Culturas))]
         public void ChiSquareTableGivesUpperTailCriticalValues(string cultura)
         {
-            CListString tabela = ZipHelper.Unzip(File.ReadAllBytes(Path.Combine(Raiz(), "002_BABY", "src", "Resources", "TabelaChiQuadrado.gz")));
+            CListString tabela = ZipHelper.Unzip(File.ReadAllBytes(Path.Combine(Raiz(), "BABY", "Resources", "TabelaChiQuadrado.gz")));
             string sep = NaCultura(cultura, () => CultureInfo.CurrentCulture.NumberFormat.NumberDecimalSeparator);
             List<double> p = null;
             double[] linha = NaCultura(cultura, () => { CEstatistica.TabelaQuiQuadrado(49u, sep, tabela, out p, out double[] v); return v; });
@@ -260,13 +260,13 @@ namespace Tests
         public void PhantomCasesAndRainbowPaletteFollowTheirReaders()
         {
             // 005 Tag 0: "(<columns>)" on the CASE line, then "=<rows>;" and "=<slices>;".
-            string[] eg = File.ReadAllText(Path.Combine(Raiz(), "005_MCEsDataSid", "src", "Resources", "MASHFV17EGSData.txt")).Split('\n');
+            string[] eg = File.ReadAllText(Path.Combine(Raiz(), "MCEsDataSid", "Resources", "MASHFV17EGSData.txt")).Split('\n');
             int caso = Array.FindIndex(eg, s => s.Contains("CASE"));
             Assert.Equal(241, Convert.ToInt32(eg[caso].Split('(')[1].Split(')')[0]));
             Assert.Equal(145, Convert.ToInt32(eg[caso + 1].Split('=')[1].Split(';')[0]));
             Assert.Equal(1733, Convert.ToInt32(eg[caso + 2].Split('=')[1].Split(';')[0]));
             // DIP: one colour per line, stretched to 256 entries from red to violet.
-            string arcoIris = File.ReadAllText(Path.Combine(Raiz(), "004_DIP", "src", "Resources", "rainbow_gp.txt"));
+            string arcoIris = File.ReadAllText(Path.Combine(Raiz(), "DIP", "Resources", "rainbow_gp.txt"));
             List<System.Drawing.Color> cores = RgbColor.Tabela256CoresArcoIris(
                 CStringWF.ToListString(CStringMistas.StrComApenasUmEspaco(arcoIris), CStringMistas.cProximaLinha), CStringMistas.cEspacoBranco);
             Assert.Equal(256, cores.Count);
