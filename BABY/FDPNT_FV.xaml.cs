@@ -92,7 +92,6 @@ namespace BABY
 
             /* Calculando os FDPNT para cada um dos eixos */
 
-            DateTime instante = DateTime.Now;
             // The seed is taken from a new GUID, and each axis takes a new one, which gives it its
             // own sequence.
             List<string> listaParametros = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5.0, (double)decimalUpDownDeltaColunas.Minimum, (double)decimalUpDownDeltaColunas.Maximum, (double)decimalUpDownGamaColunas.Maximum, fanEntrada, out ptr2dORColunasMin, out ptr2dORColunasMax, out colecaoPtr2dORColunas, out colecaoPtr3dXYorYmcColunas);
@@ -110,7 +109,6 @@ namespace BABY
             // Swapping columns with slices lets the same column-wise cluster count measure the
             // slice axis. Line 116 does the same for rows.
             CFantoma fanTemp = CFantoma.TrocarColunasPorFatias(fanEntrada);
-            instante = DateTime.Now;
             listaParametros = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5.0, (double)decimalUpDownDeltaFatias.Minimum, (double)decimalUpDownDeltaFatias.Maximum, (double)decimalUpDownGamaFatias.Maximum, fanTemp, out ptr2dORFatiasMin, out ptr2dORFatiasMax, out colecaoPtr2dORFatias, out colecaoPtr3dXYorYmcFatias);
             decimalUpDownGamaFatias.Text = listaParametros[0];
             decimalUpDownDeltaFatias.Text = listaParametros[1];
@@ -121,7 +119,6 @@ namespace BABY
             colecaoPtr2dXYorAcumFatias = CFantoma.ColecaoPtr2dXYAcumuladoNormalizado(CFantoma.ContaClusters(fanTemp, 255));
 
             fanTemp = CFantoma.TrocarColunasPorLinhas(fanEntrada); 
-            instante = DateTime.Now;
             // The row axis takes its delta and gama limits from the slice spin controls.
             listaParametros = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5.0, (double)decimalUpDownDeltaFatias.Minimum, (double)decimalUpDownDeltaFatias.Maximum, (double)decimalUpDownGamaFatias.Maximum, fanTemp, out ptr2dORLinhasMin, out ptr2dORLinhasMax, out colecaoPtr2dORLinhas, out colecaoPtr3dXYorYmcLinhas);
             decimalUpDownGamaLinhas.Text = listaParametros[0];

@@ -75,7 +75,6 @@ namespace BABY
                 scwpf.ShowDialog();
                 if (scwpf.bCalcular == false) return;
 
-                DateTime dt = DateTime.Now;
                 // The seed is taken from a new GUID, so each run gets its own sequence.
                 int semente = Guid.NewGuid().GetHashCode();
 

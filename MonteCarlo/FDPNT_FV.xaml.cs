@@ -92,7 +92,6 @@ namespace MonteCarlo
             textBoxPercAmostra.Text = percentualAmostraVoxels.ToString(CStringMistas.StrFn(2));
 
             // Estima os parâmetros da FDP dos clusters: ORColunas
-            DateTime dataHora = DateTime.Now;
             // The seed is taken from a new GUID. Each axis is reseeded right before its own search.
             CListString vtStrSaidaErroRelativos = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5,
                 (double)decimalUpDownDeltaColunas.Minimum, (double)decimalUpDownDeltaColunas.Maximum, (double)decimalUpDownGamaColunas.Maximum, fanEntrada,
@@ -111,7 +110,6 @@ namespace MonteCarlo
 
             // Estima os parâmetros da FDP dos clusters: ORFatias
             CFantomaSGI fanFatias = fanEntrada.TrocarColunasPorFatias();
-            dataHora = DateTime.Now;
             vtStrSaidaErroRelativos = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5,
                 (double)decimalUpDownDeltaFatias.Minimum, (double)decimalUpDownDeltaFatias.Maximum, (double)decimalUpDownGamaFatias.Maximum, fanFatias,
                 out ptr2dORFatiasMin, out ptr2dORFatiasMax, out colecaoPtr2dORFatias, out colecaoPtr3dXYorYmcFatias);
@@ -125,7 +123,6 @@ namespace MonteCarlo
 
             // Estima os parâmetros da FDP dos clusters: ORLinhas
             CFantomaSGI fanLinhas = fanEntrada.TrocarColunasPorLinhas();
-            dataHora = DateTime.Now;
             vtStrSaidaErroRelativos = ParametrosPadroes(NAmostras, Guid.NewGuid().GetHashCode(), 5,
                 (double)decimalUpDownDeltaFatias.Minimum, (double)decimalUpDownDeltaFatias.Maximum, (double)decimalUpDownGamaFatias.Maximum, fanLinhas,
                 out ptr2dORLinhasMin, out ptr2dORLinhasMax, out colecaoPtr2dORLinhas, out colecaoPtr3dXYorYmcLinhas);

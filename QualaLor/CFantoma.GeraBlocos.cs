@@ -342,7 +342,6 @@ namespace QualaLor
             double randomUsado_paraEscolherCLF;
 
             //block structure "choices"
-            DateTime d = DateTime.Now;
             // The seed is taken from a new GUID, so each call gets its own sequence.
             int seed = Guid.NewGuid().GetHashCode();
             Random randomico = new Random(seed);
@@ -444,7 +443,6 @@ namespace QualaLor
             int n0Std = 0;
 
             //block structure
-            DateTime d = DateTime.Now;
             int seed = Guid.NewGuid().GetHashCode();
             Random randomico = new Random(seed);
             double randomUsado_paraEscolherCLF, rNT_CMinimo0 = 0, rNT_DMaximoDelta = 0;
@@ -568,7 +566,6 @@ namespace QualaLor
             double AA, randomUsado_paraEscolherCLF;
 
             //block structure "choices"
-            DateTime d = DateTime.Now;
             int seed = Guid.NewGuid().GetHashCode();
             Random randomico = new Random(seed);
             PointCollection colecaoPlanoAtual;
@@ -753,7 +750,6 @@ namespace QualaLor
             int n0Std = 0;
 
             //block structure
-            DateTime d = DateTime.Now;
             int seed = Guid.NewGuid().GetHashCode();
             Random randomico = new Random(seed);
             double randomUsado_paraEscolherCLF;
@@ -880,7 +876,6 @@ namespace QualaLor
             int n0Std = 0;
 
             //block structure
-            DateTime d = DateTime.Now;
             int seed = Guid.NewGuid().GetHashCode();
             Random randomico = new Random(seed);
             double randomUsado_paraEscolherCLF, rNT_CMinimo0 = 0, rNT_DMaximoDelta = 0, _NT_CGama = 0, _NT_DDelta = 0;

@@ -586,7 +586,6 @@ namespace QualaLor
       uint uiNVoxelsGerado = 0;
       uint uiNVoxelsGeradoAtual = 0;
 
-      DateTime dt = DateTime.Now;
       // The seed is taken from a new GUID, so each call gets its own sequence.
       int iSeed = Guid.NewGuid().GetHashCode();
 

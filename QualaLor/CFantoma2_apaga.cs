@@ -251,7 +251,6 @@ namespace QualaLor
             uint nvoxel, nvoxelsApagados2 = 0;
             byte teste;
             int t, q;
-            DateTime dt = DateTime.Now;
             // The seed is taken from a new GUID, so each call gets its own sequence.
             int ms = Guid.NewGuid().GetHashCode();
             Random ran = new Random(ms);
