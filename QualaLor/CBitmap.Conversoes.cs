@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
-using System.Runtime.InteropServices;
 using System.Windows.Interop;
 using System.Windows.Media.Imaging;
 using System.Windows.Media.Media3D;
@@ -160,9 +159,6 @@ namespace QualaLor
             return cbmpLido.Bmp.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
         }
 
-        [DllImport("gdi32.dll", EntryPoint = "DeleteObject")]
-        private static extern bool DeleteObjectGdi(IntPtr hObject);
-
         //BitmapSource
         public static BitmapSource ToBitmapSource(Bitmap bitmap)
         {
@@ -170,7 +166,7 @@ namespace QualaLor
             IntPtr intPtrHandle = bitmap.GetHbitmap();
             BitmapSizeOptions sizeOptions = BitmapSizeOptions.FromEmptyOptions();
             bitmapSaida = Imaging.CreateBitmapSourceFromHBitmap(intPtrHandle, IntPtr.Zero, System.Windows.Int32Rect.Empty, sizeOptions);
-            DeleteObjectGdi(intPtrHandle);
+            CControles.DeleteObject(intPtrHandle);
             // Freezing makes the source read-only and lets other threads use it.
             bitmapSaida.Freeze();            
             return bitmapSaida;
@@ -179,7 +175,7 @@ namespace QualaLor
         {
             IntPtr intPtrHandle = bitmapIcone.GetHbitmap();
             System.Windows.Media.ImageSource imageSaida = Imaging.CreateBitmapSourceFromHBitmap(intPtrHandle, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-            DeleteObjectGdi(intPtrHandle);
+            CControles.DeleteObject(intPtrHandle);
             return imageSaida;
         }
         /// <summary>

@@ -982,8 +982,9 @@ namespace QualaLor
             return pageContent;
         }
 
+        // Libera um handle de bitmap GDI
         [System.Runtime.InteropServices.DllImport("gdi32.dll")]
-        private static extern bool DeleteObject(IntPtr hObject);
+        internal static extern bool DeleteObject(IntPtr hObject);
 
         /// <summary>
         /// Copies all items, not just the selection, joined by "\n" with no trailing newline. Each

@@ -551,10 +551,6 @@ namespace QualaLor
             return desvio;
         }
 
-        // Libera um handle de bitmap GDI
-        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
-        private static extern bool DeleteObject(IntPtr hObject);
-
         /// <summary>
         /// Builds one printed page from the bitmap rows top to bottom - 1. bottom must be greater
         /// than top, and both must lie inside the bitmap, for Clone to succeed.
@@ -583,7 +579,7 @@ namespace QualaLor
             // conversion.
             IntPtr hBitmap = newbmp.GetHbitmap();
             BitmapSource bs = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromWidthAndHeight(bmp.Width, diff));
-            DeleteObject(hBitmap);
+            CControles.DeleteObject(hBitmap);
             newbmp.Dispose();
             image.Source = bs;
             image.VerticalAlignment = VerticalAlignment.Top;
