@@ -173,11 +173,11 @@ namespace BABY
                 MessageBox.Show("Preencha os campos XS, YS, ZS, FW e FH com valores numéricos.");
                 return;
             }
-            string strPartSourceInText = String.Format(strPartSourceOutLine, System.Convert.ToDouble(this.textBoxXS.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'xsource = 48 cm'
-                                                                             System.Convert.ToDouble(this.textBoxYS.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'ysource = 14.8 m => converte para 'cm' -> 1480.00'
-                                                                             System.Convert.ToDouble(this.textBoxZS.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'ysource = 1.10 m => converte para 'cm' -> 110.00'
-                                                                             System.Convert.ToDouble(this.textBoxFW.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // GEM não guarda esse valor e nem usa no código
-                                                                             System.Convert.ToDouble(this.textBoxFH.Text).ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // GEM não guarda esse valor e nem usa no código
+            string strPartSourceInText = String.Format(strPartSourceOutLine, dXS.ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'xsource = 48 cm'
+                                                                             dYS.ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'ysource = 14.8 m => converte para 'cm' -> 1480.00'
+                                                                             dZS.ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Exemplo de como o GEM faz: 'ysource = 1.10 m => converte para 'cm' -> 110.00'
+                                                                             dFW.ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // GEM não guarda esse valor e nem usa no código
+                                                                             dFH.ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // GEM não guarda esse valor e nem usa no código
                                                                              RaioFontePlanar.ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto), // Muda conforme o tipo de fonte // Exemplo de como o GEM faz: 'rquery = 10 m = 1000 cm'
                                                                              Rendimento.ToString(CString.strF2).Replace(CString.cVirgula, CString.cPonto)); // Rendimento da fonte (Lembra: não é intensidade !!!) // (valor sendo passado tal como está no GEM)
 
