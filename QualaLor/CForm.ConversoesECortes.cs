@@ -143,15 +143,7 @@ namespace QualaLor
                         strsPartes = ToArray1DStringStreamReader(cSeparador, out strLinhaAtual, ref sr);
                 }
                 else
-                {
-                    if (!CStringMistas.EStringNaoNulaENaoVazia(strLinhaAtual) ||
-                         (strLinhaAtual.Length <= rotulo0))
-                    {
-                        strsPartes = ToArray1DStringStreamReader(cSeparador, out strLinhaAtual, ref sr);
-                    }
-                    else
-                        strsPartes = ToArray1DStringStreamReader(cSeparador, out strLinhaAtual, ref sr);
-                }
+                    strsPartes = ToArray1DStringStreamReader(cSeparador, out strLinhaAtual, ref sr);
             }
         }
 
