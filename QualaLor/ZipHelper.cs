@@ -537,10 +537,6 @@ namespace QualaLor
             return strFull;
         }
 
-        /// <summary>
-        /// Copies until Read returns 0, starting at the current source position; neither stream is
-        /// flushed, rewound or closed.
-        /// </summary>
         private static int ReadFully(Stream source, byte[] buffer, int count)
         {
             int total = 0;
@@ -550,6 +546,10 @@ namespace QualaLor
             return total;
         }
 
+        /// <summary>
+        /// Copies until Read returns 0, starting at the current source position; neither stream is
+        /// flushed, rewound or closed.
+        /// </summary>
         static void CopyStream(Stream source, Stream destination)
         {
             byte[] buffer = new byte[4096];
