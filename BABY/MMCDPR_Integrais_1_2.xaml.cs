@@ -100,12 +100,12 @@ namespace BABY
                 NMaximoAmostras = (int)System.Convert.ToDouble(textBoxNMaximo.Text);
                 NPontosGraficos = System.Convert.ToInt32(textBoxNPontos.Text);
 
+                sortedListNAmostrasIntegral1Integral2Razao12 = ObterDados(NMinimoAmostras, NMaximoAmostras, NPontosGraficos);
+
                 // From here on, the resize, layout and chart-type handlers redraw using the stored
                 // data.
                 if (!bDesenhar)
                     bDesenhar = true;
-
-                sortedListNAmostrasIntegral1Integral2Razao12 = ObterDados(NMinimoAmostras, NMaximoAmostras, NPontosGraficos);
                 CriaTabelasEGraficos();
             }
             catch (Exception ex)

@@ -106,12 +106,12 @@ namespace MonteCarlo
 				this.NMaximoAmostras = (int)Convert.ToDouble(textBoxNMaximo.Text);
 				this.NPontosGraficos = Convert.ToInt32(this.textBoxNPontos.Text);
 
+				sortedListNAmostrasIntegral1Integral2Razao12 = this.ObterDados(this.NMinimoAmostras, this.NMaximoAmostras, this.NPontosGraficos);
+
 				// Resize and chart-type redraws are blocked until data has been computed at least
 				// once.
 				if (!bDesenhar)
 					bDesenhar = true;
-
-				sortedListNAmostrasIntegral1Integral2Razao12 = this.ObterDados(this.NMinimoAmostras, this.NMaximoAmostras, this.NPontosGraficos);
 
 				this.CriaTabelasEGraficos();
 			}
