@@ -215,10 +215,6 @@ namespace QualaLor
 					if (!EValor(NPontos = CConverteMistas.ToInt(lcsz2d[3].Str2))) throw new Exception("Parâmetro NPontos não válido!");
 				}
 
-				// Set before the constants are computed, so an exception after this point still
-				// returns true after the message box.
-				bRet = true;
-
 				// Rebuilds the input table so the values show in their display formats.
 				PreencheTabelaParametros();
 
@@ -256,6 +252,10 @@ namespace QualaLor
 				{
 					groupBoxConstantes.Visibility = Visibility.Visible;
 				}
+
+				// Set only once the constants and points exist, so an exception above returns
+				// false after the message box.
+				bRet = true;
 			}
 			catch (Exception ex)
 			{
