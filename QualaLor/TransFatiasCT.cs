@@ -119,6 +119,7 @@ namespace QualaLor
 				sTopo = sTopoAnterior;
 				ptrA = ptrAAnterior;
 				ptrB = ptrBAnterior;
+				this.textBoxSBASE.Enabled = true;
 				radioButtonCTAltoIdentidade.Checked = false;
 				MessageBox.Show("rA >= rB!!! Digite outros valores.");
 			}
