@@ -139,12 +139,12 @@ namespace QualaLor
                     this.labelTempoTotal.Text = this.labelTempoTotal.Text.Replace(strUnidadeTempoPadrao, strUnidadeTempo);
                     strUnidadeTempoPadrao = strUnidadeTempo;
                 }
+                sz2dNomesEixos = new ChartAxisTitles("Tempo(" + strUnidadeTempo + ")", "Atividade(Bq)");
                 // The first unit choice only reveals the input fields. Later choices redraw with
                 // the values already entered.
                 if (!groupBoxDadosEntrada.Visible) groupBoxDadosEntrada.Visible = true;
                 else buttonCalcular.PerformClick();
                 if (!buttonCalcular.Visible) buttonCalcular.Visible = true;
-                sz2dNomesEixos = new ChartAxisTitles("Tempo(" + strUnidadeTempo + ")", "Atividade(Bq)");
                 CLinhaWF.Estilos(ref dataGridSaida2, sz2dNomesEixos, new Point(40, 60));
                 textBoxA0.Focus();
             }
