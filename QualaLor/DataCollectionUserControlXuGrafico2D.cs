@@ -43,23 +43,23 @@ namespace QualaLor
             if (data.SeriesName == "Default Name")
                 data.SeriesName = "DataSeries" + 0.ToString();
 
-            // The loop below overwrites the series points with canvas pixels, using canvasChart's
-            // size as it stands before AddChartStyle resizes it. Points must be data coordinates
-            // on entry and pass through only once.
             data.AddLinePattern();
-
-            //Normaliza os pontos da série alterando o array da série de dados.
-            for (var i = 0; i < data.LineSeries.Points.Count; i++)
-                data.LineSeries.Points[i] =
-                    PontoNormalizado(lcc.canvasChart, data.LineSeries.Points[i], new Point(lcc.Xmin, lcc.Ymin), new Point(lcc.Xmax, lcc.Ymax));
 
             lcc.AtualizaGrafico();
 
             // add data series on the canvas
             lcc.canvasChart.Children.Add(data.LineSeries);
 
-            // Runs last, so the frame, gridlines and labels are added after the series.
+            // Runs after the series is added, so the frame, gridlines and labels are added after
+            // it; it also sets canvasChart's size, which the normalisation below divides by.
             cs.AddChartStyle(ptr4dOffsetDBEW, strsFormatosXY);
+
+            // The loop below overwrites the series points with canvas pixels. Points must be data
+            // coordinates on entry and pass through only once.
+            //Normaliza os pontos da série alterando o array da série de dados.
+            for (var i = 0; i < data.LineSeries.Points.Count; i++)
+                data.LineSeries.Points[i] =
+                    PontoNormalizado(lcc.canvasChart, data.LineSeries.Points[i], new Point(lcc.Xmin, lcc.Ymin), new Point(lcc.Xmax, lcc.Ymax));
         }
 
         /// <summary>
