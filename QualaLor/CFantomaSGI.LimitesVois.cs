@@ -246,12 +246,12 @@ namespace QualaLor {
 							}
 						}
 						if(encontrouMin) {
-							// The downward search starts one slice past the phantom's own range.
-							// When that is already the last or second-last slice, the organ's end
-							// is set to Fatias - 1 without scanning.
-							iF = iFmax + 1;
-							if(iF >= Fatias - 1) {
-								FmaxOrgaoInclusive = Fatias - 1;
+							// The downward search starts at the phantom's last slice with data.
+							// When the organ starts on that slice, it ends there too, without
+							// scanning.
+							iF = iFmax;
+							if(iF == FminOrgaoInclusive) {
+								FmaxOrgaoInclusive = iF;
 								encontrouMax = true;
 							} else {
 								for(; iF >= FminOrgaoInclusive && !encontrouMax; iF--) {

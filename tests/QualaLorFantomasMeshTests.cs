@@ -57,6 +57,24 @@ namespace Tests
             Assert.Equal(new[] { 0, 0, 0, 0 }, new[] { fmin, fmax, omin, omax });
         }
 
+        // Id 2 on the last slice, and on the second-last of a taller phantom, while id 1 is
+        // only on slice 0: the organ's end is its own last slice, not the phantom's last.
+        [Fact]
+        public void OrganSliceLimitsEndAtTheOrgansLastSliceWhenDataReachesTheLastSlices()
+        {
+            int omax3 = -1, omax4 = -1;
+            Task tarefa = Task.Run(() =>
+            {
+                CFantomaSGI sgi3 = new CFantomaSGI(3, 2, 2), sgi4 = new CFantomaSGI(4, 2, 2);
+                sgi3[0, 0, 0] = sgi4[0, 0, 0] = 1;
+                sgi3[2, 0, 0] = sgi4[2, 0, 0] = 2;
+                sgi3.ObtemLimitesInclusiveOrgao_FMin_FMax(0, 1, out int omin3, out omax3);
+                sgi4.ObtemLimitesInclusiveOrgao_FMin_FMax(0, 1, out int omin4, out omax4);
+            });
+            Assert.True(tarefa.Wait(10000));
+            Assert.Equal(new[] { 0, 0 }, new[] { omax3, omax4 });
+        }
+
         [Fact]
         public void ObjLineReaderReturnsTheLastLineOfTheFile()
         {
