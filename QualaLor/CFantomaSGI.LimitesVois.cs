@@ -744,9 +744,9 @@ namespace QualaLor {
 		/// </summary>
 		public EnumFacesVoi FaceUmVizinhoIgual(byte idVizinho, int ilinha, int jcoluna, int kfatia) {
 			int nvzhCut = ContaVizinhos27(idVizinho, ilinha, jcoluna, kfatia);
-			// A face is reported only when exactly one voxel among those counted by
-			// ContaVizinhos27 holds idVizinho.
-			if(nvzhCut == 1) {
+			// A face is reported when any voxel among those counted by ContaVizinhos27 holds
+			// idVizinho; with several, it is the first one met in the scan below.
+			if(nvzhCut > 0) {
 
 				// idAtual and idCut are linear voxel indexes, not ids. Comparing them skips the
 				// centre, and this[idCut] reads the id.

@@ -75,6 +75,19 @@ namespace Tests
             Assert.Equal(new[] { 0, 0 }, new[] { omax3, omax4 });
         }
 
+        // Voxel (2,2,2) of id 1 touches two other id-1 voxels by their edges; the first steps
+        // (isolated voxels, then voxels with one id-1 neighbour) find no id 2 on their paths.
+        // The step for two neighbours turns one face neighbour of id 2 into id 1, whatever
+        // side it draws.
+        [Fact]
+        public void ConnectingVoxelsWithTwoNeighboursExtendsThem()
+        {
+            CFantomaSGI sgi = new CFantomaSGI(5, 5, 5);
+            sgi[2, 2, 2] = sgi[2, 1, 1] = sgi[2, 3, 1] = 1;
+            sgi[2, 2, 3] = sgi[2, 1, 2] = sgi[2, 3, 2] = sgi[1, 2, 2] = sgi[3, 2, 2] = 2;
+            Assert.Equal(4, sgi.ConectaVoxelIsolado_0_1_2(1, 2).ContaVoxels((byte)1));
+        }
+
         [Fact]
         public void ObjLineReaderReturnsTheLastLineOfTheFile()
         {
