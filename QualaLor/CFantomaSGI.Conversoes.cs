@@ -542,6 +542,7 @@ namespace QualaLor
             // bitmap is released after its slice is copied.
             CBitmap cbmpLido = new CBitmap(strsNomesArquivosImagensEntrada[0]);
             CFantomaSGI cfanSaida = new CFantomaSGI(strsNomesArquivosImagensEntrada.Length, cbmpLido.Height, cbmpLido.Width);
+            CBitmap.LiberaEAnula(cbmpLido); //libera memoria
             for (int k = 0; k < cfanSaida.Fatias; k++)
             {
                 cbmpLido = new CBitmap(strsNomesArquivosImagensEntrada[k]);
@@ -625,6 +626,7 @@ namespace QualaLor
 
                         }
                     }
+                    CBitmap.LiberaEAnula(cbmpLido, cbmpLidoAjustado); //libera memoria
                     kSaida++;
                 }
             }
