@@ -50,7 +50,7 @@ namespace QualaLor
         {
             // The box starts at one past the volume's largest index and grows as matches are
             // found, with the maximum starting at zero. If no voxel equals idEntrada, the location
-            // stays at (Colunas, Linhas, Fatias) and each size becomes 1 minus that count.
+            // stays at (Colunas, Linhas, Fatias) and each size is 0, an empty box.
             this.ptr3dLocalizacao = new Point3D(fan.Colunas, fan.Linhas, fan.Fatias);
             Point3D ptr3dMaximo = new Point3D(0, 0, 0);
 
@@ -72,8 +72,8 @@ namespace QualaLor
             }
 
             // Sizes are inclusive spans. For example, matching columns 3 through 7 give 7 - 3 + 1
-            // = 5 columns.
-            this.szi3d = new Szi3D((int)(ptr3dMaximo.X-this.ptr3dLocalizacao.X+1), (int)(ptr3dMaximo.Y - this.ptr3dLocalizacao.Y + 1), (int)(ptr3dMaximo.Z - this.ptr3dLocalizacao.Z + 1));
+            // = 5 columns. With no match the span is negative, and the size is 0.
+            this.szi3d = new Szi3D(Math.Max(0, (int)(ptr3dMaximo.X-this.ptr3dLocalizacao.X+1)), Math.Max(0, (int)(ptr3dMaximo.Y - this.ptr3dLocalizacao.Y + 1)), Math.Max(0, (int)(ptr3dMaximo.Z - this.ptr3dLocalizacao.Z + 1)));
             this.IdCorPreenchimento = 255;
         }
 
@@ -104,7 +104,7 @@ namespace QualaLor
                     }
                 }
             }
-            this.szi3d = new Szi3D((int)(ptr3dMaximo.X - this.ptr3dLocalizacao.X + 1), (int)(ptr3dMaximo.Y - this.ptr3dLocalizacao.Y + 1), (int)(ptr3dMaximo.Z - this.ptr3dLocalizacao.Z + 1));
+            this.szi3d = new Szi3D(Math.Max(0, (int)(ptr3dMaximo.X - this.ptr3dLocalizacao.X + 1)), Math.Max(0, (int)(ptr3dMaximo.Y - this.ptr3dLocalizacao.Y + 1)), Math.Max(0, (int)(ptr3dMaximo.Z - this.ptr3dLocalizacao.Z + 1)));
             this.IdCorPreenchimento = 255;
         }
 
