@@ -1057,6 +1057,7 @@ namespace QualaLor
                 // Cria um vetor com os ids de interesse
                 int[] viIDBmp = new int[iTotal];
                 int[] viIDInteresse = new int[iTotal];
+                System.Drawing.Point[] vtptPrimeiroPixelBmp = new System.Drawing.Point[iTotal];
                 iAux2 = 0;
                 // Sources are listed in viDestinoArquivo order, not in the order they occur in the
                 // bitmap.
@@ -1066,6 +1067,7 @@ namespace QualaLor
                         {
                             viIDInteresse[iAux2] = viAtribuirArquivo[iCount];
                             viIDBmp[iAux2] = viDestinoArquivo[iCount];
+                            vtptPrimeiroPixelBmp[iAux2] = vtptPrimeiroPixel[iCount];
                             iAux2++;
                             break;
                         }
@@ -1119,8 +1121,8 @@ namespace QualaLor
                     // Field order against the file header: ID, FAtiv, xi = rect.X+1, yi =
                     // reference X, zi = rect.Y+1, xf = rect.Width+1, yf = reference Y, zf =
                     // rect.Height+1.
-                    strAux2 = String.Format("{0,4}{1,4}{2,4}", vtptPrimeiroPixel[iAux1].X.ToString(), (rect.Y + 1).ToString(), (rect.Width + 1).ToString());
-                    strAux3 = String.Format("{0,4}{1,4}", vtptPrimeiroPixel[iAux1].Y.ToString(), (rect.Height + 1).ToString());
+                    strAux2 = String.Format("{0,4}{1,4}{2,4}", vtptPrimeiroPixelBmp[iAux1].X.ToString(), (rect.Y + 1).ToString(), (rect.Width + 1).ToString());
+                    strAux3 = String.Format("{0,4}{1,4}", vtptPrimeiroPixelBmp[iAux1].Y.ToString(), (rect.Height + 1).ToString());
 
                     strAux += strAux2 + strAux3;
 

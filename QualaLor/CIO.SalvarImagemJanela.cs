@@ -879,6 +879,7 @@ namespace QualaLor
                         N++;
                 vIdsPresentesDiFatiaTrue = new int[N];
                 int[] vtactFontesPresentes = new int[N];
+                Point[] vtRPointsPresentes = new Point[N];
 
                 #region obtém o Id de cada fonte presente na fatia e sua respectiva atividade...
                 // The outer loop follows vtIdsFontes order, so ids and activities are stored
@@ -889,6 +890,7 @@ namespace QualaLor
                         {
                             vtactFontesPresentes[inds] = vtACTFontes[ind];
                             vIdsPresentesDiFatiaTrue[inds] = vtIdsFontes[ind];
+                            vtRPointsPresentes[inds] = vtRPoints[ind];
                             inds++;
                             break;
                         }
@@ -948,11 +950,11 @@ namespace QualaLor
 
 
                     // cordenadas da fonte (x1 (x), y1(y,z inicial), x2(z final), y2(y final))...
-                    strPontoVirgulaToPonto = String.Format("{0,4}{1,4}{2,4}", vtRPoints[ind].X.ToString(),
+                    strPontoVirgulaToPonto = String.Format("{0,4}{1,4}{2,4}", vtRPointsPresentes[ind].X.ToString(),
                                                            (recRPoints.Y + 1).ToString(), (recRPoints.Width + 1).ToString());
                     // The remaining fields are the source's start row, the rectangle's Y + 1 and
                     // Width + 1, the row extent, and Height + 1, each in a 4-character field.
-                    strNomeFrontalBMP = strNomeFrontalBMP + strPontoVirgulaToPonto + String.Format("{0,4}{1,4}", vtRPoints[ind].Y.ToString(),
+                    strNomeFrontalBMP = strNomeFrontalBMP + strPontoVirgulaToPonto + String.Format("{0,4}{1,4}", vtRPointsPresentes[ind].Y.ToString(),
                                                                         (recRPoints.Height + 1).ToString());
 
 
