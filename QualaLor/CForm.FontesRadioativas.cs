@@ -563,9 +563,10 @@ namespace QualaLor
 
 
 
-                    // If a line has no cVirgula, nPosicaoVirgula equals the length, and this
-                    // Substring call throws ArgumentOutOfRangeException.
-                    strLinhaSaida = strLinhaSaida.Substring(0, nPosicaoVirgula) + CStringMistas.strPonto + strLinhaSaida.Substring(nPosicaoVirgula + 1, strLinhaSaida.Length - nPosicaoVirgula - 1);
+                    // If a line has no cVirgula, as in a culture that writes the fraction with a
+                    // point, nPosicaoVirgula equals the length and the line is left unchanged.
+                    if (nPosicaoVirgula < strLinhaSaida.Length)
+                        strLinhaSaida = strLinhaSaida.Substring(0, nPosicaoVirgula) + CStringMistas.strPonto + strLinhaSaida.Substring(nPosicaoVirgula + 1, strLinhaSaida.Length - nPosicaoVirgula - 1);
 
 
 
