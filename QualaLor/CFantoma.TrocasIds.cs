@@ -904,7 +904,7 @@ namespace QualaLor
             fantoma2.Nome = fanSaida.Nome;
 
             //Pasta de Saída
-            fanSaida = CMatematica.AdicaoAxial(fantoma1, fantoma2);
+            fanSaida.Buf1D = CMatematica.AdicaoAxial(fantoma1, fantoma2).Buf1D;
             return true;
         }
 
