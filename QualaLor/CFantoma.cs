@@ -787,22 +787,23 @@ namespace QualaLor
         }
         public static int ContaVoxels_EmRegiao(byte idParaContagem, paralelepipedo volumeContendoIds, CFantoma fan)
         {
-            int v0, v1;
-            // v0 and v1 are the first and last flat buffer indices, inclusive. This counts every
-            // voxel between them in buffer order, not only those inside the box's row and column
-            // limits.
+            int v0, v1, ci, li, fi, cf, lf, ff;
+            // v0 and v1 are the first and last flat buffer indices, inclusive. Between them lie
+            // the box's slices, but also the rows and columns outside the box, which are skipped.
             paralelepipedo.LimitesInclusive(volumeContendoIds, fan.Size, out v0, out v1);
+            paralelepipedo.LimitesInclusive(volumeContendoIds, out ci, out li, out fi, out cf, out lf, out ff);
 
             int r = 0;
             for (int i = v0; i <= v1; ++i)
-                if (fan[i] == idParaContagem)
+                if (fan[i] == idParaContagem && fan.ColunaAtual((uint)i) >= ci && fan.ColunaAtual((uint)i) <= cf && fan.LinhaAtual((uint)i) >= li && fan.LinhaAtual((uint)i) <= lf)
                     r++;
             return r;
         }
         public static System.Drawing.Point[] ContaVoxels_EmRegiao(byte[] vtbIdsParaContagem, paralelepipedo volumeContendoIds, CFantoma fan)
         {
-            int v0, v1;
+            int v0, v1, ci, li, fi, cf, lf, ff;
             paralelepipedo.LimitesInclusive(volumeContendoIds, fan.Size, out v0, out v1);
+            paralelepipedo.LimitesInclusive(volumeContendoIds, out ci, out li, out fi, out cf, out lf, out ff);
 
             System.Drawing.Point[] vtPontoIdCont = new System.Drawing.Point[vtbIdsParaContagem.Length];
             for (int i = 0; i < vtPontoIdCont.Length; ++i)
@@ -811,11 +812,12 @@ namespace QualaLor
             int v = v0;
             while (v <= v1)
             {
-                // A voxel whose id is not in vtbIdsParaContagem is skipped; an id listed twice
-                // collects counts only in its first entry.
+                // A voxel whose id is not in vtbIdsParaContagem, or whose row or column lies
+                // outside the box, is skipped; an id listed twice collects counts only in its
+                // first entry.
                 for (int i = 0; i < vtbIdsParaContagem.Length; ++i)
                 {
-                    if (fan[v] == vtPontoIdCont[i].X)
+                    if (fan[v] == vtPontoIdCont[i].X && fan.ColunaAtual((uint)v) >= ci && fan.ColunaAtual((uint)v) <= cf && fan.LinhaAtual((uint)v) >= li && fan.LinhaAtual((uint)v) <= lf)
                     {
                         vtPontoIdCont[i].Y += 1;
                         break;

@@ -392,7 +392,8 @@ namespace QualaLor
         public System.Drawing.Point[] ContaVoxels_EmRegiao(byte[] vtbIdsParaContagem,VolumeOfInterest volumeContendoIds)
         {
             int NVoxelmin, NVoxelmaxInclusive;
-            // Every voxel whose linear index lies between the two limits is examined.
+            // Every voxel whose linear index lies between the two limits is examined; those whose
+            // row or column lies outside the box are not counted.
             this.ObtemLimitesInclusiveSuperior(volumeContendoIds,out NVoxelmin, out NVoxelmaxInclusive);            
             System.Drawing.Point[] vtPtr = new System.Drawing.Point[vtbIdsParaContagem.Length];
             for (int i = 0; i < vtPtr.Length; i++)
@@ -403,7 +404,7 @@ namespace QualaLor
             for (int i = NVoxelmin; i <= NVoxelmaxInclusive; i++)
             {
                 for (int j=0;j<vtbIdsParaContagem.Length;j++) 
-                if (this[i] == vtPtr[j].X)
+                if (this[i] == vtPtr[j].X && ColunaAtual(i) >= volumeContendoIds.Cmin && ColunaAtual(i) <= volumeContendoIds.CmaxInclusive && LinhaAtual(i) >= volumeContendoIds.Lmin && LinhaAtual(i) <= volumeContendoIds.LmaxInclusive)
                 {
                     vtPtr[j].Y++;
                     break;
