@@ -533,8 +533,8 @@ namespace QualaLor
       //constrói um fantoma com as região paralelepipedais desejadas pelo usuário
       if (plh.bCalcular)
       {
-        // The rows read back must number at least iNRegioes + 1, including pasted data.
-        byte[] idPar = new byte[iNRegioes + 1];
+        // At most iNRegioes + 1 rows are read; pasted data may hold fewer.
+        byte[] idPar = new byte[Math.Min(iNRegioes + 1, plh.listaSaida.Count)];
         CFantoma[] fanArray = new CFantoma[idPar.Length];
         Point3DCollection pt3DColecao = new Point3DCollection();
 
