@@ -600,13 +600,13 @@ namespace QualaLor
         public CFantomaRGB Laplaciano3x3x3_HSI_Plh(Planilha plh)
         {
             ArrayList vtListaSaida = plh.listaSaida;
-            CFantomaSGI[] vtCFantoma = ToArray1DCFantoma();
+            CFantomaSGI[] vtCFantoma = ToCFantomaSGI_PilhasDeComponentesHSI();
 
-            CFantomaSGI fanAndarR = vtCFantoma[0].Laplaciano3x3x3(vtListaSaida);
-            CFantomaSGI fanAndarG = vtCFantoma[1].Laplaciano3x3x3(vtListaSaida);
-            CFantomaSGI fanAndarB = vtCFantoma[2].Laplaciano3x3x3(vtListaSaida);
+            // Only the third component, I, is filtered; H and S are passed through unchanged to
+            // ToCFantomaRGB_ComponentesHSI.
+            CFantomaSGI fanAndarI = vtCFantoma[2].Laplaciano3x3x3(vtListaSaida);
 
-            return new CFantomaRGB(fanAndarR, fanAndarG, fanAndarB);
+            return CFantomaRGB.ToCFantomaRGB_ComponentesHSI(vtCFantoma[0], vtCFantoma[1], fanAndarI);
         }
 
         /// <summary>
