@@ -430,14 +430,16 @@ namespace QualaLor
         }
 
         /// <summary>
-        /// Cluster growth for flagFDP lengths. The stop rule is stricter here: the method returns
-        /// as soon as a seeded run adds nothing.
+        /// Cluster growth for flagFDP lengths, with the same stall and relax rule as the other
+        /// cluster-growth overloads.
         /// </summary>
         public static void GeraBloco(int flagFDP, uint NAmostras, int NMinimoVizinhosCluster, Point3D ptr3dProbAcumuladaCLF,
             PointCollection colecaoPtr2dCLFMinMaxX, CFantoma fan)
         {
             int planoAtual, pmrComoFar;
             int j = 0;
+            int amostra = 0;
+            int limitePMPorAmostra = (int)fan.NVoxels / 2;
             int voxelAserAdicionado;
             int quantosAdicionados = 0;
             int n0Std = 0;
@@ -449,6 +451,7 @@ namespace QualaLor
 
             while (quantosAdicionados < NAmostras)
             {
+                amostra++;
                 //escolha do plano de crescimento
                 randomUsado_paraEscolherCLF = randomico.NextDouble();
                 if (randomUsado_paraEscolherCLF < ptr3dProbAcumuladaCLF.X)
@@ -499,8 +502,7 @@ namespace QualaLor
                     n0Std = quantosAdicionados;
 
                     // Strict interior bounds keep the 3x3x3 scan inside the volume. Border voxels
-                    // are never filled, and a seed on a border adds nothing, which makes the
-                    // method return.
+                    // are never filled, and a seed on a border adds nothing.
                     while ((i_Linha > 0 && i_Linha < fan.Linhas - 1) && (j_Coluna > 0 && j_Coluna < fan.Colunas - 1) && (k_Fatia > 0 && k_Fatia < fan.Fatias - 1) && j <= pmrComoFar)
                     {
                         if (fan[voxelAserAdicionado] == 0)
@@ -541,8 +543,14 @@ namespace QualaLor
                 }
 
                 //controle de mudança de número mínimo de vizinhos
-                if (quantosAdicionados == n0Std)
-                    return;
+                if (quantosAdicionados == n0Std && amostra >= limitePMPorAmostra)
+                {
+                    if (NMinimoVizinhosCluster > 2)
+                    {
+                        NMinimoVizinhosCluster--;
+                        amostra = 0;
+                    }
+                }
 
             }
         }
