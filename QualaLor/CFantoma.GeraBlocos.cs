@@ -988,9 +988,9 @@ namespace QualaLor
             // The count passes through ContaVizinhos27, so the same-id test covers the full
             // 26-neighbourhood, not just the faces.
             int NVizinhosBorracha = ContaVizinhos27(idVizinho, ilinha, jcoluna, kfatia, fan);
-            // The face is resolved only when exactly one neighbour matches. For zero, or for two
-            // or more matches, the method returns Indefinido.
-            if (NVizinhosBorracha == 1) //um vizinho que parece planar, e portanto, não pode ser de "superclusters" diferentes, caso existentes.
+            // The face is resolved when any neighbour matches; with several, it is the first one
+            // met in the scan below. For zero matches the method returns Indefinido.
+            if (NVizinhosBorracha > 0)
             {
                 uint voxelAtual = fan.VoxelAtual(kfatia, ilinha, jcoluna), bcastool;
                 int fatiaP = 0, fatiaU = (int)fan.Fatias - 1, linhaC = 0, linhaU = (int)fan.Linhas - 1, colunaE = 0, colunaD = (int)fan.Colunas - 1;
