@@ -871,8 +871,8 @@ namespace QualaLor
                         temp.Mt3D[i, j1, k].Real = (temp2.Vetor[j1].Real + temp2.Vetor[j].Real) / 2.0 + rows23 * ((temp2.Vetor[j1].Imag + temp2.Vetor[j].Imag) / 2.0) - cols23 * ((temp2.Vetor[j1].Real - temp2.Vetor[j].Real) / 2.0);
                         temp.Mt3D[i, j1, k].Imag = (temp2.Vetor[j1].Imag - temp2.Vetor[j].Imag) / 2.0 - cols23 * ((temp2.Vetor[j1].Imag + temp2.Vetor[j].Imag) / 2.0) - rows23 * ((temp2.Vetor[j1].Real - temp2.Vetor[j].Real) / 2.0);
                     }
-                    temp.Mt3D[i, cols2, k].Real = 0.0;
-                    temp.Mt3D[i, cols2, k].Imag = temp2.Vetor[0].Real - temp2.Vetor[0].Imag;
+                    temp.Mt3D[i, cols2, k].Real = temp2.Vetor[0].Real - temp2.Vetor[0].Imag;
+                    temp.Mt3D[i, cols2, k].Imag = 0.0;
                 }
 
                 for (j = 0; j < cols2 + 1; j++)

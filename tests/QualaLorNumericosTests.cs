@@ -43,6 +43,28 @@ namespace Tests
         }
 
         [Fact]
+        public void RealFFT3DGivesTheSameCentredSpectrumAsTheComplexFFT3D()
+        {
+            // FFT3DReal transforms half the column frequencies and rebuilds the rest; the column
+            // frequency cols/2 lands in output column 0 and must hold a real sum, as in FFT3D.
+            Mtreal3D v = new Mtreal3D(4, 8, 4);
+            for (int i = 0; i < 4; i++)
+                for (int j = 0; j < 8; j++)
+                    for (int k = 0; k < 4; k++)
+                        v[i, j, k] = (i * 32 + j * 4 + k) % 7 + j % 3;
+            MatrizComplexa3D completo = new MatrizComplexa3D(4, 8, 4), real = new MatrizComplexa3D(4, 8, 4);
+            CFourier.FFT3D(v, completo);
+            CFourier.FFT3DReal(v, real);
+            for (int i = 0; i < 4; i++)
+                for (int j = 0; j < 8; j++)
+                    for (int k = 0; k < 4; k++)
+                    {
+                        Assert.Equal(completo[i, j, k].Real, real[i, j, k].Real, 9);
+                        Assert.Equal(completo[i, j, k].Imag, real[i, j, k].Imag, 9);
+                    }
+        }
+
+        [Fact]
         public void PolynomialFitSolvesTheNormalEquations()
         {
             // y = 1 - 2x + 3x^2: a 3x3 system through LinearSystem.GaussJordan.
