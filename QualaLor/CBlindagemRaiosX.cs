@@ -175,6 +175,7 @@ namespace QualaLor
                 {
                     if (V <= 500)
                         throw new Exception("O potencial dever ser maior do que 500 kV!!!");
+                    fatorIV = 1000;
                 }
 
 
@@ -209,6 +210,7 @@ namespace QualaLor
                 {
                     if (V <= 500)
                         throw new Exception("O potencial dever ser maior do que 500 kV!!!");
+                    fatorIV = 1000 / tTotal;
                 }
 
 
