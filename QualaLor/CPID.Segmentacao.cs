@@ -285,14 +285,14 @@ namespace QualaLor
                     mDt2DtransformadaR2D[ilinha, jcoluna] = Math.Abs(CEstatistica.Convolucao(mSr, mataR));
                 }
             }
-            // Responses are stretched linearly to 0..255; if all responses are equal the division
-            // is by zero.
+            // Responses are stretched linearly to 0..255; if all responses are equal there is no
+            // line and the picture stays black.
             Point ptListMinMax = CEstatistica.Ptr2dMinMax(mDt2DtransformadaR2D);
             for (ilinha = 0; ilinha < bmpDetectada.Height; ilinha++)
             {
                 for (jcoluna = 0; jcoluna < bmpDetectada.Width; jcoluna++)
                 {
-                    int idrgb = (int)(255 * (mDt2DtransformadaR2D[ilinha, jcoluna] - ptListMinMax.X) / (ptListMinMax.Y - ptListMinMax.X));
+                    int idrgb = ptListMinMax.Y > ptListMinMax.X ? (int)(255 * (mDt2DtransformadaR2D[ilinha, jcoluna] - ptListMinMax.X) / (ptListMinMax.Y - ptListMinMax.X)) : 0;
                     bmpDetectada.SetPixel(jcoluna, ilinha, Color.FromArgb(idrgb, idrgb, idrgb));
                 }
             }

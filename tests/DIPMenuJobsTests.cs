@@ -224,6 +224,25 @@ namespace Tests
             Assert.Equal(0, fanUmaRegiao[0, 1, 4]);
         }
 
+        // Segmentações, tag 10: SegmentacaoDeteccao with "Ângulo (grau):" "0" finds a horizontal line; a black
+        // picture, or an angle with no mask, gives no response anywhere and a black picture.
+        [Fact]
+        public void LineDetectionBrightensAHorizontalLineAndLeavesAPictureWithoutLinesBlack()
+        {
+            CSzs3D szs3 = new CSzs3D("Segmentação", "Ângulo (grau):", "0");
+            CBitmap cbmpLinha = Cinza(5, 5, (j, i) => i == 2 ? 200 : 50).SegmentacaoDeteccao(Fclf.Aplica(new FormaCLF(null, szs3), "0"));
+            Assert.Equal(255, cbmpLinha[2, 2].R);
+            Assert.True(cbmpLinha[2, 0].R < cbmpLinha[2, 2].R);
+            CBitmap cbmpPreto = Cinza(5, 5, (j, i) => 0).SegmentacaoDeteccao(Fclf.Aplica(new FormaCLF(null, szs3), "0"));
+            CBitmap cbmpOutroAngulo = Cinza(5, 5, (j, i) => i == 2 ? 200 : 50).SegmentacaoDeteccao(Fclf.Aplica(new FormaCLF(null, szs3), "90"));
+            for (int i = 0; i < 5; i++)
+                for (int j = 0; j < 5; j++)
+                {
+                    Assert.Equal(0, cbmpPreto[j, i].R);
+                    Assert.Equal(0, cbmpOutroAngulo[j, i].R);
+                }
+        }
+
         // Segmentações, tag 32: SegmentacaoBit_MC; 255 keeps every bit set and 0 none.
         [Fact]
         public void RandomBitSegmentationIsBinary()
