@@ -185,7 +185,7 @@ namespace QualaLor
             try
             {
                 // A mismatch in slices, rows or columns throws into the catch below. The catch
-                // only shows the message.
+                // shows the message and returns false.
                 if((fanrgbParte1.Fatias + fanrgbParte2.Fatias != fanrgbS.Fatias) || (fanrgbParte1.Colunas != fanrgbParte2.Colunas) ||
                    (fanrgbParte1.Colunas != fanrgbS.Colunas) ||
                    (fanrgbParte1.Linhas != fanrgbParte2.Linhas) || (fanrgbParte1.Linhas != fanrgbS.Linhas))
@@ -203,9 +203,9 @@ namespace QualaLor
             catch(Exception x)
             {
                 MessageBox.Show(x.Message);
+                return false;
             }
 
-            // Every path returns true. A size mismatch is reported only through the message box.
             return true;
         }//Adicao
         //------------------------
