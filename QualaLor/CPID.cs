@@ -621,15 +621,13 @@ namespace QualaLor
     public static Bitmap ToBitmap(BitmapSource bitmapsource)
     {
       Bitmap bmp;
-      // The source is encoded as BMP into memory. The Bitmap is built while the stream is still
-      // open, because the using block disposes the stream afterwards.
-      using (MemoryStream mstream = new MemoryStream())
-      {
-        BitmapEncoder encoder = new BmpBitmapEncoder();
-        encoder.Frames.Add(BitmapFrame.Create(bitmapsource));
-        encoder.Save(mstream);
-        bmp = new Bitmap(mstream);
-      }
+      // The source is encoded as BMP into memory. The stream is left open, because GDI+ reads
+      // the Bitmap built on it from that stream for as long as the Bitmap lives.
+      MemoryStream mstream = new MemoryStream();
+      BitmapEncoder encoder = new BmpBitmapEncoder();
+      encoder.Frames.Add(BitmapFrame.Create(bitmapsource));
+      encoder.Save(mstream);
+      bmp = new Bitmap(mstream);
 
       return bmp;
     }
