@@ -149,14 +149,16 @@ namespace QualaLor
             return lstListaBitmap;
         }
         /// <summary>
-        /// Returns a read-only 32bpp ARGB lock on the bitmap built from the slice. The data stays
-        /// valid only until UnlockBits is called.
+        /// Returns a read-only 32bpp ARGB lock on the bitmap built from the slice. The bitmap is
+        /// kept alive as long as the data, as CPID.ConverteParaBmpData does.
         /// </summary>
         public static BitmapData ConverteParaBmpData(int fatia, CFantomaRGB fanrgbEntrada)
         {
             CBitmap cbmpLido = ToCBitmap(fatia, fanrgbEntrada);
             Rectangle rect = new Rectangle(0, 0, cbmpLido.Width, cbmpLido.Height);
-            return cbmpLido.Bmp.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            BitmapData bmpData = cbmpLido.Bmp.LockBits(rect, ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            CPID.bitmapsDosDadosBloqueados.Add(bmpData, cbmpLido.Bmp);
+            return bmpData;
         }
 
         //BitmapSource

@@ -734,13 +734,22 @@ namespace QualaLor
       return listaBmp;
     }
 
+    /// <summary>
+    /// Keeps each bitmap that ConverteParaBmpData locks alive for as long as its BitmapData, whose
+    /// pixels live in that bitmap.
+    /// </summary>
+    internal static readonly System.Runtime.CompilerServices.ConditionalWeakTable<BitmapData, Bitmap> bitmapsDosDadosBloqueados =
+      new System.Runtime.CompilerServices.ConditionalWeakTable<BitmapData, Bitmap>();
+
     public static System.Drawing.Imaging.BitmapData ConverteParaBmpData(int fatia, CFantomaRGB fanrgbEntrada)
     {
       Bitmap bmp = ToBitmap(fatia, fanrgbEntrada);
 
-      // The returned data stays locked until UnlockBits is called on it. The bitmap it came from
-      // is not returned.
-      return bmp.LockBits(new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+      // The returned data stays locked. The bitmap it came from is not returned; it lives as long
+      // as the data and is released with it.
+      BitmapData bmpData = bmp.LockBits(new System.Drawing.Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
+      bitmapsDosDadosBloqueados.Add(bmpData, bmp);
+      return bmpData;
     }
     #endregion
 
