@@ -142,16 +142,15 @@ namespace QualaLor
         new AxisLabels3D(Text, "Nomes, Ids, Localizações e Dimensões"), strsCabecalho);
       frmPlanilha.ShowDialog();
       #region Se Calcular
-      if (frmPlanilha.bCalcular)
+      if (frmPlanilha.bCalcular && frmPlanilha.listaSaida.Count > 0)
       {
-        byte[] vtIdRegioes = new byte[iCapacity + 1];
+        // Pasted data may hold fewer rows than iCapacity + 1; only the rows the sheet returns are read.
+        byte[] vtIdRegioes = new byte[Math.Min(iCapacity + 1, frmPlanilha.listaSaida.Count)];
         CFantomaSGI[] vtFanreg = new CFantomaSGI[vtIdRegioes.Length];
         CPoint3DCollection vtP3D = new CPoint3DCollection();
         this.Text = string.Format("Criando os {0} paralelepípedos com os dados fornecidos...", iCapacity);
         for (int iIni = 0; iIni < vtIdRegioes.Length; iIni++)
         {
-          // Here the rows come from the clipboard, but this loop always reads rows 0 to iCapacity
-          // of listaSaida. The sheet must therefore return at least iCapacity + 1 rows.
           CLinhaWF linhaDados = frmPlanilha.listaSaida[iIni] as CLinhaWF;
           vtIdRegioes[iIni] = Convert.ToByte(linhaDados.Cells[1]);
           vtP3D.Add(CPoint3DCollection.ToPoint3D(linhaDados.Cells[2], linhaDados.Cells[3], linhaDados.Cells[4]));
