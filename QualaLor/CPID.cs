@@ -758,11 +758,11 @@ namespace QualaLor
     public static BitmapSource ToBitmapSource(Bitmap bitmap)
     {
       BitmapSource bmpSource;
-      // GetHbitmap creates a GDI handle that the caller owns, and it is not released in this
-      // method.
+      // GetHbitmap creates a GDI handle; the source copies its pixels, so it is deleted here.
       IntPtr hBitmap = bitmap.GetHbitmap();
       BitmapSizeOptions opcoesTamanho = BitmapSizeOptions.FromEmptyOptions();
       bmpSource = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, opcoesTamanho);
+      CControles.DeleteObject(hBitmap);
       // Freezing makes the source read-only so it can be shared across WPF threads.
       bmpSource.Freeze();
 
@@ -774,7 +774,10 @@ namespace QualaLor
       Bitmap bmp = icone.ToBitmap();
       IntPtr hBitmap = bmp.GetHbitmap();
 
-      return System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+      ImageSource imgSaida = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(hBitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+      CControles.DeleteObject(hBitmap);
+      bmp.Dispose();
+      return imgSaida;
     }
     #endregion
 
