@@ -1704,6 +1704,15 @@ namespace QualaLor
                         xmin -= decmx;
                     } while (ymin < ymaxg);
                 }
+                // As in DesenhaPontosRetas_LMD, the series that are not points show the fitted line
+                // from its two end points.
+                for (int i = 0; i < chartEntrada.Series.Count; i++)
+                    if (chartEntrada.Series[i].ChartType != System.Windows.Forms.DataVisualization.Charting.SeriesChartType.Point)
+                    {
+                        chartEntrada.Series[i].Points.Clear();
+                        chartEntrada.Series[i].Points.AddXY(xmin, ymin);
+                        chartEntrada.Series[i].Points.AddXY(xmax, ymax);
+                    }
             }
             else if (kitcEntrada.enumTipoGrafico == EnumTipoGrafico.MonologY)
             {
