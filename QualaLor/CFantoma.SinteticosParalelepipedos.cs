@@ -531,7 +531,7 @@ namespace QualaLor
       plh.ShowDialog();
 
       //constrói um fantoma com as região paralelepipedais desejadas pelo usuário
-      if (plh.bCalcular)
+      if (plh.bCalcular && plh.listaSaida.Count > 0)
       {
         // At most iNRegioes + 1 rows are read; pasted data may hold fewer.
         byte[] idPar = new byte[Math.Min(iNRegioes + 1, plh.listaSaida.Count)];
